@@ -1,0 +1,4 @@
+namespace Framework.Project.Data {
+	using System.Data.Common;
+	using Framework.Project.Info;
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using Framework.Compression;
+using Framework.Data;
+using Framework.Data.Sql.SqlUtils;
+using Framework.Globalization;
+using Framework.Project.Info.Generic;
+using Framework.Serialization;
+using Framework.Utils;
+using Framework.Utils.CommonUtils;
+using Framework.Utils.FileUtils;
+using Framework.Utils.FormUtils;
+using Framework.Utils.NetUtils;
+using Framework.Utils.SimpleTypeUtils;
+using Framework.Utils.SqlUtils;
+using Framework.Utils.StringUtils;
+using Framework.Utils.XmlUtils;
+using Framework.Utils.FieldUtils;
+using System.Collections;
+
+namespace Framework.Project.Info
+{
+    /// <summary>
+    /// Named list of arrival trees; Load loads the list, then loads each tree.
+    /// </summary>
+    public class CArrivalTreeInfoList<TObjectType> : CNamedObjectList<CArrivalTreeInfo<TObjectType>>
+    {
+        public CArrivalTreeInfoList() : base()
+        {
+        }
+
+        public CArrivalTreeInfoList(IEnumerable<CArrivalTreeInfo<TObjectType>> collection)
+            : base(collection)
+        {
+        }
+
+        public CArrivalTreeInfoList(EventHandler OnLoadItems) : base(OnLoadItems)
+        {
+        }
+
+
+        public CArrivalTreeInfoList(CNoParamDelegate OwnerCallOnLoadItems) : base(OwnerCallOnLoadItems)
+        {
+        }
+
+        public override void Load()
+        {
+            base.Load();
+            foreach (CArrivalTreeInfo<TObjectType> iArrivalTreeInfo in this)
+                iArrivalTreeInfo.Load();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Framework.Project.Info
+{
+    /// <summary>
+    /// Which authority wins when two conflict.
+    /// </summary>
+    public enum CAuthorityPriority
+    {
+        LowAuthority = 0,
+        HighAuthority = 1
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+namespace Framework.Project.Info {
+    /// <summary>
+    /// Members take implicit values 0 to 16 in declaration order, so inserting or reordering
+    /// changes any stored numbers.
+    /// </summary>
+    public enum CDataType {
+        Text,
+        Byte, Short, Int, Long,
+        Float, Double, Decimal, Currency,
+        Date, Time, DateTime,
+        Bool, Memo, Image, Binary, Guid
+    }
+}

@@ -1,0 +1,10 @@
+namespace Framework.Project.Info
+{
+    /// <summary>
+    /// <seealso cref="CLayoutItemInfo" />
+    /// <para>Boş yer alan nesnesi.</para>
+    /// </summary>
+    public class CLayoutEmptySpaceItemInfo : CLayoutItemInfo
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Framework.Project.Info {
+    /// <summary>
+    /// OneToMany is 0 and is the default relation type.
+    /// </summary>
+    public enum CParentTableRelationType {
+        OneToMany, OneToOne, ManyToOne
+    }
+}

@@ -1,0 +1,8 @@
+namespace Framework.Project.Info {
+    /// <summary>
+    /// Implementers expose their parameters through CParameterContainer.
+    /// </summary>
+    public interface IParameterContainer {
+        CParameterContainer Parameters { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Framework.Project.Info {
+    /// <summary>
+    /// Implementers expose their owning CProjectInfo.
+    /// </summary>
+    public interface IProjectContainer {
+        CProjectInfo ProjectInfo { get; }
+    }
+}

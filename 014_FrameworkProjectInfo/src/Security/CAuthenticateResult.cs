@@ -1,0 +1,55 @@
+using System;
+using System.Data.SqlClient;
+using System.Runtime.Serialization;
+using Framework.Compression;
+using Framework.Data;
+using Framework.Data.Sql.SqlUtils;
+using Framework.Globalization;
+using Framework.Project.Info.Generic;
+using Framework.Serialization;
+using Framework.Utils;
+using Framework.Utils.CommonUtils;
+using Framework.Utils.FileUtils;
+using Framework.Utils.FormUtils;
+using Framework.Utils.NetUtils;
+using Framework.Utils.SimpleTypeUtils;
+using Framework.Utils.SqlUtils;
+using Framework.Utils.StringUtils;
+using Framework.Utils.XmlUtils;
+using System.Windows.Forms;
+using System.ServiceModel;
+
+namespace Framework.Project.Info.Security
+{
+    /// <summary>
+    /// Login outcome sent across WCF; UserNo is 0 when only a result is given.
+    /// </summary>
+    [DataContract]
+    public struct CAuthenticateResult
+    {
+        public CAuthenticateResult(CAuthenticationResult Result, int UserNo)
+            :this()
+        {
+            this.Result = Result;
+            this.UserNo = UserNo;
+        }
+    
+        public CAuthenticateResult(CAuthenticationResult Result)
+            :
+            this(Result, default(int))
+        {
+        }
+
+        [DataMember]
+        public CAuthenticationResult Result { get; set; }
+
+        [DataMember]
+        public int UserNo { get; set; }
+
+        [DataMember]
+        public Int16 WrongPasswordEntryCount { get; set; }
+
+        [DataMember]
+        public Int16 AllowedWrongPasswordEntryCount { get; set; }
+    }
+}

@@ -1,0 +1,3 @@
+namespace Framework.XtraReports {
+  public enum HtmlPosition {Static, Relative, Absolute, Fixed}
+}

@@ -1,0 +1,3 @@
+namespace Framework.XtraReports {
+  public enum RepeatType {NoRepeat, Repeat, RepeatX, RepeatY, Inherit}
+}

@@ -1,0 +1,33 @@
+using System.Web.UI;
+using System.Reflection;
+
+namespace Framework.Project.Web.Mvc
+{
+    public static class CssStyleTools
+    {
+        /// <summary>
+        /// Looked up once among non-public instance constructors, then cached.
+        /// </summary>
+        static ConstructorInfo _constructor = null;
+        public static ConstructorInfo Constructor
+        {
+            get
+            {
+                if (_constructor == null)
+                    _constructor = typeof(CssStyleCollection).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0];
+                return _constructor;
+            }
+        }
+        public static CssStyleCollection Create()
+        {
+            return (CssStyleCollection)Constructor.Invoke(null);
+        }
+        /// <summary>
+        /// The state is passed as the constructor's only argument.
+        /// </summary>
+        public static CssStyleCollection Create(StateBag state)
+        {
+            return (CssStyleCollection)Constructor.Invoke(new object[] { state });
+        }
+    }
+}

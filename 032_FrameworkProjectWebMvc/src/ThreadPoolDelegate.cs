@@ -1,0 +1,7 @@
+namespace Framework.Project.Web.Mvc
+{
+    /// <summary>
+    /// A work item with no arguments and no result.
+    /// </summary>
+    public delegate void ThreadPoolDelegate();
+}

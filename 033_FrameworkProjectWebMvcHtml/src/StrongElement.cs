@@ -1,0 +1,24 @@
+using System.Text;
+
+namespace Framework.Project.Web.Mvc.Html
+{
+    /// <summary>
+    /// Strong tag; the mode argument is ignored and it always renders with its value.
+    /// </summary>
+    public class StrongElement : DivElement
+    {
+        public StrongElement() : base()
+        {
+            this.elementName = "strong";
+        }
+        public override string GetHtmlString(RenderMode rendermode = RenderMode.NormalWithValue)
+        {
+            return base.GetHtmlString(RenderMode.NormalWithValue);
+        }
+        public override void Render(StringBuilder strBuilder, RenderMode rendermode = RenderMode.NormalWithValue)
+        {
+            base.Render(strBuilder, RenderMode.NormalWithValue);
+        }
+    }
+
+}

@@ -1,0 +1,25 @@
+using System.Text;
+
+namespace Framework.Project.Web.Mvc.Html
+{
+    /// <summary>
+    /// Subscript tag; the mode argument is ignored and it always renders with its value.
+    /// </summary>
+    public class SubElement : DivElement
+    {
+        public SubElement()
+            : base()
+        {
+            this.elementName = "sub";
+        }
+		public override string GetHtmlString(RenderMode rendermode = RenderMode.NormalWithValue)
+        {
+			return base.GetHtmlString(RenderMode.NormalWithValue);
+		}
+		public override void Render(StringBuilder strBuilder, RenderMode rendermode = RenderMode.NormalWithValue)
+        {
+			base.Render(strBuilder,RenderMode.NormalWithValue);
+		}
+    }
+
+}
