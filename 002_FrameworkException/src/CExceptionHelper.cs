@@ -1,6 +1,6 @@
 using System;
 
-namespace Framework.Exception
+namespace Framework.Exceptions
 {
     public static class CExceptionHelper
     {

@@ -82,7 +82,7 @@ namespace Framework.Logging
 		{
 			// The message and exception are combined into one text and logged as an error with
 			// event ID and category zero.
-			LogErrorMessage(Framework.Exception.CExceptionHelper.GetExceptionMessage(Message, Exc));
+			LogErrorMessage(Framework.Exceptions.CExceptionHelper.GetExceptionMessage(Message, Exc));
 		}
 		public static void LogErrorMessage(System.Exception Exc)
 		{

@@ -464,7 +464,7 @@ namespace ZalraDor.Common.Library
                 if (OnlyPublic) {
                     Filter = new CConditionInfo(Fields, CLogicOperator.And);
                     CConditionGroupInfo RootGroup = CConditionGroupInfo.Create(Filter);
-                    CConditionItemInfo StatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["DisplayType"], CCompareOperator.Equal, (int)CZalraDorStatusDisplayType.display);
+                    CConditionItemInfo StatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["DisplayType"], CCompareOperator.Equal, (int)CZalraDorDisplayType.StatusPublic);
                 }
                 DataTable tsts = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (tsts.Rows.Count > 0) {
@@ -543,7 +543,7 @@ namespace ZalraDor.Common.Library
                 if (OnlyPublic) {
                     Filter = new CConditionInfo(Fields, CLogicOperator.And);
                     CConditionGroupInfo RootGroup = CConditionGroupInfo.Create(Filter);
-                    CConditionItemInfo StatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["DisplayType"], CCompareOperator.Equal, (int)CZalraDorPriorityDisplayType.display);
+                    CConditionItemInfo StatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["DisplayType"], CCompareOperator.Equal, (int)CZalraDorDisplayType.StatusPublic);
                 }
                 DataTable pts = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (pts.Rows.Count > 0) {
@@ -662,7 +662,7 @@ namespace ZalraDor.Common.Library
                 CFieldInfoList Fields = ProjectAdapter.ProjectInfo.Tables["KbArticle"].Fields;
                 CConditionInfo Filter = new CConditionInfo(Fields, CLogicOperator.And);
                 CConditionGroupInfo RootGroup = CConditionGroupInfo.Create(Filter);
-                CConditionItemInfo KbStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["KbArticleStatus"], CCompareOperator.Equal, (int)CZalraDorKbArticleStatus.statusPublished);
+                CConditionItemInfo KbStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["KbArticleStatus"], CCompareOperator.Equal, (int)CZalraDorKnowledgeBaseStatus.publish);
                 DataTable kbArticleDataTable = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (kbArticleDataTable.Rows.Count > 0) {
                     foreach (DataRow kbArticleItemDataRow in kbArticleDataTable.Rows) {
@@ -689,7 +689,7 @@ namespace ZalraDor.Common.Library
                 CFieldInfoList Fields = ProjectAdapter.ProjectInfo.Tables["News"].Fields;
                 CConditionInfo Filter = new CConditionInfo(Fields, CLogicOperator.And);
                 CConditionGroupInfo RootGroup = CConditionGroupInfo.Create(Filter);
-                CConditionItemInfo NewsStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["NewsStatus"], CCompareOperator.Equal, (int)CZalraDorNewsStatus.statusPublished);
+                CConditionItemInfo NewsStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["NewsStatus"], CCompareOperator.Equal, (int)CZalraDorNewsStatus.publish);
                 CConditionItemInfo NewsReleaseDateItem = CConditionItemInfo.Create(Filter, RootGroup, Table["ReleaseDate"], CCompareOperator.LessOrEqual, DateTime.Now.Date);
                 DataTable newsDs = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (newsDs.Rows.Count > 0) {
@@ -715,7 +715,7 @@ namespace ZalraDor.Common.Library
                 CFieldInfoList Fields = ProjectAdapter.ProjectInfo.Tables["DwnAttachments"].Fields;
                 CConditionInfo Filter = new CConditionInfo(Fields, CLogicOperator.And);
                 CConditionGroupInfo RootGroup = CConditionGroupInfo.Create(Filter);
-                CConditionItemInfo DwnStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["DwnStatus"], CCompareOperator.Equal, (int)CZalraDorDwnStatus.statusPublished);
+                CConditionItemInfo DwnStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["DwnStatus"], CCompareOperator.Equal, (int)CZalraDorDownloadStatus.publish);
                 DataTable dwnDs = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (dwnDs.Rows.Count > 0) {
                     foreach (DataRow dwnRow in dwnDs.Rows) {

@@ -35,6 +35,8 @@ namespace ZalraDor.Staff.MailParser.Library
             base.Init();
 
             Name = "MailParser";
+
+            MailBuilder = new MailBuilder();
         }
 
         public override void Dispose()

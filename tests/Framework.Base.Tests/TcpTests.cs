@@ -1,0 +1,43 @@
+using System;
+using System.Text;
+using System.Threading;
+using Framework.Net.Tcp;
+using Xunit;
+
+namespace Framework.Base.Tests
+{
+	public class TcpTests
+	{
+		private static string SendOneMessage(bool Secure, string Message)
+		{
+			int Port = WcfGZipTests.GetFreePort();
+			string Received = null;
+			ManualResetEvent Done = new ManualResetEvent(false);
+			using (CTcpServer Server = new CTcpServer { Address = "127.0.0.1", Port = Port, Secure = Secure })
+			using (CTcpClient Client = new CTcpClient { Address = "127.0.0.1", Port = Port, Secure = Secure })
+			{
+				Server.OnReceive += (sender, Data, Size) => { Received = Encoding.UTF8.GetString(Data, 0, Size); Done.Set(); };
+				Server.Open();
+				Client.Open();
+				Client.Send(Encoding.UTF8.GetBytes(Message));
+				Assert.True(Done.WaitOne(TimeSpan.FromSeconds(10)), "no message arrived");
+				Client.Close();
+				Server.Close();
+			}
+			return Received;
+		}
+
+		[Fact]
+		public void ClientMessageReachesServer()
+		{
+			Assert.Equal("merhaba", SendOneMessage(false, "merhaba"));
+		}
+
+		[Fact]
+		public void SecureMessageIsDecodedByServer()
+		{
+			// Longer than the key table, so the key position wraps around on both ends.
+			Assert.Equal("şifreli mesaj 0123456789", SendOneMessage(true, "şifreli mesaj 0123456789"));
+		}
+	}
+}
