@@ -192,7 +192,7 @@ namespace Framework.Compression
 
         public static DiskFile AddFile(DiskFile CompFile, string FileName)
         {
-            return AddFile(CompFile, FileName, null);
+            return AddFile(CompFile, FileName, (ItemProgressionEventHandler)null);
         }
 
         public static DiskFile[] CompressFiles(string CompFileName, string DirectoryName, string[] FileNames, ItemProgressionEventHandler OnItemProgression, ByteProgressionEventHandler OnByteProgression, string Password)
@@ -255,7 +255,7 @@ namespace Framework.Compression
 
         public static DiskFile CompressFile(string CompFileName, string FileName)
         {
-            return CompressFile(CompFileName, FileName, null);
+            return CompressFile(CompFileName, FileName, (ItemProgressionEventHandler)null);
         }
 
         public static DiskFile[] CompressDirectory(string CompFileName, string DirectoryName, ItemProgressionEventHandler OnItemProgression, ByteProgressionEventHandler OnByteProgression, string Password)

@@ -56,7 +56,7 @@ namespace Framework.Data
         }
 
         /// <summary>
-        /// Only SqlClient, OleDb and Odbc connection, adapter, builder, command, reader and
+        /// SqlClient, OleDb, Odbc and MySql connection, adapter, builder, command, reader and
         /// parameter types are recognised; any other type gives null.
         /// </summary>
         public static DbProviderFactory GetFactory(Type Type)
@@ -86,6 +86,9 @@ namespace Framework.Data
                         Type == typeof(OdbcDataReader) ||
                         Type == typeof(OdbcParameter))
                         return GetFactory(CDbProviderFactoryType.Odbc);
+
+                    else if (Type.Namespace == "MySql.Data.MySqlClient")
+                        return System.Data.Common.DbProviderFactories.GetFactory(DbProviderFactoryNames[(int)CDataProviderType.Mysql]);
 
                     else return null;
         }
@@ -150,7 +153,7 @@ namespace Framework.Data
 
         /// <summary>
         /// RowUpdated is declared on each concrete adapter rather than on DbDataAdapter, hence the
-        /// per-type casts; adapters of any other type get no handler.
+        /// per-type casts; adapters of any other type get the handler through AddAdapterEvent.
         /// </summary>
         public static void SetRowUpdatedEvent(
             DbDataAdapter DataAdapter,
@@ -164,6 +167,8 @@ namespace Framework.Data
                 else
                     if (DataAdapter is System.Data.SqlClient.SqlDataAdapter)
                         (DataAdapter as System.Data.SqlClient.SqlDataAdapter).RowUpdated += RowUpdatedEvent.Invoke;
+                    else
+                        AddAdapterEvent(DataAdapter, "RowUpdated", RowUpdatedEvent);
         }
 
         /// <summary>
@@ -181,6 +186,19 @@ namespace Framework.Data
                 else
                     if (DataAdapter is System.Data.SqlClient.SqlDataAdapter)
                         (DataAdapter as System.Data.SqlClient.SqlDataAdapter).RowUpdating += RowUpdatingEvent.Invoke;
+                    else
+                        AddAdapterEvent(DataAdapter, "RowUpdating", RowUpdatingEvent);
+        }
+
+        /// <summary>
+        /// Adapters of other providers, such as MySql's, declare the event with their own handler
+        /// type; the handler is bound to it by reflection. Adapters without the event get none.
+        /// </summary>
+        private static void AddAdapterEvent(DbDataAdapter DataAdapter, string EventName, Delegate Handler)
+        {
+            System.Reflection.EventInfo Event = DataAdapter.GetType().GetEvent(EventName);
+            if (Event != null)
+                Event.AddEventHandler(DataAdapter, Delegate.CreateDelegate(Event.EventHandlerType, Handler, Handler.GetType().GetMethod("Invoke")));
         }
     }
 
@@ -191,28 +209,6 @@ namespace Framework.Data
         OracleClient,
         OleDb,
         Odbc,
-    }
-
-    public enum CDataProviderType
-    {
-        Sql,
-        Oracle,
-        OleDb,
-        Odbc,
-        SqlCe,
-        Mysql
-    }
-
-    public enum CDataSourceType
-    {
-        Sql,
-        SqlFile,
-        Access,
-        Oracle,
-        OleDb,
-        Odbc,
-        SqlCe,
-        Mysql
     }
 
     /// <summary>

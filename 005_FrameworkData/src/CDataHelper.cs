@@ -11,7 +11,9 @@ namespace Framework.Data
   //---------------------------------------------------------------------------
   public static class CDataHelper
   {
-    public static DbProviderFactory OleDbProviderFactory = CDbProviderFactory.GetFactory(CDbProviderFactoryType.OleDb);
+    // Read on use: Mono registers an OleDb factory that cannot be created, which must not stop the
+    // rest of this class.
+    public static DbProviderFactory OleDbProviderFactory { get { return CDbProviderFactory.GetFactory(CDbProviderFactoryType.OleDb); } }
     public static DbProviderFactory SqlProviderFactory = CDbProviderFactory.GetFactory(CDbProviderFactoryType.SqlClient);
 
     //-------------------------------------------------------------------------

@@ -104,8 +104,8 @@ namespace Framework.Data {
     }
 
     public static DbConnectionStringBuilder CreateConnectionStringBuilder(CDataProviderType DataProvider){
-      // Oracle has no builder here and throws NotSupportedException; Mysql and SqlCe return the
-      // builder those classes expose instead of a new instance.
+      // Oracle has no builder here and throws NotSupportedException; Mysql and SqlCe take the
+      // builder from those classes.
       if (DataProvider == CDataProviderType.Sql)
         return new SqlConnectionStringBuilder();
       else if (DataProvider == CDataProviderType.Oracle)

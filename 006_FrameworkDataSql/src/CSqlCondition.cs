@@ -142,7 +142,7 @@ namespace Framework.Data.Sql
 							if (this.CanUseBetween)
 								return this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)this.Operator] + " " + ValueVals[0].ToSql(DatabaseType) + " AND " + ValueVals[1].ToSql(DatabaseType);
 							else
-								return this.Field.ToPrefixSql(DatabaseType) + " " + (this.Operator == CSqlCompareOperator.Between ? "" : CSqlCommand.NotOperator + " ") + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.GreaterThanEqual] + " " + ValueVals[0].ToSql(DatabaseType) + " AND " + this.Field.ToPrefixSql(DatabaseType) + " " + (this.Operator == CSqlCompareOperator.Between ? "" : CSqlCommand.NotOperator + " ") + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.LessThanEqual] + " " + ValueVals[1].ToSql(DatabaseType);
+								return this.Field.ToPrefixSql(DatabaseType) + " " + (this.Operator == CSqlCompareOperator.Between ? "" : CSqlCommand.NotOperator + " ") + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.GreatEqual] + " " + ValueVals[0].ToSql(DatabaseType) + " AND " + this.Field.ToPrefixSql(DatabaseType) + " " + (this.Operator == CSqlCompareOperator.Between ? "" : CSqlCommand.NotOperator + " ") + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.LessEqual] + " " + ValueVals[1].ToSql(DatabaseType);
 						case CSqlCompareOperator.InList:
 						case CSqlCompareOperator.NotInList:
 							return this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)this.Operator] + " (" + ValueVals.ToSql(DatabaseType) + ")";

@@ -15,8 +15,9 @@ namespace Framework.Data.Sql
 
         /// <summary>
         /// Produces either "db.user." or "db.." when the user is missing. The second form keeps the
-        /// database qualifier valid by leaving the schema part empty. With both names empty the
-        /// result is an empty string, so an unqualified name follows.
+        /// database qualifier valid by leaving the schema part empty. MySql has no schema part, so
+        /// there it is "db." and the user is left out. With both names empty the result is an
+        /// empty string, so an unqualified name follows.
         /// </summary>
         public override string ToSql(CDatabaseType DatabaseType)
         {
@@ -24,14 +25,14 @@ namespace Framework.Data.Sql
 
             if (!string.IsNullOrEmpty(DatabaseName)) Result = GetQuotedName(DatabaseName, DatabaseType);
 
-            if (!string.IsNullOrEmpty(UserName))
+            if (!string.IsNullOrEmpty(UserName) && DatabaseType != CDatabaseType.MySql)
             {
                 if (!string.IsNullOrEmpty(Result)) Result += ".";
                 Result += GetQuotedName(UserName, DatabaseType);
             }
             else
             {
-                if (!string.IsNullOrEmpty(DatabaseName)) Result += ".";
+                if (!string.IsNullOrEmpty(DatabaseName) && DatabaseType != CDatabaseType.MySql) Result += ".";
             }
 
             if (!string.IsNullOrEmpty(Result)) Result += ".";
