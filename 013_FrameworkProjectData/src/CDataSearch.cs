@@ -217,7 +217,7 @@ namespace Framework.Project.Data
 				CConditionInfo Criteria = new CConditionInfo();
 
 				for (int i = 0; i < Fields.Length; i++)
-					CConditionItemInfo.Create(Criteria, null, Fields[i], (Operators == null ? CCompareOperator.EQUAL_TO : Operators[i]), Values[i]);
+					CConditionItemInfo.Create(Criteria, null, Fields[i], (Operators == null ? CCompareOperator.Equal : Operators[i]), Values[i]);
 				
 				return Search(Connection, Transaction, SqlBuilder, Criteria, Filter, GetCount, SelectionFields, ref SelectionValues, ref Command, ref DataReader);
 				}
@@ -515,7 +515,7 @@ namespace Framework.Project.Data
 				CConditionInfo Criteria = new CConditionInfo();
 
 				for (int i = 0; i < Fields.Length; i++)
-					CConditionItemInfo.Create(Criteria, null, Fields[i], (Operators == null ? CCompareOperator.EQUAL_TO : Operators[i]), Values[i]);
+					CConditionItemInfo.Create(Criteria, null, Fields[i], (Operators == null ? CCompareOperator.Equal : Operators[i]), Values[i]);
 				
 				return Search(View, Criteria, Position);
 				}
@@ -876,8 +876,8 @@ namespace Framework.Project.Data
 					// When that row is excluded, the seed stays the empty value and later rows are
 					// compared against it instead.
 					if (i == 0
-							|| Function == CAggregateFunction.Max && CConditionInfo.CompareValues(CCompareOperator.GREATER_THAN, Type, View[i][FieldIndex], Value)
-							|| Function == CAggregateFunction.Min && CConditionInfo.CompareValues(CCompareOperator.LESS_THAN, Type, View[i][FieldIndex], Value))
+							|| Function == CAggregateFunction.Max && CConditionInfo.CompareValues(CCompareOperator.Great, Type, View[i][FieldIndex], Value)
+							|| Function == CAggregateFunction.Min && CConditionInfo.CompareValues(CCompareOperator.Less, Type, View[i][FieldIndex], Value))
 						Value = View[i][FieldName];
 					}
 				

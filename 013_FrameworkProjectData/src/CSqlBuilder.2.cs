@@ -55,7 +55,7 @@ namespace Framework.Project.Data
 		{
 			// This call resolves to the (ObjectInfo, Filter, Order) overload with a null filter,
 			// so all of the object's fields are selected.
-			return GetObjectSelect(ObjectInfo, null, Order);
+			return GetObjectSelect(ObjectInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetObjectSelect(CDataObjectInfo ObjectInfo, CConditionInfo Filter)
 		{
@@ -63,7 +63,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetObjectSelect(CDataObjectInfo ObjectInfo)
 		{
-			return GetObjectSelect(ObjectInfo, null);
+			return GetObjectSelect(ObjectInfo, (CConditionInfo)null);
 		}
 		/// <summary>
 		/// ToSql renders the command for the builder's configured DatabaseType, so the same object
@@ -108,7 +108,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetTableSelect(CTableInfo TableInfo, Boolean Order)
 		{
-			return GetTableSelect(TableInfo, null, Order);
+			return GetTableSelect(TableInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetTableSelect(CTableInfo TableInfo, CConditionInfo Filter)
 		{
@@ -116,7 +116,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetTableSelect(CTableInfo TableInfo)
 		{
-			return GetTableSelect(TableInfo, null);
+			return GetTableSelect(TableInfo, (CConditionInfo)null);
 		}
 		/// <summary>
 		/// The Sql variants only render the command object built by the matching Select overload;
@@ -167,7 +167,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetPartTableSelect(CPartTableInfo TableInfo, Boolean Order)
 		{
-			return GetPartTableSelect(TableInfo, null, Order);
+			return GetPartTableSelect(TableInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetPartTableSelect(CPartTableInfo TableInfo, CConditionInfo Filter)
 		{
@@ -175,7 +175,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetPartTableSelect(CPartTableInfo TableInfo)
 		{
-			return GetPartTableSelect(TableInfo, null);
+			return GetPartTableSelect(TableInfo, (CConditionInfo)null);
 		}
 		public String GetPartTableSelectSql(CPartTableInfo TableInfo, CFieldInfoList Fields, Boolean Order)
 		{
@@ -220,7 +220,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetViewSelect(CViewInfo ViewInfo, Boolean Order)
 		{
-			return GetViewSelect(ViewInfo, null, Order);
+			return GetViewSelect(ViewInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetViewSelect(CViewInfo ViewInfo, CConditionInfo Filter)
 		{
@@ -228,7 +228,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetViewSelect(CViewInfo ViewInfo)
 		{
-			return GetViewSelect(ViewInfo, null);
+			return GetViewSelect(ViewInfo, (CConditionInfo)null);
 		}
 		public String GetViewSelectSql(CViewInfo ViewInfo, CFieldInfoList Fields, Boolean Order)
 		{
@@ -276,7 +276,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetManagedViewSelect(CManagedViewInfo ViewInfo, Boolean Order)
 		{
-			return GetManagedViewSelect(ViewInfo, null, Order);
+			return GetManagedViewSelect(ViewInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetManagedViewSelect(CManagedViewInfo ViewInfo, CConditionInfo Filter)
 		{
@@ -284,7 +284,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetManagedViewSelect(CManagedViewInfo ViewInfo)
 		{
-			return GetManagedViewSelect(ViewInfo, null);
+			return GetManagedViewSelect(ViewInfo, (CConditionInfo)null);
 		}
 		public String GetManagedViewSelectSql(CManagedViewInfo ViewInfo, CFieldInfoList Fields, Boolean Order)
 		{
@@ -330,7 +330,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetUnitedViewSelect(CUnitedViewInfo ViewInfo, Boolean Order)
 		{
-			return GetUnitedViewSelect(ViewInfo, null, Order);
+			return GetUnitedViewSelect(ViewInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetUnitedViewSelect(CUnitedViewInfo ViewInfo, CConditionInfo Filter)
 		{
@@ -338,7 +338,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetUnitedViewSelect(CUnitedViewInfo ViewInfo)
 		{
-			return GetUnitedViewSelect(ViewInfo, null);
+			return GetUnitedViewSelect(ViewInfo, (CConditionInfo)null);
 		}
 		public String GetUnitedViewSelectSql(CUnitedViewInfo ViewInfo, CFieldInfoList Fields, Boolean Order)
 		{
@@ -384,7 +384,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetPartManagerSelect(CPartManagerInfo ManagerInfo, Boolean Order)
 		{
-			return GetPartManagerSelect(ManagerInfo, null, Order);
+			return GetPartManagerSelect(ManagerInfo, (CConditionInfo)null, Order);
 		}
 		public CSqlSelectCommand GetPartManagerSelect(CPartManagerInfo ManagerInfo, CConditionInfo Filter)
 		{
@@ -392,7 +392,7 @@ namespace Framework.Project.Data
 		}
 		public CSqlSelectCommand GetPartManagerSelect(CPartManagerInfo ManagerInfo)
 		{
-			return GetPartManagerSelect(ManagerInfo, null);
+			return GetPartManagerSelect(ManagerInfo, (CConditionInfo)null);
 		}
 		public String GetPartManagerSelectSql(CPartManagerInfo ManagerInfo, CFieldInfoList Fields, Boolean Order)
 		{

@@ -291,7 +291,7 @@ namespace Framework.Project.Data
                         if (RelationJoin == null)
                             RelationJoin = new CSqlJoin() { JoinConditions = new CSqlJoinConditionList() };
 
-                        RelationJoin.JoinConditions.Add(new CSqlJoinCondition(RelationField, RelatedField, FieldRelation.Operator.ToJoinOperator()));
+                        RelationJoin.JoinConditions.Add(new CSqlJoinCondition(RelationField, RelatedField, CSqlCommandBridge.ToJoinOperator(FieldRelation.Operator)));
                     }
                 }
             }
@@ -299,7 +299,7 @@ namespace Framework.Project.Data
             if (RelationJoin != null)
             {
                 RelationJoin.DataSource = GetRelationsJoinDataSource(RelationItemInfo, MainRelationInfo);
-                RelationJoin.JoinType = RelationItemInfo.RelationType.ToJoinType();
+                RelationJoin.JoinType = CSqlCommandBridge.ToJoinType(RelationItemInfo.RelationType);
                 if (!String.IsNullOrEmpty(RelationItemInfo.RelationFilter))
                 {
                     // AliasRecursive is raised only while the filter expression's aliases are

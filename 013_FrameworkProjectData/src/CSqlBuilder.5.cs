@@ -22,15 +22,15 @@ namespace Framework.Project.Data
             // Value, Field and Parameter items all compare against a field, so a missing FieldInfo
             // is rejected up front. The message shows the condition's first field owner only when
             // that condition has fields.
-            if ( ( Item.FieldInfo == null ) && ( ItemType == CConditionItemType.Value ||
-                ItemType == CConditionItemType.Field || ItemType == CConditionItemType.Parameter ) )
+            if ( ( Item.FieldInfo == null ) && ( ItemType == CConditionItemType.Normal ||
+                ItemType == CConditionItemType.FieldComparison || ItemType == CConditionItemType.ValueExpression ) )
                 throw new CProjectException( "Bu koşul türünde alan boş geçilemez, atamak istediğiniz alan tabloda olmayabilir, lütfen koşulu oluşturduğunuz yeri bir daha kontrol edin !" + Environment.NewLine +
                     ( ( ( Item.ConditionInfo != null ) && ( Item.ConditionInfo.Fields != null ) && ( Item.ConditionInfo.Fields.Count > 0 ) ) ? Item.ConditionInfo.Fields[0].Owner.GetIdentifierMessage() + Environment.NewLine : "" ) +
                     "ItemType = " + ItemType + Environment.NewLine +
                     "Operator = " + Operator + Environment.NewLine +
                     "Value = " + Value );
             CSqlCompareOperator compareOperator = CSqlCommandBridge.ToCompareOperator( Operator );
-            if ( ItemType == CConditionItemType.CustomCommand )
+            if ( ItemType == CConditionItemType.Expression )
                 return new CSqlUnManagedCondition( SetCustomCommands( ObjectInfo.ProjectInfo, Item.Value.ToString() ) );
             else if ( ItemType == CConditionItemType.Exists || ItemType == CConditionItemType.NotExists )
             {
@@ -56,7 +56,7 @@ namespace Framework.Project.Data
                         CConditionGroupInfo.Create( conditionInfo ).Items.AddRange( items );
                     }
                     foreach ( CFieldRelationInfo item in relation.FieldRelations )
-                        CConditionItemInfo.Create( conditionInfo, CConditionItemType.Field, item.RelationedFieldInfo, item.RelationFieldInfo );
+                        CConditionItemInfo.Create( conditionInfo, CConditionItemType.FieldComparison, item.RelationedFieldInfo, item.RelationFieldInfo );
                 }
                 return new CSqlExistsCondition( ItemType == CConditionItemType.Exists, GetSelect( relation.ObjectInfo, relation.Fields, conditionInfo ) );
             }
@@ -72,18 +72,18 @@ namespace Framework.Project.Data
                 {
                     case CCompareOperator.Like:
                     case CCompareOperator.NotLike:
-                    case CCompareOperator.StartWith:
-                    case CCompareOperator.NotStartWith:
-                    case CCompareOperator.EndWith:
-                    case CCompareOperator.NotEndWith:
-                    case CCompareOperator.Contains:
-                    case CCompareOperator.NotContains:
+                    case CCompareOperator.Begin:
+                    case CCompareOperator.NotBegin:
+                    case CCompareOperator.End:
+                    case CCompareOperator.NotEnd:
+                    case CCompareOperator.Include:
+                    case CCompareOperator.NotInclude:
                     {
                         // LikeOperators is indexed by the database type, so each supported
                         // DatabaseType must have an entry at its integer value, or this index
                         // throws.
                         string joinOperator = CSqlCommand.LikeOperators[(int)DatabaseType];
-                        if ( ( ItemType == CConditionItemType.Value ) || ( ItemType == CConditionItemType.Parameter ) )
+                        if ( ( ItemType == CConditionItemType.Normal ) || ( ItemType == CConditionItemType.ValueExpression ) )
                         {
                             // A non-string value falls out of the switch, and the method then
                             // returns null. The list overload drops null conditions, so the item
@@ -92,23 +92,23 @@ namespace Framework.Project.Data
                             string value = Value as string;
                             switch ( Operator )
                             {
-                                case CCompareOperator.StartWith:
-                                case CCompareOperator.NotStartWith:
+                                case CCompareOperator.Begin:
+                                case CCompareOperator.NotBegin:
                                     // A Value item is a literal, so the wildcard joins the text
                                     // itself, e.g. "abc" becomes "abc" plus the wildcard. A
                                     // Parameter item is an expression, so the wildcard is joined
                                     // on with a quoted "+" concatenation instead.
-                                    if ( ItemType == CConditionItemType.Value ) value += joinOperator;
+                                    if ( ItemType == CConditionItemType.Normal ) value += joinOperator;
                                     else value += " + '" + joinOperator + "'";
                                     break;
-                                case CCompareOperator.EndWith:
-                                case CCompareOperator.NotEndWith:
-                                    if ( ItemType == CConditionItemType.Value ) value = joinOperator + value;
+                                case CCompareOperator.End:
+                                case CCompareOperator.NotEnd:
+                                    if ( ItemType == CConditionItemType.Normal ) value = joinOperator + value;
                                     else value = "'" + joinOperator + "' + " + value;
                                     break;
-                                case CCompareOperator.Contains:
-                                case CCompareOperator.NotContains:
-                                    if ( ItemType == CConditionItemType.Value ) value = joinOperator + value + joinOperator;
+                                case CCompareOperator.Include:
+                                case CCompareOperator.NotInclude:
+                                    if ( ItemType == CConditionItemType.Normal ) value = joinOperator + value + joinOperator;
                                     else value = "'" + joinOperator + "' + " + value + " + '" + joinOperator + "'";
                                     break;
                             }
@@ -117,7 +117,7 @@ namespace Framework.Project.Data
                             // inline, but that depends on CSqlCompareCondition.
                             return new CSqlCompareCondition( GetField( Item.FieldInfo.Owner, Item.FieldInfo, null, false, false, ForRowFilter, true ), compareOperator, value, !ForRowFilter );
                         }
-                        else if ( ItemType == CConditionItemType.Field )
+                        else if ( ItemType == CConditionItemType.FieldComparison )
                         {
                             // A Field item must carry a CFieldInfo as its value. Anything else
                             // breaks out and yields a null condition.
@@ -131,19 +131,19 @@ namespace Framework.Project.Data
                             value.Add( new CSqlValue( GetField( fieldInfo.Owner, fieldInfo, null, false, false, ForRowFilter, true ) ) );
                             switch ( Operator )
                             {
-                                case CCompareOperator.StartWith:
-                                case CCompareOperator.NotStartWith:
+                                case CCompareOperator.Begin:
+                                case CCompareOperator.NotBegin:
                                     value.Add( new CSqlValue( new CSqlUnManagedValue( " + '" + joinOperator + "'" ) ) );
                                     break;
-                                case CCompareOperator.EndWith:
-                                case CCompareOperator.NotEndWith:
+                                case CCompareOperator.End:
+                                case CCompareOperator.NotEnd:
                                     // Inserting at index 0 puts the leading wildcard before the
                                     // field. Contains uses both the insert and the append, giving
                                     // wildcard + field + wildcard.
                                     value.Insert( 0, new CSqlValue( new CSqlUnManagedValue( "'" + joinOperator + "' + " ) ) );
                                     break;
-                                case CCompareOperator.Contains:
-                                case CCompareOperator.NotContains:
+                                case CCompareOperator.Include:
+                                case CCompareOperator.NotInclude:
                                     value.Insert( 0, new CSqlValue( new CSqlUnManagedValue( "'" + joinOperator + "' + " ) ) );
                                     value.Add( new CSqlValue( new CSqlUnManagedValue( " + '" + joinOperator + "'" ) ) );
                                     break;
@@ -152,30 +152,30 @@ namespace Framework.Project.Data
                         }
                         break;
                     }
-                    case CCompareOperator.DateSawToday:
-                    case CCompareOperator.DateSawYesterday:
-                    case CCompareOperator.DateSawLastWeek:
-                    case CCompareOperator.DateSawCurrentWeek:
-                    case CCompareOperator.DateSawNextWeek:
-                    case CCompareOperator.DateSawLastMonth:
-                    case CCompareOperator.DateSawCurrentMonth:
-                    case CCompareOperator.DateSawNextMonth:
-                    case CCompareOperator.DateSawLastQuarter:
-                    case CCompareOperator.DateSawCurrentQuarter:
-                    case CCompareOperator.DateSawNextQuarter:
-                    case CCompareOperator.DateSawLastSemester:
-                    case CCompareOperator.DateSawCurrentSemester:
-                    case CCompareOperator.DateSawNextSemester:
-                    case CCompareOperator.DateSawLastYear:
-                    case CCompareOperator.DateSawCurrentYear:
-                    case CCompareOperator.DateSawNextYear:
-                    case CCompareOperator.DateSawYesterdayMorning:
-                    case CCompareOperator.DateSawYesterdayEvening:
-                    case CCompareOperator.DateSawTodayMorning:
-                    case CCompareOperator.DateSawTodayEvening:
-                    case CCompareOperator.DateSawTommorrow:
-                    case CCompareOperator.DateSawTommorrowMorning:
-                    case CCompareOperator.DateSawTommorrowEvening:
+                    case CCompareOperator.Yesterday:
+                    case CCompareOperator.Today:
+                    case CCompareOperator.Tomorrow:
+                    case CCompareOperator.LastWeek:
+                    case CCompareOperator.LastMonth:
+                    case CCompareOperator.LastQuarter:
+                    case CCompareOperator.LastYear:
+                    case CCompareOperator.ThisWeek:
+                    case CCompareOperator.ThisMonth:
+                    case CCompareOperator.ThisQuarter:
+                    case CCompareOperator.ThisYear:
+                    case CCompareOperator.NextWeek:
+                    case CCompareOperator.NextMonth:
+                    case CCompareOperator.NextQuarter:
+                    case CCompareOperator.NextYear:
+                    case CCompareOperator.FirstQuarter:
+                    case CCompareOperator.SecondQuarter:
+                    case CCompareOperator.ThirdQuarter:
+                    case CCompareOperator.ForthQuarter:
+                    case CCompareOperator.Last7Days:
+                    case CCompareOperator.Last15Days:
+                    case CCompareOperator.Last30Days:
+                    case CCompareOperator.Last60Days:
+                    case CCompareOperator.Last90Days:
                     {
                         DateTime dateTimeFirst = DateTime.MinValue;
                         DateTime dateTimeSecond = DateTime.MinValue;
@@ -184,12 +184,12 @@ namespace Framework.Project.Data
                         // method then calls itself as a Value Between item, so these operators
                         // share the normal compare path and the memo check is never reached for
                         // them.
-                        return GetCondition( ObjectInfo, Item, CConditionItemType.Value, CCompareOperator.Between, new object[2] { dateTimeFirst, dateTimeSecond }, ForRowFilter );
+                        return GetCondition( ObjectInfo, Item, CConditionItemType.Normal, CCompareOperator.Between, new object[2] { dateTimeFirst, dateTimeSecond }, ForRowFilter );
                     }
                     default:
                     {
                         CSqlField field = GetField( Item.FieldInfo.Owner, Item.FieldInfo, null, false, false, ForRowFilter, true );
-                        if ( ( ItemType == CConditionItemType.Field ) )
+                        if ( ( ItemType == CConditionItemType.FieldComparison ) )
                         {
                             // An array value becomes a value list of fields, for operators that
                             // take several operands. Elements that are not CFieldInfo are skipped,
@@ -317,7 +317,7 @@ namespace Framework.Project.Data
             // Row filters are built with the shared invariant builder and generic DBMS syntax,
             // independent of this instance's DatabaseType, because DataView filters are not
             // database SQL.
-            return InvariantSqlBuilder.GetCondition( ObjectInfo, ConditionInfo, true ).ToSql( CDatabaseType.GenericDBMS );
+            return InvariantSqlBuilder.GetCondition( ObjectInfo, ConditionInfo, true ).ToSql( CSqlCommand.DefaultDatabaseType );
         }
 
          static public string GetRowFilter( CConditionInfo ConditionInfo )

@@ -84,7 +84,7 @@ namespace Framework.Project.Data
                 // comparisons in the generated SQL.
                 Result.Insert(0, new CConditionItemInfo(
                     Result,
-                    CConditionItemType.Custom,
+                    CConditionItemType.Expression,
                     null,
                     RelationFilter));
             }
@@ -120,7 +120,7 @@ namespace Framework.Project.Data
                 }
                 Result.Insert(0, new CConditionItemInfo(
                     Result,
-                    CConditionItemType.Custom,
+                    CConditionItemType.Expression,
                     null,
                     SqlCondition));
             }
@@ -175,7 +175,7 @@ namespace Framework.Project.Data
                 }
                 Result.Insert(0, new CConditionItemInfo(
                     Result,
-                    CConditionItemType.Custom,
+                    CConditionItemType.Expression,
                     null,
                     RelationFilter));
             }
@@ -236,7 +236,7 @@ namespace Framework.Project.Data
                 ResetAliases();
                 Result.Insert(0, new CConditionItemInfo(
                     Result,
-                    CConditionItemType.Custom,
+                    CConditionItemType.Expression,
                     null,
                     AddAliasToExpression(
                         UpdateInfo.UpdateTableInfo,
@@ -319,7 +319,7 @@ namespace Framework.Project.Data
             // First-value mode limits the result to one row.
             if (FirstValue == true)
             {
-                Result.TopSelectionType = CSqlRecordTopSelectionType.FirstRecords;
+                Result.TopSelectionType = CSqlRecordTopSelectionType.Unit;
                 Result.SelectionAmount = 1;
                 // FirstSingleValue puts a COUNT subquery with the same filter at position 0 under
                 // CountFieldName. A caller can then tell one match from several while still
@@ -521,14 +521,14 @@ namespace Framework.Project.Data
             Result.Value = new CSqlValue(ConditionedField);
             ConditionedField.Conditions.Add(new CSqlConditionedFieldCondition(
                 new CSqlIsNullCondition(GetSqlField(TargetField)), 
-                new CSqlValue(AssignmentType == CFieldAssignmentType.Subtract ? Convert.ChangeType(Convert.ToDouble(Value) * -1, Value.GetType()) : Value, Value.GetType())));
+                new CSqlValue(AssignmentType == CFieldAssignmentType.Decrease ? Convert.ChangeType(Convert.ToDouble(Value) * -1, Value.GetType()) : Value, Value.GetType())));
             CSqlConditionedFieldElseCondition ElseCondition = new CSqlConditionedFieldElseCondition();
             // Add and Subtract read the current column value (target + v or target - v). Replace
             // ignores it and writes v in both branches.
-            if (AssignmentType != CFieldAssignmentType.Replace)
+            if (AssignmentType != CFieldAssignmentType.Equalize)
                 ElseCondition.Value = new CSqlValue(new CSqlCommandList(
                     GetSqlField(TargetField),
-                    new CSqlOperator(AssignmentType == CFieldAssignmentType.Add ? '+' : '-'),
+                    new CSqlOperator(AssignmentType == CFieldAssignmentType.Increase ? '+' : '-'),
                     new CSqlValue(Value, Value.GetType())));
             else
                 ElseCondition.Value = new CSqlValue(Value, Value.GetType());

@@ -17,7 +17,7 @@ using Framework.Project.Info;
 			// Rows are OR'ed together; with several relations each row's comparisons go into their
 			// own sublist so that one row's fields are AND'ed (by the list's default operator)
 			// before the OR.
-			CSqlConditionList ReturnValue = new CSqlConditionList(((CSqlLogicOperator)(CSqlLogicOperator.OR)));
+			CSqlConditionList ReturnValue = new CSqlConditionList(((CSqlLogicOperator)(CSqlLogicOperator.Or)));
 			// When bottom-level relations exist, the values come from MainTable rows and
 			// ParentTable is not used; otherwise ParentTable rows supply them.
 			if (ChildObjectInfo.BottomLevelParentObjectFieldRelations.Count > 0)
@@ -308,7 +308,7 @@ using Framework.Project.Info;
 		/// <summary>
 		/// Shared instance fixed to SQL Server rendering.
 		/// </summary>
-		public static CSqlBuilder InvariantSqlBuilder = new CSqlBuilder(CDatabaseType.SqlServer);
+		public static CSqlBuilder InvariantSqlBuilder = new CSqlBuilder(CDatabaseType.MSSqlServer);
 		
 		public static string CountFieldName = "___COUNT___";
 	}

@@ -11,7 +11,7 @@ namespace Framework.Project.Data
 {
     public partial class CSqlBuilder
     {
-        public CDatabaseType DatabaseType = CDatabaseType.Undefined;
+        public CDatabaseType DatabaseType = CDatabaseType.MSSqlServer;
         public CSqlDatabaseAccessInfo DatabaseAccessInfo = new CSqlDatabaseAccessInfo();
         public CSqlDatabaseAccessInfoList DatabaseAccessInfos = new CSqlDatabaseAccessInfoList();
         private CAliasList Aliases = new CAliasList();

@@ -24,7 +24,7 @@ namespace Framework.Project.Data
 
         public static CSqlIndexType ToIndexType(CIndexType Value)
         {
-            if (Value == CIndexType.Clustered) return CSqlIndexType.NonClustered;
+            if (Value == CIndexType.VirtualUnique) return CSqlIndexType.Index;
             return (CSqlIndexType)Value;
         }
 
@@ -83,54 +83,35 @@ namespace Framework.Project.Data
         }
 
         /// <summary>
-        /// Operators up to and including Like are cast directly, so they must keep the same numeric
-        /// values in both enums. IsNull and IsNotNull are named explicitly. Any operator not listed
-        /// in the switch becomes Equal.
+        /// Operators up to and including NotLike are cast directly, so they must keep the same
+        /// numeric values in both enums. Begin, End and Include are Like (and their negations
+        /// NotLike) with the wildcards added to the value. Any operator not listed in the switch
+        /// becomes Equal.
         /// </summary>
         public static CSqlCompareOperator ToCompareOperator(CCompareOperator Operator)
         {
             switch (Operator)
             {
-                case CCompareOperator.None:
                 case CCompareOperator.Equal:
                 case CCompareOperator.NotEqual:
-                case CCompareOperator.Greater:
-                case CCompareOperator.GreaterEqual:
+                case CCompareOperator.Great:
+                case CCompareOperator.GreatEqual:
                 case CCompareOperator.Less:
                 case CCompareOperator.LessEqual:
-                case CCompareOperator.Like: return (CSqlCompareOperator)Operator;
-                case CCompareOperator.NotLike:
-                case CCompareOperator.InList:
-                case CCompareOperator.NotInList:
-                case CCompareOperator.BetweenExclusive:  return CSqlCompareOperator.NotLike;
-                case CCompareOperator.NotLikeList:
-                case CCompareOperator.NotInAnyList:
-                case CCompareOperator.NotInAnyListByField:
-                case CCompareOperator.NotBetweenExclusive: return CSqlCompareOperator.NotLikeList;
-                case CCompareOperator.LikeList: return CSqlCompareOperator.LikeList;
-                case CCompareOperator.InAnyList: return CSqlCompareOperator.InAnyList;
-                case CCompareOperator.InAnyListByField:
-                case CCompareOperator.BetweenInclusive:
-                case CCompareOperator.BetweenWithStartInclusive:
-                case CCompareOperator.BetweenWithEndInclusive:
-                case CCompareOperator.BetweenEqual:
-                case CCompareOperator.BetweenEqualInclusive:
-                case CCompareOperator.BetweenEqualWithStartInclusive:
-                case CCompareOperator.BetweenEqualWithEndInclusive:
-                case CCompareOperator.BetweenEqualInclusiveExclusive:
-                case CCompareOperator.BetweenEqualExclusiveInclusive:
-                case CCompareOperator.BetweenEqualExclusive:
-                case CCompareOperator.HierarchicalEqualAndBelow:
-                case CCompareOperator.HierarchicalBelow:
-                case CCompareOperator.HierarchicalEqualAndAbove:
-                case CCompareOperator.HierarchicalAbove:
-                case CCompareOperator.HierarchicalLevelEqual:
-                case CCompareOperator.HierarchicalEqualAndBelowLevelEqual:
-                case CCompareOperator.HierarchicalBelowLevelEqual:
-                case CCompareOperator.HierarchicalEqualAndAboveLevelEqual:
-                case CCompareOperator.HierarchicalAboveLevelEqual: return CSqlCompareOperator.InAnyList;
-                case CCompareOperator.IsNull: return CSqlCompareOperator.IsNull;
-                case CCompareOperator.IsNotNull: return CSqlCompareOperator.IsNotNull;
+                case CCompareOperator.IsNull:
+                case CCompareOperator.NotIsNull:
+                case CCompareOperator.Like:
+                case CCompareOperator.NotLike: return (CSqlCompareOperator)Operator;
+                case CCompareOperator.Begin:
+                case CCompareOperator.End:
+                case CCompareOperator.Include: return CSqlCompareOperator.Like;
+                case CCompareOperator.NotBegin:
+                case CCompareOperator.NotEnd:
+                case CCompareOperator.NotInclude: return CSqlCompareOperator.NotLike;
+                case CCompareOperator.Between: return CSqlCompareOperator.Between;
+                case CCompareOperator.NotBetween: return CSqlCompareOperator.NotBetween;
+                case CCompareOperator.InList: return CSqlCompareOperator.InList;
+                case CCompareOperator.NotInList: return CSqlCompareOperator.NotInList;
                 default: return CSqlCompareOperator.Equal;
             }
         }
@@ -429,7 +410,7 @@ namespace Framework.Project.Data
                 else
                     Console.WriteLine(Column.Table.TableName + "." + Column.ColumnName + " data type can not be changed ! Column.DataType = " + Column.DataType + ", DataType = " + FieldInfo.SystemType);
             }
-            if (FieldInfo.DataType == CDataType.String) Column.MaxLength = FieldInfo.DataSize;
+            if (FieldInfo.DataType == CDataType.Text) Column.MaxLength = FieldInfo.DataSize;
             // AutoIncrement is only touched for integer fields. On other fields it keeps whatever
             // value the column already had.
             if (FieldInfo.IsInteger) Column.AutoIncrement = FieldInfo.AutoIncrement;
@@ -563,7 +544,7 @@ namespace Framework.Project.Data
                     // The column lookup assumes the condition's field exists in the row's table. A
                     // missing column makes Columns[...] return null and the AutoIncrement access
                     // throw.
-                    if (ConditionItemInfo.Active && (ConditionItemInfo.ItemType == CConditionItemType.ColumnValue) && (ConditionItemInfo.Operator == CCompareOperator.Equal) && (ConditionItemInfo.Value != null) && (!ConditionItemInfo.IsValueTypeArray) && (!Row.Table.Columns[ConditionItemInfo.FieldInfo.Name].AutoIncrement))
+                    if (ConditionItemInfo.Active && (ConditionItemInfo.ItemType == CConditionItemType.Normal) && (ConditionItemInfo.Operator == CCompareOperator.Equal) && (ConditionItemInfo.Value != null) && (!ConditionItemInfo.IsValueTypeArray) && (!Row.Table.Columns[ConditionItemInfo.FieldInfo.Name].AutoIncrement))
                     {
                         Result.Add(ConditionItemInfo.FieldInfo);
                         CDataHelper.SetData(Row, ConditionItemInfo.FieldInfo.Name, ConditionItemInfo.Value);

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.Common;
 
 using Framework.Utils;
-using Framework.Utils.Text;
 using Framework.Data.Sql;
 using Framework.Data;
 using Framework.Project.Info;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using Framework.Serialization;
-using Framework.Configuration;
 using Framework.Utils;
 
 namespace Framework.Project.Info

@@ -1,21 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Framework.Compression;
 using Framework.Data;
-using Framework.Data.Sql.SqlUtils;
 using Framework.Globalization;
-using Framework.Project.Info.Generic;
 using Framework.Serialization;
 using Framework.Utils;
-using Framework.Utils.CommonUtils;
-using Framework.Utils.FileUtils;
-using Framework.Utils.FormUtils;
-using Framework.Utils.NetUtils;
-using Framework.Utils.SimpleTypeUtils;
-using Framework.Utils.SqlUtils;
-using Framework.Utils.StringUtils;
-using Framework.Utils.XmlUtils;
-using Framework.Utils.FieldUtils;
 using System.Collections;
 
 namespace Framework.Project.Info

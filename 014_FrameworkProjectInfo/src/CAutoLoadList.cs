@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 
 using Framework.Utils;
-using Framework.Compression;
 
 #endregion Usings
 

@@ -3,8 +3,6 @@ using System.Xml.Serialization;
 using Framework.Globalization;
 using Framework.Utils;
 using System.Security;
-using Microsoft.JScript;
-using Framework.Utils.Math;
 using System.CodeDom;
 using System.CodeDom.Compiler;
 using System.Runtime.CompilerServices;

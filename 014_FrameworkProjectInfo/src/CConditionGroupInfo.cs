@@ -81,7 +81,7 @@ namespace Framework.Project.Info
 
         public static CConditionGroupInfo Create(CConditionInfo ConditionInfo)
         {
-            return Create(ConditionInfo, null);
+            return Create(ConditionInfo, (CConditionGroupInfo)null);
         }
 
         public static CConditionGroupInfo Create(CConditionInfo ConditionInfo, CLogicOperator LogicOperator, params CBaseConditionItemInfo[] Items)

@@ -77,10 +77,10 @@ namespace Framework.Project.Info
         public CConditionItemInfo(CConditionGroupInfo Parent, CConditionItemType ItemType, CFieldInfo FieldInfo, object Value) : this(null, Parent, ItemType, FieldInfo, Value)
         {}
 
-        public CConditionItemInfo(CConditionItemType ItemType, CFieldInfo FieldInfo, CCompareOperator Operator, object Value) : this(null, ItemType, FieldInfo, Operator, Value)
+        public CConditionItemInfo(CConditionItemType ItemType, CFieldInfo FieldInfo, CCompareOperator Operator, object Value) : this((CConditionInfo)null, ItemType, FieldInfo, Operator, Value)
         {}
 
-        public CConditionItemInfo(CConditionItemType ItemType, CFieldInfo FieldInfo, object Value) : this(null, ItemType, FieldInfo, Value)
+        public CConditionItemInfo(CConditionItemType ItemType, CFieldInfo FieldInfo, object Value) : this((CConditionInfo)null, ItemType, FieldInfo, Value)
         {}
 
         public CConditionItemInfo(CConditionGroupInfo Parent, CFieldInfo FieldInfo, CCompareOperator Operator, object Value, bool Active) : this(null, Parent, FieldInfo, Operator, Value, Active)
@@ -89,7 +89,7 @@ namespace Framework.Project.Info
         public CConditionItemInfo(CConditionGroupInfo Parent, CFieldInfo FieldInfo, CCompareOperator Operator, object Value) : this(null, Parent, FieldInfo, Operator, Value)
         {}
 
-        public CConditionItemInfo(CFieldInfo FieldInfo, CCompareOperator Operator, object Value) : this(null, FieldInfo, Operator, Value)
+        public CConditionItemInfo(CFieldInfo FieldInfo, CCompareOperator Operator, object Value) : this((CConditionInfo)null, FieldInfo, Operator, Value)
         {}
 
         public CConditionItemInfo(CFieldInfo FieldInfo, CCompareOperator Operator) : this(FieldInfo, Operator, null)

@@ -5,9 +5,7 @@ using System.ServiceModel;
 using Framework;
 using Framework.Serialization;
 using Framework.Utils;
-using Framework.Utils.CRunTimeUtils;
 using Framework.Data;
-using Framework.Project.DataAccess;
 using Framework.Globalization;
 using Framework.Drawing;
 

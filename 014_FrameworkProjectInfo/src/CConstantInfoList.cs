@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Framework.Serialization;
 using Framework.Data;
-using Framework.Configuration.BaseClasses;
 using Framework.Utils;
-using Framework.Configuration;
 
 namespace Framework.Project.Info
 {

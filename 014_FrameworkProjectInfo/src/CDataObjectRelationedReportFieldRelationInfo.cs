@@ -1,5 +1,3 @@
-using Framework.Utils.CommonUtils;
-using Framework.Utils.FieldUtils;
 
 namespace Framework.Project.Info
 {

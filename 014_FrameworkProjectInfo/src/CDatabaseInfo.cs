@@ -4,7 +4,6 @@ using Framework.Utils;
 using Framework.Drawing;
 using Framework.Globalization;
 using Framework.Data.Sql;
-using Framework.Data.Filter;
 
 namespace Framework.Project.Info
 {
@@ -103,7 +102,7 @@ namespace Framework.Project.Info
             }
         }
 
-        protected CDatabaseType FDatabaseType = CDatabaseType.MSSQLServer;
+        protected CDatabaseType FDatabaseType = CDatabaseType.MSSqlServer;
         public CDatabaseType DatabaseType
         {
             get { return FDatabaseType; }

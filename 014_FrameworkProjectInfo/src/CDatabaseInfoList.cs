@@ -4,7 +4,6 @@ using System.Linq;
 using Framework.Serialization;
 using Framework.Utils;
 using Framework.Data;
-using Framework.Configuration;
 
 namespace Framework.Project.Info
 {

@@ -1,6 +1,3 @@
-using Framework.Utils.CommonUtils;
-using Framework.Utils.FieldUtils;
-using Framework.Utils.FormUtils;
 using Framework.Utils;
 
 namespace Framework.Project.Info

@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Framework;
-using Framework.Xml;
 using Framework.Utils;
 using Framework.Data;
 using Framework.Serialization;
-using Framework.Project.Utils;
 using Framework.Project.Info;
 
 namespace Framework.Project.Info

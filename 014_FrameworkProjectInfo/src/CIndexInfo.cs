@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Framework;
-using Framework.Xml;
 using Framework.Utils;
-using Framework.Project.Utils;
 using Framework.Project.Info;
 
 namespace Framework.Project.Info

@@ -5,7 +5,6 @@ using Framework.Utils;
 using Framework.Globalization;
 using Framework.Data;
 using Framework.Serialization;
-using Framework.Web;
 
 namespace Framework.Project.Info
 {

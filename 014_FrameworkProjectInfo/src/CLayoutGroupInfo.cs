@@ -1,7 +1,6 @@
 using System.ComponentModel.Design.Serialization;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
-using DevExpress.Data;
 using Framework.Drawing;
 using Framework.Serialization;
 using Framework.Data;

@@ -4,20 +4,9 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Framework.Utils.StringUtils;
-using Framework.Utils.SimpleTypeUtils;
-using Framework.Utils.CommonUtils;
-using Framework.Utils.FormUtils;
-using Framework.Utils.XmlUtils;
-using Framework.Utils.NetUtils;
-using Framework.Utils.FileUtils;
-using Framework.Utils.SqlUtils;
 using Framework.Data;
-using Framework.Data.Sql.SqlUtils;
-using Framework.Project.Info.Generic;
 using Framework.Globalization;
 using Framework.Serialization;
-using Framework.Compression;
 
 namespace Framework.Project.Info
 {

@@ -1,12 +1,7 @@
 using Framework;
-using Framework.Project.Domain;
 using Framework.Serialization;
 using Framework.Utils;
 using Framework.Data;
-using Framework.Configuration;
-using Framework.Site.Configuration;
-using Framework.Project.Info.Filtering;
-using Framework.Project.Properties;
 using Framework.Project.Info.Security;
 
 namespace Framework.Project.Info

@@ -140,14 +140,14 @@ namespace Framework.Project.Info
 
 					CObjectRelationItemFieldRelationInfo FieldRelationInfo = null;
 					CObjectRelationItemFieldSelectionInfo FieldSelectionInfo = null;
-					if (ObjectRelationInfo.Items.GetByFieldRelationsRelationedFieldName(RelationedFieldInfo.Name, out FieldRelationInfo) != null)
+					if (ObjectRelationInfo.Items.GetByFieldRelationsRelationedFieldName(RelationedFieldInfo.Name, ref FieldRelationInfo) != null)
 					{
 						if (FieldRelationInfo.ObjectInfo.FieldRelations.Count < ObjectInfo.FieldRelations.Count) return false;
 						// It is also locked when this item's fields do not cover the other item's
 						// fields and the other item excludes that field from selection filters.
 						if (!ObjectInfo.FieldRelations.RelationedFields.Contains(FieldRelationInfo.ObjectInfo.FieldRelations.RelationedFields) && FieldRelationInfo.ObjectInfo.NotUseForSelectionFilterRelationedFields.Contains(FieldRelationInfo.RelationedFieldInfo)) return false;
 					}
-					else if (ObjectRelationInfo.Items.GetByFieldSelectionsTargetFieldName(RelationedFieldInfo.Name, out FieldSelectionInfo) != null)
+					else if (ObjectRelationInfo.Items.GetByFieldSelectionsTargetFieldName(RelationedFieldInfo.Name, ref FieldSelectionInfo) != null)
 					{
 						// A field filled by another relation's field selection locks this one when
 						// that selection has fewer entries than this item has field links.

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Framework;
 using Framework.Data;
-using Framework.DataForms;
-using Framework.Results;
 using Framework.Utils;
 
 namespace Framework.Project.Info

@@ -1,4 +1,5 @@
 using System;
+using Framework.Utils;
 
 namespace Framework.Project.Info
 {

@@ -5,9 +5,6 @@ using Framework;
 using Framework.Data;
 using Framework.Utils;
 using Framework.Serialization;
-using Framework.Project.Domain;
-using Framework.Project.Info.Filtering;
-using Framework.Site.Configuration;
 using Framework.Project.Info.Security;
 
 namespace Framework.Project.Info

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Framework.Project.Info.Security;
-using DevExpress.Utils;
 
 namespace Framework.Project.Info
 {

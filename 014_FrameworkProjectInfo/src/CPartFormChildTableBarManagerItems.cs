@@ -6,11 +6,9 @@ using System.Xml.Serialization;
 using Framework;
 using Framework.Utils;
 using Framework.Drawing;
-using Framework.Project.Components;
 using Framework.Globalization;
 using Framework.Data;
 using Framework.Data.Sql;
-using Framework.Project.Utils;
 
 namespace Framework.Project.Info
 {

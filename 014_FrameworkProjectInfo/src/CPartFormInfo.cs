@@ -506,9 +506,9 @@ namespace Framework.Project.Info
 			AllTableControls.Load();
 			Toolbars.Load();
 
-			// When the project state is defined, a saved layout size whose width differs from the
+			// Outside the Default project state, a saved layout size whose width differs from the
 			// form width is taken as a manual edit and rejected.
-			if ((ProjectInfo.Projects.State != CProjectState.Undefined) && !LayoutControlSize.IsEmpty && (LayoutControlSize.Width != Size.Width))
+			if ((ProjectInfo.Projects.State != CProjectInfoState.Default) && !LayoutControlSize.IsEmpty && (LayoutControlSize.Width != Size.Width))
 				throw new CProjectException("Bölüm penceresinin boyutu ile layout nesnesinin boyutu aynı değil, bölüm penceresinin boyutu manuel değiştirilmiş olabilir, lütfen tasarımı açıp tekrar kaydedin !" + Environment.NewLine + GetIdentifierMessage());
 		}
 
@@ -620,7 +620,7 @@ namespace Framework.Project.Info
 				AllTableControls.Add(TableInfo.ControlInfo);
 			foreach (CPartTableInfo ChildTableInfo in TableInfo.ChildTables)
 			{
-				if ((!OnlyNotStandardRelations || (ChildTableInfo.ParentTableRelationType != CPartTableRelationType.Standard) || ((TableInfo.ParentTableInfo != null) && (TableInfo.ParentTableRelationType != CPartTableRelationType.Standard))) && ChildTableInfo.ControlInfo.CreateAnyControl)
+				if ((!OnlyNotStandardRelations || (ChildTableInfo.ParentTableRelationType != CParentTableRelationType.OneToMany) || ((TableInfo.ParentTableInfo != null) && (TableInfo.ParentTableRelationType != CParentTableRelationType.OneToMany))) && ChildTableInfo.ControlInfo.CreateAnyControl)
 				{
 					AllTableControls.Add(ChildTableInfo.ControlInfo);
 					FillChildTableControls(ChildTableInfo, true);

@@ -1,12 +1,6 @@
 using System;
 using Framework;
-using Framework.Localization;
 using Framework.Utils;
-using Framework.DataForms;
-using Framework.Results;
-using Framework.Xml;
-using Framework.SQLServerParser;
-using Framework.Parsing;
 using Framework.Data;
 
 namespace Framework.Project.Info

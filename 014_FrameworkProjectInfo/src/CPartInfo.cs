@@ -957,7 +957,7 @@ namespace Framework.Project.Info
                 }
                 
                 // Ana tablo dışında, seçim nesne bağlantısı boş ise ızgara tipi 'Izgara' dan farklı olamaz
-                if ((TableInfo.ControlInfo.GridType != CDefaultGridType.Default) && (TableInfo.ChooseObjectRelationInfo == null) && (TableInfo.ChooseConstantField == null))
+                if ((TableInfo.ControlInfo.GridType != CPartTableGridType.Grid) && (TableInfo.ChooseObjectRelationInfo == null) && (TableInfo.ChooseConstantField == null))
                     throw new CProjectException("Bölüm tablosu ızgara tipinin 'Izgara' dan farklı olabilmesi için tablonun veya bölüm tablosunun 'Seçim Nesne Bağlantısı' veya 'Seçim Sabit Alanı' seçili olmalıdır !" + Environment.NewLine + TableInfo.GetIdentifierMessage());
                 
                 // Firma alan no
@@ -3403,7 +3403,7 @@ namespace Framework.Project.Info
                 foreach (CPartFormTableControlInfo FormTableControlInfo in FormInfo.TableControls)
                 {
                     // Izgara tipi
-                    if ((FormTableControlInfo.GridType != CDefaultGridType.Default) && (FormTableControlInfo.PartTableInfo.ChooseObjectRelationInfo == null) && (FormTableControlInfo.PartTableInfo.ChooseConstantField == null))
+                    if ((FormTableControlInfo.GridType != CPartTableGridType.Grid) && (FormTableControlInfo.PartTableInfo.ChooseObjectRelationInfo == null) && (FormTableControlInfo.PartTableInfo.ChooseConstantField == null))
                         throw new CProjectException("Bölüm pencere tablo kontrolü ızgara tipinin 'Izgara' dan farklı olabilmesi için tablonun veya bölüm tablosunun 'Seçim Nesne Bağlantısı' veya 'Seçim Sabit Alanı' seçili olmalıdır !" + Environment.NewLine + FormTableControlInfo.GetIdentifierMessage());
                 }
             }

@@ -1,8 +1,6 @@
 using System;
-using Framework.Utils.CommonUtils;
 using Framework.Project.Info.Security;
 using Framework.Utils;
-using Framework.Project.Info.Generic;
 
 namespace Framework.Project.Info
 {

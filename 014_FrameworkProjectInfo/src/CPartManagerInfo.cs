@@ -5,14 +5,10 @@ using Framework;
 using Framework.Utils;
 using Framework.Serialization;
 using Framework.Data;
-using Framework.Web;
-using Framework.Project.Domain;
 using Framework.Project;
 using Framework.Globalization;
 using Framework.Project.Info.Security;
-using Framework.Project.WebBizClients;
 using Framework.Data.Sql;
-using Framework.Service.Provider;
 
 namespace Framework.Project.Info
 {

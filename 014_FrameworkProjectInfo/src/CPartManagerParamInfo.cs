@@ -3,7 +3,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Framework.Utils;
 using Framework.Serialization;
-using Framework.Project.DataAccess;
 
 namespace Framework.Project.Info {
   /// <summary>

@@ -1,9 +1,6 @@
 using Framework;
 using Framework.Utils;
-using Framework.Results;
 using Framework.Data;
-using Framework.Parsing;
-using Framework.DataForms;
 
 namespace Framework.Project.Info
 {

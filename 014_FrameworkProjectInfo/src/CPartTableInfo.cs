@@ -476,7 +476,7 @@ namespace Framework.Project.Info
 						);
 				}
 				else if (
-					(ProjectInfo.Projects.State != CProjectsState.Empty) &&
+					(ProjectInfo.Projects.State != CProjectInfoState.Default) &&
 					(FieldSummaryInfo.TableInfo != FieldSummaryInfo.SummaryTableInfo) &&
 					!FieldSummaryInfo.SummaryTableInfo.Indexes.AreFieldsPhysicalUniqueIndexFields(FieldSummaryInfo.FieldRelations.RelationFields,true)
 				)

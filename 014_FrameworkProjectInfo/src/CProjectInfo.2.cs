@@ -6,16 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using Framework.Data;
-using Framework.Project.DBUpdateService;
-using Framework.Project.Domain;
-using Framework.Project.Forms;
-using Framework.Project.Info.Base;
-using Framework.Project.Info.Service;
-using Framework.Project.Info.Service.Security;
-using Framework.Project.Info.Service.Web;
-using Framework.Project.Info.Service.WinService;
-using Framework.Project.Info.Web;
-using Framework.Project.Utils;
 using Framework.Serialization;
 using Framework.Utils;
 

@@ -3,13 +3,10 @@ using System.ComponentModel;
 using Framework.Utils;
 using System.IO;
 using System.Globalization;
-using Framework.Compression;
 using Framework.Data;
 using Framework.Serialization;
-using Framework.Project.Compiler;
 using Framework.Globalization;
 using Framework.Project.Info.Security;
-using Framework.Web.Security;
 
 namespace Framework.Project.Info
 {

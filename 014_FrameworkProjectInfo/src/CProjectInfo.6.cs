@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using Framework.Utils;
-using Framework.Project.Domain;
-using Framework.Project.Xsd;
-using Framework.Project.Service;
 using Framework.Data;
 
 namespace Framework.Project.Info
@@ -557,10 +554,10 @@ namespace Framework.Project.Info
 				Exception LParseException = null;
 				// The parser's own exception is kept as the inner exception, and the raw filter
 				// text is added to the message.
-				if (!LManagedViewInfo.Filter.TryParse(LManagedViewInfo.FilterText, out LParseException))
+				if (!LManagedViewInfo.Filter.TryParse(LManagedViewInfo.FilterText, ref LParseException))
 					throw new CProjectException("Yönetilmiş görünüm filtresi parse edilemedi !" + Environment.NewLine + LManagedViewInfo.GetIdentifierMessage() + Environment.NewLine + LManagedViewInfo.FilterText, LParseException);
 
-				if (!LManagedViewInfo.GroupFilter.TryParse(LManagedViewInfo.GroupFilterText, out LParseException))
+				if (!LManagedViewInfo.GroupFilter.TryParse(LManagedViewInfo.GroupFilterText, ref LParseException))
 					throw new CProjectException("Yönetilmiş görünüm grup filtresi parse edilemedi !" + Environment.NewLine + LManagedViewInfo.GetIdentifierMessage() + Environment.NewLine + LManagedViewInfo.GroupFilterText, LParseException);
 
 				if (LManagedViewInfo.GridInfo.PreviewFieldNo != 0)

@@ -244,12 +244,12 @@ namespace Framework.Project.Info
 						TempInfo.ServerClassInfo.ClassName = (string) TempRow["ServerClassName"];
 						// Derived object type and number are only stored at this point. They are
 						// resolved in PreparePartManagers once every manager exists.
-						TempInfo.DerivedObjectType = (Framework.Project.Domains.CDataObjectType) (byte) TempRow["DerivedObjectType"];
+						TempInfo.DerivedObjectType = (CDataObjectType) (byte) TempRow["DerivedObjectType"];
 						TempInfo.DerivedObjectNo = (int) TempRow["DerivedObjectNo"];
 						TempInfo.UseDerivedObject = (bool) TempRow["UseDerivedObject"];
 						TempInfo.UseDerivedObjectFields = (bool) TempRow["UseDerivedObjectFields"];
 						TempInfo.UseDerivedObjectOrderedFields = (bool) TempRow["UseDerivedObjectOrderedFields"];
-						TempInfo.TopSelectionType = (Framework.Project.Domains.CRecordTopSelectionType) (byte) TempRow["TopSelectionType"];
+						TempInfo.TopSelectionType = (CRecordTopSelectionType) (byte) TempRow["TopSelectionType"];
 						TempInfo.SelectionAmount = (int) TempRow["SelectionAmount"];
 						TempInfo.FilterText = (string) TempRow["Filter"];
 						TempInfo.KeyFieldNo = (int) TempRow["KeyFieldNo"];

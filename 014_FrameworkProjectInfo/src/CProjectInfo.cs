@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Framework.Globalization;
-using Framework.Project.DomainPersistence;
 
 namespace Framework.Project.Info
 {

@@ -1,5 +1,4 @@
 using System;
-using Framework.Project.DomainPersistence;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Framework.Project.Info;

@@ -904,8 +904,8 @@ namespace Framework.Project.Info
         /// <returns>Returns True if the specified CRelationSelectionMethod is one of the simple selection methods</returns>
         public static bool IsSimpleSelectionMethod(CRelationSelectionMethod SelectionMethod)
         {
-            // Only None and FixedList count as simple; every other selection method is not simple.
-            return SelectionMethod == CRelationSelectionMethod.None ||
+            // Only List and FixedList count as simple; every other selection method is not simple.
+            return SelectionMethod == CRelationSelectionMethod.List ||
                    SelectionMethod == CRelationSelectionMethod.FixedList;
         }
 
@@ -2675,7 +2675,7 @@ namespace Framework.Project.Info
         public static bool CompareAccessLevel(CAuthorityPriority AuthorityPriority, int AccessLevel, int PreviousAccessLevel)
         {
             //Check for deny
-            if (AuthorityPriority == CAuthorityPriority.Deny)
+            if (AuthorityPriority == CAuthorityPriority.LowAuthority)
             {
                 //Greater is thresholded, others will not effect below
                 return AccessLevel > PreviousAccessLevel;

@@ -12,8 +12,6 @@ using Framework.Utils;
 using Framework.Globalization;
 using Framework.Data;
 using Framework.Data.Sql;
-using Microsoft.JScript;
-using Framework.Compression;
 
 namespace Framework.Project.Info
 {

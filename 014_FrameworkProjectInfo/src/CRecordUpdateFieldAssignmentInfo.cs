@@ -1,7 +1,6 @@
 using System;
 using Framework;
 using Framework.Utils;
-using Framework.Results;
 
 namespace Framework.Project.Info
 {

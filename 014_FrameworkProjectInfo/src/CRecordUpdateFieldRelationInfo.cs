@@ -1,8 +1,5 @@
 using Framework;
-using Framework.Xml;
 using Framework.Utils;
-using Framework.Xml.Serialization;
-using Framework.Project.Utils;
 
 namespace Framework.Project.Info
 {

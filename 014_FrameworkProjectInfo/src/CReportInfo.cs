@@ -3,8 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using Framework.Utils;
 using Framework.Project.Info.Security;
-using Framework.Components.Accounting;
-using Framework.Project.Filter;
 
 namespace Framework.Project.Info
 {

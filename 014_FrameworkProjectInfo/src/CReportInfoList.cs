@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Framework.Utils;
-using Framework.Utils.CommonUtils;
 
 namespace Framework.Project.Info
 {

@@ -761,6 +761,49 @@ namespace Framework.Project.Info
             if (Data == null) return false;
             return CDataHelper.IsModifiedRow(Data);
         }
+        public virtual int GetProjectNo(Object Object)
+        {
+            return CheckAndGetObject<CDynamicProjectInfo>(Object).ProjectInfo.No;
+        }
+        /// <summary>
+        /// The members below work on the data row alone; helpers that know the data objects
+        /// (tables, parts) override them. Without a data object there is nothing to count, no
+        /// changed field, no property and nothing read-only.
+        /// </summary>
+        public virtual int GetCount(Object Object, String Name = null)
+        {
+            return 0;
+        }
+        public virtual string GetChangedField(Object Object)
+        {
+            return "";
+        }
+        public virtual object GetProperty(Object Object, String Name)
+        {
+            return null;
+        }
+        public virtual object GetPartProperty(Object Object, String Name)
+        {
+            return null;
+        }
+        public virtual bool IsReadOnly(Object Object, String TableName = null)
+        {
+            return false;
+        }
+        public virtual bool FieldExists(Object Object, Object Data, String FieldName, String TableName = null)
+        {
+            if (Data == null) return false;
+            return CDataHelper.GetTable(Data).Columns[FieldName] != null;
+        }
+        /// <summary>
+        /// Reads the field from the data row; TableName is not used here. A row without an
+        /// original version (a new row) gives its current value.
+        /// </summary>
+        public virtual object GetValue(Object Object, Object Data, String FieldName, String TableName = null, bool OriginalValue = false)
+        {
+            if (Data == null) return null;
+            return CDataHelper.GetData(Data, FieldName, OriginalValue && CDataHelper.GetDataRow(Data).HasVersion(DataRowVersion.Original) ? DataRowVersion.Original : DataRowVersion.Default);
+        }
         /// <summary>
         /// Routes to the GetValue overload with the original-value flag set to true.
         /// </summary>

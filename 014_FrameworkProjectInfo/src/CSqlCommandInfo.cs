@@ -1,4 +1,3 @@
-using Framework.Project.Domain;
 
 namespace Framework.Project.Info
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Data;
 using System.Diagnostics;
 using Framework.Utils;
-using Framework.Project.DataAccess;
 
 namespace Framework.Project.Info
 {

@@ -1,13 +1,7 @@
 using System;
 using System.Data;
 using Framework;
-using Framework.Localization;
 using Framework.Utils;
-using Framework.DataForms;
-using Framework.Results;
-using Framework.SQLServerParser;
-using Framework.Parsing;
-using Framework.Xml;
 using Framework.Data;
 
 namespace Framework.Project.Info

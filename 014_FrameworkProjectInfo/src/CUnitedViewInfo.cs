@@ -219,7 +219,7 @@ namespace Framework.Project.Info
                         // the merged view's fields, so its field list must be set before parsing.
                         UnitedViewInfo.Filter.Fields = UnitedViewInfo.UnitedView.Fields;
                         Exception ex = null;
-                        if (!UnitedViewInfo.Filter.TryParse((string)RowView["Filter"], out ex)) throw new CProjectException(
+                        if (!UnitedViewInfo.Filter.TryParse((string)RowView["Filter"], ref ex)) throw new CProjectException(
                                 "Birleştirilmiş görünüm görünüm filtresi parse edilemedi !" + Environment.NewLine +
                                 GetIdentifierMessage() + Environment.NewLine +
                                 UnitedViewInfo.UnitedView.GetIdentifierMessage() + Environment.NewLine +

@@ -3,10 +3,10 @@ using System.Data;
 using System.ServiceModel;
 namespace Framework.Project.Info {
     /// <summary>
-    /// SessionMode.Required means the service only runs over a binding that supports sessions. The
-    /// Name sets the contract name seen by clients.
+    /// SessionMode.Allowed: a session where the binding has one (not on Mono's WCF). The Name sets
+    /// the contract name seen by clients.
     /// </summary>
-    [ServiceContract(SessionMode=SessionMode.Required, Name="IDynamicProjectLoaderService")]
+    [ServiceContract(SessionMode=SessionMode.Allowed, Name="IDynamicProjectLoaderService")]
         public interface IDynamicProjectLoaderWcf {
         /// <summary>
         /// Returns a bool to the caller.

@@ -5,10 +5,10 @@ using System.ServiceModel;
 namespace Framework.Project.Info
 {
     /// <summary>
-    /// SessionMode.Required means the binding must support sessions, so every call from one client
-    /// proxy runs in the same session, and a binding without sessions fails when the service opens.
+    /// SessionMode.Allowed: over a binding with sessions (the reliable session of CWcfHelper) every
+    /// call from one client proxy runs in the same session; Mono's WCF has none and goes without.
     /// </summary>
-    [ServiceContract(Name = "IProjectLoaderService", SessionMode = SessionMode.Required)]
+    [ServiceContract(Name = "IProjectLoaderService", SessionMode = SessionMode.Allowed)]
     public interface IProjectLoaderWcf
     {
 		/// <summary>

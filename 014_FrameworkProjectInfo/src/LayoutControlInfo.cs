@@ -6,7 +6,6 @@ using System.IO;
 using Framework;
 using Framework.Data;
 using Framework.Utils;
-using DevExpress.Data.Filtering;
 using Framework.Globalization;
 
 namespace Framework.Project.Info

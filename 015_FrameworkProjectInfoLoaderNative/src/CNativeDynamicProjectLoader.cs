@@ -82,9 +82,9 @@ namespace Framework.Project.Info.Loader.Native
             DateTime LoadStartDateTime = System.DateTime.Now;
             try
             {
-                // For the HttpWebService data source the connection is left open between calls.
+                // For the Access data source the connection is left open between calls.
                 // For every other source it is closed after each load.
-                return CNativeProjectLoaderHelper.Load(this.Connection, this.DataAdapter, TableName, Fields, Filter, Sort, (this.Configuration.ConnectionInfo.DataSource != CDataSourceType.HttpWebService));
+                return CNativeProjectLoaderHelper.Load(this.Connection, this.DataAdapter, TableName, Fields, Filter, Sort, (this.Configuration.ConnectionInfo.DataSource != CDataSourceType.Access));
             }
             finally
             {
@@ -114,7 +114,7 @@ namespace Framework.Project.Info.Loader.Native
         /// </summary>
         public object ExecuteScalar(string TableName, string Field, string Filter)
         {
-            return CNativeProjectLoaderHelper.ExecuteScalar(this.Connection, TableName, Field, Filter, (this.Configuration.ConnectionInfo.DataSource != CDataSourceType.HttpWebService));
+            return CNativeProjectLoaderHelper.ExecuteScalar(this.Connection, TableName, Field, Filter, (this.Configuration.ConnectionInfo.DataSource != CDataSourceType.Access));
         }
         #endregion
 

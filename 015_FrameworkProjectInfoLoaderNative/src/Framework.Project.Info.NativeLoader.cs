@@ -101,6 +101,10 @@ namespace Framework.Project.Info.Loader.Native
 		    // store starttime
 		    StartTime
 				= DateTime.Now;
+			TableName
+				= QuoteName(TableName);
+			Fields
+				= QuoteFields(Fields);
 		    // The duration is added in the finally block, so time spent on a query that throws is
 		    // still counted in TotalLoadDuration.
 		    try
@@ -112,7 +116,7 @@ namespace Framework.Project.Info.Loader.Native
 					Fields,
 					Filter,
 					Sort,
-					Configuration.ConnectionInfo.DataSource != CDataSourceType.ms_Access
+					Configuration.ConnectionInfo.DataSource != CDataSourceType.Access
 				);
 		    }
 		    finally
@@ -181,15 +185,39 @@ namespace Framework.Project.Info.Loader.Native
 	    {
 			return CNativeProjectLoaderHelper.ExecuteScalar(
 		    	Connection,
-		    	TableName,
+		    	QuoteName(TableName),
 		    	Field,
 		    	Filter,
-				Configuration.ConnectionInfo.DataSource != CDataSourceType.ms_Access
+				Configuration.ConnectionInfo.DataSource != CDataSourceType.Access
 	    	);
 	    } // ExecuteScalar
 	
 		
 		
+		/// <summary>
+		/// MySql reserves some of the names the loader reads (the table Databases, the column
+		/// Accessible), so on MySql they are quoted as the MySql SQL path quotes its names.
+		/// </summary>
+		protected string QuoteName(
+			string Name
+		)
+		{
+			if (Configuration.ConnectionInfo.DataProvider == CDataProviderType.Mysql)
+				return "`" + Name.Trim() + "`";
+			return Name;
+		} // QuoteName
+
+
+		protected string QuoteFields(
+			string Fields
+		)
+		{
+			if (string.IsNullOrEmpty(Fields))
+				return Fields;
+			return string.Join(", ", Array.ConvertAll(Fields.Split(','), QuoteName));
+		} // QuoteFields
+
+
 		public override DataTable LoadProjects()
 		{
 			return Load(

@@ -1,21 +1,10 @@
 using System;
 using System.Data.SqlClient;
 using System.Runtime.Serialization;
-using Framework.Compression;
 using Framework.Data;
-using Framework.Data.Sql.SqlUtils;
 using Framework.Globalization;
-using Framework.Project.Info.Generic;
 using Framework.Serialization;
 using Framework.Utils;
-using Framework.Utils.CommonUtils;
-using Framework.Utils.FileUtils;
-using Framework.Utils.FormUtils;
-using Framework.Utils.NetUtils;
-using Framework.Utils.SimpleTypeUtils;
-using Framework.Utils.SqlUtils;
-using Framework.Utils.StringUtils;
-using Framework.Utils.XmlUtils;
 using System.Windows.Forms;
 using System.ServiceModel;
 

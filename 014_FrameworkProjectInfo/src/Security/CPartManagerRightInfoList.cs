@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Framework.Configuration;
 using Framework.Serialization;
 using Framework.Utils;
 

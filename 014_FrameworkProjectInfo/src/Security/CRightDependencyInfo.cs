@@ -63,30 +63,30 @@ namespace Framework.Project.Info.Security
 			else if (SourceObject is CPartTableInfo)
 				return (SourceObject as CPartTableInfo).GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess);
 			else if (SourceObject is CPartFormInfo)
-				return ((SourceObject as CPartFormInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess;
+				return ((SourceObject as CPartFormInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None;
 			else if (SourceObject is CPartCommandInfo)
-				return ((SourceObject as CPartCommandInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess;
+				return ((SourceObject as CPartCommandInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None;
 			else if (SourceObject is CPartManagerCommandInfo)
-				return ((SourceObject as CPartManagerCommandInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess;
+				return ((SourceObject as CPartManagerCommandInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None;
 			else if (SourceObject is CDataObjectInfo)
 				return (SourceObject as CDataObjectInfo).GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess);
 			else if (SourceObject is CRoleInfo)
-				return (UserInfo.Roles.Contains(SourceObject as CRoleInfo)) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess;
+				return (UserInfo.Roles.Contains(SourceObject as CRoleInfo)) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None;
 			else if (SourceObject is CCommandInfo)
-				return ((SourceObject as CCommandInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess;
+				return ((SourceObject as CCommandInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None;
 			else if (SourceObject is CReportInfo)
-				return ((SourceObject as CReportInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess;
+				return ((SourceObject as CReportInfo).GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None;
 			else
 				return DefaultAccessLevel;
 		}
 
 		/// <summary>
 		/// Maps the default to full access or none, then maps back. Any level below
-		/// ViewAddEditDelete, partial ones included, gives Unacceptable.
+		/// ViewAddEditDelete, partial ones included, gives InAccessible.
 		/// </summary>
 		public CObjectAccessible GetAccessible(CUserInfo UserInfo, CCompanyInfo CompanyInfo, CPeriodInfo PeriodInfo, CObjectAccessible DefaultAccessible, bool ForUserAccess)
 		{
-			return (GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, (DefaultAccessible == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.NoAccess, ForUserAccess) == CListAccessLevel.ViewAddEditDelete) ? CObjectAccessible.Accessible : CObjectAccessible.Unacceptable;
+			return (GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, (DefaultAccessible == CObjectAccessible.Accessible) ? CListAccessLevel.ViewAddEditDelete : CListAccessLevel.None, ForUserAccess) == CListAccessLevel.ViewAddEditDelete) ? CObjectAccessible.Accessible : CObjectAccessible.InAccessible;
 		}
 	}
 }

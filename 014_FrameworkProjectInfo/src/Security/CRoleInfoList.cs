@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Framework;
 using Framework.Utils;
-using Framework.Project.Enums;
 
 namespace Framework.Project.Info.Security
 {

@@ -1,7 +1,6 @@
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Framework.Utils;
-using Framework.Utils.FormBuilder;
 using Framework.Serialization;
 
 namespace Framework.Project.Info.Security {

@@ -1,5 +1,4 @@
 using Framework.Utils;
-using Framework.Utils.CommonUtils;
 
 namespace Framework.Project.Info.Security
 {

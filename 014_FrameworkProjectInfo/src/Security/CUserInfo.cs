@@ -386,7 +386,7 @@ namespace Framework.Project.Info.Security
             Exception Error = null;
             // A parse failure throws only when the project list state is not Default. In the
             // Default state the rights stay as far as they were parsed and loading goes on.
-            if (!SpecialRights.TryParse((String)RowView["SpecialRights"], out Error))
+            if (!SpecialRights.TryParse((String)RowView["SpecialRights"], ref Error))
                 if (DynamicProjectInfo.ProjectInfo.Projects.State != CProjectInfoState.Default)
                     throw new CProjectException("Kullanıcı özel hakkı parse edilemedi !" + Environment.NewLine + GetIdentifierMessage() + Environment.NewLine + RowView["SpecialRights"], Error);
         }
