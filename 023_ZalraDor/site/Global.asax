@@ -1,0 +1,1 @@
+<%@ Application Inherits="ZalraDor.Admin.Web.Server.MvcApplication" Language="C#" %>
