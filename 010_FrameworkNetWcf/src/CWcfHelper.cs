@@ -52,7 +52,13 @@ namespace Framework.Net.Wcf
 		{
 			Binding.Elements.Add(new GZipMessageEncodingBindingElement(Binding.Elements.Remove<TextMessageEncodingBindingElement>()));
 			Binding.Elements.Remove<SecurityBindingElement>();
-			Binding.Elements.Add(new ReliableSessionBindingElement(true) { InactivityTimeout = InactivityTimeout });
+			// Mono's WCF has no reliable sessions (its element throws NotImplementedException), and its
+			// transaction flow element leaves an ambient transaction on the calling thread although this
+			// binding flows none: on Mono the binding goes without both.
+			if (Type.GetType("Mono.Runtime") == null)
+				Binding.Elements.Add(new ReliableSessionBindingElement(true) { InactivityTimeout = InactivityTimeout });
+			else
+				Binding.Elements.Remove<TransactionFlowBindingElement>();
 			Binding.Elements.Add(Binding.Elements.Remove<TransportBindingElement>());
 		}
 

@@ -1,5 +1,4 @@
 using Framework;
-using Framework.Errors;
 using Framework.Project.Common;
 using Framework.Project.Info;
 

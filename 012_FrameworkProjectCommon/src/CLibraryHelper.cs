@@ -9,7 +9,6 @@ using Framework.Utils;
 using Framework.IO;
 using Framework.IO.IsolatedStorage;
 using Framework.Project.Info;
-using Framework.Project.Classes;
 
 
 namespace Framework.Project.Common

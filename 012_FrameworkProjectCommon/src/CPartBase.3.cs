@@ -478,9 +478,9 @@ namespace Framework.Project.Common
                 // On save, rules that are shown to the user only are skipped, and so are rules
                 // meant for new rows when the row is not new. Outside a save only the
                 // user-viewable rules run.
-                if ((!OnSave || (TableExpressionInfo.ExpressionTime != CTableExpressionTime.OnlyUserViewable &&
-                    (TableExpressionInfo.ExpressionTime != CTableExpressionTime.OnlyNew || !CDataHelper.IsNewRow(Data)))) &&
-                    (OnSave || TableExpressionInfo.ExpressionTime == CTableExpressionTime.OnlyUserViewable))
+                if ((!OnSave || (TableExpressionInfo.ExpressionTime != CTableExpressionTime.OnUpdate &&
+                    (TableExpressionInfo.ExpressionTime != CTableExpressionTime.OnSave || !CDataHelper.IsNewRow(Data)))) &&
+                    (OnSave || TableExpressionInfo.ExpressionTime == CTableExpressionTime.OnUpdate))
                 {
                     // A rule is reported when its condition holds for the row, so each expression
                     // describes the bad state, not the valid one.
@@ -606,7 +606,7 @@ namespace Framework.Project.Common
         {
             // A unique index marked to ignore empty values does not count rows whose index fields
             // are all empty; several such rows do not clash.
-            return IndexInfo.IndexType == CIndexType.Unique && IndexInfo.IgnoreEmptyValues &&
+            return IndexInfo.IndexType == CIndexType.UniqueIndex && IndexInfo.IgnoreEmptyValues &&
                 CProjectDataHelper.AreFieldsEmpty(IndexInfo.Fields.Fields, Row);
         }
         /// <summary>

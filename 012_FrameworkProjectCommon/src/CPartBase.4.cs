@@ -140,17 +140,17 @@ namespace Framework.Project.Common
 
                     for (int i = 0; i < InOrderedFields.Count - j; i++)
                     {
-                        CCompareOperator AOp = CCompareOperator.None;
+                        CCompareOperator AOp = CCompareOperator.Equal;
                         bool AIsLast = i == InOrderedFields.Count - 1 - j;
                         // For each group j the last field compares strictly and earlier fields
                         // allow equality. Example with ascending A,B and Next: group 0 is A>=a AND
                         // B>b, group 1 is A>a, so the OR of groups yields rows after the current
                         // key.
-                        if (Direction == CRecordDirection.Next && InOrderedFields[i].OrderType == COrderType.Asc ||
-                            Direction == CRecordDirection.Previous && InOrderedFields[i].OrderType == COrderType.Desc)
-                            AOp = AIsLast ? CCompareOperator.Greater : CCompareOperator.GreaterOrEqual;
+                        if (Direction == CRecordDirection.Next && InOrderedFields[i].OrderType == COrderType.Ascending ||
+                            Direction == CRecordDirection.Previous && InOrderedFields[i].OrderType == COrderType.Descending)
+                            AOp = AIsLast ? CCompareOperator.Great : CCompareOperator.GreatEqual;
                         else
-                            AOp = AIsLast ? CCompareOperator.Less : CCompareOperator.LessOrEqual;
+                            AOp = AIsLast ? CCompareOperator.Less : CCompareOperator.LessEqual;
                         // Values come from the first row of the active view, so the condition is
                         // built relative to the record shown now.
                         CConditionItemInfo.Create(ACondition, ACurrentGroup, InOrderedFields[i].FieldInfo, AOp, MainTable.ActiveView[0][InOrderedFields[i].FieldInfo.Name]);
@@ -748,7 +748,7 @@ namespace Framework.Project.Common
                     if (SelectFirstValueAsDefault && RelationItemInfo.FirstValueSelectionType != CFirstValueSelectionType.None && Row.RowState != DataRowState.Detached)
                         SetObjectRelationDefaultValues(RelationItemInfo, Row, RelationItemInfo.FirstValueSelectionType, false, false);
                     else
-                        if (RelationItemInfo.RelationControlType != CRelationControlType.Combo)
+                        if (RelationItemInfo.RelationControlType != CRelationControlType.NoControl)
                             CProjectHelper.GetDataObject(Row.Table, true).SetObjectRelationItemRelationedAndTargetFieldsEmptyValues(RelationItemInfo, Row, true, true, true);
                 }
             }

@@ -101,7 +101,7 @@ namespace Framework.Project.Common
                     // when the relation has no such fields at all; otherwise the view stays null
                     // and the fields are emptied below.
                     if (RelationItemInfo.UseForSelectionFilterRelationedFields.Count == 0 || !CProjectDataHelper.IsAnyFieldEmpty(RelationItemInfo.UseForSelectionFilterRelationedFields, Row))
-                        DefaultView = ProjectAdapter.GetObjectRelationFirstData(RelationItemInfo, AdditionalFilter, Row, NotCreateRelationFilterItems, FirstValueSelectionType == CFirstValueSelectionType.LastValue).DefaultView;
+                        DefaultView = ProjectAdapter.GetObjectRelationFirstData(RelationItemInfo, AdditionalFilter, Row, NotCreateRelationFilterItems, FirstValueSelectionType == CFirstValueSelectionType.FirstSingleValue).DefaultView;
                 }
                 if (DefaultView != null && DefaultView.Count > 0)
                 {
@@ -143,7 +143,7 @@ namespace Framework.Project.Common
             // Defaults are set only when the relation asks for a first or last value, or when a
             // new object should refresh the relation after a source field changes and that refresh
             // is not suspended. They are also skipped while any relationed field is suspended.
-            if (RelationItemInfo != null && (RelationItemInfo.FirstValueSelectionType != CFirstValueSelectionType.None || State == CDataObjectState.New && !SetDefaultValueIfSourceObjectRelationFieldChangedSuspended && RelationItemInfo.SetDefaultValueIfSourceObjectRelationFieldChanged) && !SuspendedFields.Contains(RelationItemInfo.FieldRelations.RelationedFields)) Result = SetObjectRelationDefaultValues(RelationItemInfo, Row, RelationItemInfo.FirstValueSelectionType, NotCreateRelationFilterItems, Suspend);
+            if (RelationItemInfo != null && (RelationItemInfo.FirstValueSelectionType != CFirstValueSelectionType.None || State == CPartState.NewRecord && !SetDefaultValueIfSourceObjectRelationFieldChangedSuspended && RelationItemInfo.SetDefaultValueIfSourceObjectRelationFieldChanged) && !SuspendedFields.Contains(RelationItemInfo.FieldRelations.RelationedFields)) Result = SetObjectRelationDefaultValues(RelationItemInfo, Row, RelationItemInfo.FirstValueSelectionType, NotCreateRelationFilterItems, Suspend);
             return Result;
         }
 

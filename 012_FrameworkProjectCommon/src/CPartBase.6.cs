@@ -26,7 +26,7 @@ namespace Framework.Project.Common
             foreach (TDataObject Table in Tables)
                 foreach (CObjectRelationInfo ObjectRelation in Table.ObjectInfo.ObjectRelations)
                     foreach (CObjectRelationItemInfo ObjectRelationItem in ObjectRelation.Items)
-                        if (ObjectRelationItem.RelationControlType != CRelationControlType.None && IsInternalTableUsedInRelation(TableInfo, ObjectRelationItem.RelationObjectInfo,
+                        if (ObjectRelationItem.RelationControlType != CRelationControlType.NoControl && IsInternalTableUsedInRelation(TableInfo, ObjectRelationItem.RelationObjectInfo,
                             ObjectRelationItem.FieldRelations.RelationFields, ObjectRelationItem.FieldRelations.RelationedFields, null,
                             DataViewRowState.Unchanged | DataViewRowState.Added | DataViewRowState.Deleted | DataViewRowState.ModifiedCurrent | DataViewRowState.ModifiedOriginal, true, false))
                         {
@@ -44,7 +44,7 @@ namespace Framework.Project.Common
 
                             CConditionInfo Condition = CSqlBuilder.GetFieldsDataCondition(ObjectRelationItem.FieldRelations.RelationedFields, ObjectRelationItem.FieldRelations.RelationFields, Data);
                             if (!string.IsNullOrEmpty(ObjectRelationItem.SqlCondition))
-                                CConditionItemInfo.Create(Condition, CConditionItemType.Sql, null, ObjectRelationItem.SqlCondition);
+                                CConditionItemInfo.Create(Condition, CConditionItemType.Expression, null, ObjectRelationItem.SqlCondition);
 
                             DataRow[] ObjectRelationItemRows = CDataSearch.SelectRows(Table.Table, Condition);
                             // AddRangeIfNotContains keeps a row listed once even when several
@@ -100,7 +100,7 @@ namespace Framework.Project.Common
                     ConditionItem.Value = Value;
 
             if (!string.IsNullOrEmpty(RelationItemInfo.SqlCondition))
-                CConditionItemInfo.Create(Condition, CConditionItemType.Sql, null, RelationItemInfo.SqlCondition);
+                CConditionItemInfo.Create(Condition, CConditionItemType.Expression, null, RelationItemInfo.SqlCondition);
 
             CDataObjectBase RelationTable = CProjectHelper.GetDataObject(Table.Table, true);
             DataRow[] RelationTableRows = CDataSearch.SelectRows(Table.Table, Condition);
@@ -204,7 +204,7 @@ namespace Framework.Project.Common
                     if (!CUtils.IsNull(Row[SummaryInfo.FieldInfo.Name]))
                         dValue = (double)Convert.ChangeType(Row[SummaryInfo.FieldInfo.Name], typeof(double));
 
-                    if (SummaryInfo.SummaryType == CSummaryItemType.Total || SummaryInfo.SummaryType == CSummaryItemType.Avg)
+                    if (SummaryInfo.SummaryType == CSummaryItemType.Sum || SummaryInfo.SummaryType == CSummaryItemType.Average)
                         Sum += dValue;
                     else if (SummaryInfo.SummaryType == CSummaryItemType.Min || SummaryInfo.SummaryType == CSummaryItemType.Max)
                     {
@@ -223,10 +223,10 @@ namespace Framework.Project.Common
                     }
                 }
             }
-            if (SummaryInfo.SummaryType == CSummaryItemType.RowCount)
+            if (SummaryInfo.SummaryType == CSummaryItemType.Count)
                 Sum = RowCount;
             else
-                if (SummaryInfo.SummaryType == CSummaryItemType.Avg)
+                if (SummaryInfo.SummaryType == CSummaryItemType.Average)
                     if (RowCount > 0)
                     {
                         // For integer fields the average is cut toward zero, not rounded. Example:
@@ -266,8 +266,8 @@ namespace Framework.Project.Common
 
         public void CalculateSummary(CFieldSummaryInfo SummaryInfo, DataRow Row, params DataRow[] ExcludedRows)
         {
-            // None and CalcTotal are not computed from rows here, so they are skipped.
-            if (SummaryInfo.SummaryType == CSummaryItemType.None || SummaryInfo.SummaryType == CSummaryItemType.CalcTotal) return;
+            // None and Custom are not computed from rows here, so they are skipped.
+            if (SummaryInfo.SummaryType == CSummaryItemType.None || SummaryInfo.SummaryType == CSummaryItemType.Custom) return;
             CDataObjectBase Table = Tables[SummaryInfo.TableInfo.TableIndex];
             CDataObjectBase SummaryTable = Tables[SummaryInfo.SummaryTableInfo.TableIndex];
             CConditionInfo Condition = CSqlBuilder.GetFieldsDataCondition(SummaryInfo.FieldRelations.RelationFields, SummaryInfo.FieldRelations.RelationedFields, Row);
@@ -279,7 +279,7 @@ namespace Framework.Project.Common
             // already saved by an outer call. Positions are restored only if this call saved them,
             // so nested calls do not restore too early.
             bool PositionSavedOldValue = false;
-            if (((CPartBase)this).State == CPartState.Edit && !MainTable.PositionSaved)
+            if (State == CPartState.Normal && !MainTable.PositionSaved)
             {
                 SavePositions();
                 PositionSavedOldValue = true;

@@ -118,7 +118,7 @@ namespace Framework.Project.Common
               if ((!TableInfo.Visual && CDataSearch.Search(Tables[rti.TableIndex].Table, ConditionInfo) != -1) || TableInfo.Visual)
               {
                 double CurrentMaxValue =
-                  (double)Convert.ChangeType(CDataSearch.GetMaxValue(Tables[rti.TableIndex].Table, ((CNamedObject)VirtualAutoIncrementFieldInfo).Name, String.Empty, Row), typeof(double));
+                  (double)Convert.ChangeType(CDataSearch.GetMaxValue(Tables[rti.TableIndex].Table, ((CNamedObject)VirtualAutoIncrementFieldInfo).Name, String.Empty, new DataRow[] { Row }), typeof(double));
                 if (CurrentMaxValue > MaxValue)
                 {
                   MaxValue = CurrentMaxValue;
@@ -199,7 +199,7 @@ namespace Framework.Project.Common
       CPartFieldInfo FieldInfo = (CPartFieldInfo)CProjectDataHelper.GetPartFieldInfo(e.Column);
 
       //Устанавка значения родительской таблицы при изменении поля связи этой таблицы с родительской
-      if (FieldInfo.Owner.ParentTableInfo != null && FieldInfo.Owner.ParentTableRelationType != CParentTableRelationType.Main && FieldInfo.IsUsedInParentTableFieldRelation)
+      if (FieldInfo.Owner.ParentTableInfo != null && FieldInfo.Owner.ParentTableRelationType != CParentTableRelationType.ManyToOne && FieldInfo.IsUsedInParentTableFieldRelation)
       {
         CParentTableFieldRelationInfo RelationInfo = ((CTableInfo)FieldInfo.Owner).ParentTableFieldRelations[((CNamedObject)FieldInfo).Name];
         if (RelationInfo != null)
@@ -435,7 +435,7 @@ namespace Framework.Project.Common
       }
 
       if (e.Action == DataRowAction.Add)
-        CalculateSummaries(CProjectDataHelper.GetPartTableInfo(e.Row.Table), e.Row, CSummaryItemType.Insert, new DataRow[0] );
+        CalculateSummaries(CProjectDataHelper.GetPartTableInfo(e.Row.Table), e.Row, CSummaryItemType.Count, new DataRow[0] );
 
       CallDataRowChangedEvent(sender, e);
 
@@ -478,7 +478,7 @@ namespace Framework.Project.Common
       // the row once the row is deleted. DataRowDeletedHandler then clears the parent's relation
       // fields.
       DeletedRowParentRow = null;
-      if (rti.ParentTableInfo != null && rti.ParentTableRelationType == CParentTableRelationType.Detail)
+      if (rti.ParentTableInfo != null && rti.ParentTableRelationType == CParentTableRelationType.OneToMany)
         DeletedRowParentRow = GetParentRow(rti, e.Row);
 
       CallDataRowDeletingEvent(sender, e);
@@ -491,7 +491,7 @@ namespace Framework.Project.Common
       if (DeletedRowParentRow != null)
       {
         CPartTableInfo ti2 = CProjectDataHelper.GetPartTableInfo(e.Row.Table);
-        if (ti2.ParentTableInfo != null && ti2.ParentTableRelationType == CParentTableRelationType.Detail)
+        if (ti2.ParentTableInfo != null && ti2.ParentTableRelationType == CParentTableRelationType.OneToMany)
           CProjectHelper.GetDataObject(DeletedRowParentRow.Table, true).SetEmptyValues(((CTableInfo) ti2).ParentTableFieldRelations.
             RelationFields, DeletedRowParentRow, true, true);
       }
@@ -556,7 +556,7 @@ namespace Framework.Project.Common
                   // The first new row gets the start value. Later rows get the maximum in the view
                   // plus one. The view includes the new row, so a count of 1 means it is alone.
                   if (DView.Count > 1)
-                    val = (double)Convert.ChangeType(CDataSearch.GetMaxValue(DView, ((CNamedObject)FieldInfo).Name, String.Empty, Row), typeof(double)) + 1;
+                    val = (double)Convert.ChangeType(CDataSearch.GetMaxValue(DView, ((CNamedObject)FieldInfo).Name, String.Empty, new DataRow[] { Row }), typeof(double)) + 1;
                   SuspendedFields.AddIfNotContains(FieldInfo);
                   CDataHelper.SetData(Row, ((CNamedObject)FieldInfo).Name, Convert.ChangeType(val, ((CFieldInfo)FieldInfo).SystemType));
                 }

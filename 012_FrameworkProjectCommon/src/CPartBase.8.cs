@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
-using Microsoft.Practices.EnterpriseLibrary.Caching.BackingStoreImplementations;
 
 using Framework;
 using Framework.Utils;

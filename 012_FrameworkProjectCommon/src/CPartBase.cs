@@ -77,7 +77,7 @@ namespace Framework.Project.Common
 
         public string PartName { get { return PartInfo != null ? PartInfo.Name : ""; } }
 
-        protected CListAccessLevel FAccessLevel = CListAccessLevel.All;
+        protected CListAccessLevel FAccessLevel = CListAccessLevel.ViewAddEditDelete;
         public CListAccessLevel AccessLevel { get { return FAccessLevel; } set { FAccessLevel = value; } }
 
         public abstract bool ReadOnly { get; set; }

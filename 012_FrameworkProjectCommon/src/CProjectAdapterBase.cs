@@ -387,7 +387,7 @@ namespace Framework.Project.Common
         {
             get
             {
-                return AuthenticationResult == CAuthenticationResult.Authenticated;
+                return AuthenticationResult == CAuthenticationResult.Successfull;
             }
         }
 
@@ -409,7 +409,7 @@ namespace Framework.Project.Common
 
         public virtual CDatabaseType DatabaseType
         {
-            get { return CDatabaseType.Unknown; }
+            get { return CDatabaseType.MSSqlServer; }
         }
 
         public System.Threading.Timer NotifyTimer
@@ -737,7 +737,7 @@ namespace Framework.Project.Common
 
         public DataTable GetObjectRelationDataFromCache(CObjectRelationItemInfo RelationItemInfo, DataRow Data, bool ByFieldSelection)
         {
-            CConditionInfo Filter = SqlBuilder.GetObjectRelationCondition(RelationItemInfo, Data, false, false, ByFieldSelection);
+            CConditionInfo Filter = SqlBuilder.GetObjectRelationCondition(RelationItemInfo, Data, false, false, ByFieldSelection, false);
 
             return LoadDataObject(RelationItemInfo.RelationObjectInfo, null, Filter, RelationItemInfo.CachingDuration);
         }
@@ -804,7 +804,7 @@ namespace Framework.Project.Common
         public CListAccessLevel GetAccessLevel(CPartInfo PartInfo, bool ForUserAccess)
         {
             if (IsRightUnDependentOrAllAccessible(PartInfo))
-                return CListAccessLevel.FullAccess;
+                return CListAccessLevel.ViewAddEditDelete;
             else
                 return PartInfo.GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess);
         }
@@ -825,7 +825,7 @@ namespace Framework.Project.Common
             {
                 bool Result = (ButtonInfo.GetAccessible(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess) == CObjectAccessible.Accessible);
                 if (Result && ButtonInfo.ObjectInfo != null)
-                    Result &= ButtonInfo.NewRecord && ButtonInfo.ObjectInfo is CPartInfo ? IsAccessible(ButtonInfo.ObjectInfo, CListAccessLevel.PartFullAccess, ForUserAccess) : IsAccessible(ButtonInfo.ObjectInfo, ForUserAccess);
+                    Result &= ButtonInfo.NewRecord && ButtonInfo.ObjectInfo is CPartInfo ? IsAccessible(ButtonInfo.ObjectInfo, CListAccessLevel.ViewAdd, ForUserAccess) : IsAccessible(ButtonInfo.ObjectInfo, ForUserAccess);
 
                 return Result;
             }
@@ -834,7 +834,7 @@ namespace Framework.Project.Common
         public bool IsAccessible(CArrivalTreeItemInfo ItemInfo, bool ForUserAccess)
         {
             if (ItemInfo.ObjectInfo != null)
-                return ItemInfo.ObjectInfo is CPartInfo && ItemInfo.PartOpenType == CPartOpenType.NewPart && ItemInfo.ObjectInfo is CPartInfo? IsAccessible(ItemInfo.ObjectInfo, CListAccessLevel.PartFullAccess, ForUserAccess) : IsAccessible(ItemInfo.ObjectInfo, ForUserAccess);
+                return ItemInfo.ObjectInfo is CPartInfo && ItemInfo.PartOpenType == 1 && ItemInfo.ObjectInfo is CPartInfo? IsAccessible(ItemInfo.ObjectInfo, CListAccessLevel.ViewAdd, ForUserAccess) : IsAccessible(ItemInfo.ObjectInfo, ForUserAccess);
             else
                 return true;
         }
@@ -850,7 +850,7 @@ namespace Framework.Project.Common
         public CListAccessLevel GetAccessLevel(CPartTableInfo TableInfo, bool ForUserAccess)
         {
             if (IsRightUnDependentOrAllAccessible(TableInfo))
-                return CListAccessLevel.FullAccess;
+                return CListAccessLevel.ViewAddEditDelete;
             else
                 return TableInfo.GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess);
         }
@@ -858,7 +858,7 @@ namespace Framework.Project.Common
         public CListAccessLevel GetAccessLevel(CPartManagerInfo ManagerInfo, bool ForUserAccess)
         {
             if (IsRightUnDependentOrAllAccessible(ManagerInfo))
-                return CListAccessLevel.FullAccess;
+                return CListAccessLevel.ViewAddEditDelete;
             else
                 return ManagerInfo.GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess);
         }
@@ -874,7 +874,7 @@ namespace Framework.Project.Common
         public CListAccessLevel GetAccessLevel(CDataObjectInfo ObjectInfo, bool ForUserAccess)
         {
             if (IsRightUnDependentOrAllAccessible(ObjectInfo))
-                return CListAccessLevel.FullAccess;
+                return CListAccessLevel.ViewAddEditDelete;
             else
                 return ObjectInfo.GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo, ForUserAccess);
         }
@@ -882,7 +882,7 @@ namespace Framework.Project.Common
         public CFieldAccessLevel GetAccessLevel(CFieldInfo FieldInfo)
         {
             if (IsRightUnDependentOrAllAccessible(FieldInfo))
-                return CFieldAccessLevel.Update;
+                return CFieldAccessLevel.ViewEdit;
             else
                 return FieldInfo.GetAccessLevel(UserInfo, CompanyInfo, PeriodInfo);
         }
@@ -900,7 +900,7 @@ namespace Framework.Project.Common
             else if (Object is CReportInfo)
                 return IsAccessible(Object as CReportInfo, ForUserAccess);
             else if (Object is CPartInfo)
-                return GetAccessLevel(Object as CPartInfo, ForUserAccess) < CListAccessLevel.NoAccess;
+                return GetAccessLevel(Object as CPartInfo, ForUserAccess) < CListAccessLevel.None;
             else if (Object is CPartFormInfo)
                 return IsAccessible(Object as CPartFormInfo, ForUserAccess);
             else if (Object is CPartFormButtonInfo)
@@ -910,13 +910,13 @@ namespace Framework.Project.Common
             else if (Object is CPartCommandInfo)
                 return IsAccessible(Object as CPartCommandInfo, ForUserAccess);
             else if (Object is CPartManagerInfo)
-                return GetAccessLevel(Object as CPartManagerInfo, ForUserAccess) < CListAccessLevel.NoAccess;
+                return GetAccessLevel(Object as CPartManagerInfo, ForUserAccess) < CListAccessLevel.None;
             else if (Object is CPartManagerCommandInfo)
                 return IsAccessible(Object as CPartManagerCommandInfo, ForUserAccess);
             else if (Object is CDataObjectInfo)
-                return GetAccessLevel(Object as CDataObjectInfo, ForUserAccess) < CListAccessLevel.NoAccess;
+                return GetAccessLevel(Object as CDataObjectInfo, ForUserAccess) < CListAccessLevel.None;
             else if (Object is CFieldInfo)
-                return GetAccessLevel(Object as CFieldInfo) < CFieldAccessLevel.NoAccess;
+                return GetAccessLevel(Object as CFieldInfo) < CFieldAccessLevel.None;
             else
                 return true;
         }
@@ -929,7 +929,7 @@ namespace Framework.Project.Common
         public CListAccessLevel GetAccessLevel(CNumberedObject Object, bool ForUserAccess)
         {
             if (IsRightUnDependentOrAllAccessible(Object))
-                return CListAccessLevel.FullAccess;
+                return CListAccessLevel.ViewAddEditDelete;
             else if (Object is CPartInfo)
                 return GetAccessLevel(Object as CPartInfo, ForUserAccess);
             else if (Object is CPartTableInfo)
@@ -943,7 +943,7 @@ namespace Framework.Project.Common
             else if (Object is CPartFormButtonInfo && (Object as CPartFormButtonInfo).ObjectInfo != null)
                 return GetAccessLevel((Object as CPartFormButtonInfo).ObjectInfo, ForUserAccess);
             else
-                return CListAccessLevel.FullAccess;
+                return CListAccessLevel.ViewAddEditDelete;
         }
 
         public void BaseCheckIsAccessible(CNumberedObject Object, bool IsAccessible)
@@ -957,9 +957,14 @@ namespace Framework.Project.Common
             BaseCheckIsAccessible(Object, IsAccessible(Object, ForUserAccess));
         }
 
+        public void CheckIsAccessible(CNumberedObject Object)
+        {
+            CheckIsAccessible(Object, false);
+        }
+
         public void CheckIsAccessible(CNumberedObject Object, CListAccessLevel AccessLevel)
         {
-            BaseCheckIsAccessible(Object, AccessLevel < CListAccessLevel.NoAccess);
+            BaseCheckIsAccessible(Object, AccessLevel < CListAccessLevel.None);
         }
 
         public void CheckAccessLevel(CNumberedObject Object, CListAccessLevel RequiredAccessLevel, bool ForUserAccess)
@@ -1009,7 +1014,7 @@ namespace Framework.Project.Common
 
         public object Evaluate(CExpressionInfo Expression, Type DataType, object DefaultValue)
         {
-            if (ProjectInfo.Projects.State == CProjectInfoState.AlreadyLoaded)
+            if (ProjectInfo.Projects.State == CProjectInfoState.Default)
                 return CDefaultInstanceObject<CScriptHelper>.Default.Invoke(Expression, this, null, null, DataType, DefaultValue);
             else
                 return DefaultValue;

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 
 using Framework.Utils;
 using Framework.Project.Info;
-using Framework.Project.Classes;
 
 namespace Framework.Project.Common
 {

@@ -1,6 +1,5 @@
 using System;
 
-using Framework.Project.Classes;
 
 namespace Framework.Project.Common
 {

@@ -2,9 +2,7 @@ using System.Diagnostics;
 using Framework.Project.Info;
 
 #if(WindowsCE)
-using Framework.WinCE.Forms;
 #elif(WPF)
-using Framework.WPF.Forms;
 #endif
 
 namespace Framework.Project.Common

@@ -402,9 +402,9 @@ namespace Framework.Project.Common
 					// This excludes only the exact combination: (A,B) is excluded as A<>a OR B<>b.
 					// A single field needs no group.
 					if (FieldRelations.Count > 1)
-						ConditionGroupInfo = CConditionGroupInfo.Create(Filter, CLogicOperator.OR);
+						ConditionGroupInfo = CConditionGroupInfo.Create(Filter, CLogicOperator.Or);
 					foreach (KeyValuePair<CFieldInfo, CFieldInfo> Pair in FieldRelations)
-						CConditionItemInfo.Create(Filter, ConditionGroupInfo, RelationItemInfo.SelectionObjectInfo[Pair.Value.Name], CCompareOperator.NotEquals, Current[Pair.Key.Name]);
+						CConditionItemInfo.Create(Filter, ConditionGroupInfo, RelationItemInfo.SelectionObjectInfo[Pair.Value.Name], CCompareOperator.NotEqual, Current[Pair.Key.Name]);
 				}
 		}
 
@@ -1335,8 +1335,8 @@ namespace Framework.Project.Common
 		public static bool IsObjectRelationRequired(CObjectRelationItemInfo RelationItemInfo, DataRow Row)
 		{
 			return
-				RelationItemInfo.RelationControlType == CRelationControlType.Simple ||
-				RelationItemInfo.RelationControlType == CRelationControlType.Advanced && !CProjectDataHelper.IsAnyFieldEmpty(RelationItemInfo.NotUseForSelectionFilterRelationedFields, Row);
+				RelationItemInfo.RelationControlType == CRelationControlType.MustExist ||
+				RelationItemInfo.RelationControlType == CRelationControlType.IfFilledMustExist && !CProjectDataHelper.IsAnyFieldEmpty(RelationItemInfo.NotUseForSelectionFilterRelationedFields, Row);
 		}
 
 		#endregion
@@ -1485,7 +1485,7 @@ namespace Framework.Project.Common
 				GroupItem.No = ++No;
 				GroupItem.Name = Caption;
 				GroupItem.CulturalCaptions.Value = Caption;
-				GroupItem.DisplayType = CArrivalTreeItemDisplayType.Group;
+				GroupItem.DisplayType = CArrivalTreeItemDisplayType.Caption;
 				GroupItem.Expanded = true;
 				TreeInfo.Items.Add(GroupItem);
 			}
@@ -1495,7 +1495,7 @@ namespace Framework.Project.Common
 				CurrentItem.No = ++No;
 				CurrentItem.Name = CurrentObjectInfo.Name;
 				CurrentItem.CulturalCaptions.Value = CurrentObjectInfo.CulturalCaptions.Value;
-				CurrentItem.DisplayType = CArrivalTreeItemDisplayType.Command;
+				CurrentItem.DisplayType = CArrivalTreeItemDisplayType.Standard;
 				// Every item must be a CNamedObject that is also a CNumberedObject, or this cast
 				// throws InvalidCastException.
 				CurrentItem.ObjectInfo = (CNumberedObject) CurrentObjectInfo;
@@ -1569,13 +1569,13 @@ namespace Framework.Project.Common
 			foreach (CPartChildObjectInfo PartChildObject in PartInfo.ChildObjects)
 			{
 				// A child object is kept only when it belongs to 'TableInfo' and is either
-				// ReplacedByControl or matches the requested mode: RecordForm when 'RecordList' is
+				// PartAndRecordList or matches the requested mode: Part when 'RecordList' is
 				// false, RecordList when it is true. For example, a RecordList child with
 				// RecordList false is skipped.
 				bool Skip =
 					PartChildObject.Owner != TableInfo ||
-					PartChildObject.ChildObjectType != CPartChildObjectType.ReplacedByControl &&
-					(RecordList || PartChildObject.ChildObjectType != CPartChildObjectType.RecordForm) &&
+					PartChildObject.ChildObjectType != CPartChildObjectType.PartAndRecordList &&
+					(RecordList || PartChildObject.ChildObjectType != CPartChildObjectType.Part) &&
 					(!RecordList || PartChildObject.ChildObjectType != CPartChildObjectType.RecordList);
 				if (!Skip)
 					PartChildObjects.Add(PartChildObject);
@@ -1644,12 +1644,12 @@ namespace Framework.Project.Common
 			foreach (CPartCommandInfo PartCommand in PartInfo.Commands)
 			{
 				// Same rule as for child objects: commands of another part table are skipped,
-				// ReplacedByControl commands are always kept, and otherwise the command type must
+				// PartAndRecordList commands are always kept, and otherwise the command type must
 				// match the record list or record form mode.
 				bool Skip =
 					PartCommand.PartTableInfo != TableInfo ||
-					PartCommand.CommandType != CPartCommandType.ReplacedByControl &&
-					(RecordList || PartCommand.CommandType != CPartCommandType.RecordForm) &&
+					PartCommand.CommandType != CPartCommandType.PartAndRecordList &&
+					(RecordList || PartCommand.CommandType != CPartCommandType.Part) &&
 					(!RecordList || PartCommand.CommandType != CPartCommandType.RecordList);
 				if (!Skip)
 					PartCommands.Add(PartCommand);
@@ -1938,11 +1938,11 @@ namespace Framework.Project.Common
 			CFieldInfoList FieldInfoList = new CFieldInfoList(new CFieldInfo[] { TableInfo.Fields["UserNo"], TableInfo.Fields["UserName"] });
 
 			CConditionInfo ConditionInfo = new CConditionInfo(TableInfo.Fields);
-			ConditionInfo.LogicOperator = CLogicOperator.AND;
+			ConditionInfo.LogicOperator = CLogicOperator.And;
 			// Users are limited to the given project, and the user numbers are ORed inside a
 			// group.
 			CConditionItemInfo.Create(ConditionInfo, TableInfo.Fields["ProjectNo"], ProjectInfo.No);
-			CConditionGroupInfo ConditionGroupInfo = CConditionGroupInfo.Create(ConditionInfo, CLogicOperator.OR);
+			CConditionGroupInfo ConditionGroupInfo = CConditionGroupInfo.Create(ConditionInfo, CLogicOperator.Or);
 			List <int> Processed = new List<int>();
 			int Current;
 			foreach (int Item in Users)
@@ -2044,7 +2044,7 @@ namespace Framework.Project.Common
 		{
 			switch (CommandType)
 			{
-				case CRecordListFormStandardCommandType.Add:
+				case CRecordListFormStandardCommandType.New:
 					return RecordList.CanAdd;
 				case CRecordListFormStandardCommandType.View:
 					return RecordList.HasViewRight && RowExists;
@@ -2057,18 +2057,18 @@ namespace Framework.Project.Common
 				case CRecordListFormStandardCommandType.PasteAdd:
 					// PasteAdd follows FormUp and PasteEdit follows FormDown. They are enabled
 					// only when a neighbouring row exists in that direction.
-					return RecordList.CanEdit && GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.FormUp, RecordList, RowExists);
+					return RecordList.CanEdit && GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.MoveUp, RecordList, RowExists);
 				case CRecordListFormStandardCommandType.PasteEdit:
-					return RecordList.CanEdit && GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.FormDown, RecordList, RowExists);
-				case CRecordListFormStandardCommandType.FormTop:
+					return RecordList.CanEdit && GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.MoveDown, RecordList, RowExists);
+				case CRecordListFormStandardCommandType.First:
 					// Top and Bottom are disabled when already on the first or last row. For
 					// example, with 5 rows at position 4, Bottom is disabled.
 					return RowExists && RecordList.Position != 0;
-				case CRecordListFormStandardCommandType.FormUp:
+				case CRecordListFormStandardCommandType.MoveUp:
 					return CDataHelper.HasNextRow(RecordList.ActiveCount, RecordList.Position, false);
-				case CRecordListFormStandardCommandType.FormDown:
+				case CRecordListFormStandardCommandType.MoveDown:
 					return CDataHelper.HasNextRow(RecordList.ActiveCount, RecordList.Position, true);
-				case CRecordListFormStandardCommandType.FormBottom:
+				case CRecordListFormStandardCommandType.Last:
 					return RowExists && RecordList.Position != RecordList.ActiveCount - 1;
 				case CRecordListFormStandardCommandType.SortAscendant:
 					return RowExists;
@@ -2106,7 +2106,7 @@ namespace Framework.Project.Common
 				case CPartFormStandardCommandType.Load:
 					// Load needs add rights on the active row, plus one of three things: real data
 					// on the main table; a visual table with no parent; or a parent with an active
-					// row where the relation is Mixed or the table is still empty.
+					// row where the relation is OneToMany or the table is still empty.
 					return
 						Table.CanAddOnActiveRowView &&
 						(
@@ -2117,7 +2117,7 @@ namespace Framework.Project.Common
 							TableInfo.ParentTableInfo != null &&
 							GetDataObject(Part.Data.Tables[TableInfo.ParentTableInfo.TableIndex]).ActiveRowView != null &&
 							(
-								TableInfo.ParentTableRelationType == CParentTableRelationType.Mixed ||
+								TableInfo.ParentTableRelationType == CParentTableRelationType.OneToMany ||
 								Table.ActiveCount == 0
 							)
 						);
@@ -2157,7 +2157,7 @@ namespace Framework.Project.Common
 						Table.CanDelete &&
 						!IsMainTable &&
 						RowExists;
-				case CPartFormStandardCommandType.ReLoad:
+				case CPartFormStandardCommandType.Refresh:
 					return
 						Part.RealData &&
 						IsMainTable &&
@@ -2167,17 +2167,17 @@ namespace Framework.Project.Common
 						Table.CanAddOnActiveRowView &&
 						RowExists &&
 						TableInfo.CopyableWithParentTable;
-				case CPartFormStandardCommandType.MasterNext:
+				case CPartFormStandardCommandType.Next:
 					return
 						Table.CanEdit &&
 						!IsMainTable &&
 						CDataHelper.HasNextRow(Table.ActiveCount, Table.Position, false);
-				case CPartFormStandardCommandType.MasterPrevious:
+				case CPartFormStandardCommandType.Previous:
 					return
 						Table.CanEdit &&
 						!IsMainTable &&
 						CDataHelper.HasNextRow(Table.ActiveCount, Table.Position, true);
-				case CPartFormStandardCommandType.MasterFirst:
+				case CPartFormStandardCommandType.First:
 					return
 						Table.HasViewRight &&
 						(
@@ -2205,7 +2205,7 @@ namespace Framework.Project.Common
 							!NewRow ||
 							CDataHelper.HasNextRow(Table.ActiveCount, Table.Position, true)
 						);
-				case CPartFormStandardCommandType.MasterLast:
+				case CPartFormStandardCommandType.Last:
 					return
 						Table.HasViewRight &&
 						(
@@ -2215,7 +2215,7 @@ namespace Framework.Project.Common
 							RowExists &&
 							Table.Position != Table.ActiveCount - 1
 						);
-				case CPartFormStandardCommandType.EditStart:
+				case CPartFormStandardCommandType.EditMode:
 					// EditStart and EditStop swap with the part's ReadOnly state, so only one of
 					// them is enabled at a time.
 					return
@@ -2225,7 +2225,7 @@ namespace Framework.Project.Common
 					return
 						Table.HasEditRightOnActiveRowView &&
 						Part.ReadOnly;
-				case CPartFormStandardCommandType.View:
+				case CPartFormStandardCommandType.ViewMode:
 					return
 						Table.HasViewRight &&
 						RowExists &&
@@ -2299,14 +2299,14 @@ namespace Framework.Project.Common
 		public static CPartTableReadOnlyType CalculatePartTableReadOnly<TObjectInfo>(CPartTableInfo TableInfo, CDataObjectBase<TObjectInfo> Table, CDataObjectBase<TObjectInfo> ParentTable)
 			where TObjectInfo : CDataObjectInfo
 		{
-			// Table-level ReadOnly wins outright as Secure; the parent expression is only tested
+			// Table-level ReadOnly wins outright as Table; the parent expression is only tested
 			// when that gives None, and the table's own expression only when both earlier steps
-			// give None, so a Secure result is never downgraded to Unsecure.
-			CPartTableReadOnlyType Result = TableInfo.ReadOnly ? CPartTableReadOnlyType.Secure : CPartTableReadOnlyType.None;
+			// give None, so a Table result is never downgraded to Row.
+			CPartTableReadOnlyType Result = TableInfo.ReadOnly ? CPartTableReadOnlyType.Table : CPartTableReadOnlyType.None;
 			if (Result == CPartTableReadOnlyType.None && ParentTable != null && TableInfo.HasParentTableReadOnlyExpression && ParentTable.ActiveRowView != null)
-				Result = ParentTable.ControlCondition(TableInfo.ParentTableReadOnlyExpression, ParentTable.ActiveRowView) ? CPartTableReadOnlyType.Secure : CPartTableReadOnlyType.None;
+				Result = ParentTable.ControlCondition(TableInfo.ParentTableReadOnlyExpression, ParentTable.ActiveRowView) ? CPartTableReadOnlyType.Table : CPartTableReadOnlyType.None;
 			if (Result == CPartTableReadOnlyType.None && Table != null && TableInfo.HasReadOnlyExpression && Table.ActiveRowView != null)
-				Result = Table.ControlCondition(TableInfo.ReadOnlyExpression, Table.ActiveRowView) ? CPartTableReadOnlyType.Unsecure : CPartTableReadOnlyType.None;
+				Result = Table.ControlCondition(TableInfo.ReadOnlyExpression, Table.ActiveRowView) ? CPartTableReadOnlyType.Row : CPartTableReadOnlyType.None;
 			return Result;
 		}
 
@@ -2690,7 +2690,7 @@ namespace Framework.Project.Common
 		{
 			// An independent project info is created without scripts loaded, so compiling does not
 			// affect the adapter's loaded projects.
-			CProjectInfo ProjectInfo = ProjectAdapter.Projects.CreateIndependentProjectInfo(ProjectNo, CProjectInfoState.DatabaseUnScriptLoaded);
+			CProjectInfo ProjectInfo = ProjectAdapter.Projects.CreateIndependentProjectInfo(ProjectNo, CProjectInfoState.Compiling);
 			try
 			{
 				// Every compiled assembly is saved through this callback, under the project that

@@ -121,7 +121,7 @@ namespace Framework.Project.Common
         /// This names the certificate to look up. It is not certificate content.
         /// </summary>
         protected string FCertificateName = "Framework.Project.Server.Certificate";
-        protected CDatabaseType FDatabaseType = CDatabaseType.SqlServer;
+        protected CDatabaseType FDatabaseType = CDatabaseType.MSSqlServer;
         protected string FDatabaseName = "";
         /// <summary>
         /// All connection infos start as null, and readers must allow for that until they are
@@ -137,7 +137,7 @@ namespace Framework.Project.Common
         /// The local database type is kept apart from DatabaseType, so local data may use a
         /// different engine from the main database.
         /// </summary>
-        protected CDatabaseType FLocalDatabaseType = CDatabaseType.SqlServer;
+        protected CDatabaseType FLocalDatabaseType = CDatabaseType.MSSqlServer;
         #endregion
 
         #region Constructors (Public)

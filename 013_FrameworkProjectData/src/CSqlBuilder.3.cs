@@ -156,7 +156,7 @@ namespace Framework.Project.Data {
 				// The head of the chain carries the view's name as alias, so the outer select's
 				// references resolve. An empty UnitedViews list leaves firstSelect null and this
 				// line throws.
-				firstSelect.DataSource.Alias = ObjectInfo.Name;
+				firstSelect.Alias = ObjectInfo.Name;
 				masterSelect.DataSource = firstSelect;
 				return masterSelect;
 			}

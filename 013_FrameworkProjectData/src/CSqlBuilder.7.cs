@@ -196,12 +196,12 @@ using Framework.Project.Info;
 			return ReturnValue;
 		}
 		
-		public string GetInsertSql(CTableInfo TableInfo, CFieldInfoList Fields, object[] Values)
+		public string GetInsertSql(CTableInfo TableInfo, CFieldInfoList Fields, params object[] Values)
 		{
 			return this.GetInsert(TableInfo, Fields, Values).ToSql(this.DatabaseType);
 		}
 		
-		public string GetInsertSql(CTableInfo TableInfo, CFieldInfo[] Fields, object[] Values)
+		public string GetInsertSql(CTableInfo TableInfo, CFieldInfo[] Fields, params object[] Values)
 		{
 			return this.GetInsert(TableInfo, Fields, Values).ToSql(this.DatabaseType);
 		}
@@ -277,7 +277,7 @@ using Framework.Project.Info;
 		public CSqlExecuteProcedureCommand GetExecuteProcedure(CProcedureInfo ProcedureInfo, CParameterItemValueList Parameters)
 		{
 			CSqlDatabaseAccessInfo DatabaseAccessInfo = this.GetDatabaseAccessInfo(ProcedureInfo);
-			CSqlDataObject DataObject = new CSqlDataObject(DatabaseAccessInfo.DatabaseName, DatabaseAccessInfo.UserName, ProcedureInfo.DatabaseObject.Name);
+			CSqlDataObject DataObject = new CSqlDataObject(DatabaseAccessInfo.DatabaseName, DatabaseAccessInfo.UserName, ProcedureInfo.DatabaseObject.Name, "");
 			CSqlValueList Parameters2 = null;
 			if (((Parameters != null) && (Parameters.Count > 0)))
 			{

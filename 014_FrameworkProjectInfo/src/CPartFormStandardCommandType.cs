@@ -35,6 +35,18 @@ namespace Framework.Project.Info {
         PrintDirect = 27, 
         PageSetup = 28, 
         Reports = 29, 
-        Close = 30
+        Close = 30,
+        Load = 31,
+        Add = 32,
+        SaveAndLoad = 33,
+        EmptyRow = 34,
+        InsertEmptyRow = 35,
+        Paste = 36,
+        Remove = 37,
+        Duplicate = 38,
+        MasterNextWithoutNew = 39,
+        MasterPreviousWithoutNew = 40,
+        EditStop = 41,
+        ViewExtended = 42
     }
 }

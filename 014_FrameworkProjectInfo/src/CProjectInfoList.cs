@@ -191,9 +191,10 @@ namespace Framework.Project.Info
 			get
 			{
 				// The domain is created lazily on first access and lives until UnloadScriptDomain
-				// or finalization.
+				// or finalization. It takes this domain's setup, so it finds the framework
+				// assemblies where this application does (a site's bin folder).
 				if (FScriptDomain == null)
-					FScriptDomain = System.AppDomain.CreateDomain("ScriptDomain");
+					FScriptDomain = System.AppDomain.CreateDomain("ScriptDomain", null, System.AppDomain.CurrentDomain.SetupInformation);
 				return FScriptDomain;
 			}
 		}

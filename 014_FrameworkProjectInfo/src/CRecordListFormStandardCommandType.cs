@@ -25,6 +25,13 @@ namespace Framework.Project.Info {
         PrintDirect = 18, 
         PageSetup = 19, 
         Reports = 20, 
-        Close = 21
+        Close = 21,
+        ViewExtended = 22,
+        PasteAdd = 23,
+        PasteEdit = 24,
+        SortAscendant = 25,
+        SortDescendant = 26,
+        SortAscendantWithCaption = 27,
+        SortDescendantWithCaption = 28
     }
 }

@@ -186,7 +186,7 @@ namespace Framework.Project.XtraReports
       if (reportBase == null)
         throw new CProjectException("There is no report associated with dataset.");
       // Offers original and dynamic reports of the project; a name found in both appears twice.
-      List<string> stringList = new List<string>((IEnumerable<string>)reportBase.ReportInfo.ProjectInfo.Projects.CreateIndependentProjectInfo(reportBase.ReportInfo.ProjectInfo.No, CProjectInfoState.Original).Reports.GetNames());
+      List<string> stringList = new List<string>((IEnumerable<string>)reportBase.ReportInfo.ProjectInfo.Projects.CreateIndependentProjectInfo(reportBase.ReportInfo.ProjectInfo.No, CProjectInfoState.Default).Reports.GetNames());
       stringList.AddRange((IEnumerable<string>) reportBase.ReportInfo.ProjectInfo.Projects.CreateIndependentDynamicProjectInfo(reportBase.ReportInfo.ProjectInfo.No).Reports.GetNames());
       // The current report is left out so it cannot be its own subreport; Remove drops only the
       // first occurrence.

@@ -9,7 +9,6 @@ using Framework.Globalization;
 using Framework.Utils;
 using Framework.Data;
 using System.Reflection;
-using DevExpress.XtraReports;
 using DevExpress.XtraReports.Parameters;
 
 namespace Framework.XtraReports {

@@ -1,7 +1,5 @@
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting.HtmlExport;
 using DevExpress.XtraPrinting.HtmlExport.Controls;
-using DevExpress.XtraReports;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,5 @@
 using DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports;
 
 namespace Framework.XtraReports {
   public class XRHtmlLabelDesigner : XRLabelDesigner {

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports;
 using System.Drawing.Design;
 using System.ComponentModel;
 using Framework.Globalization;

@@ -75,8 +75,8 @@ namespace ZalraDor.Common.Library
         public static bool JsIsMinify = false;
         public static bool CssIsMinify = false;
         public static bool IsDeleteResourceFileWhenStart = true;
-        public static HtmlVersion HtmlVersion = HtmlVersion.Xhtml;
-        public static CDatabaseType DatabaseType = CDatabaseType.SqlServer;
+        public static HtmlVersion HtmlVersion = HtmlVersion.XHtml_v1;
+        public static CDatabaseType DatabaseType = CDatabaseType.MSSqlServer;
         public static CDbServerConnectionInfo ServerConnectionInfo = null;
         public static CDbConnectionInfo ConnectionInfo = null;
         public static CDbConnectionInfo LoaderConnectionInfo = null;

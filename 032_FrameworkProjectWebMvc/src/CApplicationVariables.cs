@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using System.Web;
 
-using Telerik.Web.UI;
 using DevExpress.Web.ASPxClasses;
 
 using Framework.Project.Info;
@@ -180,7 +179,7 @@ namespace Framework.Project.Web.Mvc
 		public Int32 NotExistUrlListCount = 100;
 
 		//------------------------ Resourse Controls ------------------------
-		public HtmlVersion HtmlVersion = HtmlVersion.XHtml_1_0_Transitional;
+		public HtmlVersion HtmlVersion = HtmlVersion.XHtml_v1;
 		public bool HtmlIsMinify = true;
 		public bool JsIsMinify = true;
 		public bool CssIsMinify = true;

@@ -49,7 +49,7 @@ namespace Framework.Project.Web.Mvc
         /// </summary>
         public virtual void ProcessRequest(HttpContext context)
         {
-            string result = GetHtmlString(RenderMode.Debug);
+            string result = GetHtmlString(RenderMode.NormalWithValue);
             context.Response.Write(result);
         }
         #endregion IHttpHandler Members
@@ -69,7 +69,7 @@ namespace Framework.Project.Web.Mvc
 
             //Meta Elements
             MetaElement headMetaElement1 = new MetaElement();
-            headMetaElement1.ContentType = MetaContentType.HTML;
+            headMetaElement1.ContentType = MetaContentType.charset;
 
             MetaElement headMetaElement2 = new MetaElement();
             headMetaElement2.AddOrChangeAttributes(CCommonStr.MetaAttribute_name, CCommonStr.MetaAttributeValue_robots);

@@ -4,7 +4,6 @@ using System.Web.Routing;
 using Framework.Project.Common;
 using Framework.Project.Web;
 using System.Web.UI;
-using Telerik.Web.Mvc.Infrastructure;
 using Framework.Utils;
 using Framework.Serialization;
 

@@ -11,7 +11,6 @@ using Framework.Project.Web.Mvc;
 using Framework.Project.Web.Mvc.Html;
 using Framework.Project.Web.Extension;
 using Framework.Project.Info.Security;
-using Framework.Project.Info.FrameworkTables.AuthorizationAdministration;
 
 #endregion
 
@@ -244,7 +243,7 @@ namespace Framework.Project.Web.Mvc
         {
             HeadElement headElement = (HeadElement)baseElement;
 
-            MetaElement meta_ctype = new MetaElement() { ContentType = MetaContentType.UTF8 };
+            MetaElement meta_ctype = new MetaElement() { ContentType = MetaContentType.charset };
 
             MetaElement meta_robots = new MetaElement();
 

@@ -29,7 +29,7 @@ namespace Framework.Project.Web.Mvc {
         public EventHandler onBeforeCreateHtml;
         public CConstantPageEventHandler onAfterCreateHtml;
 
-        HtmlVersion _htmlVersion = HtmlVersion.XHTML10_TRANSITIONAL;
+        HtmlVersion _htmlVersion = HtmlVersion.XHtml_v1;
         bool _htmlIsMinify = true;
         StringBuilder strBuilder = null;
         HtmlDocType _htmlDocType = null;
@@ -133,7 +133,7 @@ namespace Framework.Project.Web.Mvc {
             CreateHtmlElement();
             // The builder already holds the doctype and is never cleared, so calling this twice on
             // one instance returns the page twice.
-            _htmlElement.Render(strBuilder,RenderMode.WhithEndTag);
+            _htmlElement.Render(strBuilder,RenderMode.NormalWithValue);
             htmlOutput = strBuilder.ToString();
             // Diller ile ilgili değişiklikler yapıyordur
             if (Application.MultiLanguageEnabled) {
@@ -196,7 +196,7 @@ namespace Framework.Project.Web.Mvc {
         
         public virtual void ProcessRequest(HttpContext context)
        {
-            string htmlCode = GetHtmlString(RenderMode.WhithEndTag);
+            string htmlCode = GetHtmlString(RenderMode.NormalWithValue);
             context.Response.Write(htmlCode);
         }
         

@@ -4,6 +4,7 @@ namespace Framework.Project.Web.Mvc {
 	using DevExpress.Web.ASPxClasses;
 	using DevExpress.Web.ASPxClasses.Internal;
 	using Framework.Globalization;
+	using Framework.Web.UI.CulturalEditor;
 
 	#region CCulturalButtonEditorProperties
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxClasses.Internal;
 using DevExpress.Web.ASPxEditors;
-using DevExpress.Web.ASPxClasses.Svg;
 using System.Drawing.Drawing2D;
 using DevExpress.XtraCharts;
 

@@ -6,7 +6,6 @@ using DevExpress.Web.ASPxClasses;
 using Framework.Drawing;
 using DevExpress.Web.ASPxClasses.Internal;
 using DevExpress.Utils;
-using DevExpress.Web.ASPxClasses.RBAC;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -52,8 +52,8 @@ namespace Framework.Project.Web.Mvc
 		// ====================================================================================================
 		public virtual void ProcessRequest(HttpContext context)
 		{
-			// Always renders in RenderMode.Standart, whatever the caller's context is.
-			string htmlString = GetHtmlString(RenderMode.Standart);
+			// Always renders in RenderMode.NormalWithValue, whatever the caller's context is.
+			string htmlString = GetHtmlString(RenderMode.NormalWithValue);
 			context.Response.Write(htmlString);
 		}
 		//================================================================================
@@ -64,7 +64,7 @@ namespace Framework.Project.Web.Mvc
 
 			#region Head                                                                                  
 			//Meta tags
-			MetaElement contenttype = new MetaElement() { ContentType = MetaContentType.TextHtmlCharsetUtf8 };
+			MetaElement contenttype = new MetaElement() { ContentType = MetaContentType.charset };
 			MetaElement robots = new MetaElement();
 			robots.AddOrChangeAttributes("name", "robots");
 			robots.AddOrChangeAttributes("content", "index,follow");

@@ -1,6 +1,7 @@
 namespace Framework.Project.Web.Mvc {
 	using DevExpress.Web.ASPxGridView;
 	using System;
+	using Framework.Web.UI.CulturalEditor;
 
 	#region CFilterControlCustomEditColumn
 	public class CFilterControlCustomEditColumn : DevExpress.Web.ASPxEditors.FilterControlEditColumn {

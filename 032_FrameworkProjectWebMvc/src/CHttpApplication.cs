@@ -31,6 +31,7 @@ using Framework.Project.Adapter.Native;
 using Framework.Project.Web.Extension;
 using System.Web.UI.WebControls;
 using Framework.Project.Web.Mvc.View.RazorEngine;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 {
@@ -105,7 +106,7 @@ namespace Framework.Project.Web.Mvc
             // instance. LoadServerConnectionInformation then fills it in, and the line after the
             // if/else hands it to the native adapter configuration.
             srvConnInformation = new CServerConnectionInformation();
-            Configuration ConfigurablesWebConfig = CWebConfigHelper.LoadWebConfig_ConfiguredInformation();
+            Configuration ConfigurablesWebConfig = CWebConfigHelper.LoadWebConfig_ConfiguredInformation(null);
             // The constructor runs once for every HttpApplication instance ASP.NET creates, so
             // this branch depends on the value of the static WebConfig_Configured when each
             // instance is built. The first branch edits web.config, and the second only reads the
@@ -1434,11 +1435,11 @@ namespace Framework.Project.Web.Mvc
                             else if (Item.PartOpenType == 2)
                                 Item.SeoLink = CPartSettingsPage.GetUrl(VirtualPath, (Item.ObjectInfo as IProjectContainer).ProjectInfo.No, Item.ObjectInfo.No);
                             else if (Item.PartOpenType == 0)
-                                Item.SeoLink = CRecordListPage.GetUrl(VirtualPath, Item.ObjectType, (Item.ObjectInfo as IProjectContainer).ProjectInfo.No, Item.ObjectInfo.No, 1, CRecordListFormMode.Normal, false, false, "");
+                                Item.SeoLink = CRecordListPage.GetUrl(VirtualPath, Item.ObjectType, (Item.ObjectInfo as IProjectContainer).ProjectInfo.No, Item.ObjectInfo.No, 1, CRecordListFormMode.List, false, false, "");
                         }
                         else
                         {
-                            Item.SeoLink = CRecordListPage.GetUrl(VirtualPath, Item.ObjectType, (Item.ObjectInfo as IProjectContainer).ProjectInfo.No, Item.ObjectInfo.No, 1, CRecordListFormMode.Normal, false, false, "");
+                            Item.SeoLink = CRecordListPage.GetUrl(VirtualPath, Item.ObjectType, (Item.ObjectInfo as IProjectContainer).ProjectInfo.No, Item.ObjectInfo.No, 1, CRecordListFormMode.List, false, false, "");
                         }
                     }
                 }

@@ -1,8 +1,5 @@
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
-using DevExpress.Data.Filtering;
-using DevExpress.Data.Linq;
-using DevExpress.Web.ASPxLiveTimer;
 using DevExpress.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -10,7 +7,6 @@ using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxClasses.Internal;
-using DevExpress.Web.ASPxClasses.Svg;
 using System.Drawing.Drawing2D;
 using DevExpress.XtraCharts;
 using System.Web.UI.HtmlControls;

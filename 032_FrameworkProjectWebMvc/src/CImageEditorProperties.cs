@@ -1,7 +1,6 @@
 using DevExpress.Utils;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
-using DevExpress.Utils.Drawing;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using Framework.Globalization;
 using Framework.Project.Adapter.Native;
-using Framework.Project.Common.Resources;
 using Framework.Project.Data;
 using Framework.Project.Info;
 using Framework.Utils;
@@ -15,7 +14,6 @@ using Framework.Project.Web.Extension;
 using Framework.Web;
 using System.Web.Razor;
 using Framework.Project.Adapter;
-using DevExpress.Data.Filtering;
 using Telerik.Web.Mvc.UI;
 using Telerik.Web.Mvc;
 using Framework.Web.UI;
@@ -93,7 +91,7 @@ namespace Framework.Project.Web.Mvc
                 {                               
                     // New is also offered in modes other than Normal, except Select; the other
                     // commands need Normal mode.
-                    if (BarManagerItems.New && FormMode != CRecordListFormMode.Select)
+                    if (BarManagerItems.New && FormMode != CRecordListFormMode.Choose)
                     {
                         miNew = new MenuItem();
                         miNew.Text = "New";
@@ -101,7 +99,7 @@ namespace Framework.Project.Web.Mvc
                         miNew.ImageUrl = GetResourceUrl(DefaultNewImage);
                         menuStandart.Items.Add(miNew);  
                     }
-                    if (BarManagerItems.View && FormMode == CRecordListFormMode.Normal)
+                    if (BarManagerItems.View && FormMode == CRecordListFormMode.List)
                     {
                         miView = new MenuItem();
                         miView.Text = "View";
@@ -109,7 +107,7 @@ namespace Framework.Project.Web.Mvc
                         miView.ImageUrl = GetResourceUrl(DefaultViewImage);
                         menuStandart.Items.Add(miView);
                     }
-                    if (BarManagerItems.Open && FormMode == CRecordListFormMode.Normal)
+                    if (BarManagerItems.Open && FormMode == CRecordListFormMode.List)
                     {
                         miEdit = new MenuItem();
                         miEdit.Text = "Edit";
@@ -117,7 +115,7 @@ namespace Framework.Project.Web.Mvc
                         miEdit.ImageUrl = GetResourceUrl(DefaultEditImage);
                         menuStandart.Items.Add(miEdit);
                     }
-                    if (BarManagerItems.Delete && FormMode == CRecordListFormMode.Normal)
+                    if (BarManagerItems.Delete && FormMode == CRecordListFormMode.List)
                     {
                         miDelete = new MenuItem();
                         miDelete.Text = "Delete";
@@ -125,7 +123,7 @@ namespace Framework.Project.Web.Mvc
                         miDelete.ImageUrl = GetResourceUrl(DefaultDeleteImage);
                         menuStandart.Items.Add(miDelete);
                     }
-                    if (BarManagerItems.Copy && FormMode == CRecordListFormMode.Normal)
+                    if (BarManagerItems.Copy && FormMode == CRecordListFormMode.List)
                     {
                         miCopy = new MenuItem();
                         miCopy.Text = "Copy";
@@ -135,7 +133,7 @@ namespace Framework.Project.Web.Mvc
                     }
                     // Both reorder items are added together and only when the list can move rows,
                     // so they are always both present or both missing.
-                    if (BarManagerItems.Movement && _recordList.CanMoveRow() && FormMode == CRecordListFormMode.Normal)
+                    if (BarManagerItems.Movement && _recordList.CanMoveRow() && FormMode == CRecordListFormMode.List)
                     {
                         miMoveUp = new MenuItem();
                         miMoveUp.Text = "MoveUp";

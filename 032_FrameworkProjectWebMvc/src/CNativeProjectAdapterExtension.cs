@@ -19,7 +19,7 @@ namespace Framework.Project.Web.Mvc
         /// </summary>
         public static CAuthenticateResult Authenticate_v2(this CNativeProjectAdapter adapter, string UserName, string Password, bool AuthenticateOnly, bool CheckPassword)
         {
-            CAuthenticateResult result = new(CAuthenticationResult.ProjectOrSecurityDatabaseNotFound);
+            CAuthenticateResult result = new(CAuthenticationResult.UnSuccessfull);
             adapter.OpenConnection();
             // AllAccessible is turned on for the whole method and reset in finally, so the Users
             // reads and writes inside do not depend on the caller's rights.
@@ -43,7 +43,7 @@ namespace Framework.Project.Web.Mvc
                 ]);
                 System.Data.DataTable userTable = adapter.LoadDataObject(usersTable, fields, condition);
                 // An unknown user name falls through with UserNo 0. It then skips the session work
-                // below and returns ProjectOrSecurityDatabaseNotFound.
+                // below and returns UnSuccessfull.
                 if (userTable.DefaultView.Count > 0)
                 {
                     if ((bool)userTable.DefaultView[0]["AccountDisabled"])
@@ -75,7 +75,7 @@ namespace Framework.Project.Web.Mvc
                     {
                         // The stored counter is a short and is bumped by one before comparing.
                         // With AllowedWrongPasswordEntryCount = 3, a stored count of 2 becomes 3,
-                        // which is not above 3, so it is saved as 3 and WrongPasswordEntry is
+                        // which is not above 3, so it is saved as 3 and WrongPassword is
                         // returned. A stored count of 3 becomes 4, which is above 3, so the
                         // account is disabled instead.
                         int wrongPasswordEntryCount = (short)userTable.DefaultView[0]["WrongPasswordEntryCount"] + 1;
@@ -92,7 +92,7 @@ namespace Framework.Project.Web.Mvc
                             userTable.DefaultView[0]["WrongPasswordEntryCount"] = (short)userTable.DefaultView[0]["WrongPasswordEntryCount"] + 1;
                             result.WrongPasswordEntryCount = (short)userTable.DefaultView[0]["WrongPasswordEntryCount"];
                             result.AllowedWrongPasswordEntryCount = adapter.ProjectInfo.AllowedWrongPasswordEntryCount;
-                            result.Result = CAuthenticationResult.WrongPasswordEntry;
+                            result.Result = CAuthenticationResult.WrongPassword;
                         }
                         userTable.DefaultView[0].EndEdit();
                         adapter.UpdateTable(usersTable, userTable);
@@ -118,10 +118,10 @@ namespace Framework.Project.Web.Mvc
                     // The plain password given by the caller is kept on UserInfo, not the stored
                     // hash.
                     adapter.UserInfo.Password = Password;
-                    result.Result = CAuthenticationResult.Authenticated;
+                    result.Result = CAuthenticationResult.Successfull;
                     // The checks are tried in order and the first match wins. Disabled goes before
                     // expired account, then expired password, then first-logon change, then single
-                    // sign-on. With AuthenticateOnly the result stays Authenticated.
+                    // sign-on. With AuthenticateOnly the result stays Successfull.
                     if (!AuthenticateOnly)
                         if (adapter.UserInfo.AccountDisabled)
                             result.Result = CAuthenticationResult.AccountDisabled;
@@ -130,13 +130,13 @@ namespace Framework.Project.Web.Mvc
                         else if (!adapter.UserInfo.PasswordNeverExpires && adapter.UserInfo.PasswordExpireDateTime < adapter.GetTime())
                             result.Result = CAuthenticationResult.PasswordExpired;
                         else if (adapter.UserInfo.MustChangePasswordAtFirstLogon)
-                            result.Result = CAuthenticationResult.MustChangeFirstLogon;
+                            result.Result = CAuthenticationResult.MustChangePassword;
                         else if (adapter.CheckActiveUsersEnabled() && adapter.IsUserActive_v2() && adapter.UserInfo.SingleSignOn)
-                            result.Result = CAuthenticationResult.SingleSignOn;
+                            result.Result = CAuthenticationResult.AuthenticatedBefore;
                     adapter.AuthenticationResult = result.Result;
                     // The active-user row is only written for a full sign-in that ended as
-                    // Authenticated. No other outcome registers a session.
-                    if (!AuthenticateOnly && result.Result == CAuthenticationResult.Authenticated)
+                    // Successfull. No other outcome registers a session.
+                    if (!AuthenticateOnly && result.Result == CAuthenticationResult.Successfull)
                     {
                         if (adapter.CheckActiveUsersEnabled())
                             adapter.AddOrSetToActiveUsers_v2();

@@ -11,6 +11,7 @@
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
 using Framework.Project.Info;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 {

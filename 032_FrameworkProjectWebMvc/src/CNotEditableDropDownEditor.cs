@@ -8,6 +8,7 @@ using DevExpress.Web.ASPxGridView.Rendering;
 using Framework.Project.Common;
 using Framework.Utils;
 using DevExpress.Web.ASPxCallback;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -4,6 +4,7 @@ using System.Web.UI;
 using DevExpress.Web.ASPxGridView;
 using System.Web.UI.WebControls;
 using Framework.Project.Data;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using Framework.Project.Data;
 using Framework.Web;
 using System.Web.Mvc;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 {

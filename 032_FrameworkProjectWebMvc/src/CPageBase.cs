@@ -142,7 +142,7 @@ namespace Framework.Project.Web.Mvc
 
         #region | Members |
 
-        private HtmlVersion _htmlVersion = HtmlVersion.Html_Strict;
+        private HtmlVersion _htmlVersion = HtmlVersion.Html_v401;
         private bool _htmlIsMinify = true;
         private StringBuilder strBuilder = null;
         private HtmlDocType _htmlDocType = null;
@@ -290,7 +290,7 @@ namespace Framework.Project.Web.Mvc
         {
             ScriptElement scriptElement = new ScriptElement();
             scriptElement.ScriptCode = script;
-            string resultString = scriptElement.GetHtmlString(RenderMode.Create);
+            string resultString = scriptElement.GetHtmlString(RenderMode.NormalWithValue);
             scriptElement.Dispose();
             scriptElement = null;
             return resultString;
@@ -511,7 +511,7 @@ namespace Framework.Project.Web.Mvc
                 if (htmlNode != null)
                     _htmlVersion = HtmlDocType.GetHtmlType(htmlNode.InnerText);
                 else
-                    _htmlVersion = HtmlVersion.Xhtml_Strict;
+                    _htmlVersion = HtmlVersion.XHtml_v1;
             }
 
             if (_htmlDocType == null)
@@ -1055,7 +1055,7 @@ namespace Framework.Project.Web.Mvc
             }
             
             ScriptElement scr = new ScriptElement();
-            scr.htmlVersion = HtmlVersion.Html_Strict;
+            scr.htmlVersion = HtmlVersion.Html_v401;
             scr.ScriptCode = "if (typeof(PageMethods.showLoadingPane) != 'undefined') { PageMethods.createLoadingPane(); }";
 
             _bodyElement.AddElements(scr);
@@ -1185,7 +1185,7 @@ namespace Framework.Project.Web.Mvc
                 if (CHttpApplication.Current.MultiLanguageEnabled)
                     ChangeLanguageLabels();
 
-                _htmlElement.Render(strBuilder, RenderMode.Create);
+                _htmlElement.Render(strBuilder, RenderMode.NormalWithValue);
                 htmlString = strBuilder.ToString();
             }
 
@@ -1665,7 +1665,7 @@ namespace Framework.Project.Web.Mvc
                 }
                 _dxCallback = devexCall;
                 if (_dxCallback)
-                    GetHtmlString(RenderMode.Create);
+                    GetHtmlString(RenderMode.NormalWithValue);
                 string ajaxResultString = (string)method.Invoke(null, paralist);
                 
                 if (!string.IsNullOrEmpty(ajaxResultString))
@@ -1706,7 +1706,7 @@ namespace Framework.Project.Web.Mvc
                     if (_saveLastUrlToDb && IsRequiredAuthentication && Application.SessionVariables.IsAuthenticated && (Application.LoginPageUrlName != absolutePath))
                         ProjectAdapter.SaveUserProjectLayoutSettingsUrlToDb(urlWithVirtualPathWithParameters);
                 }
-                string htmlString = GetHtmlString(RenderMode.Create);
+                string htmlString = GetHtmlString(RenderMode.NormalWithValue);
 
                 context.Response.Clear();
                 context.Response.ContentType = "text/html";
@@ -2114,14 +2114,14 @@ namespace Framework.Project.Web.Mvc
             MakeStatus404();
 
             CConstantPageBase pageNotFoundPage = (CConstantPageBase)Activator.CreateInstance(CHttpApplication.Current.PageNotFoundPageHandler);
-            HttpContext.Current.Response.Write(pageNotFoundPage.GetHtmlString(RenderMode.Create));
+            HttpContext.Current.Response.Write(pageNotFoundPage.GetHtmlString(RenderMode.NormalWithValue));
             HttpContext.Current.Response.End();
         }
 
         protected static void SetPageNotAuthorizePageHandler()
         {
             CConstantPageBase authErrorPage = (CConstantPageBase)new CAuthorizeErrorPage();
-            HttpContext.Current.Response.Write(authErrorPage.GetHtmlString(RenderMode.Create));
+            HttpContext.Current.Response.Write(authErrorPage.GetHtmlString(RenderMode.NormalWithValue));
             HttpContext.Current.Response.End();
         }
         #endregion

@@ -26,7 +26,7 @@ namespace Framework.Project.Web.Mvc {
             // Set per render so the output stays unminified even if a caller changed these
             // beforehand.
             htmlIsMinify = false;
-            htmlVersion = HtmlVersion.XHTML10_TRANSITIONAL;
+            htmlVersion = HtmlVersion.XHtml_v1;
             htmlOutput = base.GetHtmlString(rendermode);
             return htmlOutput;
         }
@@ -39,7 +39,7 @@ namespace Framework.Project.Web.Mvc {
             HtmlElement htmlElement = new HtmlElement();
             HeadElement headelement = new HeadElement();
 
-            MetaElement metaElement1 = new MetaElement() { ContentType = MetaContentType.TEXT_HTML_CHARSET_UTF_8 };
+            MetaElement metaElement1 = new MetaElement() { ContentType = MetaContentType.charset };
             MetaElement metaElement2 = new MetaElement();
             metaElement2.AddOrChangeAttributes("name", "robots");
             metaElement2.AddOrChangeAttributes("content", "index,follow");

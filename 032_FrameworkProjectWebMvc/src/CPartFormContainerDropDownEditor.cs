@@ -1,7 +1,6 @@
 using System;
 using Framework.Project.Info;
 using Framework.Utils;
-using Telerik.Web.Mvc.UI;
 using Framework.Project.Data;
 using System.ComponentModel.Design.Serialization;
 using System.Xml.Serialization;

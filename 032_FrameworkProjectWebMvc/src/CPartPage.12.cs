@@ -11,6 +11,7 @@ using Framework.Data;
 using Framework.Data.Sql;
 using Framework.Serialization;
 using CommonUtils = Framework.Utils.CUtils;
+using CPartArrivalTreeItemInfo = Framework.Project.Info.CArrivalTreeItemInfo<Framework.Project.Info.CPartArrivalTreeItemObjectType>;
 using Framework.Logging;
 using Framework.Cryptography;
 

@@ -10,14 +10,10 @@ using Framework.Project.Data;
 using Framework.Project.Info;
 using Framework.Project.Common;
 using Framework.Project.Web.Extension;
-using Framework.Project.Web.UI;
 using Framework.Project.Adapter;
 using Framework.Project.Adapter.Native;
-using Framework.Project.Web.UI.Extension;
 
 using Telerik.Web.Mvc.UI;
-using Framework.Extension;
-using Framework.Project.DevExpress;
 using Framework.Logging;
 
 namespace Framework.Project.Web.Mvc {

@@ -13,21 +13,15 @@ using DevExpress.Web.ASPxCallbackPanel;
 using Framework.Globalization;
 using Framework.Serialization;
 
-using Framework.Web.UI.HtmlEditor;
 
 using Framework.Web;
 using Framework.Project.Info;
 using Framework.Project.Common;
 using Framework.Project.Adapter.Native;
-using Framework.Web.Mvc.Models;
 using Framework.Project.Web.Extension;
-using Framework.Project.Web.Mvc.Configuration;
 using Framework.Project.Web.Mvc.Html;
 using System.Web.Mvc;
-using Framework.Project.Web.Mvc.Logic;
 using DevExpress.Web.ASPxPopupControl;
-using Telerik.Web.UI;
-using Framework.Project.Web.Mvc.Controls;
 
 #endregion
 

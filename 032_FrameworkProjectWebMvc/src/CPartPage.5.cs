@@ -14,14 +14,12 @@ using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxNavBar;
 using DevExpress.Web.ASPxMenu;
 using DevExpress.Web.ASPxRoundPanel;
-using DevExpress.Web.ASPxHiddenField;
 using DevExpress.Web.ASPxCallback;
 using DevExpress.Web.ASPxCallbackPanel;
 using DevExpress.Data;
 using DevExpress.Web;
 using DevExpress.Web.ASPxTreeList;
 using DevExpress.Web.ASPxTabControl;
-using DevExpress.Web.ASPxGridLookup;
 using DevExpress.Web.Mvc;
 using DevExpress.Utils;
 
@@ -40,7 +38,6 @@ using Framework.Drawing;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Common;
 using Framework.Project.Data;
-using Framework.Project.DevExpress;
 using Framework.Project.Info;
 
 using Framework.Project.Web.Mvc.Html;

@@ -15,7 +15,6 @@ using Framework.Web.UI;
 using Framework.Project.Info;
 using Telerik.Web.Mvc.UI;
 using Framework.Utils;
-using Framework.Web.UI.HtmlEditor;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxClasses;
 using Framework.Project.Common;

@@ -4,7 +4,6 @@ using Framework.Project.Info;
 using Framework.Project.Data.Web.UI;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Web.Extension;
-using Framework.Web.UI.HtmlEditor;
 using Framework.Utils;
 using Telerik.Web.Mvc.UI;
 using System.Web.UI.WebControls;
@@ -21,7 +20,7 @@ using System.Web.Mvc;
 using DevExpress.Web.ASPxGridView;
 using Framework.Project.Web.Mvc.Html;
 using HtmlAgilityPack;
-using Framework.Project.DevExpress;
+using Framework.Project.DevExpressHelper;
 using DevExpress.Web.ASPxClasses.Internal;
 #endregion
 

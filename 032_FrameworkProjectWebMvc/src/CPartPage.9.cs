@@ -5,7 +5,6 @@ using System.Web.Mvc;
 using System.Web.UI;
 using DevExpress.Web.ASPxHtmlEditor;
 using DevExpress.Web.ASPxTreeList;
-using Framework.Web.UI.HtmlEditor;
 
 using Framework.Project.Info;
 using Framework.Project.Common;
@@ -55,7 +54,7 @@ namespace Framework.Project.Web.Mvc
                                                      part.PartInfo.No,
                                                      PartTableNo,
                                                      objectRelationItemInfo.SelectionObjectInfo.FormInfo,
-                                                     CRecordListFormMode.Selection,
+                                                     CRecordListFormMode.Choose,
                                                      partFieldInfo.IsSimpleSelectionMethod,
                                                      false,
                                                      ChooseScript,
@@ -79,7 +78,7 @@ namespace Framework.Project.Web.Mvc
                                            part.ProjectAdapter.ProjectInfo.No,
                                            part.PartInfo.No,
                                            PartTableNo,
-                                           CRecordListFormMode.Selection,
+                                           CRecordListFormMode.Choose,
                                            true,
                                            false,
                                            ChooseScript);
@@ -248,7 +247,7 @@ namespace Framework.Project.Web.Mvc
                     }
 
                     resultObj[0] = new JsonResult();
-                    string html = elementToRender.GetHtmlString(RenderMode.UpdatePanelCallback);
+                    string html = elementToRender.GetHtmlString(RenderMode.NormalWithValue);
                     CRecordListPage.SeparateHtmlAndJavascript(html, out resultObj[0].html, out resultObj[0].script);
                     if (!Application.IsBrowserIE)
                         resultObj[0].script = CRecordListPage.GetScriptFromScriptTag(resultObj[0].script);

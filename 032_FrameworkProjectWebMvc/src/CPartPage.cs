@@ -7,25 +7,16 @@ using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.UI;
 using System.Drawing;
 using Framework.Project.Common;
-using Framework.Project.Adapter.Interface;
 using Framework.Project.Adapter.Native;
 using Framework.Web;
-using Framework.Project.DevExpress;
 using DevExpress.Web;
 using DevExpress.Web.ASPxPopupControl;
 using DevExpress.Web.ASPxHtmlEditor;
 using DevExpress.Utils;
 using DevExpress.Web.ASPxEditors;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraReports.Web;
-using Framework.Utility;
-using Yahoo.Yui.Compressor;
 using Framework.Project.Info;
-using Framework.Project.Web.Mvc.Pages;
 using Framework.Project.Web.Mvc.Html;
-using Framework.Project.Web.Mvc.Html.Interfaces;
-using Framework.Project.Web.Mvc.Html.Overrides;
-using Framework.Project.Web.Mvc.ViewComponents;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -5,7 +5,6 @@ using Framework.Globalization;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Common;
 using Framework.Project.Data.Web.UI;
-using Framework.Project.DevExpress;
 using Framework.Project.Info;
 using Framework.Project.Web.Extension;
 using Framework.Utils;

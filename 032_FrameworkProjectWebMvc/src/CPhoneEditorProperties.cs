@@ -1,7 +1,5 @@
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
-using DevExpress.Data.Filtering;
-using DevExpress.Data.Helpers;
 
 namespace Framework.Project.Web.Mvc
 {

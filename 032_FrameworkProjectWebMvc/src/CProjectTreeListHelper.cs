@@ -1,7 +1,6 @@
 namespace Framework.Project.Web.Mvc
 {
     using DevExpress.Web.ASPxEditors;
-    using DevExpress.Web.ASPxPager;
     using DevExpress.Web.ASPxTreeList;
     using Framework.Data;
     using Framework.Project.Common;

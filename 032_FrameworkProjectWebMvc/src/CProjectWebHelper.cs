@@ -16,6 +16,7 @@ using Framework.Project.Info;
 using Framework.Project.Common;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Data.Web.UI;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 { 

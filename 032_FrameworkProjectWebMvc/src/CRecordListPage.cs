@@ -9,15 +9,12 @@ using System.Web.UI;
 using Framework.IO;
 using Framework.Cryptography;
 using Framework.Web;
-using Framework.Web.UI.HtmlEditor;
 using Framework.Project.Common;
 using Framework.Project.Info;
 using Framework.Project.Data;
-using Framework.Project.Exceptions;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Web.Mvc.Html;
 using Framework.Project.Web.Extension;
-using Framework.Project.DevExpress;
 using DevExpress.Web.Mvc;
 using DevExpress.Web.Mvc.UI;
 using DevExpress.Web.ASPxGridView;
@@ -171,7 +168,7 @@ namespace Framework.Project.Web.Mvc
         public MenuItem miUnSelectAll = null;
         public MenuItem miRecordInfo = null;
 
-        public CRecordListFormMode FormMode = CRecordListFormMode.Default;
+        public CRecordListFormMode FormMode = CRecordListFormMode.List;
         public Boolean SimpleSelectionMode = false;
         public Boolean MultiSelect = false;
         public Boolean CanSingleSelect = true;
@@ -218,7 +215,7 @@ namespace Framework.Project.Web.Mvc
         public static String GetUrl(String VirtualPath,
             CArrivalTreeItemObjectType arrivalObjectType,
             Int32 ProjectNo, Int32 ObjectNo, Int32 PartTableNo = 1,
-            CRecordListFormMode FormMode = CRecordListFormMode.Default,
+            CRecordListFormMode FormMode = CRecordListFormMode.List,
             Boolean SimpleSelect = false, Boolean MultiSelect = false, String ChooseScript = "")
         {
             List<String> aUrlCode = new List<String>();
@@ -248,7 +245,7 @@ namespace Framework.Project.Web.Mvc
             if (!String.IsNullOrEmpty(VirtualPath))
                 url = GetUrlWithVirtualPath(url, VirtualPath);
 
-            if (FormMode == CRecordListFormMode.Selection)
+            if (FormMode == CRecordListFormMode.Choose)
             {
                 // Only selection mode adds query parameters. Booleans are lowercased, and the
                 // choose script is encrypted because it is executed on the client.
@@ -262,7 +259,7 @@ namespace Framework.Project.Web.Mvc
 
         public static String GetShowFormScript(CArrivalTreeItemObjectType arrivalObjectType,
             Int32 ProjectNo, Int32 ObjectNo, Int32 PartTableNo = 1, CFormInfo FormInfo = null,
-            CRecordListFormMode FormMode = CRecordListFormMode.Default,
+            CRecordListFormMode FormMode = CRecordListFormMode.List,
             Boolean SimpleSelect = false, Boolean MultiSelect = false, String ChooseScript = "",
             Boolean isUseMasterPage = false, Boolean isModal = true)
         {
@@ -679,7 +676,7 @@ namespace Framework.Project.Web.Mvc
         {
             if (_recordList.FormInfo.CreateToolbar)
             {
-                if (FormMode == CRecordListFormMode.Selection)
+                if (FormMode == CRecordListFormMode.Choose)
                 {
                     miChoose = new MenuItem();
                     miChoose.Text = ChooseBtnString;
@@ -823,7 +820,7 @@ namespace Framework.Project.Web.Mvc
 
                 // The earlier choice is cleared so a reopened selection window starts with nothing
                 // selected.
-                if (FormMode == CRecordListFormMode.Selection && (MultiSelect || Application.GridRowChooseButtonEnabled))
+                if (FormMode == CRecordListFormMode.Choose && (MultiSelect || Application.GridRowChooseButtonEnabled))
                     gvGridView.GetControl().Selection.UnselectAll();
             }
             else
@@ -857,7 +854,7 @@ namespace Framework.Project.Web.Mvc
 
                 // A select column is added in multi-select or simple-select mode, or when the
                 // application enables row choose buttons.
-                if (FormMode == CRecordListFormMode.Selection &&
+                if (FormMode == CRecordListFormMode.Choose &&
                     (MultiSelect || SimpleSelectionMode || Application.GridRowChooseButtonEnabled))
                 {
                     Boolean CanSingleSelect = true;
@@ -865,7 +862,7 @@ namespace Framework.Project.Web.Mvc
                     Helper.CreateAndAddSelectColumn(this, gvGridViewSettings, CanSingleSelect, CanMultiSelect);
                 }
 
-                if (FormMode == CRecordListFormMode.Selection)
+                if (FormMode == CRecordListFormMode.Choose)
                 {
                     // Simple selection selects a single row with a click; the other modes select
                     // only through the select column.
@@ -924,7 +921,7 @@ namespace Framework.Project.Web.Mvc
 
                 // Grid üzerine row seçilmek istenildiğinde MultiSelect false olan Grid'lerden çift tıklandığında Parent ekranın fonksiyonu için;
 
-                if (FormMode == CRecordListFormMode.Selection && SimpleSelectionMode)
+                if (FormMode == CRecordListFormMode.Choose && SimpleSelectionMode)
                     gvGridViewSettings.ClientSideEvents.RowDblClick =
                                     "function(s, e) {" + String.Format(ChooseRowScriptWithArgument, ChooseCallbackScript) + " }";
 
@@ -944,7 +941,7 @@ namespace Framework.Project.Web.Mvc
                 gvGridViewSettings.PreRender += new EventHandler(GridPreRender);
 
                 // Client Script işlemi sırası grid düzenle combobox hatası engelleme 
-                if (FormMode == CRecordListFormMode.Selection && (MultiSelect || Application.GridRowChooseButtonEnabled))
+                if (FormMode == CRecordListFormMode.Choose && (MultiSelect || Application.GridRowChooseButtonEnabled))
                     gvGridViewSettings.ClientSideEvents.SelectionChanged = GetGridSelectionChangeScript();
 
                 BeforeCreateListControl(gvGridViewSettings);
@@ -1045,7 +1042,7 @@ namespace Framework.Project.Web.Mvc
 
         public virtual void CreateSelectionButtons()
         {
-            if (FormMode == CRecordListFormMode.Selection &&
+            if (FormMode == CRecordListFormMode.Choose &&
                 (SimpleSelectionMode || MultiSelect) && ShowSelectionPanel)
             {
                 // The panel is only built when the grid allows a focused row, and Choose starts
@@ -1129,7 +1126,7 @@ namespace Framework.Project.Web.Mvc
         {
             // In multi-select with a relation, rows already related to the parent record are
             // preselected by matching their relation field values.
-            if (FormMode == CRecordListFormMode.Selection && MultiSelect && _recordList.RelationedRelationItemInfo != null)
+            if (FormMode == CRecordListFormMode.Choose && MultiSelect && _recordList.RelationedRelationItemInfo != null)
             {
                 CDataObjectBase formRecordObject = _recordList.Tag as CDataObjectBase;
 
@@ -1201,7 +1198,7 @@ namespace Framework.Project.Web.Mvc
                 // The selection panel is only rendered under this same condition in
                 // CreateSelectionButtons, so both checks must change together or the grid height
                 // will be off by SelectionPanelHeight.
-                if (CacheObject.FormMode == CRecordListFormMode.Selection &&
+                if (CacheObject.FormMode == CRecordListFormMode.Choose &&
                                 (CacheObject.SimpleSelectionMode || CacheObject.MultiSelect) && CacheObject.ShowSelectionPanel)
                     selPanel = Convert.ToString(SelectionPanelHeight);
 

@@ -16,7 +16,6 @@ using Framework.Project.Web.Extension;
 using Framework.Drawing;
 using DevExpress.Web;
 using System.Web.UI.HtmlControls;
-using Framework.Web.UI.HtmlEditor;
 using Telerik.Web.Mvc;
 
 
@@ -124,13 +123,13 @@ namespace Framework.Project.Web.Mvc
             Framework.Project.Web.Mvc.Html.ScriptElement scriptControl = new Framework.Project.Web.Mvc.Html.ScriptElement();
             scriptControl.Attributes["Id"] = CPageBase.DxRunScriptStartTag + o.GenerateNumber(4);
             scriptControl.ScriptCode = sScriptFromFunc;
-            string sCompleteScript = scriptControl.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.WithoutEncoding);
+            string sCompleteScript = scriptControl.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
             DxHtmlContainerControl completescriptControl = new DxHtmlContainerControl(sCompleteScript);
 
             Framework.Project.Web.Mvc.Html.ScriptElement sUploadSuccessMsgFunction = new Framework.Project.Web.Mvc.Html.ScriptElement();
             sUploadSuccessMsgFunction.Attributes["Id"] = CPageBase.DxRunScriptStartTag + o.GenerateNumber(5);
             sUploadSuccessMsgFunction.ScriptCode = " function SuccessUploadFunc(e) { PageMethods.FileUploadProcessEvent(PageMethods.objectID, e.operation, e.files[0].name, '" + FileInfoTableName + "', '" + FileContentTableName + "' ); } ";
-            string sUploadSuccessMsgFunctionString = sUploadSuccessMsgFunction.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.WithoutEncoding);
+            string sUploadSuccessMsgFunctionString = sUploadSuccessMsgFunction.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
             DxHtmlContainerControl sUploadSuccessMsgFunctionControl = new DxHtmlContainerControl(sUploadSuccessMsgFunctionString);
 
             string uploaderobjapi = o.GenerateSmallCharString(3);
@@ -153,7 +152,7 @@ namespace Framework.Project.Web.Mvc
                 + (this.SendUploadProcessCompleteMsg? " " + uploaderobjapi + ".onSuccess = SuccessUploadFunc; " : "")
                 + " "+ uploaderobjapi +".rebindAllCustomEvents(); "
                 ;
-            string initSettingsScriptControlString = initSettingsScriptControl.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.WithoutEncoding);
+            string initSettingsScriptControlString = initSettingsScriptControl.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
             DxHtmlContainerControl scriptAfterRenderControl = new DxHtmlContainerControl(initSettingsScriptControlString);
 
             // Order matters: markup first, then the widget init, then SuccessUploadFunc, then the

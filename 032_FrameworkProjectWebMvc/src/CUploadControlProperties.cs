@@ -1,6 +1,5 @@
 using System.Web;
 
-using Telerik.Web.UI;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
 

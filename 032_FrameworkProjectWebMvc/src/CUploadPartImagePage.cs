@@ -5,7 +5,6 @@ using DevExpress.Web.ASPxUploadControl;
 using Framework.Globalization;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Common;
-using Framework.Project.DevExpress.Web;
 using Framework.Project.Info;
 using Framework.Project.Web.Mvc.Html;
 using Framework.Web;

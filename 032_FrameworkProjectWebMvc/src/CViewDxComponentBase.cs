@@ -12,7 +12,6 @@ using DevExpress.Utils;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.Mvc;
 using HtmlAgilityPack;
-using Framework.Project.DevExpress;
 using Framework.Project.Web.Extension;
 using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxGridView;
@@ -257,8 +256,8 @@ namespace Framework.Project.Web.Mvc
                     OnlyHtml = html;
 
                 
-                string stContainerTagStart = div.GetHtmlString(Html.RenderMode.Start);
-                string stContainerTagEnd = div.GetHtmlString(Html.RenderMode.End);
+                string stContainerTagStart = div.GetHtmlString(Html.RenderMode.Starting);
+                string stContainerTagEnd = div.GetHtmlString(Html.RenderMode.Ended);
 
                 StringBuilder s = CHttpApplication.Current.HtmlVirtualHelper_StringBuilder;
                 s.Clear();

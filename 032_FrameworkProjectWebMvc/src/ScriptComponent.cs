@@ -2,7 +2,6 @@ using System;
 using System.Web.Mvc;
 using Telerik.Web.Mvc.UI;
 using System.IO;
-using Telerik.Web.Script;
 using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.Infrastructure;
 using Framework.Project.Web.Mvc.Html;
@@ -57,7 +56,7 @@ namespace Framework.Project.Web.Mvc
             tag.ScriptCode = _scriptCode;
             // Start and end are rendered in one call, so the code comes out as a single closed
             // script element at this point in the HTML.
-            String tmp = tag.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.StartEnd);
+            String tmp = tag.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
             writer.Write(tmp);
         }
         

@@ -38,7 +38,7 @@ namespace Framework.Project.Web.Mvc
         public override void WriteInitializationScript(TextWriter writer)
         {
             Framework.Project.Web.Mvc.Html.ScriptElement script = new Project.Web.Mvc.Html.ScriptElement();
-            string scripttagstart = script.GetHtmlString(Project.Web.Mvc.Html.RenderMode.Start);
+            string scripttagstart = script.GetHtmlString(Project.Web.Mvc.Html.RenderMode.Starting);
             writer.Write(scripttagstart);
             var html = this.ClientSideObjectWriterFactory.Create(this.Id, "tTORDAZAGroupBox", writer);
             html.Start();
@@ -46,7 +46,7 @@ namespace Framework.Project.Web.Mvc
             html.Append("wndHeight", _height);
             html.Append("titleWindow", _caption);
             html.Complete();
-            scripttagstart = script.GetHtmlString(Project.Web.Mvc.Html.RenderMode.End);
+            scripttagstart = script.GetHtmlString(Project.Web.Mvc.Html.RenderMode.Ended);
             writer.Write(scripttagstart);
 
         }

@@ -2,7 +2,6 @@ using System;
 using System.Web.Mvc;
 using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.UI;
-using Telerik.Web.Script;
 using Telerik.Web.Mvc.Infrastructure;
 
 namespace Framework.Project.Web.Mvc

@@ -4,7 +4,6 @@ using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.Extensions;
 using Telerik.Web.Mvc.Infrastructure;
 using Telerik.Web.Mvc.UI;
-using Telerik.Web.Mvc.UI.Fluent;
 using System.Web.UI;
 
 namespace Framework.Project.Web.Mvc

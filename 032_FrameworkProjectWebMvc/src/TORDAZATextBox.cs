@@ -7,7 +7,6 @@ using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.Extensions;
 using Telerik.Web.Mvc.Infrastructure;
 using Telerik.Web.Mvc.UI;
-using Telerik.Web.Script;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -2,7 +2,6 @@ using System;
 using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.Infrastructure;
 using Telerik.Web.Mvc.UI;
-using Telerik.Web.Mvc.UI.Fluent;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -7,7 +7,6 @@ using Telerik.Web.Mvc;
 using Telerik.Web.Mvc.Extensions;
 using Telerik.Web.Mvc.Infrastructure;
 using Telerik.Web.Mvc.UI;
-using Telerik.Web.Script;
 using Framework.Project.Web.Mvc.Html;
 
 namespace Framework.Project.Web.Mvc
@@ -46,7 +45,7 @@ namespace Framework.Project.Web.Mvc
             // The client object is wrapped in its own script element, with the start written
             // before it and the end after it, so this output is a complete script block.
             ScriptElement script_element = new ScriptElement();
-            String tmp = script_element.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.Start);
+            String tmp = script_element.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.Starting);
             writer.Write(tmp);
             IClientSideObjectWriter objWriter = ClientSideObjectWriterFactory.Create(base.Id, "tTORDAZAWindow", writer);
             objWriter.Start();
@@ -56,7 +55,7 @@ namespace Framework.Project.Web.Mvc
             objWriter.Append("wndHeight", this._height);
             objWriter.Append("titleWindow", this._caption);
             objWriter.Complete();
-            tmp = script_element.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.End);
+            tmp = script_element.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.Ended);
             writer.Write(tmp);
         }
 

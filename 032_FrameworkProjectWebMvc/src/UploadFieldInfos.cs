@@ -12,7 +12,6 @@ using Framework.Project.Web.Extension;
 using Framework.Drawing;
 using DevExpress.Web;
 using System.Web.UI.HtmlControls;
-using Framework.Web.UI.HtmlEditor;
 
 namespace Framework.Project.Web.Mvc
 {

@@ -1,13 +1,12 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using DevExpress.Web.ASPxDataView;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.Mvc;
 using System.Web.Mvc;
 using Framework.Globalization;
 using Framework.Project.Info;
-using Framework.Project.DevExpress;
+using Framework.Web.UI.CulturalEditor;
 
 namespace Framework.Project.Web.Mvc
 {

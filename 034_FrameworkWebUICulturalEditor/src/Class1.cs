@@ -2,7 +2,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxClasses;
-using DevExpress.Web.ASPxCallbackPanel;
 using Framework.Globalization;
 
 #region CCulturalComboBoxEditorProperties

@@ -222,7 +222,7 @@ namespace Framework.Project.Adapter.Native
 		{
 			// Machine identity is filled in only on the native platform. Other platforms are
 			// expected to set these properties themselves.
-			if( Platform == CProjectPlatform.Native)
+			if( Platform == CProjectPlatform.Windows)
 			{
 				ComputerName = Environment.MachineName;
 				ComputerUserName = WindowsIdentity.GetCurrent().Name;
@@ -257,8 +257,7 @@ namespace Framework.Project.Adapter.Native
 
 		public bool CheckActiveUsersEnabled()
 		{
-			// Session tracking is always off for SqlCe, whatever the project or adapter flags say.
-			return ProjectInfo.ActiveUsersEnabled && ActiveUsersEnabled && ( DatabaseType != CDatabaseType.SqlCe);
+			return ProjectInfo.ActiveUsersEnabled && ActiveUsersEnabled;
 		}
 
 		public bool CheckActiveRecordsEnabled( CPartInfo PartInfo)
@@ -272,7 +271,7 @@ namespace Framework.Project.Adapter.Native
 
 		public bool CheckAuditEnabled()
 		{
-			return ProjectInfo.AuditEnabled && AuditEnabled && ( DatabaseType != CDatabaseType.SqlCe);
+			return ProjectInfo.AuditEnabled && AuditEnabled;
 		}
 
 		public void OpenConnection()
@@ -404,15 +403,17 @@ namespace Framework.Project.Adapter.Native
 		{
 			base.Initialize();
 
-			// Default access entries are created only for SqlServer, and only when none were
-			// configured. Every project database is mapped with the dbo user.
-			if( Configuration.DatabaseAccessInfos.Count == 0 && Configuration.CreateDefaultDatabaseAccessInfos && Configuration.DatabaseType == CDatabaseType.SqlServer)
+			// Default access entries are created only for SqlServer and MySql, and only when none
+			// were configured. Every project database is mapped with the dbo user; MySql has no
+			// schema, so there the user is empty.
+			if( Configuration.DatabaseAccessInfos.Count == 0 && Configuration.CreateDefaultDatabaseAccessInfos && ( Configuration.DatabaseType == CDatabaseType.MSSqlServer || Configuration.DatabaseType == CDatabaseType.MySql))
 			{
+				string DefaultUserName = Configuration.DatabaseType == CDatabaseType.MySql ? "" : "dbo";
 				Configuration.DatabaseAccessInfo = new CDatabaseAccessInfo();
 				Configuration.DatabaseAccessInfo.ProjectDesignName = ProjectInfo.Name;
 				Configuration.DatabaseAccessInfo.DatabaseDesignName = Connection.Database;
 				Configuration.DatabaseAccessInfo.DatabaseName = Connection.Database;
-				Configuration.DatabaseAccessInfo.UserName = "dbo";
+				Configuration.DatabaseAccessInfo.UserName = DefaultUserName;
 				Configuration.DatabaseAccessInfos.Clear();
 				foreach( CProjectInfo Project in base.Projects)
 				{
@@ -428,7 +429,7 @@ namespace Framework.Project.Adapter.Native
 								DatabaseInfo.Name += "_" + Configuration.ServerConnectionInfo.DbNameSuffix;
 						}
 
-						CDatabaseAccessInfo DatabaseAccessInfo = new CDatabaseAccessInfo( Project.Name, DatabaseInfo.Name, DatabaseInfo.Name, "dbo");
+						CDatabaseAccessInfo DatabaseAccessInfo = new CDatabaseAccessInfo( Project.Name, DatabaseInfo.Name, DatabaseInfo.Name, DefaultUserName);
 
 						// A database whose data lives in another database is accessed under that
 						// owner's name. Otherwise the first database of the configured project
@@ -466,7 +467,7 @@ namespace Framework.Project.Adapter.Native
 													bool AuthenticateOnly,
 													bool CheckPassword)
 		{
-			CAuthenticateResult AuthenticateResult = new CAuthenticateResult( CAuthenticationResult.UnKnown);
+			CAuthenticateResult AuthenticateResult = new CAuthenticateResult( CAuthenticationResult.UnSuccessfull);
 
 			OpenConnection();
 			// Authenticate için gerekli tabloların erişilebilir yapılması gerekiyor.
@@ -572,7 +573,7 @@ namespace Framework.Project.Adapter.Native
 					// is not what the caller typed.
 					UserInfo.Password = Password;
 
-					AuthenticateResult.Result = CAuthenticationResult.Ok;
+					AuthenticateResult.Result = CAuthenticationResult.Successfull;
 
 					if( !AuthenticateOnly)
 					{
@@ -588,19 +589,19 @@ namespace Framework.Project.Adapter.Native
 						else if( UserInfo.MustChangePasswordAtFirstLogon)
 							AuthenticateResult.Result = CAuthenticationResult.MustChangePassword;
 						else if( CheckActiveUsersEnabled() && UserInfo.SingleSignOn && IsUserActive())
-							AuthenticateResult.Result = CAuthenticationResult.SingleSignOn;
+							AuthenticateResult.Result = CAuthenticationResult.AuthenticatedBefore;
 					}
 
 					AuthenticationResult = AuthenticateResult.Result;
 
 					// Active user tracking and the notify timer start only on a full, successful
 					// sign-in.
-					if( !AuthenticateOnly && AuthenticateResult.Result == CAuthenticationResult.Ok)
+					if( !AuthenticateOnly && AuthenticateResult.Result == CAuthenticationResult.Successfull)
 					{
 						if( CheckActiveUsersEnabled())
 							AddOrSetToActiveUsers();
 
-						if( Platform == CProjectPlatform.Native)
+						if( Platform == CProjectPlatform.Windows)
 							FNotifyTimer = CUtils.CreateTimer( (int) Framework.Project.Info.CProjectInfoHelper.NotifyInterval.TotalMilliseconds, new CNoParamBoolDelegate( Notify));
 					}
 				}
@@ -612,10 +613,10 @@ namespace Framework.Project.Adapter.Native
 				AuditEnabled = true;
 				if( CheckAuditEnabled())
 				{
-					if ( AuthenticateResult.Result == CAuthenticationResult.Ok)
-						AddToAuditDatas(	CAuditProcessType.Authentication);
+					if ( AuthenticateResult.Result == CAuthenticationResult.Successfull)
+						AddToAuditDatas(	CAuditProcessType.Authenticate);
 					else
-						AddToAuditDatas(	CAuditProcessType.Authentication, UserName, AuthenticateResult.Result.ToString());
+						AddToAuditDatas(	CAuditProcessType.AuthenticateError, UserName, AuthenticateResult.Result.ToString());
 				}
 
 				// The transaction is cleared from the shared command so that a transaction already
@@ -652,7 +653,7 @@ namespace Framework.Project.Adapter.Native
 																string Password,
 																string NewPassword)
 		{
-			CChangePasswordResult ChangePasswordResult = CChangePasswordResult.Ok;
+			CChangePasswordResult ChangePasswordResult = CChangePasswordResult.Successfull;
 
 			// Audit is switched off for the nested Authenticate call, so only one ChangePassword
 			// entry is written, in the finally block.
@@ -661,24 +662,24 @@ namespace Framework.Project.Adapter.Native
 			try
 			{
 				if( string.IsNullOrEmpty( Password) || string.IsNullOrEmpty( NewPassword))
-					return ChangePasswordResult = CChangePasswordResult.Empty;
+					return ChangePasswordResult = CChangePasswordResult.EmptyPassword;
 
 				if( Password == NewPassword)
-					return ChangePasswordResult = CChangePasswordResult.Same;
+					return ChangePasswordResult = CChangePasswordResult.SamePassword;
 
 				// This call verifies the old password without a full sign-in. It also loads
 				// UserInfo, and the checks below depend on that.
-				if( Authenticate( UserName, Password, true, true).Result != CAuthenticationResult.Ok)
+				if( Authenticate( UserName, Password, true, true).Result != CAuthenticationResult.Successfull)
 					return ChangePasswordResult = CChangePasswordResult.WrongPassword;
 
 				if( UserInfo.CanNotChangePassword)
-					return ChangePasswordResult = CChangePasswordResult.CanNotChanged;
+					return ChangePasswordResult = CChangePasswordResult.CanNotChangePassword;
 
 				if( UserInfo.MinimumPasswordLength > NewPassword.Length)
-					return ChangePasswordResult = CChangePasswordResult.MinimumPasswordLength;
+					return ChangePasswordResult = CChangePasswordResult.WrongPasswordLength;
 
 				if( UserInfo.PasswordStrength > CProjectInfoHelper.GetPasswordStrength( NewPassword))
-					return ChangePasswordResult = CChangePasswordResult.PasswordStrength;
+					return ChangePasswordResult = CChangePasswordResult.WeakPassword;
 
 				string Password1 = GetHashedPassword( Password);
 				string NewPassword1 = GetHashedPassword( NewPassword);
@@ -688,10 +689,10 @@ namespace Framework.Project.Adapter.Native
 																												new CConditionItemInfo( PartInfo.MainTableInfo["UserNo"], UserInfo.No)));
 				try
 				{
-					ServerPart.SetAllAccessLevel( CListAccessLevel.ReadWrite);
+					ServerPart.SetAllAccessLevel( CListAccessLevel.ViewAddEditDelete);
 					ServerPart.LoadRecords();
 					if( ServerPart.MainTable.IsEmpty)
-						return ChangePasswordResult = CChangePasswordResult.NoRecord;
+						return ChangePasswordResult = CChangePasswordResult.UnSuccessfull;
 
 					CServerPartTable ServerPartTable = ServerPart.Tables[ "UserPasswords"];
 
@@ -723,9 +724,9 @@ namespace Framework.Project.Adapter.Native
 						ServerPartTable.AddNewRowView()[ "Password"] = Password1;
 					ServerPartTable.AddNewRowView()[ "Password"] = NewPassword1;
 					if( ServerPart.SaveRecord())
-						return ChangePasswordResult = CChangePasswordResult.Ok;
+						return ChangePasswordResult = CChangePasswordResult.Successfull;
 					else
-						return ChangePasswordResult = CChangePasswordResult.NoRecord;
+						return ChangePasswordResult = CChangePasswordResult.UnSuccessfull;
 				}
 				finally
 				{
@@ -738,7 +739,7 @@ namespace Framework.Project.Adapter.Native
 				AuditEnabled = true;
 				if( CheckAuditEnabled())
 				{
-					if( ChangePasswordResult == CChangePasswordResult.Ok)
+					if( ChangePasswordResult == CChangePasswordResult.Successfull)
 						AddToAuditDatas( CAuditProcessType.ChangePassword);
 					else
 						AddToAuditDatas( CAuditProcessType.ChangePassword,
@@ -793,7 +794,7 @@ namespace Framework.Project.Adapter.Native
 
 		public override DateTime GetTime()
 		{
-			if( Platform == CProjectPlatform.Native)
+			if( Platform == CProjectPlatform.Windows)
 			{
 				// Database time is used when it can be read, so all clients share one clock.
 				// Otherwise the base implementation supplies the time.
@@ -1030,7 +1031,7 @@ namespace Framework.Project.Adapter.Native
 		public override DataTable UpdateTable(	CTableInfo TableInfo,
 												DataTable Table)
 		{
-			CheckAccessLevel( TableInfo, CListAccessLevel.ReadWrite, false);
+			CheckAccessLevel( TableInfo, CListAccessLevel.ViewAddEditDelete, false);
 
 			CFieldInfoList Fields = null;
 			// When the table carries fewer or other columns than the definition, the select is
@@ -1097,7 +1098,7 @@ namespace Framework.Project.Adapter.Native
 		public override int DeleteTable(	CTableInfo TableInfo,
 											CConditionInfo Filter)
 		{
-			CheckAccessLevel( TableInfo, CListAccessLevel.ReadWrite, false);
+			CheckAccessLevel( TableInfo, CListAccessLevel.ViewAddEditDelete, false);
 
 			OpenConnection();
 			try
@@ -1178,7 +1179,7 @@ namespace Framework.Project.Adapter.Native
 			if( ServerPart == null)
 				return null;
 
-			IsAccessible( ServerPart.PartInfo);
+			CheckIsAccessible( ServerPart.PartInfo);
 
 			OpenConnection();
 			try
@@ -1271,7 +1272,7 @@ namespace Framework.Project.Adapter.Native
 			{
 				// The audit entry is written in finally, so a failed command is audited as well.
 				if( CheckAuditEnabled())
-					AddToAuditDatas(	CAuditProcessType.ExecutePart,
+					AddToAuditDatas(	CAuditProcessType.ExecutePartCommand,
 										CommandInfo.ProjectInfo.No,
 										CProjectObjectType.PartCommand,
 										CommandInfo.PartInfo.No,
@@ -1310,7 +1311,7 @@ namespace Framework.Project.Adapter.Native
 				if( CheckAuditEnabled())
 					AddToAuditDatas(	CAuditProcessType.ExecuteCommand,
 										CommandInfo.ProjectInfo.No,
-										CProjectObjectType.ProjectCommand,
+										CProjectObjectType.Command,
 										CommandInfo.No,
 										0,
 										"",
@@ -1340,7 +1341,7 @@ namespace Framework.Project.Adapter.Native
 			finally
 			{
 				if( CheckAuditEnabled())
-					AddToAuditDatas(	CAuditProcessType.ExecuteSql,
+					AddToAuditDatas(	CAuditProcessType.ExecuteSqlCommand,
 										CommandInfo.ProjectInfo.No,
 										CProjectObjectType.SqlCommand,
 										CommandInfo.No,
@@ -1555,6 +1556,39 @@ namespace Framework.Project.Adapter.Native
 			// A stored SessionID equal to this adapter's ID is this same session, so it does not
 			// count as another active user. Null or no row means no active session.
 			return !CUtils.IsNull(Result) && !Result.Equals(ID);
+		}
+
+		/// <summary>
+		/// Creates the active users part on this session's row (project, user and session ID) and
+		/// loads it with all access checks lifted. An empty part means no row is recorded yet.
+		/// </summary>
+		public CServerPart CreateAndLoadActiveUsersPart()
+		{
+			CTableInfo ActiveUsersTableInfo = Projects.ActiveUsersPart.MainTableInfo;
+			CConditionInfo Filter = new CConditionInfo( ActiveUsersTableInfo.Fields, new CConditionItemInfo( ActiveUsersTableInfo[ "ProjectNo"], ProjectInfo.No),
+				new CConditionItemInfo( ActiveUsersTableInfo[ "UserNo"], UserInfo.No),
+				new CConditionItemInfo( ActiveUsersTableInfo[ "SessionID"], ID));
+
+			CServerPart ActiveUsersPart = CServerPart.Create( this, Projects.ActiveUsersPart, Filter);
+			RunWithAllAccessible( new CNoParamDelegate( ActiveUsersPart.LoadRecords));
+			return ActiveUsersPart;
+		}
+
+		/// <summary>
+		/// Deletes the project's sessions that have ended or sent no notify within one notify
+		/// interval, then the record locks of sessions that are gone.
+		/// </summary>
+		public void DeleteInActiveUsers()
+		{
+			CConditionInfo Filter = new CConditionInfo( Projects.ActiveUsersTable.Fields);
+			CConditionGroupInfo RootGroup = CConditionGroupInfo.Create( Filter);
+			CConditionItemInfo.Create( Filter, RootGroup, Projects.ActiveUsersTable[ "ProjectNo"], ProjectInfo.No);
+			CConditionGroupInfo InActiveGroup = CConditionGroupInfo.Create( Filter, RootGroup, CLogicOperator.Or);
+			CConditionItemInfo.Create( Filter, InActiveGroup, Projects.ActiveUsersTable[ "SessionEnded"], true);
+			CConditionItemInfo.Create( Filter, InActiveGroup, Projects.ActiveUsersTable[ "LastAccessDateTime"], CCompareOperator.Less, GetTime() - Framework.Project.Info.CProjectInfoHelper.NotifyInterval);
+
+			ExecuteNonQuery( SqlBuilder.GetDeleteSql( Projects.ActiveUsersTable, Filter));
+			DeleteInActiveRecords();
 		}
 
 		public bool AddOrSetToActiveUsers()

@@ -88,7 +88,7 @@ namespace Framework.Project.Adapter.Native
       if ( ConnectionInfo == null )
       {
         ConnectionInfo = CDataHelper.GetMSSqlServerConnectionInfo(ServerConnectionInfo, DatabaseName);
-        DatabaseType = CDatabaseType.SqlServer;
+        DatabaseType = CDatabaseType.MSSqlServer;
       }
 
       // The design-time stores default to the fixed databases ProjectDesigner and ChangeableDatas
@@ -108,7 +108,7 @@ namespace Framework.Project.Adapter.Native
 
     protected CDbServerConnectionInfo FServerConnectionInfo = new CDbServerConnectionInfo();
     protected CDbConnectionInfo FConnectionInfo = new CDbConnectionInfo();
-    protected CDatabaseType FDatabaseType = CDatabaseType.SqlServer;
+    protected CDatabaseType FDatabaseType = CDatabaseType.MSSqlServer;
     
     protected CDatabaseAccessInfo FDatabaseAccessInfo = new CDatabaseAccessInfo();
     protected List<CDatabaseAccessInfo> FDatabaseAccessInfos = new List<CDatabaseAccessInfo>();

@@ -286,7 +286,7 @@ public override void LoadRecords(CConditionInfo Filter)
     // Reads of the audit tables are not themselves audited, which keeps auditing from recording
     // its own queries; parts are logged by part number.
     if ( ProjectAdapter.CheckAuditEnabled() && ObjectInfo != ProjectAdapter.Projects.AuditDatasTable && ObjectInfo != ProjectAdapter.Projects.AuditDatasPart.MainTableInfo )
-      ProjectAdapter.AddToAuditDatas(CAuditProcessType.GetList, ObjectInfo.ProjectInfo.No, CProjectInfoHelper.GetProjectObjectType(ObjectInfo),
+      ProjectAdapter.AddToAuditDatas(CAuditProcessType.LoadDataObject, ObjectInfo.ProjectInfo.No, CProjectInfoHelper.GetProjectObjectType(ObjectInfo),
         ObjectInfo is CPartTableInfo ? ((CPartTableInfo)ObjectInfo).PartInfo.No : ObjectInfo.No,
         0, "", "", Filter != null && Filter.IsUsable() ? Filter.GetAsString() : "", "", "");
   }
@@ -324,7 +324,7 @@ public void FillTable(CConditionInfo Filter, CRecordDirection Direction)
   // example an ascending Name order becomes descending and the top row is the last one.
   if ( Direction != CRecordDirection.None && ObjectInfo.OrderedFields.Count > 0 )
   {
-    select.TopSelectionType = CSqlRecordTopSelectionType.Amount;
+    select.TopSelectionType = CSqlRecordTopSelectionType.Unit;
     select.SelectionAmount = 1;
 
     COrderedFieldInfoList orders = new COrderedFieldInfoList();
@@ -378,9 +378,9 @@ public void UpdateRecords()
     PrepareCommandBuilder();
   
   // Deletes go first, then edits, then inserts, each with its own access level.
-  CheckAccessLevelAndUpdateRecords(DataViewRowState.Deleted, CListAccessLevel.DirectDelete);
-  CheckAccessLevelAndUpdateRecords(DataViewRowState.ModifiedCurrent, CListAccessLevel.Edit);
-  CheckAccessLevelAndUpdateRecords(DataViewRowState.Added, CListAccessLevel.Insert);
+  CheckAccessLevelAndUpdateRecords(DataViewRowState.Deleted, CListAccessLevel.ViewAddEditDelete);
+  CheckAccessLevelAndUpdateRecords(DataViewRowState.ModifiedCurrent, CListAccessLevel.ViewEdit);
+  CheckAccessLevelAndUpdateRecords(DataViewRowState.Added, CListAccessLevel.ViewAdd);
   
   // Handles rows in any remaining changed state; rows already saved above are accepted and are not
   // sent again.

@@ -327,7 +327,7 @@ namespace Framework.Project.Adapter.Native
         {
             foreach (CRecordUpdateInfo UpdateInfo in TableInfo.RecordUpdates)
             {
-                if (UpdateInfo.UpdateType != CRecordUpdateType.Update)
+                if (UpdateInfo.UpdateType != CRecordUpdateType.Field)
                     continue;
                 if (!IsRecordUpdateSuitable(UpdateInfo, Row))
                     continue;
@@ -388,11 +388,11 @@ namespace Framework.Project.Adapter.Native
 
         public bool IsRecordUpdateRequired(CRecordUpdateInfo UpdateInfo, DataRow Row)
         {
-            // Forced updates always require the target to exist. Auto requires it only when at
+            // MustExist updates always require the target to exist. IfFilledMustExist requires it only when at
             // least one relation field of the row holds a value, so rows with the link left empty
             // pass.
-            return (UpdateInfo.ControlType == CRecordUpdateControlType.Forced ||
-                UpdateInfo.ControlType == CRecordUpdateControlType.Auto &&
+            return (UpdateInfo.ControlType == CRecordUpdateControlType.MustExist ||
+                UpdateInfo.ControlType == CRecordUpdateControlType.IfFilledMustExist &&
                     !CProjectDataHelper.AreFieldsEmpty(UpdateInfo.FieldRelations.ModifiableRelationedFields, Row));
         }
 
@@ -426,13 +426,13 @@ namespace Framework.Project.Adapter.Native
                 {
                     CObjectRelationItemInfo RelationItemInfo = obj as CObjectRelationItemInfo;
                     if (RelationItemInfo.Owner is CTableInfo && (RelationItemInfo.Owner as CTableInfo).Visual) continue;
-                    if (RelationItemInfo.RelationControlType != CRelationControlType.None)
+                    if (RelationItemInfo.RelationControlType != CRelationControlType.NoControl)
                     {
                         DataTable[] DataTables = null;
                         // Rows in this part's internal tables that still use the key are checked
                         // against their original state, so child rows deleted in this save do not
                         // count as dependents.
-                        bool useInReverseObjectRelation = ExistsInInternalTablesUsedInReverseObjectRelation(RelationItemInfo, RowView, DataViewRowState.OriginalRows, true, out DataTables);
+                        bool useInReverseObjectRelation = ExistsInInternalTablesUsedInReverseObjectRelation(RelationItemInfo, RowView, DataViewRowState.OriginalRows, true, ref DataTables);
                         if (!useInReverseObjectRelation)
                         {
                             bool isReverseObjectRelation = false;
@@ -628,7 +628,7 @@ namespace Framework.Project.Adapter.Native
                     ProjectAdapter.AddOrSetToActiveRecords(this, RecordOwnerUserName);
                 }
                 if (ProjectAdapter.CheckAuditEnabled() && !PartInfo.IsActiveUsersOrAuditDatas && ActiveRowView != null)
-                    ProjectAdapter.AddToAuditDatas(CAuditProcessType.LoadData, PartInfo.ProjectInfo.No, CProjectObjectType.PartTable, PartInfo.No, 0, ActiveKeyValue != null ? System.Convert.ToString(ActiveKeyValue) : "", "", Filter != null && Filter.IsUsable() ? Filter.GetAsString() : "", "", "");
+                    ProjectAdapter.AddToAuditDatas(CAuditProcessType.LoadPart, PartInfo.ProjectInfo.No, CProjectObjectType.Part, PartInfo.No, 0, ActiveKeyValue != null ? System.Convert.ToString(ActiveKeyValue) : "", "", Filter != null && Filter.IsUsable() ? Filter.GetAsString() : "", "", "");
             }
             return true;
         }
@@ -744,7 +744,7 @@ namespace Framework.Project.Adapter.Native
                 if (ProjectAdapter.CheckActiveRecordsEnabled(PartInfo))
                     ProjectAdapter.AddOrSetToActiveRecords(this, null);
                 if (ProjectAdapter.CheckAuditEnabled() && !PartInfo.IsActiveUsersOrAuditDatas)
-                    ProjectAdapter.AddToAuditDatas(CAuditProcessType.UpdateData, PartInfo.ProjectInfo.No, CProjectObjectType.PartTable, PartInfo.No, 0, ActiveKeyValue != null ? System.Convert.ToString(ActiveKeyValue) : "", "", "", "", CDataHelper.GetXmlData(base.Data));
+                    ProjectAdapter.AddToAuditDatas(CAuditProcessType.SavePart, PartInfo.ProjectInfo.No, CProjectObjectType.Part, PartInfo.No, 0, ActiveKeyValue != null ? System.Convert.ToString(ActiveKeyValue) : "", "", "", "", CDataHelper.GetXmlData(base.Data));
                 return true;
             }
             return false;
@@ -769,7 +769,7 @@ namespace Framework.Project.Adapter.Native
             if (Result && ProjectAdapter.CheckActiveRecordsEnabled(PartInfo))
                 ProjectAdapter.DeleteActiveRecord(this);
             if (Result && ProjectAdapter.CheckAuditEnabled() && !PartInfo.IsActiveUsersOrAuditDatas)
-                ProjectAdapter.AddToAuditDatas(CAuditProcessType.DeleteData, PartInfo.ProjectInfo.No, CProjectObjectType.PartTable, PartInfo.No, 0, EditGuid != null ? System.Convert.ToString(EditGuid) : "", "", "", "", CDataHelper.GetXmlData(Data));
+                ProjectAdapter.AddToAuditDatas(CAuditProcessType.DeletePart, PartInfo.ProjectInfo.No, CProjectObjectType.Part, PartInfo.No, 0, EditGuid != null ? System.Convert.ToString(EditGuid) : "", "", "", "", CDataHelper.GetXmlData(Data));
             return Result;
         }
 
@@ -795,7 +795,9 @@ namespace Framework.Project.Adapter.Native
                     Conditions = new CSqlConditionList(CSqlLogicOperator.And, new ISqlCondition[] { new CSqlConditionGroup(Conditions.LogicOperator, Conditions.ToArray()) });
                 Conditions.Add(ConditionGroup);
             }
-            return Tables[TableInfo.TableIndex].GetSelectCommand(null).ToSql(Conditions, DatabaseType);
+            CSqlSelectCommand Select = Tables[TableInfo.TableIndex].GetSelectCommand(null);
+            Select.Filter = Conditions;
+            return Select.ToSql(DatabaseType);
         }
 
         #region UpdateRecord
@@ -824,10 +826,10 @@ namespace Framework.Project.Adapter.Native
                         {
                             // Children that are not saved before their parent are written ahead of
                             // the parent table, presumably so rows being removed do not still
-                            // point at a parent. BeforeParent children are left to the
+                            // point at a parent. ManyToOne children are left to the
                             // parent-first branch in the per-table overload.
                             foreach (CPartTableInfo PartTableInfo in TableInfo.ChildTables)
-                                if (PartTableInfo.ParentTableRelationType != CParentTableRelationType.BeforeParent)
+                                if (PartTableInfo.ParentTableRelationType != CParentTableRelationType.ManyToOne)
                                     UpdateRecord(PartTableInfo, FirstParentTable, VirtualAutoIncrementFields, UpdatedTables);
                             UpdateRecord(TableInfo, FirstParentTable, VirtualAutoIncrementFields, UpdatedTables);
                         }
@@ -867,7 +869,7 @@ namespace Framework.Project.Adapter.Native
             // stored reference is left dangling when the child row goes.
             if (FirstParentTable)
             {
-                if (TableInfo.ParentTableRelationType == CParentTableRelationType.BeforeParent && TableInfo.ParentTableInfo != null && !TableInfo.ParentTableInfo.Visual)
+                if (TableInfo.ParentTableRelationType == CParentTableRelationType.ManyToOne && TableInfo.ParentTableInfo != null && !TableInfo.ParentTableInfo.Visual)
                     UpdateRecord(TableInfo.ParentTableInfo, FirstParentTable, VirtualAutoIncrementFields, UpdatedTables);
             }
             else
@@ -942,24 +944,24 @@ namespace Framework.Project.Adapter.Native
             {
                 if (!IsRecordUpdateSuitable(UpdateInfo, Data))
                     continue;
-                if (UpdateInfo.UpdateType == CRecordUpdateType.Update)
+                if (UpdateInfo.UpdateType == CRecordUpdateType.Field)
                 {
                     string sql = SqlBuilder.GetRecordUpdateSql(UpdateInfo, Data, Opposite);
 
                     ProjectAdapter.CommonCommand.Transaction = Transaction;
                     ProjectAdapter.CommonCommand.CommandText = sql;
                     int UpdatedCount = ProjectAdapter.CommonCommand.ExecuteNonQuery();
-                    // With ForceIfNotUpdated, an update that touched no row means the target
+                    // With MustCreateIfNotExist, an update that touched no row means the target
                     // record is missing: it is created through its own part with system access and
                     // the same update is run again. Only the forward pass does this; undoing an
                     // old value never creates a record.
-                    if (UpdatedCount == 0 && !Opposite && UpdateInfo.ControlType == CRecordUpdateControlType.ForceIfNotUpdated)
+                    if (UpdatedCount == 0 && !Opposite && UpdateInfo.ControlType == CRecordUpdateControlType.MustCreateIfNotExist)
                     {
                         // The nested part shares this adapter and so runs inside the same
                         // transaction.
                         using (CServerPart UpdatePart = Create(ProjectAdapter, UpdateInfo.UpdatePartInfo, null, null, OnShowMessageEvent, OnExceptionEvent))
                         {
-                            UpdatePart.SetAllAccessLevel(CListAccessLevel.System);
+                            UpdatePart.SetAllAccessLevel(CListAccessLevel.ViewAddEditDelete);
                             UpdatePart.NewRecord();
                             DataRowView RowView = UpdatePart.ActiveRowView;
                             foreach (CRecordUpdateFieldRelationInfo FieldRelation in UpdateInfo.FieldRelations)
@@ -1004,7 +1006,7 @@ namespace Framework.Project.Adapter.Native
                     // exception it is left set until the next call sets it again.
                     ProjectAdapter.CommonCommand.Transaction = null;
                 }
-                else if (UpdateInfo.UpdateType == CRecordUpdateType.Insert)
+                else if (UpdateInfo.UpdateType == CRecordUpdateType.Row)
                 {
                     // Insert-type updates look the target record up by the related fields. The
                     // opposite pass deletes it if present. The forward pass creates it when
@@ -1017,7 +1019,7 @@ namespace Framework.Project.Adapter.Native
                             FieldRelation.RelationedFieldInfo.Name) : FieldRelation.RelationedValue);
                     using (CServerPart UpdatePart = Create(ProjectAdapter, UpdateInfo.UpdatePartInfo, Condition, null, OnShowMessageEvent, OnExceptionEvent))
                     {
-                        UpdatePart.SetAllAccessLevel(CListAccessLevel.System);
+                        UpdatePart.SetAllAccessLevel(CListAccessLevel.ViewAddEditDelete);
                         UpdatePart.LoadRecords();
                         bool Exists = UpdatePart.MainTable.ActiveCount > 0;
                         if (Opposite)

@@ -164,7 +164,7 @@ namespace Framework.Project.Adapter.Native
             // The audit entry is written only after every table has loaded, so a failed load
             // leaves no view record.
             if (ProjectAdapter.CheckAuditEnabled())
-                ProjectAdapter.AddToAuditDatas(ReportInfo.UserReport ? CAuditProcessType.ViewUserReport : CAuditProcessType.ViewReport, ReportInfo.ProjectInfo.No, ReportInfo.UserReport ? CProjectObjectType.UserReport : CProjectObjectType.Report, ReportInfo.No, 0, "", "", "", Parameters != null ? Parameters.GetAsString() : "", "");
+                ProjectAdapter.AddToAuditDatas(ReportInfo.UserReport ? CAuditProcessType.LoadUserReport : CAuditProcessType.LoadReport, ReportInfo.ProjectInfo.No, ReportInfo.UserReport ? CProjectObjectType.UserReport : CProjectObjectType.Report, ReportInfo.No, 0, "", "", "", Parameters != null ? Parameters.GetAsString() : "", "");
         }
 
         /// <summary>
@@ -253,7 +253,9 @@ namespace Framework.Project.Adapter.Native
                     }
                     SelectCondition = FilterCondition;
                 }
-                return SqlBuilder.GetObjectSelect(ObjectInfo.ObjectInfo, ObjectInfo.SelectedFields).ToSql(SelectCondition, DatabaseType);
+                CSqlSelectCommand Select = SqlBuilder.GetObjectSelect(ObjectInfo.ObjectInfo, ObjectInfo.SelectedFields);
+                Select.Filter = SelectCondition;
+                return Select.ToSql(DatabaseType);
 
             }
         }

@@ -93,7 +93,7 @@ namespace ZalraDor.Admin.Web.Server
 
             Framework.Project.Info.Security.CAuthenticateResult result2 = CNativeProjectAdapterExtension.Authenticate_v2(ProjectAdapter, UserName, Password, false, true);
 
-            if (result2.Result == Framework.Project.Info.Security.CAuthenticationResult.MustChangeLoginPassword || result2.Result == Framework.Project.Info.Security.CAuthenticationResult.ChangePassword)
+            if (result2.Result == Framework.Project.Info.Security.CAuthenticationResult.MustChangePassword || result2.Result == Framework.Project.Info.Security.CAuthenticationResult.PasswordExpired)
             {
                 Application.Authenticate();
                 string warningMessage = CPageBase.GetLabelFromDB(LoginSectionName, strAuthenticationMustChangePassword);
@@ -104,7 +104,7 @@ namespace ZalraDor.Admin.Web.Server
             }
             else
             {
-                if (result2.Result == Framework.Project.Info.Security.CAuthenticationResult.AllOk)
+                if (result2.Result == Framework.Project.Info.Security.CAuthenticationResult.Successfull)
                 {
                     Application.Authenticate();
                     if (RememberMe == true)
@@ -125,7 +125,7 @@ namespace ZalraDor.Admin.Web.Server
                     }
 
                     string msg = GetAuthenticationResultText(result2.Result);
-                    if (result2.Result == Framework.Project.Info.Security.CAuthenticationResult.PasswordEntryMustBeCorrectWarning)
+                    if (result2.Result == Framework.Project.Info.Security.CAuthenticationResult.WrongPassword)
                         msg = string.Format(msg, result2.WrongPasswordEntryCount.ToString(), result2.AllowedWrongPasswordEntryCount.ToString());
 
                     AuthenticateScript = AuthenticateScript + CPageBase.changeErrorMsgScript + "('" + msg + "');" + CPageBase.showErrorMsgScript;

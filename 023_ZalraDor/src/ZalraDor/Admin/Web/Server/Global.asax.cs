@@ -7,10 +7,10 @@ using System.Web.SessionState;
 
 using Framework.Project.Web.Mvc;
 using Framework.Project.Web;
-using Framework.Project.Adapter;
 using Framework.Project.Adapter.Native;
+using Framework.Data;
+using Framework.Data.Sql;
 using ZalraDor.Common.Library;
-using Framework.Project.Info.Designer;
 using ZalraDor.Admin.Web.Library;
 
 namespace ZalraDor.Admin.Web.Server
@@ -62,16 +62,28 @@ namespace ZalraDor.Admin.Web.Server
             // multilanguage keyword
             this.MultiLanguageKeyword = CZalraDorCommon.MultiLanguageKeyword;
 
+            // session variables: the ZalraDor lists (CZalraDorCommon.Session)
+            CSessionVariables.DefaultType = typeof(CZalraDorSessionVariables);
+
             this.Handlers[LoginPageUrlName] = new CHttpHandlerRouteProp()
             {
                 urlConstantSegment = LoginPageUrlName,
                 urlConstantSegmentCount = 1,
                 urlParameterSegmentCount = 0,
-                handlerType = CHttpHandlerType.Page,
+                handlerType = CHttpHandlerType.FrameworkHandler,
                 httpHandler = typeof(CAdminLoginPage),
                 IsUseMasterPage = false
             };
-            
+
+            // database: the type and the server named by Web.config's appSettings (read into srvConnInformation)
+            CZalraDorCommon.DatabaseType = (CDatabaseType)Enum.Parse(typeof(CDatabaseType), System.Configuration.ConfigurationManager.AppSettings["DatabaseType"] ?? CZalraDorCommon.DatabaseType.ToString());
+            if (CZalraDorCommon.DatabaseType == CDatabaseType.MySql)
+            {
+                CZalraDorCommon.ServerConnectionInfo = new CDbServerConnectionInfo(srvConnInformation.ServerAddress, srvConnInformation.TrustedConnection, srvConnInformation.UserName, srvConnInformation.Password);
+                CZalraDorCommon.ConnectionInfo = GetMySqlConnectionInfo(CZalraDorCommon.DatabaseName);
+                CZalraDorCommon.LoaderConnectionInfo = GetMySqlConnectionInfo("ProjectDesigner");
+                CZalraDorCommon.DynamicLoaderConnectionInfo = GetMySqlConnectionInfo("ChangeableDatas");
+            }
 
             CHttpApplication.Configuration = new CWebProjectApplicationConfiguration(CNativeProjectAdapterConfiguration.Create(
                         CZalraDorCommon.ProjectNo,
@@ -79,12 +91,30 @@ namespace ZalraDor.Admin.Web.Server
                         CZalraDorCommon.ConnectionInfo,
                         CZalraDorCommon.DatabaseType,
                         CZalraDorCommon.DatabaseName,
-                        cachingEnabled: CZalraDorCommon.CachingEnabled,
-                        notLoadAllProject:CZalraDorCommon.NotLoadAllProjects),
+                        CZalraDorCommon.LoaderConnectionInfo,
+                        CZalraDorCommon.DynamicLoaderConnectionInfo,
+                        CachingEnabled: CZalraDorCommon.CachingEnabled,
+                        NotLoadAllProjects:CZalraDorCommon.NotLoadAllProjects),
                     CZalraDorCommon.ProjectNo,
                     CZalraDorCommon.CompanyUsageEnabled,
                     CZalraDorCommon.PeriodUsageEnabled,
                 ZalraDor.Admin.Web.Library.CZalraDorAdmin.ProjectWebPageTitleName, "ZalraDor.png");
+        }
+
+        /// <summary>
+        /// MySql connection to the named database on the server of srvConnInformation (+ "_" + DbNameSuffix when set).
+        /// </summary>
+        private static CDbConnectionInfo GetMySqlConnectionInfo(string DatabaseName)
+        {
+            System.Data.Common.DbConnectionStringBuilder builder = new System.Data.Common.DbConnectionStringBuilder();
+            builder["Server"] = srvConnInformation.ServerAddress;
+            if (srvConnInformation.Port > 0) builder["Port"] = srvConnInformation.Port;
+            builder["Uid"] = srvConnInformation.UserName;
+            builder["Pwd"] = srvConnInformation.Password;
+            builder["Database"] = DatabaseName + (string.IsNullOrEmpty(srvConnInformation.DbNameSuffix) ? "" : "_" + srvConnInformation.DbNameSuffix);
+            builder["SslMode"] = "None";
+            builder["AllowPublicKeyRetrieval"] = "true";
+            return new CDbConnectionInfo(CDataSourceType.Mysql, CDataProviderType.Mysql, builder.ConnectionString);
         }
 
         protected override void Application_Start(object sender, EventArgs e)

@@ -1,0 +1,1003 @@
+// Stand-in for the DevExpress ASP.NET container and navigation controls (panels, round panel, tab and
+// page controls, popup control, menus, callback and callback panel, upload control, splitter, tree view,
+// nav bar, html editor) and the editors' internal helpers (TableBasedControl, InputControl,
+// FilterControlEditColumn). Each renders plain HTML of its own from the values it was given.
+// Written from the callers in this tree; not the vendor's code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using DevExpress.Utils;
+using DevExpress.Web.ASPxClasses;
+using DevExpress.Web.ASPxClasses.Internal;
+using DevExpress.Web.ASPxEditors;
+
+namespace DevExpress.Web.ASPxEditors.Internal
+{
+	/// <summary>The input element of a text editor; its style goes onto the rendered input.</summary>
+	public class InputControl : WebControl
+	{
+		public InputControl() : base(HtmlTextWriterTag.Input) { }
+	}
+
+	/// <summary>A one-row table that an editor uses to lay out its inner controls (CreateCells fills the row).</summary>
+	public class TableBasedControl : WebControl
+	{
+		readonly ASPxEditBase FEdit;
+
+		public TableBasedControl(ASPxEditBase edit) : base(HtmlTextWriterTag.Table) { FEdit = edit; }
+
+		protected ASPxEditBase Edit { get { return FEdit; } }
+
+		protected override void CreateChildControls()
+		{
+			Controls.Clear();
+			Table table = RenderUtils.CreateTable();
+			table.CellPadding = 0;
+			table.CellSpacing = 0;
+			table.Width = Unit.Percentage(100);
+			TableRow row = RenderUtils.CreateTableRow();
+			table.Rows.Add(row);
+			CreateCells(row);
+			Controls.Add(table);
+		}
+
+		/// <summary>Fills the row with the cells of the inner controls.</summary>
+		protected virtual void CreateCells(TableRow row) { }
+
+		protected override void Render(HtmlTextWriter writer)
+		{
+			EnsureChildControls();
+			RenderChildren(writer);
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxEditors
+{
+	/// <summary>A column of a filter builder: its property name, caption, type and editor settings.</summary>
+	public class FilterControlEditColumn
+	{
+		EditPropertiesBase FPropertiesEdit;
+
+		public virtual string PropertyName { get; set; }
+		public virtual string DisplayName { get; set; }
+
+		protected virtual Type GetPropertyType() { return typeof(string); }
+		protected virtual EditPropertiesBase CreateEditProperties() { return new TextBoxProperties(); }
+
+		public Type PropertyType { get { return GetPropertyType(); } }
+
+		public EditPropertiesBase PropertiesEdit
+		{
+			get { return FPropertiesEdit ?? (FPropertiesEdit = CreateEditProperties()); }
+			set { FPropertiesEdit = value; }
+		}
+	}
+
+	public class StaticEditClientSideEvents : ClientSideEvents
+	{
+		public string Click { get { return GetEventHandler("Click"); } set { SetEventHandler("Click", value); } }
+	}
+}
+
+namespace DevExpress.Web.ASPxPanel
+{
+	/// <summary>A container whose children are rendered inside a div.</summary>
+	public class ASPxPanelContainerBase : ASPxWebControl
+	{
+		public ASPxPanelContainerBase() : base(HtmlTextWriterTag.Div) { }
+
+		public Paddings Paddings { get { return FPaddings; } }
+		readonly Paddings FPaddings = new Paddings();
+
+		public string DefaultButton { get; set; }
+
+		protected override void AddAttributesToRender(HtmlTextWriter writer)
+		{
+			base.AddAttributesToRender(writer);
+			CssStyleCollection style = new WebControl(HtmlTextWriterTag.Span).Style;
+			FPaddings.AddTo(style);
+			foreach (string key in style.Keys) writer.AddStyleAttribute(key, style[key]);
+		}
+	}
+
+	public class ASPxPanelBase : ASPxPanelContainerBase
+	{
+		public ASPxPanelBase() { }
+	}
+
+	public class ASPxPanel : ASPxPanelBase
+	{
+		public ASPxPanel() { }
+	}
+}
+
+namespace DevExpress.Web.ASPxRoundPanel
+{
+	/// <summary>A panel with a header: a fieldset with its header text as legend.</summary>
+	public class ASPxRoundPanel : DevExpress.Web.ASPxPanel.ASPxPanelBase
+	{
+		public ASPxRoundPanel() { }
+
+		public string HeaderText { get; set; }
+		public bool ShowHeader { get; set; } = true;
+		public Paddings ContentPaddings { get { return FContentPaddings; } }
+		readonly Paddings FContentPaddings = new Paddings();
+		public AppearanceStyle HeaderStyle { get { return FHeaderStyle; } }
+		readonly AppearanceStyle FHeaderStyle = new AppearanceStyle();
+
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			writer.RenderBeginTag(HtmlTextWriterTag.Fieldset);
+			if (ShowHeader && !string.IsNullOrEmpty(HeaderText))
+			{
+				string style = FHeaderStyle.GetStyleText();
+				if (style.Length > 0) writer.AddAttribute(HtmlTextWriterAttribute.Style, style);
+				writer.RenderBeginTag(HtmlTextWriterTag.Legend);
+				if (EncodeHtml) writer.WriteEncodedText(HeaderText); else writer.Write(HeaderText);
+				writer.RenderEndTag();
+			}
+			CssStyleCollection padding = new WebControl(HtmlTextWriterTag.Span).Style;
+			FContentPaddings.AddTo(padding);
+			if (!string.IsNullOrEmpty(padding.Value)) writer.AddAttribute(HtmlTextWriterAttribute.Style, padding.Value);
+			writer.RenderBeginTag(HtmlTextWriterTag.Div);
+			RenderChildren(writer);
+			writer.RenderEndTag();
+			writer.RenderEndTag();
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxCallback
+{
+	public class CallbackEventArgsBase : EventArgs
+	{
+		public CallbackEventArgsBase(string parameter) { Parameter = parameter; }
+		public string Parameter { get; private set; }
+	}
+
+	public class CallbackEventArgs : CallbackEventArgsBase
+	{
+		public CallbackEventArgs(string parameter) : base(parameter) { }
+		public string Result { get; set; }
+	}
+
+	public delegate void CallbackEventHandler(object source, CallbackEventArgs e);
+	public delegate void CallbackEventHandlerBase(object sender, CallbackEventArgsBase e);
+
+	public class CallbackClientSideEvents : CallbackClientSideEventsBase
+	{
+		public string CallbackComplete { get { return GetEventHandler("CallbackComplete"); } set { SetEventHandler("CallbackComplete", value); } }
+	}
+
+	/// <summary>A non-visual callback: raises Callback with the parameter and answers its Result.</summary>
+	public class ASPxCallback : ASPxWebControl, ICallbackEventHandler
+	{
+		string FResult;
+
+		public ASPxCallback() { }
+
+		public CallbackClientSideEvents ClientSideEvents { get { return (CallbackClientSideEvents)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new CallbackClientSideEvents(); }
+
+		public event CallbackEventHandler Callback;
+
+		protected override void RaiseCallbackEvent(string eventArgument)
+		{
+			CallbackEventArgs args = new CallbackEventArgs(eventArgument);
+			if (Callback != null) Callback(this, args);
+			FResult = args.Result;
+		}
+
+		protected override string GetCallbackResult() { return FResult ?? ""; }
+
+		void ICallbackEventHandler.RaiseCallbackEvent(string eventArgument) { RaiseCallbackEvent(eventArgument); }
+		string ICallbackEventHandler.GetCallbackResult() { return GetCallbackResult(); }
+
+		protected override void Render(HtmlTextWriter writer) { RenderClientScript(writer); }
+	}
+}
+
+namespace DevExpress.Web.ASPxCallbackPanel
+{
+	/// <summary>A panel whose content is rebuilt on a callback (Callback event with the parameter).</summary>
+	public class ASPxCallbackPanel : DevExpress.Web.ASPxPanel.ASPxPanelBase, ICallbackEventHandler
+	{
+		public ASPxCallbackPanel() { }
+
+		public CallbackClientSideEventsBase ClientSideEvents { get { return (CallbackClientSideEventsBase)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new CallbackClientSideEventsBase(); }
+
+		public string LoadingPanelText { get; set; }
+
+		public event DevExpress.Web.ASPxCallback.CallbackEventHandlerBase Callback;
+
+		protected override void RaiseCallbackEvent(string eventArgument)
+		{
+			if (Callback != null) Callback(this, new DevExpress.Web.ASPxCallback.CallbackEventArgsBase(eventArgument));
+		}
+
+		protected override string GetCallbackResult()
+		{
+			System.Text.StringBuilder html = new System.Text.StringBuilder();
+			using (StringWriter text = new StringWriter(html, CultureInfo.InvariantCulture))
+			using (HtmlTextWriter writer = new HtmlTextWriter(text))
+				RenderChildren(writer);
+			return html.ToString();
+		}
+
+		void ICallbackEventHandler.RaiseCallbackEvent(string eventArgument) { RaiseCallbackEvent(eventArgument); }
+		string ICallbackEventHandler.GetCallbackResult() { return GetCallbackResult(); }
+	}
+}
+
+namespace DevExpress.Web.ASPxTabControl
+{
+	public enum TabPosition { Top, Bottom, Left, Right }
+
+	public class TabControlClientSideEvents : ClientSideEvents
+	{
+		public string ActiveTabChanged { get { return GetEventHandler("ActiveTabChanged"); } set { SetEventHandler("ActiveTabChanged", value); } }
+		public string ActiveTabChanging { get { return GetEventHandler("ActiveTabChanging"); } set { SetEventHandler("ActiveTabChanging", value); } }
+		public string TabClick { get { return GetEventHandler("TabClick"); } set { SetEventHandler("TabClick", value); } }
+	}
+
+	/// <summary>A tab: its text, name and state.</summary>
+	public class Tab : Control
+	{
+		public Tab() { }
+		public Tab(string text) { Text = text; }
+		public Tab(string text, string name) { Text = text; Name = name; }
+
+		public string Text { get; set; }
+		public string Name { get; set; }
+		public string ToolTip { get; set; }
+		public bool Enabled { get; set; } = true;
+		public bool ClientEnabled { get; set; } = true;
+		public bool ClientVisible { get; set; } = true;
+		public int Index { get; internal set; }
+		public ImageProperties TabImage { get { return FImage; } }
+		readonly ImageProperties FImage = new ImageProperties();
+	}
+
+	/// <summary>A tab with content controls.</summary>
+	public class TabPage : Tab
+	{
+		public TabPage() { }
+		public TabPage(string text) : base(text) { }
+		public TabPage(string text, string name) : base(text, name) { }
+	}
+
+	public class TabCollection<T> : Collection<T> where T : Tab
+	{
+		protected override void InsertItem(int index, T item)
+		{
+			base.InsertItem(index, item);
+			for (int i = 0; i < Count; i++) this[i].Index = i;
+		}
+
+		public T FindByName(string name)
+		{
+			foreach (T tab in this) if (tab.Name == name) return tab;
+			return null;
+		}
+
+		public T FindByText(string text)
+		{
+			foreach (T tab in this) if (tab.Text == text) return tab;
+			return null;
+		}
+	}
+
+	public class TabPageCollection : TabCollection<TabPage>
+	{
+		public TabPage Add(string text) { TabPage page = new TabPage(text); Add(page); return page; }
+		public TabPage Add(string text, string name) { TabPage page = new TabPage(text, name); Add(page); return page; }
+	}
+
+	public class TabCollection : TabCollection<Tab>
+	{
+		public Tab Add(string text) { Tab tab = new Tab(text); Add(tab); return tab; }
+		public Tab Add(string text, string name) { Tab tab = new Tab(text, name); Add(tab); return tab; }
+	}
+
+	public class ASPxTabControlBase : ASPxWebControl
+	{
+		public ASPxTabControlBase() : base(HtmlTextWriterTag.Div) { }
+
+		public TabControlClientSideEvents ClientSideEvents { get { return (TabControlClientSideEvents)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new TabControlClientSideEvents(); }
+
+		public TabPosition TabPosition { get; set; }
+		public bool ShowTabs { get; set; } = true;
+		public bool EnableTabScrolling { get; set; }
+		public bool EnableCallBacks { get; set; }
+		public bool AutoPostBack { get; set; }
+		public string LoadingPanelText { get; set; }
+		public int ActiveTabIndex { get; set; }
+		public AppearanceStyle ContentStyle { get { return FContentStyle; } }
+		readonly AppearanceStyle FContentStyle = new AppearanceStyle();
+		readonly AppearanceStyle FTabStyle = new AppearanceStyle();
+
+		protected abstract class TabRenderer { }
+
+		/// <summary>Writes the tab strip (a list of the tab texts, the active one marked) and the content of the active tab.</summary>
+		protected void RenderTabs(HtmlTextWriter writer, IList<Tab> tabs, bool withContent)
+		{
+			if (ShowTabs && (TabPosition == TabPosition.Top || TabPosition == TabPosition.Left)) RenderStrip(writer, tabs);
+			if (withContent)
+			{
+				for (int i = 0; i < tabs.Count; i++)
+				{
+					writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_C" + i.ToString(CultureInfo.InvariantCulture));
+					if (i != ActiveTabIndex || !tabs[i].ClientVisible) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+					string style = FContentStyle.GetStyleText();
+					if (style.Length > 0) writer.AddAttribute(HtmlTextWriterAttribute.Style, style);
+					writer.RenderBeginTag(HtmlTextWriterTag.Div);
+					tabs[i].RenderControl(writer);
+					writer.RenderEndTag();
+				}
+			}
+			if (ShowTabs && (TabPosition == TabPosition.Bottom || TabPosition == TabPosition.Right)) RenderStrip(writer, tabs);
+		}
+
+		void RenderStrip(HtmlTextWriter writer, IList<Tab> tabs)
+		{
+			writer.RenderBeginTag(HtmlTextWriterTag.Ul);
+			for (int i = 0; i < tabs.Count; i++)
+			{
+				Tab tab = tabs[i];
+				if (!tab.Visible) continue;
+				writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_T" + i.ToString(CultureInfo.InvariantCulture));
+				if (i == ActiveTabIndex) writer.AddAttribute(HtmlTextWriterAttribute.Class, "dxtc-activeTab");
+				if (!tab.ClientVisible) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+				writer.AddStyleAttribute("display", tab.ClientVisible ? "inline-block" : "none");
+				writer.RenderBeginTag(HtmlTextWriterTag.Li);
+				tab.TabImage.Render(writer, tab.Enabled);
+				writer.WriteEncodedText(tab.Text ?? "");
+				writer.RenderEndTag();
+			}
+			writer.RenderEndTag();
+		}
+	}
+
+	public class ASPxTabControl : ASPxTabControlBase
+	{
+		readonly TabCollection FTabs = new TabCollection();
+
+		public TabCollection Tabs { get { return FTabs; } }
+
+		public Tab ActiveTab
+		{
+			get { return ActiveTabIndex >= 0 && ActiveTabIndex < FTabs.Count ? FTabs[ActiveTabIndex] : null; }
+			set { ActiveTabIndex = value != null ? FTabs.IndexOf(value) : -1; }
+		}
+
+		protected override void RenderContents(HtmlTextWriter writer) { RenderTabs(writer, FTabs.ToList(), false); }
+	}
+
+	/// <summary>A page control: its tab strip and the content of each page (only the active one shown).</summary>
+	public class ASPxPageControl : ASPxTabControlBase
+	{
+		readonly TabPageCollection FTabPages = new TabPageCollection();
+
+		public TabPageCollection TabPages { get { return FTabPages; } }
+
+		public TabPage ActiveTabPage
+		{
+			get { return ActiveTabIndex >= 0 && ActiveTabIndex < FTabPages.Count ? FTabPages[ActiveTabIndex] : null; }
+			set { ActiveTabIndex = value != null ? FTabPages.IndexOf(value) : -1; }
+		}
+
+		protected override void CreateControlHierarchy()
+		{
+			foreach (TabPage page in FTabPages) Controls.Add(page);
+		}
+
+		protected override void RenderContents(HtmlTextWriter writer) { RenderTabs(writer, FTabPages.Cast<Tab>().ToList(), true); }
+	}
+}
+
+namespace DevExpress.Web.ASPxPopupControl
+{
+	public enum PopupAction { None, LeftMouseClick, RightMouseClick, MouseOver }
+	public enum CloseAction { None, CloseButton, OuterMouseClick, MouseOut }
+	public enum PopupHorizontalAlign { NotSet, LeftSides, Center, RightSides, OutsideLeft, OutsideRight, WindowCenter }
+	public enum PopupVerticalAlign { NotSet, TopSides, Middle, BottomSides, Above, Below, WindowCenter }
+
+	public class PopupControlClientSideEvents : ClientSideEvents
+	{
+		public string PopUp { get { return GetEventHandler("PopUp"); } set { SetEventHandler("PopUp", value); } }
+		public string CloseUp { get { return GetEventHandler("CloseUp"); } set { SetEventHandler("CloseUp", value); } }
+		public string Closing { get { return GetEventHandler("Closing"); } set { SetEventHandler("Closing", value); } }
+		public string Shown { get { return GetEventHandler("Shown"); } set { SetEventHandler("Shown", value); } }
+	}
+
+	/// <summary>A popup window: a hidden div with a header and its content (text or child controls).</summary>
+	public class ASPxPopupControl : ASPxWebControl
+	{
+		public ASPxPopupControl() : base(HtmlTextWriterTag.Div) { }
+
+		public PopupControlClientSideEvents ClientSideEvents { get { return (PopupControlClientSideEvents)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new PopupControlClientSideEvents(); }
+
+		public string HeaderText { get; set; }
+		public string FooterText { get; set; }
+		public string Text { get; set; }
+		public bool ShowHeader { get; set; } = true;
+		public bool ShowFooter { get; set; }
+		public bool ShowCloseButton { get; set; } = true;
+		public bool AllowDragging { get; set; }
+		public bool AllowResize { get; set; }
+		public bool Modal { get; set; }
+		public bool ShowOnPageLoad { get; set; }
+		public string PopupElementID { get; set; }
+		public string ContentUrl { get; set; }
+		public PopupAction PopupAction { get; set; } = PopupAction.LeftMouseClick;
+		public CloseAction CloseAction { get; set; } = CloseAction.OuterMouseClick;
+		public PopupHorizontalAlign PopupHorizontalAlign { get; set; }
+		public PopupVerticalAlign PopupVerticalAlign { get; set; }
+		public int PopupHorizontalOffset { get; set; }
+
+		protected override void AddAttributesToRender(HtmlTextWriter writer)
+		{
+			base.AddAttributesToRender(writer);
+			if (!ShowOnPageLoad) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+		}
+
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			if (ShowHeader)
+			{
+				writer.RenderBeginTag(HtmlTextWriterTag.Div);
+				WriteText(writer, HeaderText);
+				writer.RenderEndTag();
+			}
+			writer.RenderBeginTag(HtmlTextWriterTag.Div);
+			if (!string.IsNullOrEmpty(ContentUrl))
+			{
+				writer.AddAttribute(HtmlTextWriterAttribute.Src, RenderUtils.ResolveUrl(ContentUrl));
+				writer.RenderBeginTag(HtmlTextWriterTag.Iframe);
+				writer.RenderEndTag();
+			}
+			WriteText(writer, Text);
+			RenderChildren(writer);
+			writer.RenderEndTag();
+			if (ShowFooter)
+			{
+				writer.RenderBeginTag(HtmlTextWriterTag.Div);
+				WriteText(writer, FooterText);
+				writer.RenderEndTag();
+			}
+		}
+
+		void WriteText(HtmlTextWriter writer, string text)
+		{
+			if (string.IsNullOrEmpty(text)) return;
+			if (EncodeHtml) writer.WriteEncodedText(text); else writer.Write(text);
+		}
+
+		protected override string GetStartupScript()
+		{
+			return "dxo.Show = function(){ if (this.element) this.element.style.display = ''; };"
+				+ "dxo.Hide = function(){ if (this.element) this.element.style.display = 'none'; };"
+				+ "dxo.SetContentHtml = function(h){ if (this.element) this.element.lastChild.innerHTML = h; };";
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxMenu
+{
+	public class MenuClientSideEvents : ClientSideEvents
+	{
+		public string ItemClick { get { return GetEventHandler("ItemClick"); } set { SetEventHandler("ItemClick", value); } }
+		public string PopUp { get { return GetEventHandler("PopUp"); } set { SetEventHandler("PopUp", value); } }
+		public string CloseUp { get { return GetEventHandler("CloseUp"); } set { SetEventHandler("CloseUp", value); } }
+	}
+
+	/// <summary>A menu item: its text, name, image, link and sub items.</summary>
+	public class MenuItem
+	{
+		readonly MenuItemCollection FItems;
+		readonly ImageProperties FImage = new ImageProperties();
+
+		public MenuItem() { FItems = new MenuItemCollection(this); }
+		public MenuItem(string text) : this() { Text = text; }
+		public MenuItem(string text, string name) : this(text) { Name = name; }
+		public MenuItem(string text, string name, string imageUrl) : this(text, name) { Image.Url = imageUrl; }
+		public MenuItem(string text, string name, string imageUrl, string navigateUrl) : this(text, name, imageUrl) { NavigateUrl = navigateUrl; }
+
+		public string Text { get; set; }
+		public string Name { get; set; }
+		public string ToolTip { get; set; }
+		public string NavigateUrl { get; set; }
+		public string Target { get; set; }
+		public bool Enabled { get; set; } = true;
+		public bool Visible { get; set; } = true;
+		public bool ClientEnabled { get; set; } = true;
+		public bool ClientVisible { get; set; } = true;
+		public bool BeginGroup { get; set; }
+		public bool Checked { get; set; }
+		public string GroupName { get; set; }
+		public ImageProperties Image { get { return FImage; } }
+		public MenuItemCollection Items { get { return FItems; } }
+		public MenuItem Parent { get; internal set; }
+		public int Index { get; internal set; }
+	}
+
+	public class MenuItemCollection : Collection<MenuItem>
+	{
+		readonly MenuItem FOwner;
+
+		public MenuItemCollection() { }
+		public MenuItemCollection(MenuItem owner) { FOwner = owner; }
+
+		public MenuItem Add(string text) { MenuItem item = new MenuItem(text); Add(item); return item; }
+		public MenuItem Add(string text, string name) { MenuItem item = new MenuItem(text, name); Add(item); return item; }
+		public MenuItem Add(string text, string name, string imageUrl) { MenuItem item = new MenuItem(text, name, imageUrl); Add(item); return item; }
+		public MenuItem Add(string text, string name, string imageUrl, string navigateUrl) { MenuItem item = new MenuItem(text, name, imageUrl, navigateUrl); Add(item); return item; }
+
+		protected override void InsertItem(int index, MenuItem item)
+		{
+			base.InsertItem(index, item);
+			item.Parent = FOwner;
+			for (int i = 0; i < Count; i++) this[i].Index = i;
+		}
+
+		public MenuItem FindByName(string name)
+		{
+			foreach (MenuItem item in this)
+			{
+				if (item.Name == name) return item;
+				MenuItem found = item.Items.FindByName(name);
+				if (found != null) return found;
+			}
+			return null;
+		}
+	}
+
+	/// <summary>A menu: nested lists of its items (links that call the ItemClick handler).</summary>
+	public class ASPxMenuBase : ASPxWebControl
+	{
+		readonly MenuItemCollection FItems = new MenuItemCollection();
+
+		public ASPxMenuBase() : base(HtmlTextWriterTag.Div) { }
+
+		public MenuItemCollection Items { get { return FItems; } }
+		public MenuClientSideEvents ClientSideEvents { get { return (MenuClientSideEvents)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new MenuClientSideEvents(); }
+		public bool AutoPostBack { get; set; }
+
+		protected override void RenderContents(HtmlTextWriter writer) { RenderItems(writer, FItems, ""); }
+
+		void RenderItems(HtmlTextWriter writer, MenuItemCollection items, string path)
+		{
+			if (items.Count == 0) return;
+			writer.RenderBeginTag(HtmlTextWriterTag.Ul);
+			foreach (MenuItem item in items)
+			{
+				if (!item.Visible) continue;
+				string itemPath = (path.Length > 0 ? path + "i" : "") + item.Index.ToString(CultureInfo.InvariantCulture);
+				writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_DXI" + itemPath);
+				if (!item.ClientVisible) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+				writer.RenderBeginTag(HtmlTextWriterTag.Li);
+				string href = !string.IsNullOrEmpty(item.NavigateUrl) ? RenderUtils.ResolveUrl(item.NavigateUrl) : "javascript:;";
+				if (item.Enabled && item.ClientEnabled)
+				{
+					writer.AddAttribute(HtmlTextWriterAttribute.Href, href);
+					writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "var o = window[" + RenderUtils.GetScriptString(GetClientObjectName()) + "]; if (o && o.DoItemClick) o.DoItemClick(" + RenderUtils.GetScriptString(itemPath) + ");");
+				}
+				if (!string.IsNullOrEmpty(item.Target)) writer.AddAttribute(HtmlTextWriterAttribute.Target, item.Target);
+				if (!string.IsNullOrEmpty(item.ToolTip)) writer.AddAttribute(HtmlTextWriterAttribute.Title, item.ToolTip);
+				writer.RenderBeginTag(HtmlTextWriterTag.A);
+				item.Image.Render(writer, item.Enabled && item.ClientEnabled);
+				writer.WriteEncodedText(item.Text ?? "");
+				writer.RenderEndTag();
+				RenderItems(writer, item.Items, itemPath);
+				writer.RenderEndTag();
+			}
+			writer.RenderEndTag();
+		}
+
+		protected override string GetStartupScript()
+		{
+			List<string> names = new List<string>();
+			CollectNames(FItems, "", names);
+			return "dxo.itemNames = {" + string.Join(",", names) + "};"
+				+ "dxo.DoItemClick = function(path){ var e = {item: {name: this.itemNames[path], index: path}}; if (this.onItemClick) this.onItemClick(this, e); };";
+		}
+
+		void CollectNames(MenuItemCollection items, string path, List<string> names)
+		{
+			foreach (MenuItem item in items)
+			{
+				string itemPath = (path.Length > 0 ? path + "i" : "") + item.Index.ToString(CultureInfo.InvariantCulture);
+				names.Add(RenderUtils.GetScriptString(itemPath) + ":" + RenderUtils.GetScriptString(item.Name ?? ""));
+				CollectNames(item.Items, itemPath, names);
+			}
+		}
+	}
+
+	public class ASPxMenu : ASPxMenuBase
+	{
+		public ASPxMenu() { }
+
+		public Orientation Orientation { get; set; }
+	}
+
+	/// <summary>A popup menu shown for the element PopupElementID.</summary>
+	public class ASPxPopupMenu : ASPxMenuBase
+	{
+		public ASPxPopupMenu() { }
+
+		public string PopupElementID { get; set; }
+		public DevExpress.Web.ASPxPopupControl.PopupAction PopupAction { get; set; } = DevExpress.Web.ASPxPopupControl.PopupAction.RightMouseClick;
+
+		protected override void AddAttributesToRender(HtmlTextWriter writer)
+		{
+			base.AddAttributesToRender(writer);
+			writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxUploadControl
+{
+	public enum UploadControlUploadMode { Standard, Advanced, Auto }
+
+	/// <summary>A file posted to an upload control.</summary>
+	public class UploadedFile
+	{
+		readonly HttpPostedFile FFile;
+
+		public UploadedFile(HttpPostedFile file) { FFile = file; }
+
+		public string FileName { get { return FFile != null ? Path.GetFileName(FFile.FileName) : ""; } }
+		public string ContentType { get { return FFile != null ? FFile.ContentType : ""; } }
+		public int ContentLength { get { return FFile != null ? FFile.ContentLength : 0; } }
+		public Stream FileContent { get { return FFile != null ? FFile.InputStream : Stream.Null; } }
+		public bool IsValid { get; internal set; }
+		public bool HasFile { get { return FFile != null && FFile.ContentLength > 0; } }
+
+		public byte[] FileBytes
+		{
+			get
+			{
+				if (FFile == null) return new byte[0];
+				Stream stream = FFile.InputStream;
+				stream.Position = 0;
+				byte[] bytes = new byte[stream.Length];
+				int read = 0;
+				while (read < bytes.Length)
+				{
+					int count = stream.Read(bytes, read, bytes.Length - read);
+					if (count <= 0) break;
+					read += count;
+				}
+				stream.Position = 0;
+				return bytes;
+			}
+		}
+
+		public void SaveAs(string fileName) { FFile.SaveAs(fileName); }
+	}
+
+	/// <summary>How far an upload has come.</summary>
+	public class UploadProgressStatus
+	{
+		public UploadProgressStatus(long contentLength) { ContentLength = contentLength; }
+
+		public long ContentLength { get; private set; }
+		public long UploadedContentLength { get; set; }
+		public int Progress { get { return ContentLength <= 0 ? 100 : (int)(UploadedContentLength * 100 / ContentLength); } }
+	}
+
+	public class FileUploadCompleteEventArgs : EventArgs
+	{
+		public FileUploadCompleteEventArgs(UploadedFile uploadedFile) { UploadedFile = uploadedFile; IsValid = uploadedFile.IsValid; }
+
+		public UploadedFile UploadedFile { get; private set; }
+		public bool IsValid { get; set; }
+		public string ErrorText { get; set; }
+		public string CallbackData { get; set; }
+	}
+
+	public class UploadControlValidationSettings : PropertiesBase
+	{
+		public long MaxFileSize { get; set; }
+		public string[] AllowedFileExtensions { get; set; } = new string[0];
+		public string FileDoesNotExistErrorText { get; set; } = "File does not exist";
+		public string GeneralErrorText { get; set; } = "Upload failed";
+		public string MaxFileSizeErrorText { get; set; } = "File size exceeds the maximum allowed size";
+		public string NotAllowedFileExtensionErrorText { get; set; } = "This file extension is not allowed";
+	}
+
+	public class UploadAdvancedModeSettings : PropertiesBase
+	{
+		public bool EnableMultiSelect { get; set; }
+	}
+
+	public class UploadControlClientSideEvents : ClientSideEvents
+	{
+		public string TextChanged { get { return GetEventHandler("TextChanged"); } set { SetEventHandler("TextChanged", value); } }
+		public string FileUploadStart { get { return GetEventHandler("FileUploadStart"); } set { SetEventHandler("FileUploadStart", value); } }
+		public string FileUploadComplete { get { return GetEventHandler("FileUploadComplete"); } set { SetEventHandler("FileUploadComplete", value); } }
+		public string FilesUploadComplete { get { return GetEventHandler("FilesUploadComplete"); } set { SetEventHandler("FilesUploadComplete", value); } }
+		public string UploadingProgressChanged { get { return GetEventHandler("UploadingProgressChanged"); } set { SetEventHandler("UploadingProgressChanged", value); } }
+	}
+
+	/// <summary>
+	/// An upload control: a file input. When the request carries a file under its name, the file is
+	/// checked against ValidationSettings and FileUploadComplete is raised with it.
+	/// </summary>
+	public class ASPxUploadControl : ASPxWebControl
+	{
+		readonly UploadControlValidationSettings FValidationSettings = new UploadControlValidationSettings();
+		readonly UploadAdvancedModeSettings FAdvancedModeSettings = new UploadAdvancedModeSettings();
+		UploadedFile[] FUploadedFiles = new UploadedFile[0];
+
+		public ASPxUploadControl() : base(HtmlTextWriterTag.Div) { }
+
+		public UploadControlClientSideEvents ClientSideEvents { get { return (UploadControlClientSideEvents)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new UploadControlClientSideEvents(); }
+
+		public UploadControlValidationSettings ValidationSettings { get { return FValidationSettings; } }
+		public UploadAdvancedModeSettings AdvancedModeSettings { get { return FAdvancedModeSettings; } }
+		public UploadControlUploadMode UploadMode { get; set; }
+		public bool ShowProgressPanel { get; set; }
+		public bool ShowUploadButton { get; set; }
+		public bool ShowAddRemoveButtons { get; set; }
+		public bool ShowClearFileSelectionButton { get; set; }
+		public UploadedFile[] UploadedFiles { get { return FUploadedFiles; } }
+
+		public event EventHandler<FileUploadCompleteEventArgs> FileUploadComplete;
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			ProcessUpload();
+		}
+
+		/// <summary>Reads the posted files of this control, validates them and raises FileUploadComplete for each.</summary>
+		public void ProcessUpload()
+		{
+			HttpRequest request = HttpUtils.GetRequest();
+			if (request == null || request.Files.Count == 0) return;
+			List<UploadedFile> files = new List<UploadedFile>();
+			for (int i = 0; i < request.Files.Count; i++)
+			{
+				if (request.Files.AllKeys[i] != UniqueID && request.Files.AllKeys[i] != ClientID) continue;
+				UploadedFile file = new UploadedFile(request.Files[i]);
+				string error;
+				file.IsValid = Validate(file, out error);
+				files.Add(file);
+				FileUploadCompleteEventArgs args = new FileUploadCompleteEventArgs(file);
+				args.ErrorText = error;
+				if (FileUploadComplete != null) FileUploadComplete(this, args);
+			}
+			FUploadedFiles = files.ToArray();
+		}
+
+		bool Validate(UploadedFile file, out string error)
+		{
+			error = null;
+			if (!file.HasFile) { error = FValidationSettings.FileDoesNotExistErrorText; return false; }
+			if (FValidationSettings.MaxFileSize > 0 && file.ContentLength > FValidationSettings.MaxFileSize) { error = FValidationSettings.MaxFileSizeErrorText; return false; }
+			string[] extensions = FValidationSettings.AllowedFileExtensions;
+			if (extensions != null && extensions.Length > 0)
+			{
+				string extension = Path.GetExtension(file.FileName);
+				if (!extensions.Any(x => string.Equals(x, extension, StringComparison.OrdinalIgnoreCase))) { error = FValidationSettings.NotAllowedFileExtensionErrorText; return false; }
+			}
+			return true;
+		}
+
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_TextBox0_Input");
+			writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+			writer.AddAttribute(HtmlTextWriterAttribute.Type, "file");
+			if (FAdvancedModeSettings.EnableMultiSelect) writer.AddAttribute(HtmlTextWriterAttribute.Multiple, "multiple");
+			if (FValidationSettings.AllowedFileExtensions != null && FValidationSettings.AllowedFileExtensions.Length > 0)
+				writer.AddAttribute("accept", string.Join(",", FValidationSettings.AllowedFileExtensions));
+			if (!IsEnabled || !ClientEnabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+			writer.RenderBeginTag(HtmlTextWriterTag.Input);
+			writer.RenderEndTag();
+		}
+
+		protected override string GetStartupScript()
+		{
+			return "dxo.GetFileFakeInputElement = function(i){ return document.getElementById(" + RenderUtils.GetScriptString(ClientID + "_TextBox0_Input") + "); };"
+				+ "dxo.GetText = function(){ var i = this.GetFileFakeInputElement(0); return i ? i.value : ''; };"
+				+ "dxo.Upload = function(){ var i = this.GetFileFakeInputElement(0); if (this.onFileUploadStart) this.onFileUploadStart(this, {}); if (i && i.form) i.form.submit(); };";
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxSplitter
+{
+	public class SplitterPane
+	{
+		public string Name { get; set; }
+		public Unit Size { get; set; }
+		public SplitterPaneCollection Panes { get { return FPanes ?? (FPanes = new SplitterPaneCollection()); } }
+		SplitterPaneCollection FPanes;
+		public Control ContentCollection { get { return FContent; } }
+		readonly Control FContent = new PlaceHolder();
+	}
+
+	public class SplitterPaneCollection : Collection<SplitterPane>
+	{
+		public SplitterPane Add() { SplitterPane pane = new SplitterPane(); Add(pane); return pane; }
+	}
+
+	/// <summary>A splitter: its panes side by side (or one above the other).</summary>
+	public class ASPxSplitter : ASPxWebControl
+	{
+		readonly SplitterPaneCollection FPanes = new SplitterPaneCollection();
+
+		public ASPxSplitter() : base(HtmlTextWriterTag.Div) { }
+
+		public SplitterPaneCollection Panes { get { return FPanes; } }
+		public Orientation Orientation { get; set; }
+
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			foreach (SplitterPane pane in FPanes)
+			{
+				if (Orientation == Orientation.Horizontal) writer.AddStyleAttribute("display", "inline-block");
+				if (!pane.Size.IsEmpty) writer.AddStyleAttribute(Orientation == Orientation.Horizontal ? HtmlTextWriterStyle.Width : HtmlTextWriterStyle.Height, pane.Size.ToString(CultureInfo.InvariantCulture));
+				writer.RenderBeginTag(HtmlTextWriterTag.Div);
+				pane.ContentCollection.RenderControl(writer);
+				writer.RenderEndTag();
+			}
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxTreeView
+{
+	public class TreeViewNode
+	{
+		public TreeViewNode() { }
+		public TreeViewNode(string text) { Text = text; }
+		public TreeViewNode(string text, string name) { Text = text; Name = name; }
+
+		public string Text { get; set; }
+		public string Name { get; set; }
+		public string NavigateUrl { get; set; }
+		public bool Expanded { get; set; }
+		public TreeViewNodeCollection Nodes { get { return FNodes ?? (FNodes = new TreeViewNodeCollection()); } }
+		TreeViewNodeCollection FNodes;
+	}
+
+	public class TreeViewNodeCollection : Collection<TreeViewNode>
+	{
+		public TreeViewNode Add(string text) { TreeViewNode node = new TreeViewNode(text); Add(node); return node; }
+		public TreeViewNode Add(string text, string name) { TreeViewNode node = new TreeViewNode(text, name); Add(node); return node; }
+	}
+
+	/// <summary>A tree view: nested lists of its nodes.</summary>
+	public class ASPxTreeView : ASPxWebControl
+	{
+		readonly TreeViewNodeCollection FNodes = new TreeViewNodeCollection();
+
+		public ASPxTreeView() : base(HtmlTextWriterTag.Div) { }
+
+		public TreeViewNodeCollection Nodes { get { return FNodes; } }
+
+		protected override void RenderContents(HtmlTextWriter writer) { RenderNodes(writer, FNodes); }
+
+		static void RenderNodes(HtmlTextWriter writer, TreeViewNodeCollection nodes)
+		{
+			if (nodes.Count == 0) return;
+			writer.RenderBeginTag(HtmlTextWriterTag.Ul);
+			foreach (TreeViewNode node in nodes)
+			{
+				writer.RenderBeginTag(HtmlTextWriterTag.Li);
+				if (!string.IsNullOrEmpty(node.NavigateUrl)) writer.AddAttribute(HtmlTextWriterAttribute.Href, RenderUtils.ResolveUrl(node.NavigateUrl));
+				writer.RenderBeginTag(HtmlTextWriterTag.A);
+				writer.WriteEncodedText(node.Text ?? "");
+				writer.RenderEndTag();
+				RenderNodes(writer, node.Nodes);
+				writer.RenderEndTag();
+			}
+			writer.RenderEndTag();
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxNavBar
+{
+	public class NavBarItem
+	{
+		public string Text { get; set; }
+		public string Name { get; set; }
+		public string NavigateUrl { get; set; }
+	}
+
+	public class NavBarGroup
+	{
+		public string Text { get; set; }
+		public string Name { get; set; }
+		public Collection<NavBarItem> Items { get { return FItems; } }
+		readonly Collection<NavBarItem> FItems = new Collection<NavBarItem>();
+	}
+
+	/// <summary>A navigation bar: its groups, each a header and a list of its item links.</summary>
+	public class ASPxNavBar : ASPxWebControl
+	{
+		readonly Collection<NavBarGroup> FGroups = new Collection<NavBarGroup>();
+
+		public ASPxNavBar() : base(HtmlTextWriterTag.Div) { }
+
+		public Collection<NavBarGroup> Groups { get { return FGroups; } }
+
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			foreach (NavBarGroup group in FGroups)
+			{
+				writer.RenderBeginTag(HtmlTextWriterTag.H3);
+				writer.WriteEncodedText(group.Text ?? "");
+				writer.RenderEndTag();
+				writer.RenderBeginTag(HtmlTextWriterTag.Ul);
+				foreach (NavBarItem item in group.Items)
+				{
+					writer.RenderBeginTag(HtmlTextWriterTag.Li);
+					if (!string.IsNullOrEmpty(item.NavigateUrl)) writer.AddAttribute(HtmlTextWriterAttribute.Href, RenderUtils.ResolveUrl(item.NavigateUrl));
+					writer.RenderBeginTag(HtmlTextWriterTag.A);
+					writer.WriteEncodedText(item.Text ?? "");
+					writer.RenderEndTag();
+					writer.RenderEndTag();
+				}
+				writer.RenderEndTag();
+			}
+		}
+	}
+}
+
+namespace DevExpress.Web.ASPxHtmlEditor
+{
+	public class HtmlEditorClientSideEvents : ClientSideEvents
+	{
+		public string HtmlChanged { get { return GetEventHandler("HtmlChanged"); } set { SetEventHandler("HtmlChanged", value); } }
+		public string GotFocus { get { return GetEventHandler("GotFocus"); } set { SetEventHandler("GotFocus", value); } }
+		public string LostFocus { get { return GetEventHandler("LostFocus"); } set { SetEventHandler("LostFocus", value); } }
+	}
+
+	/// <summary>An html editor: a textarea holding its html.</summary>
+	public class ASPxHtmlEditor : ASPxWebControl
+	{
+		public ASPxHtmlEditor() : base(HtmlTextWriterTag.Div) { }
+
+		public HtmlEditorClientSideEvents ClientSideEvents { get { return (HtmlEditorClientSideEvents)ClientSideEventsInternal; } }
+		protected override ClientSideEventsBase CreateClientSideEvents() { return new HtmlEditorClientSideEvents(); }
+
+		public string Html { get; set; }
+
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_I");
+			writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+			if (!IsEnabled || !ClientEnabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+			writer.AddStyleAttribute(HtmlTextWriterStyle.Width, "100%");
+			writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
+			writer.WriteEncodedText(Html ?? "");
+			writer.RenderEndTag();
+		}
+
+		protected override string GetStartupScript()
+		{
+			return "dxo.input = document.getElementById(" + RenderUtils.GetScriptString(ClientID + "_I") + ");"
+				+ "dxo.GetHtml = function(){ return this.input ? this.input.value : ''; };"
+				+ "dxo.SetHtml = function(h){ if (this.input) this.input.value = h == null ? '' : h; };";
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using Framework.Data.Sql;
+using Framework.Project.Data;
+using Framework.Project.Info;
+using Xunit;
+
+namespace Framework.Project.Info.Tests
+{
+    /// <summary>
+    /// A filter condition on a table's fields, rendered to MySql by the SQL builder.
+    /// </summary>
+    public class CConditionSqlTests
+    {
+        static CTableInfo CreateTable()
+        {
+            CProjectInfo Project = new CProjectInfo(new CProjectInfoList(), 1, "Test");
+            return new CTableInfo(Project, new CDatabaseInfo(Project), "Customers", "Customers",
+                new CFieldInfo(1, "CustomerNo", "No", CDataType.Int, false, true),
+                new CFieldInfo(2, "Name", "Name", CDataType.Text, 50, false, true),
+                new CFieldInfo(3, "City", "City", CDataType.Text, 30, false, true));
+        }
+
+        static CConditionInfo CreateCondition(CTableInfo Table)
+        {
+            CConditionInfo Condition = new CConditionInfo(Table.Fields);
+            CConditionItemInfo.Create(Condition, Table.Fields["CustomerNo"], CCompareOperator.Between, new object[] { 10, 20 });
+            CConditionGroupInfo Group = CConditionGroupInfo.Create(Condition, null, CLogicOperator.Or);
+            CConditionItemInfo.Create(Condition, Group, Table.Fields["City"], CCompareOperator.Begin, "Ank");
+            CConditionItemInfo.Create(Condition, Group, Table.Fields["Name"], CCompareOperator.IsNull, null);
+            return Condition;
+        }
+
+        static string ToSql(CTableInfo Table, CConditionInfo Condition)
+        {
+            return new CSqlBuilder(CDatabaseType.MySql).GetTableSelect(Table, Condition).ToSql(CDatabaseType.MySql);
+        }
+
+        [Fact]
+        public void ConditionRendersToSql()
+        {
+            CTableInfo Table = CreateTable();
+            string Sql = ToSql(Table, CreateCondition(Table));
+            Assert.Equal(string.Join(CSqlCommand.Separator,
+                "SELECT `Customers`.*",
+                "FROM `Customers` AS `Customers`",
+                "WHERE `Customers`.`CustomerNo` BETWEEN 10 AND 20 AND (`Customers`.`City` LIKE 'Ank%' OR `Customers`.`Name` IS NULL)"), Sql);
+        }
+
+        [Fact]
+        public void ConditionSavedAsTextParsesBackToTheSameSql()
+        {
+            CTableInfo Table = CreateTable();
+            CConditionInfo Condition = CreateCondition(Table);
+            CConditionInfo Parsed = new CConditionInfo(Table.Fields);
+            Parsed.Parse(Condition.GetAsString());
+            Assert.Equal(ToSql(Table, Condition), ToSql(Table, Parsed));
+        }
+    }
+}
