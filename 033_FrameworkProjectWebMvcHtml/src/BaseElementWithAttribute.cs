@@ -236,13 +236,14 @@ namespace Framework.Project.Web.Mvc.Html
                  _attributes [ key ] = value;            
        }
  
-       public void AddElements( params BaseElementWithAttribute[] elementList ) 
+       public BaseElementWithAttribute AddElements( params BaseElementWithAttribute[] elementList ) 
        {
               foreach (BaseElementWithAttribute element in elementList )
               {
                    _controlList.Add ( element );
                    element.Owner = this;
               }
+              return this;
        }
  
        public virtual void Dispose()
