@@ -471,3 +471,65 @@ INSERT INTO `ArrivalTreeItems` (`ProjectNo`, `TreeNo`, `ItemNo`, `ItemName`, `Ca
 (303, 1, 2, 'Departments', 'Departments', 6, 303, 20, 0, 1, 2);
 
 UPDATE Projects SET MenuArrivalTreeNo = 1 WHERE ProjectNo = 303;
+
+-- Help desk tables of CZalraDorCommon (024) in project 303: tickets, registered users (and their part), settings,
+-- and the unmanaged view of the highest ticket number.
+INSERT INTO `Tables` (`ProjectNo`, `TableNo`, `TableName`, `Caption`, `DatabaseNo`, `KeyFieldNo`, `Visual`, `Accessible`, `SeqNo`) VALUES
+(303, 5, 'Tickets', 'Tickets', 1, 1, 1, 1, 5),
+(303, 6, 'RegisteredUsers', 'RegisteredUsers', 1, 1, 1, 1, 6),
+(303, 7, 'TicketSettings', 'TicketSettings', 1, 1, 1, 1, 7),
+(303, 8, 'CompanySettings', 'CompanySettings', 1, 1, 1, 1, 8);
+
+INSERT INTO `Fields` (`ProjectNo`, `TableNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Nullable`, `Updatable`, `Copyable`, `AutoIncrement`, `Visible`, `Visual`, `SeqNo`) VALUES
+(303, 5, 1, 'TicketIntId', 'TicketIntId', 3, 4, 0, 0, 0, 1, 1, 1, 1),
+(303, 5, 2, 'TicketId', 'TicketId', 0, 20, 0, 1, 1, 0, 1, 1, 2),
+(303, 6, 1, 'UserId', 'UserId', 3, 4, 0, 0, 0, 1, 1, 1, 1),
+(303, 6, 2, 'FullName', 'FullName', 0, 100, 0, 1, 1, 0, 1, 1, 2),
+(303, 6, 3, 'EMail', 'EMail', 0, 100, 0, 1, 1, 0, 1, 1, 3),
+(303, 6, 4, 'Password', 'Password', 0, 50, 0, 1, 1, 0, 1, 1, 4),
+(303, 6, 5, 'PasswordConfirmation', 'PasswordConfirmation', 0, 50, 0, 1, 1, 0, 1, 1, 5),
+(303, 6, 6, 'RegisteredUserGroupId', 'RegisteredUserGroupId', 3, 4, 0, 1, 1, 0, 1, 1, 6),
+(303, 7, 1, 'SettingId', 'SettingId', 3, 4, 0, 0, 0, 1, 1, 1, 1),
+(303, 7, 2, 'OverdueHours', 'OverdueHours', 3, 4, 0, 1, 1, 0, 1, 1, 2),
+(303, 7, 3, 'TicketIdType', 'TicketIdType', 1, 1, 0, 1, 1, 0, 1, 1, 3),
+(303, 7, 4, 'LeaveACopyOnServer', 'LeaveACopyOnServer', 1, 1, 0, 1, 1, 0, 1, 1, 4),
+(303, 7, 5, 'RemoveFromServerAfterXday', 'RemoveFromServerAfterXday', 3, 4, 0, 1, 1, 0, 1, 1, 5),
+(303, 8, 1, 'SettingId', 'SettingId', 3, 4, 0, 0, 0, 1, 1, 1, 1),
+(303, 8, 2, 'CompanyName', 'CompanyName', 0, 100, 0, 1, 1, 0, 1, 1, 2),
+(303, 8, 3, 'EMailAddressID', 'EMailAddressID', 3, 4, 0, 1, 1, 0, 1, 1, 3),
+(303, 8, 4, 'DefaultEMailAddress', 'DefaultEMailAddress', 0, 100, 0, 1, 1, 0, 1, 1, 4),
+(303, 8, 5, 'HideZalraDorLogo', 'HideZalraDorLogo', 12, 1, 0, 1, 1, 0, 1, 1, 5),
+(303, 8, 6, 'BannerUrl', 'BannerUrl', 0, 250, 0, 1, 1, 0, 1, 1, 6),
+(303, 8, 7, 'BannerWebLink', 'BannerWebLink', 0, 250, 0, 1, 1, 0, 1, 1, 7);
+
+INSERT INTO `Indexes` (`ProjectNo`, `TableNo`, `IndexNo`, `IndexName`, `Caption`, `IndexType`, `SeqNo`) VALUES
+(303, 5, 1, 'PK_Tickets', 'Key', 3, 1),
+(303, 6, 1, 'PK_RegisteredUsers', 'Key', 3, 1),
+(303, 7, 1, 'PK_TicketSettings', 'Key', 3, 1),
+(303, 8, 1, 'PK_CompanySettings', 'Key', 3, 1);
+
+INSERT INTO `IndexFields` (`ProjectNo`, `TableNo`, `IndexNo`, `FieldNo`, `SeqNo`) VALUES
+(303, 5, 1, 1, 1),
+(303, 6, 1, 1, 1),
+(303, 7, 1, 1, 1),
+(303, 8, 1, 1, 1);
+
+INSERT INTO `Parts` (`ProjectNo`, `PartNo`, `PartName`, `Caption`, `MainPartTableNo`, `Accessible`, `ServerClassName`, `ServerLibraryNo`, `SeqNo`) VALUES
+(303, 30, 'RegisteredUsers', 'Registered users', 1, 1, '', 0, 30);
+
+INSERT INTO `PartTables` (`ProjectNo`, `PartNo`, `PartTableNo`, `PartTableName`, `Caption`, `TableProjectNo`, `TableNo`, `CreateGrid`, `CreateEditors`, `AllFieldsVisible`, `AllFieldsCreateEditor`, `AllFieldsRecordList`, `Copyable`) VALUES
+(303, 30, 1, 'RegisteredUsers', 'Registered users', 303, 6, 1, 1, 1, 1, 1, 1);
+
+INSERT INTO `PartFields` (`ProjectNo`, `PartNo`, `PartTableNo`, `FieldNo`, `RealFieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Visible`, `SeqNo`) VALUES
+(303, 30, 1, 1, 1, 'UserId', 'UserId', 3, 4, 1, 1),
+(303, 30, 1, 2, 2, 'FullName', 'FullName', 0, 100, 1, 2),
+(303, 30, 1, 3, 3, 'EMail', 'EMail', 0, 100, 1, 3),
+(303, 30, 1, 4, 4, 'Password', 'Password', 0, 50, 1, 4),
+(303, 30, 1, 5, 5, 'PasswordConfirmation', 'PasswordConfirmation', 0, 50, 1, 5),
+(303, 30, 1, 6, 6, 'RegisteredUserGroupId', 'RegisteredUserGroupId', 3, 4, 1, 6);
+
+INSERT INTO `UnManagedViews` (`ProjectNo`, `ViewNo`, `ViewName`, `Caption`, `Command`, `Accessible`, `KeyFieldNo`, `SeqNo`) VALUES
+(303, 2, 'vw_GetMaxTicketIntId', 'Highest ticket number', 'SELECT IFNULL(MAX(TicketIntId), 0) AS TicketIntId FROM Tickets', 1, 1, 2);
+
+INSERT INTO `UnManagedViewFields` (`ProjectNo`, `ViewNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `SeqNo`) VALUES
+(303, 2, 1, 'TicketIntId', 'TicketIntId', 3, 4, 1);

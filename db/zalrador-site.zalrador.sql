@@ -44,3 +44,46 @@ INSERT INTO `UsersDepartments` (`ProjectNo`, `UserNo`, `DepartmentID`) VALUES
 (303, 2, 2);
 
 CREATE OR REPLACE VIEW `unmanage_LanguageLabels` AS SELECT `LabelNo`, `SectionName`, `LabelKey`, `CultureCode`, `LabelText` FROM `LanguageLabels`;
+
+-- Help desk tables CZalraDorCommon (024) reads and writes: tickets and their numbers, registered users, settings.
+CREATE TABLE IF NOT EXISTS `Tickets` (
+  `TicketIntId` INT NOT NULL AUTO_INCREMENT,
+  `TicketId` VARCHAR(20) NOT NULL DEFAULT '',
+  PRIMARY KEY (`TicketIntId`)
+);
+
+CREATE TABLE IF NOT EXISTS `RegisteredUsers` (
+  `UserId` INT NOT NULL AUTO_INCREMENT,
+  `FullName` VARCHAR(100) NOT NULL DEFAULT '',
+  `EMail` VARCHAR(100) NOT NULL DEFAULT '',
+  `Password` VARCHAR(50) NOT NULL DEFAULT '',
+  `PasswordConfirmation` VARCHAR(50) NOT NULL DEFAULT '',
+  `RegisteredUserGroupId` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`UserId`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketSettings` (
+  `SettingId` INT NOT NULL AUTO_INCREMENT,
+  `OverdueHours` INT NOT NULL DEFAULT 24,
+  `TicketIdType` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `LeaveACopyOnServer` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `RemoveFromServerAfterXday` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`SettingId`)
+);
+
+CREATE TABLE IF NOT EXISTS `CompanySettings` (
+  `SettingId` INT NOT NULL AUTO_INCREMENT,
+  `CompanyName` VARCHAR(100) NOT NULL DEFAULT '',
+  `EMailAddressID` INT NOT NULL DEFAULT 0,
+  `DefaultEMailAddress` VARCHAR(100) NOT NULL DEFAULT '',
+  `HideZalraDorLogo` TINYINT(1) NOT NULL DEFAULT 0,
+  `BannerUrl` VARCHAR(250) NOT NULL DEFAULT '',
+  `BannerWebLink` VARCHAR(250) NOT NULL DEFAULT '',
+  PRIMARY KEY (`SettingId`)
+);
+
+INSERT INTO `TicketSettings` (`SettingId`, `OverdueHours`, `TicketIdType`, `LeaveACopyOnServer`, `RemoveFromServerAfterXday`) VALUES
+(1, 48, 1, 1, 7);
+
+INSERT INTO `CompanySettings` (`SettingId`, `CompanyName`, `EMailAddressID`, `DefaultEMailAddress`, `HideZalraDorLogo`, `BannerUrl`, `BannerWebLink`) VALUES
+(1, 'ZalraDor', 1, 'support@localhost', 0, '', '');

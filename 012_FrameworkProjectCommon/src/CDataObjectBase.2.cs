@@ -45,7 +45,15 @@ namespace Framework.Project.Common
 		public CFieldValueList DefaultValues { get { return FDefaultValues; } }
 		public CSafeBindingSource BindingSource { get { return FBindingSource; } }
 		public string LastError { get { return FLastError; } }
-		public CListAccessLevel AccessLevel { get { return FAccessLevel; } set { FAccessLevel = value; } }
+		/// <summary>
+		/// Default takes the user's rights on the object from the adapter; any other level is the one
+		/// set on this object.
+		/// </summary>
+		public CListAccessLevel AccessLevel
+		{
+			get { return FAccessLevel == CListAccessLevel.Default && ProjectAdapter != null ? ProjectAdapter.GetAccessLevel(ObjectInfo, true) : FAccessLevel; }
+			set { FAccessLevel = value; }
+		}
 		public CSqlBuilder SqlBuilder { get { return ProjectAdapter.SqlBuilder; } }
 		public bool AddingRow { get { return FAddingRow; } }
 		public CPartBase FilterPart { get { return FFilterPart; } set { FFilterPart = value; } }
@@ -118,13 +126,9 @@ namespace Framework.Project.Common
 
 		#region Rights
 
-		/// <summary>
-		/// Default takes the user's rights on the object from the adapter; any other level is the one
-		/// set on this object.
-		/// </summary>
 		public CListAccessLevel GetAccessLevel()
 		{
-			return AccessLevel == CListAccessLevel.Default && ProjectAdapter != null ? ProjectAdapter.GetAccessLevel(ObjectInfo, true) : AccessLevel;
+			return AccessLevel;
 		}
 
 		public bool HasViewRight { get { return GetAccessLevel() != CListAccessLevel.None; } }
@@ -273,12 +277,13 @@ namespace Framework.Project.Common
 		}
 
 		/// <summary>
-		/// Creates the table with its columns and metadata links, and binds it.
+		/// Creates the table with its columns and metadata links, and binds it. The table joins no
+		/// DataSet here: a part adds it to its own.
 		/// </summary>
 		public virtual void PrepareDataObjects()
 		{
 			FTable = CProjectDataHelper.CreateTable(ObjectInfo, Fields);
-			Data.Tables.Add(FTable);
+			FTable.ExtendedProperties["DataObject"] = this;
 			FTable.ExtendedProperties[DataHolderPropertyName] = this;
 			FTable.ColumnChanging += new DataColumnChangeEventHandler(DataColumnChangingHandler);
 			FTable.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChangedHandler);
@@ -317,7 +322,7 @@ namespace Framework.Project.Common
 		{
 		}
 
-		public void LoadRecords()
+		public override void LoadRecords()
 		{
 			LoadRecords(GetFilter());
 		}
@@ -461,6 +466,53 @@ namespace Framework.Project.Common
 			return true;
 		}
 
+		/// <summary>
+		/// True while there is a current row to act on.
+		/// </summary>
+		public bool RowExists { get { return ActiveRowView != null; } }
+
+		public void MoveFirst()
+		{
+			MovePosition(CRecordDirection.First);
+		}
+
+		/// <summary>
+		/// Makes the first, previous, next or last row of the view the current one; at either end
+		/// (and with None) the position stays.
+		/// </summary>
+		public void MovePosition(CRecordDirection Direction)
+		{
+			if (ActiveCount == 0) return;
+			switch (Direction)
+			{
+				case CRecordDirection.First: Position = 0; break;
+				case CRecordDirection.Previous: if (Position > 0) Position = Position - 1; break;
+				case CRecordDirection.Next: if (Position < ActiveCount - 1) Position = Position + 1; break;
+				case CRecordDirection.Last: Position = ActiveCount - 1; break;
+			}
+		}
+
+		/// <summary>
+		/// Makes the first row of the view whose fields hold the values the current one; false,
+		/// with the position unchanged, when no row does.
+		/// </summary>
+		public bool LocateRecord(CFieldInfo[] Fields, object[] Values)
+		{
+			int Index = ActiveView != null ? CDataSearch.Search(ActiveView, Fields, Values) : -1;
+			if (Index == -1) return false;
+			Position = Index;
+			return true;
+		}
+
+		/// <summary>
+		/// Locates the row of a key value as a page sends it (a text, say): the value is turned
+		/// into the key field's type first.
+		/// </summary>
+		public bool LocateRecordByCorrectedKeyValue(object KeyValue)
+		{
+			return LocateRecord(new CFieldInfo[] { ObjectInfo.KeyFieldInfo }, new object[] { ObjectInfo.GetCorrectedKeyValue(KeyValue) });
+		}
+
 		public void ResetLastError()
 		{
 			FLastError = "";
@@ -477,6 +529,42 @@ namespace Framework.Project.Common
 		public bool ControlCondition(CExpressionInfo Condition, object Data, object CompareData)
 		{
 			return Condition == null || (bool)CDefaultInstanceObject<CScriptHelper>.Default.Invoke(Condition, this, Data, CompareData, typeof(bool), true);
+		}
+
+		/// <summary>
+		/// Works out a metadata expression on one row as DataType. Like the adapter's Evaluate, no
+		/// script runs while the projects are not in their default state; then, and for a null
+		/// result, DataType's empty value comes back.
+		/// </summary>
+		public object Evaluate(CExpressionInfo Expression, object Data, Type DataType)
+		{
+			object DefaultValue = CUtils.GetEmptyValue(DataType);
+			if (ObjectInfo.ProjectInfo.Projects.State != CProjectInfoState.Default) return DefaultValue;
+			return CDefaultInstanceObject<CScriptHelper>.Default.Invoke(Expression, this, Data, null, DataType, DefaultValue);
+		}
+
+		/// <summary>
+		/// A field's visible, read-only and required states on one row: its expression decides
+		/// where it has one, else the field's own setting does.
+		/// </summary>
+		public bool EvaluateVisible(CFieldInfo FieldInfo, object Data)
+		{
+			return FieldInfo.HasVisibleExpression ? (bool)Evaluate(FieldInfo.VisibleExpression, Data, typeof(bool)) : FieldInfo.Visible;
+		}
+
+		public bool EvaluateReadOnly(CFieldInfo FieldInfo, object Data)
+		{
+			return FieldInfo.HasReadOnlyExpression ? (bool)Evaluate(FieldInfo.ReadOnlyExpression, Data, typeof(bool)) : FieldInfo.ReadOnly;
+		}
+
+		/// <summary>
+		/// A required expression that holds makes the field Required, else NotRequired, as
+		/// ControlRequiredFields reads it.
+		/// </summary>
+		public CRequirementType EvaluateRequired(CFieldInfo FieldInfo, object Data)
+		{
+			if (!FieldInfo.HasRequiredExpression) return FieldInfo.Required;
+			return (bool)Evaluate(FieldInfo.RequiredExpression, Data, typeof(bool)) ? CRequirementType.Required : CRequirementType.NotRequired;
 		}
 		#endregion
 
@@ -538,7 +626,7 @@ namespace Framework.Project.Common
 
 		public virtual void CalculateReadOnly()
 		{
-			CPartBase Part = ExtendedProperties[DataHolderPropertyName] as CPartBase;
+			CPartBase Part = Table != null ? Table.ExtendedProperties[DataHolderPropertyName] as CPartBase : null;
 			bool Value = (Part != null && Part.IsReadOnly) || (!CanAdd && !CanEdit);
 			if (FReadOnly == Value) return;
 			FReadOnly = Value;
@@ -807,6 +895,11 @@ namespace Framework.Project.Common
 			return GetSuitableObjectRelationItem(RelationInfo, Data, true);
 		}
 
+		public CObjectRelationItemInfo GetSuitableObjectRelationItem(CObjectRelationInfo RelationInfo, bool ThrowException)
+		{
+			return GetSuitableObjectRelationItem(RelationInfo, ActiveRowView, ThrowException);
+		}
+
 		/// <summary>
 		/// After a relationed field changed: fills the relation's target fields from its record.
 		/// </summary>
@@ -1012,7 +1105,11 @@ namespace Framework.Project.Common
 		public bool Offline { get; set; }
 		private bool FEditable = true;
 		public bool Editable { get { return FEditable; } set { FEditable = value; } }
-		public CObjectRelationItemInfo RelationItemInfo { get; protected set; }
+		public CObjectRelationItemInfo RelationedRelationItemInfo { get; protected set; }
+		/// <summary>
+		/// The data object whose row the list selects a relation's record for.
+		/// </summary>
+		public CDataObjectBase RelationedDataObject { get; set; }
 		public DataView RelationView { get; protected set; }
 		public DataRow RelationRow { get; protected set; }
 		public DataRow RelationParentRow { get; protected set; }
@@ -1024,7 +1121,7 @@ namespace Framework.Project.Common
 		/// </summary>
 		public virtual void PrepareRecordList(CObjectRelationItemInfo RelationItemInfo, DataView View, DataRow Row, DataRow ParentRow, bool UniqueSelection)
 		{
-			this.RelationItemInfo = RelationItemInfo;
+			RelationedRelationItemInfo = RelationItemInfo;
 			RelationView = View;
 			RelationRow = Row;
 			RelationParentRow = ParentRow;
@@ -1033,6 +1130,60 @@ namespace Framework.Project.Common
 			{
 				CConditionInfo RelationFilter = SqlBuilder.GetObjectRelationCondition(RelationItemInfo, Row, false, false, false, true);
 				if (RelationFilter != null && RelationFilter.IsUsable()) FInitialFilter = CConditionInfo.JoinIfUsable(FInitialFilter, RelationFilter);
+			}
+		}
+
+		/// <summary>
+		/// Makes an offline list the selection list of a relation over rows a part already holds:
+		/// the current rows of Source are copied in (columns by name), and the view keeps the rows
+		/// the list's filter allows.
+		/// </summary>
+		public void SetTableByRelationItemInfo(DataTable Source, CObjectRelationItemInfo RelationItemInfo, DataView View, DataRow Row, DataRow ParentRow, bool UniqueSelection)
+		{
+			PrepareRecordList(RelationItemInfo, View, Row, ParentRow, UniqueSelection);
+			InternalBeforeLoadRecord();
+			try
+			{
+				ClearData();
+				foreach (DataRow SourceRow in Source.Select(null, null, DataViewRowState.CurrentRows))
+				{
+					object[] Values = new object[Table.Columns.Count];
+					foreach (DataColumn Column in Table.Columns)
+						if (Source.Columns.Contains(Column.ColumnName) && string.IsNullOrEmpty(Column.Expression))
+							Values[Column.Ordinal] = SourceRow[Column.ColumnName];
+					Table.Rows.Add(Values);
+				}
+				InternalOnLoadRecord(Table);
+				CConditionInfo Filter = GetFilter();
+				DefaultView.RowFilter = Filter != null ? SqlBuilder.GetConditionSql(ObjectInfo, Filter, true) : "";
+			}
+			finally
+			{
+				InternalAfterLoadRecord();
+			}
+		}
+
+		/// <summary>
+		/// A row of the list can trade places with its neighbour when the user may edit and the
+		/// list is ordered first by a virtual auto-increment field, whose values carry the order.
+		/// </summary>
+		public bool CanMoveRow()
+		{
+			return CanEdit && ObjectInfo.OrderedFields.Count > 0 && ObjectInfo.OrderedFields[0].FieldInfo.VirtualAutoIncrement;
+		}
+
+		/// <summary>
+		/// The object's ordered fields with their sort index; null when it has none.
+		/// </summary>
+		public System.Collections.Generic.Dictionary<COrderedFieldInfo, int> OrderedColumns
+		{
+			get
+			{
+				if (ObjectInfo.OrderedFields.Count == 0) return null;
+				System.Collections.Generic.Dictionary<COrderedFieldInfo, int> Result = new System.Collections.Generic.Dictionary<COrderedFieldInfo, int>();
+				for (int I = 0; I < ObjectInfo.OrderedFields.Count; I++)
+					Result.Add(ObjectInfo.OrderedFields[I], I);
+				return Result;
 			}
 		}
 

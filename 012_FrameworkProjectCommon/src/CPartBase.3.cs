@@ -75,7 +75,7 @@ namespace Framework.Project.Common
                 }
                 // Each table keeps a reference back to this screen, both in its extended
                 // properties and in Tag, so code that only holds the table can reach the screen.
-                Table.ExtendedProperties[CDataHolder.DataHolderPropertyName] = this;
+                Table.Table.ExtendedProperties[CDataHolder.DataHolderPropertyName] = this;
                 Table.SuspendedObjectRelations = SuspendedObjectRelations;
                 Table.GetRequiredObjectRelationsEvent = new CGetRequiredObjectRelationsEventHandler(InternalGetRequiredObjectRelations);
                 Table.SetObjectRelationItemTargetFieldsValuesEvent = new CSetObjectRelationItemTargetFieldsValuesEventHandler(InternalSetObjectRelationItemTargetFieldsValues);

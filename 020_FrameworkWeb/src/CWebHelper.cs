@@ -113,7 +113,7 @@ namespace Framework.Web
 			return GetUrlWithQueryString(Url, VParameters, RemoveEmptyParameters);
 		}
 
-		public static string GetUrlWithQueryString(string Url, string[] Names, object[] Values)
+		public static string GetUrlWithQueryString(string Url, string[] Names, params object[] Values)
 		{
 			return GetUrlWithQueryString(Url, Names, Values, true);
 

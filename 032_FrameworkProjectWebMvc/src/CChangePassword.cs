@@ -93,10 +93,10 @@ namespace Framework.Project.Web.Mvc
                 case CChangePasswordResult.EmptyPassword:
                     return GetLabelFromDB(ChangePasswordSectionName, strChangePasswordEmptyPassword);
 
-                case CChangePasswordResult.OldPasswordAndNewPasswordAreSame:
+                case CChangePasswordResult.SamePassword:
                     return GetLabelFromDB(ChangePasswordSectionName, strOldPasswordAndNewPasswordAreSame);
 
-                case CChangePasswordResult.WrongPassword_Change:
+                case CChangePasswordResult.WrongPassword:
                     return GetLabelFromDB(ChangePasswordSectionName, strChangePasswordWrongPassword);
 
                 case CChangePasswordResult.CanNotChangePassword:
@@ -275,9 +275,9 @@ namespace Framework.Project.Web.Mvc
             scjslibrary.AddOrChangeAttributes("type", "text/javascript");
             scjslibrary.AddOrChangeAttributes("src", CFrameworkResourceModule.GetUrl("TordazaJsLibrary.js", false));
 
-            LinkElement icon = new LinkElement() { href = CFrameworkResourceModule.GetUrl("icon.ico", false), type = Link_mimeType.IMAGE_ICON, rel = Link_relType.icon };
+            LinkElement icon = new LinkElement() { href = CFrameworkResourceModule.GetUrl("icon.ico", false), type = Link_mimeType.image_xicon, rel = Link_relType.icon };
 
-            LinkElement shortcuticon = new LinkElement() { href = CFrameworkResourceModule.GetUrl("icon.ico", false), type = Link_mimeType.IMAGE_ICON, rel = Link_relType.shortcuticon };
+            LinkElement shortcuticon = new LinkElement() { href = CFrameworkResourceModule.GetUrl("icon.ico", false), type = Link_mimeType.image_xicon, rel = Link_relType.shortcuticon };
 
             TitleElement title = new TitleElement();
             title.elementValue = ProjectWebPageTitleName + " - " + ConstantPageLabels.SectionName_ChangePassword;
@@ -315,16 +315,16 @@ namespace Framework.Project.Web.Mvc
             imgchangepassword.AddOrChangeAttributes("alt", "Hugo Logo");
             imgchangepassword.AddOrChangeAttributes("width", "310px");
 
-            DivElement changepasswordcaption = new DivElement() { id = "changepasswordcaption" };
+            DivElement changepasswordcaption = new DivElement() { Id = "changepasswordcaption" };
             changepasswordcaption.AddElements(imgchangepassword);
 
-            DivElement changepasswordbaslik = new DivElement() { id = "changepasswordbaslik" };
+            DivElement changepasswordbaslik = new DivElement() { Id = "changepasswordbaslik" };
             changepasswordbaslik.AddElements(
                 loginlogo,
                 changepasswordcaption
             );
 
-            TableElement logintable = new TableElement() { id = "cpwdinfo" };
+            TableElement logintable = new TableElement() { Id = "cpwdinfo" };
             logintable.AddOrChangeAttributes("width", "450px");
 
             TableRowElement r1 = new TableRowElement();

@@ -17,7 +17,7 @@ namespace Framework.Project.Web.Mvc
         public CDataEditorPage(): base()
         {
             _allowFireOnUnloadControl = new InputElement();
-            _allowFireOnUnloadControl.InputType = InputTypeEnum.Hidden;
+            _allowFireOnUnloadControl.InputType = InputTypeEnum.hidden;
             _allowFireOnUnloadControl.Id = "allowFireOnUnload";
             // Unload handling is on by default; the hidden field holds "1" or "0".
             AllowFireOnUnload = true;

@@ -2,6 +2,7 @@ namespace Framework.Project.Web.Mvc {
 	using DevExpress.Web.ASPxGridView;
 	using System;
 	using Framework.Web.UI.CulturalEditor;
+	using Framework.Project.Info;
 
 	#region CFilterControlCustomEditColumn
 	public class CFilterControlCustomEditColumn : DevExpress.Web.ASPxEditors.FilterControlEditColumn {
@@ -25,12 +26,12 @@ namespace Framework.Project.Web.Mvc {
 				if(FieldInfo.ConstantInfo != null)
 					type = typeof(CCulturalComboBoxEditorProperties);
 				else
-					type = CDefaultInstanceObject<Framework.Project.Web.CProjectWebHelper>.Default.GridEditorClasses[(int)Framework.Project.Info.CProjectInfoHelper.DataTypeWebFilterEditors[(int)FieldInfo.DataType]];
+					type = CDefaultInstanceObject<Framework.Project.Web.Mvc.CProjectWebHelper>.Default.GridEditorClasses[(int)Framework.Project.Info.CProjectInfoHelper.DataTypeWebFilterEditors[(int)FieldInfo.DataType]];
 			}
 			// The chosen type must have a parameterless constructor.
 			DevExpress.Web.ASPxEditors.EditPropertiesBase result = Activator.CreateInstance(type) as DevExpress.Web.ASPxEditors.EditPropertiesBase;
 			if(FieldInfo != null)
-				CDefaultInstanceObject<Framework.Project.Web.CProjectWebHelper>.Default.SetEditorProperties(FieldInfo, result);
+				CDefaultInstanceObject<Framework.Project.Web.Mvc.CProjectWebHelper>.Default.SetEditorProperties(FieldInfo, result);
 			return result;
 		}
 		protected override Type GetPropertyType() {

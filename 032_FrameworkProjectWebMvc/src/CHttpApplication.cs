@@ -99,7 +99,7 @@ namespace Framework.Project.Web.Mvc
         public CHttpApplication()
             : base()
         {
-            CProjectAdapterBase.Platform = CProjectPlatform.NativeAdapter;
+            CProjectAdapterBase.Platform = CProjectPlatform.Web;
             CProjectHelper.Initialize(CProjectAdapterBase.Platform);
 
             // srvConnInformation is static but is replaced with a new object by every constructed
@@ -454,7 +454,7 @@ namespace Framework.Project.Web.Mvc
         {
             get
             {
-                return HttpContext.Request.Url.ToString().StartsWith("http://localhost") || HttpContext.Request.Url.ToString().StartsWith("https://localhost") ? CClientType.Development : CClientType.Live;
+                return HttpContext.Request.Url.ToString().StartsWith("http://localhost") || HttpContext.Request.Url.ToString().StartsWith("https://localhost") ? CClientType.Local : CClientType.Remote;
             }
         }
         #endregion
@@ -467,7 +467,7 @@ namespace Framework.Project.Web.Mvc
         {
             get
             {
-                return Debugger.IsAttached ? CClientType.Development : CClientType.Live;
+                return Debugger.IsAttached ? CClientType.Local : CClientType.Remote;
             }
         }
         #endregion

@@ -149,21 +149,21 @@ namespace Framework.Project.Web.Mvc
             BodyElement bodyElement = (BodyElement)baseElement;
             bodyElement.AddOrChangeAttributes("onload", "document.getElementById('username').focus();");
 
-            DivElement maindiv = new DivElement() { id = "maindiv" };
+            DivElement maindiv = new DivElement() { Id = "maindiv" };
 
             ImgElement logo = new ImgElement();
             logo.AddOrChangeAttributes("src", LoginPageLogo ?? CFrameworkResourceModule.GetUrl("logo.png", false));
             logo.AddOrChangeAttributes("alt", "logo");
-            DivElement caption = new DivElement() { id = "changepasswordbaslik" };
+            DivElement caption = new DivElement() { Id = "changepasswordbaslik" };
             caption.AddElements(logo);
 
-            TableElement table = new TableElement() { id = "cpwdinfo" };
+            TableElement table = new TableElement() { Id = "cpwdinfo" };
             table.AddElements(
                 CreateInputRow("UserName:", "text", "username"),
                 CreateInputRow("Password:", "password", "password"),
                 CreateInputRow("Remember Me:", "checkbox", "rememberme"));
 
-            DivElement errormsg = new DivElement() { id = "errormsg" };
+            DivElement errormsg = new DivElement() { Id = "errormsg" };
             ImgElement errimg = new ImgElement();
             errimg.AddOrChangeAttributes("id", "errorimg");
             errimg.AddOrChangeAttributes("src", CFrameworkResourceModule.GetUrl("error.png", false));
@@ -178,7 +178,7 @@ namespace Framework.Project.Web.Mvc
                 "document.getElementById('username').value, document.getElementById('password').value, document.getElementById('rememberme').checked);");
             loginBtn.AddElements(new LabelElement() { elementValue = "Login" });
 
-            DivElement footer = new DivElement() { id = "changepasswordfooter" };
+            DivElement footer = new DivElement() { Id = "changepasswordfooter" };
             footer.AddElements(errormsg, loginBtn);
 
             FormElement form = new FormElement();
@@ -187,7 +187,7 @@ namespace Framework.Project.Web.Mvc
             form.AddOrChangeAttributes("method", "post");
             form.AddElements(caption, table, footer);
 
-            DivElement progversion = new DivElement() { id = "progversion" };
+            DivElement progversion = new DivElement() { Id = "progversion" };
             LabelElement releasetext = new LabelElement() { elementValue = "Release:" };
             releasetext.AddOrChangeAttributes("lngkey", CLanguageKeys.Release);
             LabelElement version = new LabelElement() { elementValue = VersionInfo };

@@ -176,7 +176,7 @@ namespace Framework.Project.Web.Mvc
             bool miViewEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
                 CRecordListFormStandardCommandType.View, _recordList, rowExists);
             bool miEditEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                CRecordListFormStandardCommandType.Edit, _recordList, rowExists);
+                CRecordListFormStandardCommandType.Open, _recordList, rowExists);
             bool miDeleteEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
                 CRecordListFormStandardCommandType.Delete, _recordList, rowExists);
             bool miCopyEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(

@@ -271,7 +271,7 @@ namespace Framework.Project.Web.Mvc
                 CServerPart gridSettingsPart = CServerPart.Create(localAdapter, gridSettingPartInfo, condition);
                 gridSettingsPart.LoadRecords();
                 DataRowView gridSettingsRow;
-                if (gridSettingsPart.MainTable.Count > 0)
+                if (gridSettingsPart.MainTable.ActiveCount > 0)
                 {
                     // The active row view is assumed to be the single row matched by the key
                     // condition.
@@ -383,7 +383,7 @@ namespace Framework.Project.Web.Mvc
                 CServerPart userProjectLayoutSettingsPart = CServerPart.Create(localAdapter, gridSettingPartInfo, condition);
                 userProjectLayoutSettingsPart.LoadRecords();
                 DataRowView gridSettingsRow;
-                if (userProjectLayoutSettingsPart.MainTable.Count > 0)
+                if (userProjectLayoutSettingsPart.MainTable.ActiveCount > 0)
                 {
                     gridSettingsRow = userProjectLayoutSettingsPart.MainTable.ActiveRowView;
                     gridSettingsRow["Ribbon_LastArea"] = ribbon_LastArea;
@@ -427,7 +427,7 @@ namespace Framework.Project.Web.Mvc
                 CServerPart gridSettingsPart = CServerPart.Create(localAdapter, gridSettingPartInfo, condition);
                 gridSettingsPart.LoadRecords();
                 DataRowView gridSettingsRow;
-                if (gridSettingsPart.MainTable.Count > 0)
+                if (gridSettingsPart.MainTable.ActiveCount > 0)
                 {
                     gridSettingsRow = gridSettingsPart.MainTable.ActiveRowView;
                     gridSettingsRow["LastUrl"] = lastUrl;

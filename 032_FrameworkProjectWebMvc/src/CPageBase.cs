@@ -422,7 +422,7 @@ namespace Framework.Project.Web.Mvc
                 path = fileName;
 
             LinkElement link = new LinkElement();
-            link.type = Link_mimeType._text_css;
+            link.type = Link_mimeType.text_css;
             link.rel = Link_relType.stylesheet;
             link.media = Link_mediaType.all;
             link.href = path;

@@ -137,7 +137,7 @@ namespace Framework.Project.Web.Mvc
               ObjectRelation = PartFieldInfoItem.ObjectRelation;
             if (ObjectRelation != null)
               foreach (CObjectRelationItemInfo ObjectRelationItem in ObjectRelation.Items)
-                if ((ObjectRelationItem.SelectionMethod == CRelationSelectionMethod.Custom) &&
+                if ((ObjectRelationItem.SelectionMethod == CRelationSelectionMethod.ListForm) &&
                     PartFieldInfoItem.CanChoose && (ObjectRelationItem.HasCondition && 
                                                     CUtils.IsInExpression(ObjectRelationItem.Condition.Expression, FieldInfoItem.Name) ||
                                                     !String.IsNullOrEmpty(ObjectRelationItem.SelectionFilter) && 
@@ -198,12 +198,12 @@ namespace Framework.Project.Web.Mvc
             {
               // Images are sent as a handler URL for the active key, or as null when the column is
               // empty, so the client clears the picture.
-              if (!CUtils.IsNull(Table.ActiveRowView.GetData(PartFieldInfoItem.Name)))
+              if (!CUtils.IsNull(CDataHelper.GetData(Table.ActiveRowView, PartFieldInfoItem.Name)))
                 Value = CPartImageHandler.GetUrl(ObjectID, Table.ObjectInfo.No, PartFieldInfoItem.No, Table.ActiveKeyValue);
             }
             else if (NotUseForSelectionFilterFields == null)
             {
-              Value = Table.ActiveRowView.GetData(EditorFieldInfo.Name);
+              Value = CDataHelper.GetData(Table.ActiveRowView, EditorFieldInfo.Name);
               // Booleans are sent as 0 or 1 to match the numeric form the client script expects.
               if (Value is bool)
                 Value = Convert.ToInt32(Value);

@@ -118,7 +118,7 @@ namespace Framework.Project.Web.Mvc {
 				// any table control that creates a grid. Because && binds tighter than ||, the
 				// IsTableControl branch applies regardless of GridType.
 				if ((Table.ModifiedFields.Count > 0) && (Table.ModifiedFields.VisibleRecordListEditorFields.Count > 0) && ((TableControlInfo.PartTableInfo == FormInfo.PartTableInfo && FormInfo.CreateGrid)
-						|| ((TableControlInfo.GridType == CPartTableGridType.Default) && ((TableControlInfo.PartTableInfo != FormInfo.PartTableInfo) && TableControlInfo.CreateGrid) || (TableControlInfo.IsTableControl && TableControlInfo.CreateGrid))))
+						|| ((TableControlInfo.GridType == CPartTableGridType.Grid) && ((TableControlInfo.PartTableInfo != FormInfo.PartTableInfo) && TableControlInfo.CreateGrid) || (TableControlInfo.IsTableControl && TableControlInfo.CreateGrid))))
 					Result += GetCallGridPerformCallbackScript(Prefix, Helper.GetTableControlInfoAttribute(FormInfo, TableControlInfo));
 			}
 			// Second pass: a choose-type grid of a child table is refreshed when any of the parent

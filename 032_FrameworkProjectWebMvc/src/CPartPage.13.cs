@@ -41,7 +41,7 @@ namespace Framework.Project.Web.Mvc
             {
                 CFieldInfoList fieldList = relationItemInfo.SelectionObjectInfo.Fields;
                 filterCondition = new CConditionInfo(fieldList, new CBaseConditionItemInfo[] {
-					new CConditionItemInfo(CConditionItemType.СustomCondition, null, 
+					new CConditionItemInfo(CConditionItemType.Expression, null, 
                     CPageBase.ProjectAdapter.SqlBuilder.AddAliasToExpressionWithReset(relationItemInfo.SelectionObjectInfo,relationItemInfo.ObjectRelationInfo,null,CPageBase.ProjectAdapter.SqlBuilder.SetCustomCommands(Part.PartInfo.ProjectInfo,relationItemInfo.SelectionFilter))
                     ) });
             }

@@ -43,10 +43,10 @@ namespace Framework.Project.Web.Mvc {
 			// other table gets check and check-and-close instead, so the two groups are never set
 			// in the same call.
 			if (_formInfo.PartTableInfo.IsValidMainTable) {
-				Boolean allowSave = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveRecord, _table, rowExists, isNewActiveRowView);
-				Boolean allowSaveAndClose = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndCloseRecord, _table, rowExists, isNewActiveRowView);
-				Boolean allowSaveAndNew = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndNewRecord, _table, rowExists, isNewActiveRowView);
-				Boolean allowRefresh = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.RefreshRecord, _table, rowExists, isNewActiveRowView);
+				Boolean allowSave = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Save, _table, rowExists, isNewActiveRowView);
+				Boolean allowSaveAndClose = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndClose, _table, rowExists, isNewActiveRowView);
+				Boolean allowSaveAndNew = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndNew, _table, rowExists, isNewActiveRowView);
+				Boolean allowRefresh = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Refresh, _table, rowExists, isNewActiveRowView);
 
 				if (miSave != null) {
 					miSave.Enabled = allowSave;
@@ -70,27 +70,27 @@ namespace Framework.Project.Web.Mvc {
 			}
 			else {
 				if (miCheck != null) {
-					miCheck.Enabled = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.CheckRecord, _table, rowExists, isNewActiveRowView);
+					miCheck.Enabled = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Check, _table, rowExists, isNewActiveRowView);
 					miCheck.ImageUrl = miCheck.Enabled ? GetResourceUrl("MenuBar_Check.png") : GetResourceUrl("MenuBar_Check_Disabled.png");
 				}
 
 				if (miCheckAndClose != null) {
-					miCheckAndClose.Enabled = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.CheckAndCloseRecord, _table, rowExists, isNewActiveRowView);
+					miCheckAndClose.Enabled = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.CheckAndClose, _table, rowExists, isNewActiveRowView);
 					miCheckAndClose.ImageUrl = miCheckAndClose.Enabled ? GetResourceUrl("MenuBar_CheckAndClose.png") : GetResourceUrl("MenuBar_CheckAndClose_Disabled.png");
 				}
 			}
 
 			// These commands are set whichever branch was taken above.
-			allowNew = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.NewRecord, _table, rowExists, isNewActiveRowView);
-			allowDelete = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.DeleteRecord, _table, rowExists, isNewActiveRowView);
-			allowCopy = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.CopyRecord, _table, rowExists, isNewActiveRowView);
-			allowMoveFirst = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveFirstRecord, _table, rowExists, isNewActiveRowView);
-			allowPrev = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveUpRecord, _table, rowExists, isNewActiveRowView);
-			allowNext = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveDownRecord, _table, rowExists, isNewActiveRowView);
-			allowMoveLast = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveLastRecord, _table, rowExists, isNewActiveRowView);
-			allowViewMode = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SwitchViewMode, _table, rowExists, isNewActiveRowView);
-			allowEditMode = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SwitchEditMode, _table, rowExists, isNewActiveRowView);
-			allowRecordInfo = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.ShowRecordInfo, _table, rowExists, isNewActiveRowView);
+			allowNew = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.New, _table, rowExists, isNewActiveRowView);
+			allowDelete = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Delete, _table, rowExists, isNewActiveRowView);
+			allowCopy = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Copy, _table, rowExists, isNewActiveRowView);
+			allowMoveFirst = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.First, _table, rowExists, isNewActiveRowView);
+			allowPrev = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveUp, _table, rowExists, isNewActiveRowView);
+			allowNext = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveDown, _table, rowExists, isNewActiveRowView);
+			allowMoveLast = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Last, _table, rowExists, isNewActiveRowView);
+			allowViewMode = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.ViewMode, _table, rowExists, isNewActiveRowView);
+			allowEditMode = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.EditMode, _table, rowExists, isNewActiveRowView);
+			allowRecordInfo = GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.RecordInfo, _table, rowExists, isNewActiveRowView);
 
 			if (miNew != null) {
 				miNew.Enabled = allowNew;
@@ -155,20 +155,20 @@ namespace Framework.Project.Web.Mvc {
 			Boolean isNewActiveRowView = table.IsNewActiveRowView();
 
 			if (formInfo.PartTableInfo.IsValidMainTable) {
-				Boolean allowSave = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowSaveAndClose = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndCloseRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowSaveAndNew = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndNewRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowNew = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.NewRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowRefresh = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.RefreshRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowDelete = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.DeleteRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowCopy = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.CopyRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowMoveFirst = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveFirstRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowPrev = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveUpRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowNext = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveDownRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowMoveLast = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveLastRecord, table, table.RowExists, isNewActiveRowView);
-				Boolean allowViewMode = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SwitchViewMode, table, table.RowExists, isNewActiveRowView);
-				Boolean allowEditMode = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SwitchEditMode, table, table.RowExists, isNewActiveRowView);
-				Boolean allowRecordInfo = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.ShowRecordInfo, table, table.RowExists, isNewActiveRowView);
+				Boolean allowSave = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Save, table, table.RowExists, isNewActiveRowView);
+				Boolean allowSaveAndClose = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndClose, table, table.RowExists, isNewActiveRowView);
+				Boolean allowSaveAndNew = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.SaveAndNew, table, table.RowExists, isNewActiveRowView);
+				Boolean allowNew = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.New, table, table.RowExists, isNewActiveRowView);
+				Boolean allowRefresh = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Refresh, table, table.RowExists, isNewActiveRowView);
+				Boolean allowDelete = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Delete, table, table.RowExists, isNewActiveRowView);
+				Boolean allowCopy = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Copy, table, table.RowExists, isNewActiveRowView);
+				Boolean allowMoveFirst = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.First, table, table.RowExists, isNewActiveRowView);
+				Boolean allowPrev = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveUp, table, table.RowExists, isNewActiveRowView);
+				Boolean allowNext = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.MoveDown, table, table.RowExists, isNewActiveRowView);
+				Boolean allowMoveLast = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.Last, table, table.RowExists, isNewActiveRowView);
+				Boolean allowViewMode = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.ViewMode, table, table.RowExists, isNewActiveRowView);
+				Boolean allowEditMode = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.EditMode, table, table.RowExists, isNewActiveRowView);
+				Boolean allowRecordInfo = CPartPage.GetPartFormStandardCommandEnabled(CPartFormStandardCommandType.RecordInfo, table, table.RowExists, isNewActiveRowView);
 
 				// Each statement first tests whether the element exists on the page, so a missing
 				// toolbar item is skipped in the browser instead of failing the rest of the

@@ -61,7 +61,7 @@ namespace Framework.Project.Web.Mvc
 
             if (_newRecord)
             {
-                _part = CServerPart.Create(this.Application.ProjectAdapter, Info, null);
+                _part = CServerPart.Create(Application.ProjectAdapter, Info, null);
                 CProjectHelper.CreateRequiredFilterItemsAndDefaultValues(Application.ProjectAdapter, Info.ProjectInfo, Info.MainTableInfo, Info.MainTableInfo.Fields, _part.InitialFilter, _part.MainTable.DefaultValues);
                 _part.NewRecord();
             }
@@ -222,7 +222,7 @@ namespace Framework.Project.Web.Mvc
             var Find = false;
             var Width = -1;
             var Height = -1;
-            var DisplayType = CFormDisplayType.View;
+            var DisplayType = CFormDisplayType.Modal;
             var objectID = CPageBase.Helper.FromBase64String(listObjectID);
             GetPageWidthAndHeightValue(objectID, out Find, out Width, out Height, out DisplayType);
 
@@ -230,7 +230,7 @@ namespace Framework.Project.Web.Mvc
             // View display opens the form in a modal popup sized from the form. Any other display
             // type sends the whole window to the address, always with the master page on and modal
             // off.
-            if (DisplayType == CFormDisplayType.View)
+            if (DisplayType == CFormDisplayType.Modal)
             {
                 var url = GetPartPageUrl(objectID, processType, keyValue, isEditRecord);
 
@@ -348,7 +348,7 @@ namespace Framework.Project.Web.Mvc
             Find = false;
             Width = -1;
             Height = -1;
-            DisplayType = CFormDisplayType.View;
+            DisplayType = CFormDisplayType.Modal;
             
             String[] Segments = urlWithVirtualPath.Split("/".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             int j = 0;
@@ -417,10 +417,10 @@ namespace Framework.Project.Web.Mvc
 
             // Hidden inputs carry the flags as "0" or "1", and the client script treats any value
             // other than '0' as true.
-            _partModifiedControl = new InputElement() { InputType = InputTypeEnum.Hidden, Id = "PartModified", elementValue = Convert.ToInt32(PartModified).ToString() };
+            _partModifiedControl = new InputElement() { InputType = InputTypeEnum.hidden, Id = "PartModified", elementValue = Convert.ToInt32(PartModified).ToString() };
             baseElement.AddElements(_partModifiedControl);
 
-            _partModifiedWarningControl = new InputElement() { InputType = InputTypeEnum.Hidden, Id = "PartModifiedWarning", elementValue = Convert.ToInt32(PartModifiedWarning).ToString() };
+            _partModifiedWarningControl = new InputElement() { InputType = InputTypeEnum.hidden, Id = "PartModifiedWarning", elementValue = Convert.ToInt32(PartModifiedWarning).ToString() };
             baseElement.AddElements(_partModifiedWarningControl);
         }
 

@@ -68,11 +68,11 @@ namespace Framework.Project.Web.Mvc
 			// Access rights can only disable an editor: an editor already disabled stays disabled
 			// even when the field is Editable, and ReadOnly or Invisible fields are never enabled
 			// here.
-			editor.Enabled = editor.Enabled && accessLevel == CFieldAccessLevel.Editable;
+			editor.Enabled = editor.Enabled && accessLevel == CFieldAccessLevel.ViewEdit;
 
 			// Get relevant row, if any
 
-			CServerPartTable currentPartTable = accessLevel != CFieldAccessLevel.Invisible ? ((CPartBase<CServerPartTable>)_part).Tables[editorFieldInfo.Owner.TableIndex] : null;
+			CServerPartTable currentPartTable = accessLevel != CFieldAccessLevel.None ? ((CPartBase<CServerPartTable>)_part).Tables[editorFieldInfo.Owner.TableIndex] : null;
 			// With a table but no active row, the editor gets the field's empty value in the final
 			// branch; for an Invisible field no table is looked up, so the value is not set at
 			// all.
@@ -436,7 +436,7 @@ namespace Framework.Project.Web.Mvc
 
 			switch (ControlInfo.GridType)
 			{
-				case CPartTableGridType.Chooser:
+				case CPartTableGridType.ChooseGrid:
 					return CreateChooseGrid(ControlInfo, NamePrefix);
 			}
 			return null;

@@ -140,9 +140,9 @@ namespace Framework.Project.Web.Mvc
                         if (fieldInfo.HasVisibleExpression)
                             SetClientVisible(editor, processingPartTable.EvaluateVisible(fieldInfo, processingPartTable.ActiveRowView));
                         // Only ASPxEdit editors can carry the validator. The rule is enforced only
-                        // when the evaluation yields CRequirementType.Yes.
+                        // when the evaluation yields CRequirementType.Required.
                         if (editor is ASPxEdit && fieldInfo.HasRequiredExpression)
-                            Helper.PrepareEditorRequiredValidatorWithoutDisplay(editor as ASPxEdit, processingPartTable.EvaluateRequired(fieldInfo, processingPartTable.ActiveRowView) == CRequirementType.Yes);
+                            Helper.PrepareEditorRequiredValidatorWithoutDisplay(editor as ASPxEdit, processingPartTable.EvaluateRequired(fieldInfo, processingPartTable.ActiveRowView) == CRequirementType.Required);
                     }
                     else
                         SetClientEnabled(editor, false);

@@ -106,7 +106,7 @@ namespace Framework.Project.Web.Mvc
                         if (namedObject is CFieldInfo && !(namedObject as CFieldInfo).CaptionCustomizable)
                             label.Text += Helper.GetRequiredSignWithHtmlTags(namedObject as CFieldInfo);
                         else if (namedObject is CPartTableInfo && !(namedObject as CPartTableInfo).AllowEmptyRecord)
-                            label.Text += Helper.GetRequiredSignWithHtmlTags(CRequirementType.Single);
+                            label.Text += Helper.GetRequiredSignWithHtmlTags(CRequirementType.Required);
                         // For a label item, the label itself is the rendered control, so the label
                         // and control references point to the same object.
                         if (item is CLayoutLabelItemInfo)
@@ -129,7 +129,7 @@ namespace Framework.Project.Web.Mvc
                             // The height comes from the stored control height, scaled by the
                             // height factor. This happens only for fixed constraints, or for
                             // default constraints with no maximum height.
-                            if ((item.MaxSize.Height == 0 && item.SizeConstraintsType == CLayoutSizeConstraintsType.Default) || item.SizeConstraintsType == CLayoutSizeConstraintsType.Fixed)
+                            if ((item.MaxSize.Height == 0 && item.SizeConstraintsType == CLayoutSizeConstraintsType.Default) || item.SizeConstraintsType == CLayoutSizeConstraintsType.Custom)
                             {
                                 control.Height = (int)(controlItemInfo.ControlHeight * Application.PartPageHeightFactor);
                             }
@@ -139,7 +139,7 @@ namespace Framework.Project.Web.Mvc
                                 (control as CImageEditor).Border.BorderStyle = BorderStyle.Solid;
                                 // In percentage mode, a fixed-size image editor with a stored
                                 // width gets a scaled absolute width instead of 100%.
-                                if (!Application.PartPagePixelSizeMode && item.SizeConstraintsType == CLayoutSizeConstraintsType.Fixed && controlItemInfo.ControlWidth != 0)
+                                if (!Application.PartPagePixelSizeMode && item.SizeConstraintsType == CLayoutSizeConstraintsType.Custom && controlItemInfo.ControlWidth != 0)
                                     control.Width = (int)(controlItemInfo.ControlWidth * Application.PartPageWidthFactor);
                             }
                         }
@@ -368,7 +368,7 @@ namespace Framework.Project.Web.Mvc
                                     {
                                         DivElement div = new DivElement();
                                         div.InlineStyle = "height:" + item.Height.ToString() + "px";
-                                        control = new DxHtmlContainerControl(div.GetHtmlString());
+                                        control = new DxHtmlContainerControl(div.GetHtmlString(RenderMode.NormalWithValue));
                                         CViewDxAspNetComponentBase htmlComponent = CreateDxAspNetComponentContainer(control);
                                         cell.ChildrenList.Add(htmlComponent);
                                     }

@@ -13,6 +13,7 @@ using Framework.Web.UI;
 using DevExpress.XtraCharts;
 using Framework.Project.Data;
 using Framework.Utils;
+using Framework.Data;
 using Framework.Project.Data.Web.UI;
 using DevExpress.Web.ASPxClasses;
 using System.Drawing;
@@ -202,7 +203,7 @@ namespace Framework.Project.Web.Mvc
                 // false when there is no active row.
                 if (ButtonInfo.HasVisibleExpression) SetClientVisible(Result, _part.ActiveRowView != null && ServerPartTable.IsButtonEnabled(ButtonInfo) &&
                     (bool)ServerPartTable.Evaluate(ButtonInfo.VisibleExpression, ServerPartTable.ActiveRowView, typeof(bool)));
-                if (!String.IsNullOrEmpty(ButtonInfo.Explanation) || ButtonInfo.DisplayType == CButtonDisplayType.Image) CreateAndSetExplanationPopupControl();
+                if (!String.IsNullOrEmpty(ButtonInfo.Explanation) || ButtonInfo.DisplayType == CButtonDisplayType.Glyph) CreateAndSetExplanationPopupControl();
             }
             #endregion
 
@@ -222,8 +223,8 @@ namespace Framework.Project.Web.Mvc
             Button.EnableTheming = true;
             Application.HtmlVirtualHelper_ViewPage.ApplyTheme(CPageBase.Application.ThemeName_DevEx, Button);
             // "&" is stripped from the caption because it is a mnemonic marker, not display text.
-            if (DisplayType != CButtonDisplayType.Image) Button.Text = Caption.Replace("&", "");
-            if (DisplayType != CButtonDisplayType.Text)
+            if (DisplayType != CButtonDisplayType.Glyph) Button.Text = Caption.Replace("&", "");
+            if (DisplayType != CButtonDisplayType.Caption)
             {
                 Button.Image.Url = ImageUrl;
                 Button.Image.UrlDisabled = DisabledImageUrl;
@@ -247,8 +248,8 @@ namespace Framework.Project.Web.Mvc
             Button.SkinID = "";
             Button.EnableTheming = true;
             Application.HtmlVirtualHelper_ViewPage.ApplyTheme(CPageBase.Application.ThemeName_DevEx, Button);
-            if (DisplayType != CButtonDisplayType.Image) Button.Text = Caption.Replace("&", "");
-            if (DisplayType != CButtonDisplayType.Text) Button.ImageUrl = ImageUrl;
+            if (DisplayType != CButtonDisplayType.Glyph) Button.Text = Caption.Replace("&", "");
+            if (DisplayType != CButtonDisplayType.Caption) Button.ImageUrl = ImageUrl;
             Button.ClientSideEvents.Click = OnClick;
             CViewDxAspNetComponentBase ButtonDxAspNetComponentContainer = CreateDxAspNetComponentContainer(Button);
             _dxList.Add(ButtonDxAspNetComponentContainer);
@@ -264,7 +265,7 @@ namespace Framework.Project.Web.Mvc
             if (String.IsNullOrEmpty(BI)) return;
             CPartFormButtonInfo ButtonInfo = Helper.GetButtonInfoFromAttribute(_part.PartInfo, BI);
             if (ButtonInfo == null) return;
-            if (!String.IsNullOrEmpty(ButtonInfo.Explanation) || ButtonInfo.DisplayType == CButtonDisplayType.Image)
+            if (!String.IsNullOrEmpty(ButtonInfo.Explanation) || ButtonInfo.DisplayType == CButtonDisplayType.Glyph)
                 SetControlExplanationEvents(Button, !String.IsNullOrEmpty(ButtonInfo.Explanation) ? ButtonInfo.Explanation : ButtonInfo.Caption);
             // Only the form's accept button becomes the default button of its nearest enclosing
             // form or panel. A link button also needs the client init handler for this.
@@ -304,24 +305,24 @@ namespace Framework.Project.Web.Mvc
         public static string CallButton(string objectID, int FormNo, int ButtonNo, string CloseScript = "")
         {
             CPartCacheObject cacheObject = CPageBase.Application.GetCache<CPartCacheObject>(objectID);
-            if (cacheObject == null) return GetAjaxProcessErrorScript(objectID, CouldntFindCacheInfoMessage);
+            if (cacheObject == null) return CRecordListPage.GetAjaxProcessErrorScript(objectID, CouldntFindCacheInfoMessage);
             CServerPart part = cacheObject.part;
-            if (part == null) return GetAjaxProcessErrorScript(objectID, CouldntFindPartInfoMessage);
+            if (part == null) return CRecordListPage.GetAjaxProcessErrorScript(objectID, CouldntFindPartInfoMessage);
             CPartFormInfo FormInfo = part.PartInfo.Forms.GetByNo(FormNo);
-            if (FormInfo == null) return GetAjaxProcessErrorScript(objectID, CouldntFindPartFormInfoMessage);
+            if (FormInfo == null) return CRecordListPage.GetAjaxProcessErrorScript(objectID, CouldntFindPartFormInfoMessage);
             CPartFormButtonInfo ButtonInfo = FormInfo.Buttons.GetByNo(ButtonNo);
-            if (ButtonInfo == null) return GetAjaxProcessErrorScript(objectID, CouldntFindPartButtonInfoMessage);
+            if (ButtonInfo == null) return CRecordListPage.GetAjaxProcessErrorScript(objectID, CouldntFindPartButtonInfoMessage);
             // Access is checked again on the server, since the client-side enabled state alone
             // does not prevent the call.
             string WarningMessage = Helper.CheckIsAccessible(ButtonInfo, true, true);
-            if (!String.IsNullOrEmpty(WarningMessage)) return GetAjaxProcessErrorScript(objectID, WarningMessage);
+            if (!String.IsNullOrEmpty(WarningMessage)) return CRecordListPage.GetAjaxProcessErrorScript(objectID, WarningMessage);
             if (ButtonInfo.ObjectInfo != null)
             {
                 // Part commands are refused when the part is not working on real data. Printing is
                 // still allowed.
                 if (part.RealData == false && ButtonInfo.ObjectInfo is CPartCommandInfo)
-                    return GetAjaxProcessErrorScript(objectID, strProcessCanNotBeDone);
-                if (ButtonInfo.ObjectType == CPartFormButtonObjectType.Printing) WarningMessage = CWebCommand.Create(ButtonInfo.ObjectInfo as CCommandInfo, part.ProjectAdapter).Execute(part);
+                    return CRecordListPage.GetAjaxProcessErrorScript(objectID, strProcessCanNotBeDone);
+                if (ButtonInfo.ObjectType == CPartFormButtonObjectType.Command) WarningMessage = CWebCommand.Create(ButtonInfo.ObjectInfo as CCommandInfo, part.ProjectAdapter).Execute(part);
                 else if (ButtonInfo.ObjectType == CPartFormButtonObjectType.PartCommand) WarningMessage = Helper.CallPartCommand(objectID, ButtonInfo.ObjectInfo as CPartCommandInfo, FormInfo, part.Tables[ButtonInfo.PartTableInfo.TableIndex]);
             }
             // If the button has no bound object, this is the empty accessibility result, so
@@ -338,9 +339,9 @@ namespace Framework.Project.Web.Mvc
             CServerPart part = cacheObject.part;
             if (part == null) return GetAjaxProcessErrorScript(GetListUrl(objectID));
             CPartFieldInfo FieldInfo = Helper.GetEditorFieldInfoFromAttribute(cacheObject.part.PartInfo, Attribute);
-            if (FieldInfo == null) return GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(objectID), CouldntFindFieldInfoMessage);
+            if (FieldInfo == null) return CPartRecordListPage.GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(objectID), CouldntFindFieldInfoMessage);
             DataRowView ActiveRowView = part.Tables[FieldInfo.Owner.TableIndex].ActiveRowView;
-            if (ActiveRowView == null) return GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(objectID), CouldntFindActiveRowViewMessage);
+            if (ActiveRowView == null) return CPartRecordListPage.GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(objectID), CouldntFindActiveRowViewMessage);
             // The field value is returned converted to a string.
             return (string)CConversion.ChangeType(CDataHelper.GetData(ActiveRowView, FieldInfo.Name), typeof(string));
         }
@@ -355,10 +356,10 @@ namespace Framework.Project.Web.Mvc
             // passes it as is.
             if (cacheObject == null) return GetAjaxProcessErrorScript(GetListUrl(Helper.FromBase64String(objectID)));
             CServerPart part = cacheObject.part;
-            CPartFormInfo FormInfo, ParentFormInfo;
-            CPartFormTableControlInfo ControlInfo;
-            CPartFieldInfo FieldInfo;
-            if (!Helper.GetEditorFieldInfoFromAttribute(part.PartInfo, Attribute, out FormInfo, out ParentFormInfo, out ControlInfo, out FieldInfo)) return GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(Helper.FromBase64String(objectID)), CouldntFindFieldInfoMessage);
+            CPartFormInfo FormInfo = null, ParentFormInfo = null;
+            CPartFormTableControlInfo ControlInfo = null;
+            CPartFieldInfo FieldInfo = null;
+            if (!Helper.GetEditorFieldInfoFromAttribute(part.PartInfo, Attribute, ref FormInfo, ref ParentFormInfo, ref ControlInfo, ref FieldInfo)) return CPartRecordListPage.GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(Helper.FromBase64String(objectID)), CouldntFindFieldInfoMessage);
             CPartFieldInfo UpdatedFieldInfo = FieldInfo;
             CFieldInfoList UpdatedRelationedFields = FieldInfo.GetNotUseForSelectionFilterFieldsForFixedList();
             // When exactly one related field remains, it is treated as a single-field update of
@@ -370,7 +371,7 @@ namespace Framework.Project.Web.Mvc
             }
             CServerPartTable ServerPartTable = part.Tables[FieldInfo.Owner.TableIndex];
             DataRowView ActiveRowView = ServerPartTable.ActiveRowView;
-            if (ActiveRowView == null) return GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(Helper.FromBase64String(objectID)), CouldntFindActiveRowViewMessage);
+            if (ActiveRowView == null) return CPartRecordListPage.GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(Helper.FromBase64String(objectID)), CouldntFindActiveRowViewMessage);
             object DecodedValue = null;
             if (UpdatedRelationedFields == null) DecodedValue = CorrectValue(UpdatedFieldInfo, ActiveRowView, ref Value);
             else

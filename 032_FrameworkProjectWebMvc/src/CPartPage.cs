@@ -507,7 +507,7 @@ namespace Framework.Project.Web.Mvc
         /// </summary>
         public virtual void CreateTORDAZAWindow()
         {
-            if (_part.PartInfo.FormInfo.DisplayType == CFormDisplayType.wndmodal)
+            if (_part.PartInfo.FormInfo.DisplayType == CFormDisplayType.Modal)
             {
                 tordazaWnd = new TORDAZAWindow(HtmlVirtualHelper.ViewContext, new ClientSideObjectWriterFactory());                
                 tordazaWnd.header_height = tordazaWnd_HeaderHeight;

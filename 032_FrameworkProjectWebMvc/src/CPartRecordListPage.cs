@@ -84,11 +84,11 @@ namespace Framework.Project.Web.Mvc
             var lScript = new List<string>();
             bool isRowExists = _recordList.RowExists;
             
-            bool firstScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.CommandFirst, _recordList, isRowExists);
-            bool viewScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.CommandView, _recordList, isRowExists);
-            bool editScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.CommandEdit, _recordList, isRowExists);
-            bool copyScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.CommandCopy, _recordList, isRowExists);
-            bool deleteScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.CommandDelete, _recordList, isRowExists);
+            bool firstScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.First, _recordList, isRowExists);
+            bool viewScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.View, _recordList, isRowExists);
+            bool editScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.Open, _recordList, isRowExists);
+            bool copyScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.Copy, _recordList, isRowExists);
+            bool deleteScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.Delete, _recordList, isRowExists);
             bool moveUpScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.MoveUp, _recordList, isRowExists);
             bool moveDownScriptEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(CRecordListFormStandardCommandType.MoveDown, _recordList, isRowExists);
 

@@ -27,6 +27,8 @@ using DevExpress.Web.Mvc;
 
 using Framework.Project.Web.Mvc.Properties;
 
+using Framework.Project.DevExpressHelper;
+
 
 
 
@@ -92,7 +94,7 @@ namespace Framework.Project.Web.Mvc
             if (FieldInfo.ConstantInfo != null)
                 ((GridViewDataColumn)Column).Settings.SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText;
 
-            if (FieldInfo.SummaryType != CSummaryItemType.Default)
+            if (FieldInfo.SummaryType != CSummaryItemType.None)
             {
                 // The total summary goes to the column's grid, but the group summary below goes to
                 // the settings object.
@@ -100,7 +102,7 @@ namespace Framework.Project.Web.Mvc
                 item.DisplayFormat = FieldInfo.SummaryDisplayFormat;
             }
 
-            if (FieldInfo.GroupSummaryType != CSummaryItemType.Default)
+            if (FieldInfo.GroupSummaryType != CSummaryItemType.None)
             {
                 ASPxSummaryItem item = gridSettings.GroupSummary.Add(Framework.Project.DevExpressHelper.CProjectDevExpressHelper.GetSummaryItemType(FieldInfo.GroupSummaryType), FieldInfo.Name);
                 item.DisplayFormat = FieldInfo.GroupSummaryDisplayFormat;

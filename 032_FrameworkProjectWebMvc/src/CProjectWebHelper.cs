@@ -17,6 +17,7 @@ using Framework.Project.Common;
 using Framework.Project.Adapter.Native;
 using Framework.Project.Data.Web.UI;
 using Framework.Web.UI.CulturalEditor;
+using Framework.Project.DevExpressHelper;
 
 namespace Framework.Project.Web.Mvc
 { 
@@ -845,11 +846,11 @@ namespace Framework.Project.Web.Mvc
         public string GetTextAlignStyle(CHorzAlignment Alignment) {
             switch (Alignment)
             {
-                case CHorzAlignment.Left:
+                case CHorzAlignment.Near:
                     return "left";
                 case CHorzAlignment.Center:
                     return "center";
-                case CHorzAlignment.Right:
+                case CHorzAlignment.Far:
                     return "right";
                 default:
                     return "inherit";
@@ -861,7 +862,7 @@ namespace Framework.Project.Web.Mvc
             {
                 case CVertAlignment.Top:
                     return "top";
-                case CVertAlignment.Middle:
+                case CVertAlignment.Center:
                     return "middle";
                 case CVertAlignment.Bottom:
                     return "bottom";
@@ -873,9 +874,9 @@ namespace Framework.Project.Web.Mvc
         public HorizontalAlign GetHorizontalAlign(CHorzAlignment Alignment) {
             switch (Alignment)
             {
-                case CHorzAlignment.NotSet:
+                case CHorzAlignment.Default:
                     return HorizontalAlign.NotSet;
-                case CHorzAlignment.Left:
+                case CHorzAlignment.Near:
                     return HorizontalAlign.Left;
                 case CHorzAlignment.Center:
                     return HorizontalAlign.Center;
@@ -888,11 +889,11 @@ namespace Framework.Project.Web.Mvc
         public VerticalAlign GetVerticalAlign(CVertAlignment Alignment) {
             switch (Alignment)
             {
-                case CVertAlignment.NotSet:
+                case CVertAlignment.Default:
                     return VerticalAlign.NotSet;
                 case CVertAlignment.Top:
                     return VerticalAlign.Top;
-                case CVertAlignment.Middle:
+                case CVertAlignment.Center:
                     return VerticalAlign.Middle;
                 // Every value other than NotSet, Top and Middle maps to Bottom.
                 default:
@@ -984,9 +985,9 @@ namespace Framework.Project.Web.Mvc
                     // editor.
                     if (!FieldInfo.IsBinary && FieldInfo.CanCreatePopupEditor() && (FieldInfo.CanChoose || FieldInfo.CanCancel || FieldInfo.CanOpen))
                     {
-                        if (!FieldInfo.CanChoose || FieldInfo.SelectionMethod == CRelationSelectionMethod.Classical)
+                        if (!FieldInfo.CanChoose || FieldInfo.SelectionMethod == CRelationSelectionMethod.Form)
                             Editor = new CObjectRelationEditor();
-                        else if (FieldInfo.SelectionMethod == CRelationSelectionMethod.DropDownWithList)
+                        else if (FieldInfo.SelectionMethod == CRelationSelectionMethod.List)
                             Editor = new CObjectRelationComboBoxEditor();
                         else
                             Editor = new CObjectRelationDropDownEditor();
@@ -1436,26 +1437,26 @@ namespace Framework.Project.Web.Mvc
             if (e.EditorOwner != null)
             {
                 CFieldAccessLevel FieldAccesLevel = Application.ProjectAdapter.GetAccessLevel(e.FieldInfo);
-                if (FieldAccesLevel != CFieldAccessLevel.Unlimited)
+                if (FieldAccesLevel != CFieldAccessLevel.Default)
                 {
                     if (e.EditorOwner is GridViewDataColumn)
                     {
                         GridViewDataColumn GridViewDataColumn = (e.EditorOwner as GridViewDataColumn);
                         // Relies on the enum order: ReadOnly and every level above it, including
                         // NotAccessible, make the column read-only.
-                        if(FieldAccesLevel >= CFieldAccessLevel.ReadOnly)
+                        if(FieldAccesLevel >= CFieldAccessLevel.View)
                             GridViewDataColumn.ReadOnly = true;
 
-                        if (FieldAccesLevel == CFieldAccessLevel.NotAccessible)
+                        if (FieldAccesLevel == CFieldAccessLevel.None)
                             GridViewDataColumn.Grid.Columns.Remove (GridViewDataColumn);
                     }
                     else if (e.EditorOwner is DevExpress.Web.ASPxTreeList.TreeListDataColumn)
                     {
                         DevExpress.Web.ASPxTreeList.TreeListDataColumn TreeListDataColumn = (e.EditorOwner as DevExpress.Web.ASPxTreeList.TreeListDataColumn);
-                        if (FieldAccesLevel >= CFieldAccessLevel.ReadOnly)
+                        if (FieldAccesLevel >= CFieldAccessLevel.View)
                             TreeListDataColumn.ReadOnly = true;
 
-                        if (FieldAccesLevel == CFieldAccessLevel.NotAccessible) 
+                        if (FieldAccesLevel == CFieldAccessLevel.None) 
                             TreeListDataColumn.TreeList.Columns.Remove (TreeListDataColumn);
                     }
                 }
@@ -1519,9 +1520,9 @@ namespace Framework.Project.Web.Mvc
                         // Unlike CreateEditor, only choosable classical relations get the
                         // classical grid editor. Non-choosable ones fall through to the
                         // selection-method checks.
-                        if (FieldInfo.CanChoose && FieldInfo.SelectionMethod == CRelationSelectionMethod.Classical)
+                        if (FieldInfo.CanChoose && FieldInfo.SelectionMethod == CRelationSelectionMethod.Form)
                             Editor = new CObjectRelationEditorProperties();
-                        else if (FieldInfo.SelectionMethod == CRelationSelectionMethod.DropDownWithList)
+                        else if (FieldInfo.SelectionMethod == CRelationSelectionMethod.List)
                             Editor = new CObjectRelationComboBoxEditorProperties();
                         else
                             Editor = new CObjectRelationDropDownEditorProperties();

@@ -75,10 +75,10 @@ namespace Framework.Project.Web.Mvc {
 				CPartCacheObject partCache = Application.GetPartCacheObject(ObjectID);
 				if (partCache == null || partCache.part == null) return null;
 				CPartTableInfo partTableInfo = partCache.part.PartInfo.Tables.GetByNo(PartTableNo);
-				return partTableInfo == null ? null : partCache.part.Tables[partTableInfo.TableIndex];
+				return partTableInfo == null ? null : partCache.part.Tables[partTableInfo.TableIndex].Table;
 			}
 			CRecordListCacheObject recordListCache = Application.GetRecordListCacheObject(ObjectID);
-			return recordListCache == null ? null : recordListCache.DataObject;
+			return recordListCache == null || recordListCache.DataObject == null ? null : recordListCache.DataObject.Table;
 		}
 
 		private static DataRowView FindRow(DataTable Table, object KeyValue) {

@@ -23,7 +23,7 @@ namespace Framework.Project.Web.Mvc
         public bool MultiSelect = false;
         public bool CanSingleSelect = true;
         public bool ShowSelectionPanel = false;
-        public CFormDisplayType DisplayType = CFormDisplayType.Over;
+        public CFormDisplayType DisplayType = CFormDisplayType.MdiChild;
 
         public CRecordListCacheObject()
         {

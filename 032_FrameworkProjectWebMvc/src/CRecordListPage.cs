@@ -234,9 +234,9 @@ namespace Framework.Project.Web.Mvc
 
             // A Parts URL adds the table number only when it is at least 1; every other type
             // always gets 1, so ParseUrl can always read five segments.
-            if (arrivalObjectType == CArrivalTreeItemObjectType.Parts && PartTableNo >= 1)
+            if (arrivalObjectType == CArrivalTreeItemObjectType.Part && PartTableNo >= 1)
                 aUrlCode.Add(Convert.ToString(PartTableNo));
-            else if (arrivalObjectType != CArrivalTreeItemObjectType.Parts)
+            else if (arrivalObjectType != CArrivalTreeItemObjectType.Part)
                 aUrlCode.Add(Convert.ToString(1));
 
             String url = CUrlRoutingModule.SLASH + aUrlCode.ToCustomString(CUrlRoutingModule.SLASH.ToCharArray()[0]) +
@@ -379,7 +379,7 @@ namespace Framework.Project.Web.Mvc
 
             CArrivalTreeItemObjectType arrivalObjectType =
                 (CArrivalTreeItemObjectType)Enum.Parse(typeof(CArrivalTreeItemObjectType), splitLastUrl[0]);
-            _objectType = arrivalObjectType.GetProjectObjectType();
+            _objectType = CProjectInfoHelper.GetProjectObjectType(arrivalObjectType);
             _newRecord = false;
             _projectNo = Convert.ToInt32(splitLastUrl[2]);
             _projectInfo = ProjectAdapter.Projects.GetByNo(_projectNo);
@@ -408,7 +408,7 @@ namespace Framework.Project.Web.Mvc
             else if (_objectType == CProjectObjectType.Command)
                 _objectInfo = _projectInfo.Commands.GetByNo(_objectNo);
             else
-                _objectInfo = _projectInfo.GetObjectInfo(_objectType.GetFieldOwnerObjectType(), _objectNo);
+                _objectInfo = _projectInfo.GetObjectInfo(CProjectInfoHelper.GetFieldOwnerObjectType(_objectType), _objectNo);
 
             if (_objectInfo == null)
             {
@@ -612,7 +612,7 @@ namespace Framework.Project.Web.Mvc
 
         public virtual void CreateTORDAZAWindow()
         {
-            if (_recordList.FormInfo.DisplayType == CFormDisplayType.Window)
+            if (_recordList.FormInfo.DisplayType == CFormDisplayType.Normal)
             {
                 tordazaWnd = new TORDAZAWindow(HtmlVirtualHelper.ViewContext, new ClientSideObjectWriterFactory());
                 mainControl = tordazaWnd;
@@ -644,7 +644,7 @@ namespace Framework.Project.Web.Mvc
                 tordazaWnd.width = _recordList.FormInfo.Size.Width;
                 tordazaWnd.height = _recordList.FormInfo.Size.Height;
             }
-            else if (_recordList.FormInfo.DisplayType == CFormDisplayType.CenterPanel)
+            else if (_recordList.FormInfo.DisplayType == CFormDisplayType.MdiChild)
             {
                 DivComponentBuilder divContainer = Application.HtmlVirtualHelper.Telerik().TORDAZADivContainer();
                 mainControl = divContainer.ToComponent();
@@ -1138,7 +1138,7 @@ namespace Framework.Project.Web.Mvc
                     {
                         result = CDataSearch.Search(_recordList.Table.DefaultView,
                             _recordList.RelationedRelationItemInfo.FieldRelations.RelationFields.Fields,
-                            _recordList.RelationedRelationItemInfo.FieldRelations.RelationedFields.Fields.GetFieldValues(rowView));
+                            CProjectDataHelper.GetFieldValues(_recordList.RelationedRelationItemInfo.FieldRelations.RelationedFields.Fields, rowView));
 
                         // Search returns -1 when there is no match, and that row is skipped.
                         if (result != -1)
@@ -1341,19 +1341,19 @@ namespace Framework.Project.Web.Mvc
                     CRecordListFormStandardCommandType.Choose, _recordList, RowExists);
 
             Boolean moveFirstEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                    CRecordListFormStandardCommandType.MoveFirst, _recordList, RowExists);
+                    CRecordListFormStandardCommandType.First, _recordList, RowExists);
 
             Boolean movePreviousEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                   CRecordListFormStandardCommandType.MovePrevious, _recordList, RowExists);
+                   CRecordListFormStandardCommandType.Previous, _recordList, RowExists);
 
             Boolean moveNextEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                    CRecordListFormStandardCommandType.MoveNext, _recordList, RowExists);
+                    CRecordListFormStandardCommandType.Next, _recordList, RowExists);
 
             Boolean moveLastEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                   CRecordListFormStandardCommandType.MoveLast, _recordList, RowExists);
+                   CRecordListFormStandardCommandType.Last, _recordList, RowExists);
 
             Boolean recordInfoEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                CRecordListFormStandardCommandType.RecordInfoView, _recordList, RowExists);
+                CRecordListFormStandardCommandType.RecordInfo, _recordList, RowExists);
 
             if (miChoose != null)
             {
@@ -1403,19 +1403,19 @@ namespace Framework.Project.Web.Mvc
                     CRecordListFormStandardCommandType.Choose, _recordList, RowExists);
 
             Boolean moveFirstEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                    CRecordListFormStandardCommandType.MoveFirst, _recordList, RowExists);
+                    CRecordListFormStandardCommandType.First, _recordList, RowExists);
 
             Boolean movePreviousEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                    CRecordListFormStandardCommandType.MovePrevious, _recordList, RowExists);
+                    CRecordListFormStandardCommandType.Previous, _recordList, RowExists);
 
             Boolean moveNextEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                    CRecordListFormStandardCommandType.MoveNext, _recordList, RowExists);
+                    CRecordListFormStandardCommandType.Next, _recordList, RowExists);
 
             Boolean moveLastEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                    CRecordListFormStandardCommandType.MoveLast, _recordList, RowExists);
+                    CRecordListFormStandardCommandType.Last, _recordList, RowExists);
 
             Boolean recordInfoEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                CRecordListFormStandardCommandType.RecordInfoView, _recordList, RowExists);
+                CRecordListFormStandardCommandType.RecordInfo, _recordList, RowExists);
 
             // Choose Button..
             String menuItemState_Choose = " if ($('#miChoose').get(0) != null) { " +
@@ -1479,33 +1479,33 @@ namespace Framework.Project.Web.Mvc
             if (miUnSelectAll != null) miUnSelectAll.HtmlAttributes["onclick"] = String.Format("window.{0}.UnselectRows();", gridName);
 
             // First Button
-            if (miMoveFirst != null) miMoveFirst.HtmlAttributes["onclick"] = "PageMethods.showLoadingPane(); PageMethods.MovePosition(PageMethods.objectID, " + ((Int32)CRecordDirection.MoveFirst).ToString() + " ); ";
+            if (miMoveFirst != null) miMoveFirst.HtmlAttributes["onclick"] = "PageMethods.showLoadingPane(); PageMethods.MovePosition(PageMethods.objectID, " + ((Int32)CRecordDirection.First).ToString() + " ); ";
             
             // Last Button
-            if (miMoveLast != null) miMoveLast.HtmlAttributes["onclick"] = "PageMethods.showLoadingPane(); PageMethods.MovePosition(PageMethods.objectID, " + ((Int32)CRecordDirection.MoveLast).ToString() + " ); ";
+            if (miMoveLast != null) miMoveLast.HtmlAttributes["onclick"] = "PageMethods.showLoadingPane(); PageMethods.MovePosition(PageMethods.objectID, " + ((Int32)CRecordDirection.Last).ToString() + " ); ";
 
             // Export
             if (miExport != null)
             {
                 miPdfExport.HtmlAttributes["onclick"] =
                     "PageMethods.showLoadingPane(); PageMethods.ExportToPdf(PageMethods.objectID); " +
-                        GetHideLoadingPanelAfterExportScript(_recordList.Count, gvGridViewSettings.Columns.Count);
+                        GetHideLoadingPanelAfterExportScript(_recordList.ActiveCount, gvGridViewSettings.Columns.Count);
 
                 miXlsExport.HtmlAttributes["onclick"] =
                     "PageMethods.showLoadingPane(); PageMethods.ExportToXls(PageMethods.objectID); " +
-                        GetHideLoadingPanelAfterExportScript(_recordList.Count, gvGridViewSettings.Columns.Count);
+                        GetHideLoadingPanelAfterExportScript(_recordList.ActiveCount, gvGridViewSettings.Columns.Count);
 
                 miXlsxExport.HtmlAttributes["onclick"] =
                     "PageMethods.showLoadingPane(); PageMethods.ExportToXlsx(PageMethods.objectID); " +
-                        GetHideLoadingPanelAfterExportScript(_recordList.Count, gvGridViewSettings.Columns.Count);
+                        GetHideLoadingPanelAfterExportScript(_recordList.ActiveCount, gvGridViewSettings.Columns.Count);
 
                 miRtfExport.HtmlAttributes["onclick"] =
                     "PageMethods.showLoadingPane(); PageMethods.ExportToRtf(PageMethods.objectID); " +
-                        GetHideLoadingPanelAfterExportScript(_recordList.Count, gvGridViewSettings.Columns.Count);
+                        GetHideLoadingPanelAfterExportScript(_recordList.ActiveCount, gvGridViewSettings.Columns.Count);
 
                 miCsvExport.HtmlAttributes["onclick"] =
                     "PageMethods.showLoadingPane(); PageMethods.ExportToCsv(PageMethods.objectID); " +
-                        GetHideLoadingPanelAfterExportScript(_recordList.Count, gvGridViewSettings.Columns.Count);
+                        GetHideLoadingPanelAfterExportScript(_recordList.ActiveCount, gvGridViewSettings.Columns.Count);
             }
 
             if (miClose != null)
@@ -1950,10 +1950,10 @@ namespace Framework.Project.Web.Mvc
                     if (recordList.FormInfo.CreateToolbar)
                     {
                         moveFirstEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                            CRecordListFormStandardCommandType.MoveFirst, recordList, RowExists);
+                            CRecordListFormStandardCommandType.First, recordList, RowExists);
 
                         moveLastEnabled = CProjectHelper.GetRecordListFormStandartCommandEnabled(
-                                CRecordListFormStandardCommandType.MoveLast, recordList, RowExists);
+                                CRecordListFormStandardCommandType.Last, recordList, RowExists);
                     }
 
                     // First Button..

@@ -327,7 +327,7 @@ namespace Framework.Project.Web.Mvc
 
             // Registers the DevExpress styles and scripts for the editor, upload and button
             // extensions that the window uses.
-            DxExtensionStyleAndScriptCodeAddToInnerElement(new ExtensionType[] { ExtensionType.Editors, ExtensionType.Upload, ExtensionType.Button }, baseElement);
+            DxExtensionStyleAndScriptCodeAddToInnerElement(new ExtensionType[] { ExtensionType.Label, ExtensionType.UploadControl, ExtensionType.Button }, baseElement);
         }
         
         /// <summary>

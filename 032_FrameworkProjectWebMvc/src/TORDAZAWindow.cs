@@ -8,6 +8,7 @@ using Telerik.Web.Mvc.Extensions;
 using Telerik.Web.Mvc.Infrastructure;
 using Telerik.Web.Mvc.UI;
 using Framework.Project.Web.Mvc.Html;
+using HtmlElement = Telerik.Web.Mvc.UI.HtmlElement;
 
 namespace Framework.Project.Web.Mvc
 {

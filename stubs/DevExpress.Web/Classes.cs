@@ -255,6 +255,12 @@ namespace DevExpress.Web.ASPxClasses
 
 
 		public string ClientInstanceName { get; set; }
+
+		/// <summary>Properties kept in the view state, with their default when unset.</summary>
+		protected string GetStringProperty(string name, string defaultValue) { object value = ViewState[name]; return value != null ? (string)value : defaultValue; }
+		protected void SetStringProperty(string name, string defaultValue, string value) { if (value == defaultValue) ViewState.Remove(name); else ViewState[name] = value; }
+		protected bool GetBoolProperty(string name, bool defaultValue) { object value = ViewState[name]; return value != null ? (bool)value : defaultValue; }
+		protected void SetBoolProperty(string name, bool defaultValue, bool value) { if (value == defaultValue) ViewState.Remove(name); else ViewState[name] = value; }
 		public bool ClientVisible { get; set; } = true;
 		public bool ClientEnabled { get; set; } = true;
 		public bool EnableClientSideAPI { get; set; }

@@ -849,6 +849,7 @@ namespace DevExpress.Web.ASPxEditors
 
 		public new ImageEditProperties Properties { get { return base.Properties as ImageEditProperties; } }
 		public string ImageUrl { get { return ToText(Value); } set { Value = value; } }
+		public ImageProperties EmptyImage { get { return Properties.EmptyImage; } }
 
 		protected override string GetImageSource()
 		{

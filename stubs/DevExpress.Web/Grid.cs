@@ -370,6 +370,16 @@ namespace DevExpress.Web.ASPxGridView
 		public bool Visible { get; set; } = true;
 		public PagerPosition Position { get; set; } = PagerPosition.Bottom;
 		public PagerSummaryProperties Summary { get { return FSummary; } }
+		public PagerPageSizeItemSettings PageSizeItemSettings { get { return FPageSizeItemSettings; } }
+		readonly PagerPageSizeItemSettings FPageSizeItemSettings = new PagerPageSizeItemSettings();
+	}
+
+	/// <summary>The page-size chooser of a grid's pager.</summary>
+	public class PagerPageSizeItemSettings : ASPxGridViewSettingsBase
+	{
+		public bool Visible { get; set; }
+		public string[] Items { get; set; }
+		public string Caption { get; set; }
 	}
 
 	public class ASPxGridViewTextSettings : ASPxGridViewSettingsBase

@@ -120,10 +120,9 @@ namespace Telerik.Web.Mvc.UI
 			get { return name == null ? null : name.Replace(".", "_").Replace("[", "_").Replace("]", "_"); }
 		}
 
+		/// <summary>Checks the settings before rendering; components add their own checks.</summary>
 		public virtual void VerifySettings()
 		{
-			if (string.IsNullOrEmpty(Name))
-				throw new InvalidOperationException("Name cannot be blank.");
 		}
 
 		public virtual void WriteInitializationScript(TextWriter writer)

@@ -387,6 +387,28 @@ public void UpdateRecords()
   DataAdapter.Update(Table);
 }
 
+/// <summary>
+/// Moves the current row one place down or up for good: it trades the value of the list's first
+/// ordered field (see CanMoveRow) with its neighbour, both rows are saved, and the list is read
+/// again in the new order with the moved row current. False when the row can't move.
+/// </summary>
+public bool MoveRowAndUpdate(bool Down)
+{
+  if ( ActiveRowView == null || !CanMoveRow() )
+    return false;
+
+  CFieldInfo[] keyFields = ObjectInfo.UniqueIndexFields.Fields;
+  object[] keyValues = CProjectDataHelper.GetFieldValues(keyFields, ActiveRowView);
+
+  if ( !CDataHelper.ReplaceRowValues(ActiveView, Position, Down, ObjectInfo.OrderedFields[0].FieldInfo.Name) )
+    return false;
+
+  UpdateRecords();
+  Refresh();
+  LocateRecord(keyFields, keyValues);
+  return true;
+}
+
 public override bool IsObjectRelationExists(CObjectRelationItemInfo RelationItemInfo, object Data)
 {
   // The database query runs only when the base check passes.

@@ -97,5 +97,32 @@ public class CServerPartTable : CServerTable
       return ObjectInfo.TableInfo.FormInfo.BarManagerItems;
     }
   }
+
+  /// <summary>
+  /// Whether a toolbar or menu item may be used on the current row, before its own expressions
+  /// are asked: the adapter's rule for part children and commands.
+  /// </summary>
+  public bool IsArrivalTreeItemEnabled(CArrivalTreeItemInfo ItemInfo)
+  {
+    return ProjectAdapter.GetPartChildOrCommandItemEnabled(ItemInfo, RowExists, IsNewActiveRowView(), true);
+  }
+
+  /// <summary>
+  /// The same rule for a form button: one that opens a part child needs a saved row (and, when
+  /// the child is bound by fields, a row at all), one whose command requires a record needs a
+  /// saved row; both need the right on their object.
+  /// </summary>
+  public bool IsButtonEnabled(CPartFormButtonInfo ButtonInfo)
+  {
+    bool newRow = IsNewActiveRowView();
+
+    if ( ButtonInfo.ObjectInfo is CPartChildObjectInfo )
+      return ProjectAdapter.IsAccessible(ButtonInfo.ObjectInfo, true) && !newRow &&
+        ( (ButtonInfo.ObjectInfo as CPartChildObjectInfo).FieldRelations.Count == 0 || RowExists );
+    else if ( ButtonInfo.RequiresRecord )
+      return ProjectAdapter.IsAccessible(ButtonInfo.ObjectInfo, true) && RowExists && !newRow;
+
+    return true;
+  }
 }
 }
