@@ -890,12 +890,10 @@ namespace Framework.Project.Common
 			return null;
 		}
 
-		public CObjectRelationItemInfo GetSuitableObjectRelationItem(CObjectRelationInfo RelationInfo, object Data)
-		{
-			return GetSuitableObjectRelationItem(RelationInfo, Data, true);
-		}
-
-		public CObjectRelationItemInfo GetSuitableObjectRelationItem(CObjectRelationInfo RelationInfo, bool ThrowException)
+		/// <summary>
+		/// The suitable item for the current row.
+		/// </summary>
+		public CObjectRelationItemInfo GetSuitableObjectRelationItem(CObjectRelationInfo RelationInfo, bool ThrowException = true)
 		{
 			return GetSuitableObjectRelationItem(RelationInfo, ActiveRowView, ThrowException);
 		}
