@@ -4,12 +4,12 @@
 # (023_ZalraDor/site) under .run/site with the built DLLs in bin/, fastcgi-mono-server4 and nginx, both on
 # 127.0.0.1 only; then prints the address. `./start.sh stop` stops the site (MariaDB keeps running;
 # `scripts/mariadb.sh stop` stops it).
-# Settings: SITE_PORT (8080), FASTCGI_PORT (9000), DB_HOST/DB_PORT/DB_USER/DB_PASSWORD/DB_NAME_SUFFIX
+# Settings: SITE_PORT (8080), FASTCGI_PORT (9000), SITE_RUN_DIR (.run: the site copy, logs and pids), DB_HOST/DB_PORT/DB_USER/DB_PASSWORD/DB_NAME_SUFFIX
 # as scripts/mariadb.sh and scripts/create-db.sh.
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT="$(pwd)"
-RUN="$ROOT/.run"
+RUN="${SITE_RUN_DIR:-$ROOT/.run}"
 SITE="$RUN/site"
 SITE_PORT="${SITE_PORT:-8080}"
 FASTCGI_PORT="${FASTCGI_PORT:-9000}"

@@ -4,6 +4,8 @@
 -- INT -> int, TINYINT UNSIGNED -> byte, SMALLINT -> short, TINYINT(1) -> bool, TEXT -> string,
 -- DATETIME -> DateTime, DOUBLE -> double, LONGBLOB -> byte[]. No NULLs where the code casts directly.
 -- Key columns (the loader's filter columns) come first, SeqNo (the loader's sort order) last.
+-- Tables that parts save (Users, UserGroups) have the primary key their metadata's key index names:
+-- the command builder makes update and delete commands from it.
 
 CREATE TABLE IF NOT EXISTS `CommandRights` (
   `ProjectNo` INT NOT NULL DEFAULT 0,
@@ -426,6 +428,7 @@ CREATE TABLE IF NOT EXISTS `UserGroups` (
   `ViewOnlyOwnCreatedRecordsAccessible` TINYINT UNSIGNED NOT NULL DEFAULT 0,
   `ViewsAccessLevel` TINYINT UNSIGNED NOT NULL DEFAULT 0,
   `SeqNo` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ProjectNo`, `GroupNo`),
   KEY `IX_UserGroups` (`ProjectNo`, `SeqNo`)
 );
 
@@ -570,5 +573,6 @@ CREATE TABLE IF NOT EXISTS `Users` (
   `UserName` TEXT NOT NULL DEFAULT '',
   `WrongPasswordEntryCount` SMALLINT NOT NULL DEFAULT 0,
   `SeqNo` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ProjectNo`, `UserNo`),
   KEY `IX_Users` (`ProjectNo`, `UserNo`, `SeqNo`)
 );

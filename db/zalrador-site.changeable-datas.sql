@@ -1,18 +1,30 @@
 -- ZalraDor admin site: the designer project's own tables (project 1) in ChangeableDatas, on top of
--- db/changeable-datas.sql, and its users: "admin" may open the admin panel, "staff" may not.
+-- db/changeable-datas.sql, and the users of the ZalraDor project (303, whose users the adapter signs in):
+-- "admin" may open the admin panel, "staff" may not; their group may view, add, edit and delete (1).
 -- Passwords are stored as the framework hashes them: Base64(MD5(UTF-8 text)).
 
-ALTER TABLE `Users` ADD COLUMN IF NOT EXISTS `PasswordConfirmation` LONGTEXT NULL;
+ALTER TABLE `Users` ADD COLUMN IF NOT EXISTS `PasswordConfirmation` LONGTEXT NULL,
+  ADD COLUMN IF NOT EXISTS `DefaultCompanyName` VARCHAR(50) NULL,
+  ADD COLUMN IF NOT EXISTS `DefaultPeriodName` VARCHAR(50) NULL;
 
 CREATE TABLE IF NOT EXISTS `ActiveUsers` (
   `ProjectNo` INT NOT NULL DEFAULT 0,
   `UserNo` INT NOT NULL DEFAULT 0,
   `UserName` VARCHAR(50) NOT NULL DEFAULT '',
-  `SessionID` VARCHAR(50) NOT NULL DEFAULT '',
+  `SessionID` CHAR(36) NOT NULL,
   `VirtualPath` VARCHAR(50) NOT NULL DEFAULT '',
   `ComputerName` VARCHAR(50) NOT NULL DEFAULT '',
   `RemoteIPAddress` VARCHAR(50) NOT NULL DEFAULT '',
   `LoginDateTime` DATETIME NULL,
+  `CompanyName` VARCHAR(50) NULL,
+  `PeriodName` VARCHAR(50) NULL,
+  `SessionEnded` TINYINT(1) NOT NULL DEFAULT 0,
+  `LastAccessDateTime` DATETIME NULL,
+  `SessionStartDateTime` DATETIME NULL,
+  `ComputerUserName` VARCHAR(50) NOT NULL DEFAULT '',
+  `LocalIPAddress` VARCHAR(50) NOT NULL DEFAULT '',
+  `MACAddress` VARCHAR(50) NOT NULL DEFAULT '',
+  `UserAgent` VARCHAR(250) NOT NULL DEFAULT '',
   PRIMARY KEY (`ProjectNo`, `UserNo`, `SessionID`)
 );
 
@@ -95,15 +107,15 @@ CREATE TABLE IF NOT EXISTS `Languages` (
 );
 
 INSERT INTO `Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `SeqNo`) VALUES
-(1, 1, 'admin', 'Admin', 'User', 'admin@example.com', TO_BASE64(UNHEX(MD5('admin'))), TO_BASE64(UNHEX(MD5('admin'))), 1, 1, 1),
-(1, 2, 'staff', 'Staff', 'User', 'staff@example.com', TO_BASE64(UNHEX(MD5('staff'))), TO_BASE64(UNHEX(MD5('staff'))), 1, 1, 2);
+(303, 1, 'admin', 'Admin', 'User', 'admin@example.com', TO_BASE64(UNHEX(MD5('admin'))), TO_BASE64(UNHEX(MD5('admin'))), 1, 1, 1),
+(303, 2, 'staff', 'Staff', 'User', 'staff@example.com', TO_BASE64(UNHEX(MD5('staff'))), TO_BASE64(UNHEX(MD5('staff'))), 1, 1, 2);
 
 INSERT INTO `UserGroups` (`ProjectNo`, `GroupNo`, `GroupName`, `HasAllRoles`, `PartsAccessLevel`, `TablesAccessLevel`, `SeqNo`) VALUES
-(1, 1, 'Administrators', 1, 3, 3, 1);
+(303, 1, 'Administrators', 1, 1, 1, 1);
 
 INSERT INTO `UserGroupUsers` (`ProjectNo`, `UserNo`, `GroupNo`, `Preferred`, `SeqNo`) VALUES
-(1, 1, 1, 1, 1),
-(1, 2, 1, 1, 2);
+(303, 1, 1, 1, 1),
+(303, 2, 1, 1, 2);
 
 INSERT INTO `Languages` (`LanguageNo`, `LanguageName`, `CultureCode`) VALUES
 (1, 'English', 'en');

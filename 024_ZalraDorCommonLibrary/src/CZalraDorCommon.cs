@@ -227,7 +227,7 @@ namespace ZalraDor.Common.Library
                 using (var Form = CServerPart.Create(CZalraDorCommon.ProjectAdapter, Part, Filter)) {
                     CProjectHelper.CreateRequiredFilterItemsAndDefaultValues(CZalraDorCommon.ProjectAdapter, Part.ProjectInfo, Part.MainTableInfo, Form.MainTable.Fields, Form.InitialFilter, Form.MainTable.DefaultValues);
                     Form.LoadRecords();
-                    if (Form.MainTable.Count > 0) {
+                    if (Form.MainTable.ActiveCount > 0) {
                         var NewRow = Form.MainTable.ActiveRowView;
                         string FName = Convert.ToString(NewRow["FullName"]);
                         if (!string.IsNullOrEmpty(FullName) && !FName.Equals(FullName)) {
@@ -690,7 +690,7 @@ namespace ZalraDor.Common.Library
                 CConditionInfo Filter = new CConditionInfo(Fields, CLogicOperator.And);
                 CConditionGroupInfo RootGroup = CConditionGroupInfo.Create(Filter);
                 CConditionItemInfo NewsStatusItem = CConditionItemInfo.Create(Filter, RootGroup, Table["NewsStatus"], CCompareOperator.Equal, (int)CZalraDorNewsStatus.publish);
-                CConditionItemInfo NewsReleaseDateItem = CConditionItemInfo.Create(Filter, RootGroup, Table["ReleaseDate"], CCompareOperator.LessOrEqual, DateTime.Now.Date);
+                CConditionItemInfo NewsReleaseDateItem = CConditionItemInfo.Create(Filter, RootGroup, Table["ReleaseDate"], CCompareOperator.LessEqual, DateTime.Now.Date);
                 DataTable newsDs = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (newsDs.Rows.Count > 0) {
                     foreach (DataRow newsRow in newsDs.Rows) {
@@ -845,7 +845,7 @@ namespace ZalraDor.Common.Library
                 var Fields = ProjectAdapter.ProjectInfo.Tables["TicketMessageIDs"].Fields;
                 CConditionInfo Filter = new CConditionInfo(Fields, CLogicOperator.Or);
                 foreach (var MsgID in MessageIDs) {
-                    CConditionItemInfo.Create(Filter, Table["MessageID"], CCompareOperator.ApproximatelyEqualTo, MsgID.Key);
+                    CConditionItemInfo.Create(Filter, Table["MessageID"], CCompareOperator.Like, MsgID.Key);
                 }
                 DataTable Tbl = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (Tbl.DefaultView.Count > 0) {
@@ -906,7 +906,7 @@ namespace ZalraDor.Common.Library
                 var Table = ProjectAdapter.ProjectInfo.UnManagedViews["vw_MessagesExistTicket"];
                 var Fields = ProjectAdapter.ProjectInfo.UnManagedViews["vw_MessagesExistTicket"].Fields;
                 CConditionInfo Filter = new CConditionInfo(Fields, CLogicOperator.Or);
-                CConditionItemInfo ThreadItem = CConditionItemInfo.Create(Filter, Table["ThreadIndexID"], CCompareOperator.ApproximatelyEqualTo, ThreadIndexId);
+                CConditionItemInfo ThreadItem = CConditionItemInfo.Create(Filter, Table["ThreadIndexID"], CCompareOperator.Like, ThreadIndexId);
                 DataTable Tbl = ProjectAdapter.LoadDataObject(Table, Fields, Filter);
                 if (Tbl.DefaultView.Count > 0) {
                     TicketIntId = Convert.ToInt32(Tbl.Rows[0]["TicketIntId"]);

@@ -42,7 +42,7 @@ namespace Framework.Project.Web.Mvc
                 return CPartRecordListPage.GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(objectID), CouldntFindObjectRelationInfoMessage);
             }
             CServerPartTable partTable = part.Tables[partTableInfo.TableIndex];
-            CObjectRelationItemInfo objectRelationItemInfo = partTable.GetSuitableObjectRelationItem(objectRelationInfo, partTable.ActiveRowView);
+            CObjectRelationItemInfo objectRelationItemInfo = partTable.GetSuitableObjectRelationItem(objectRelationInfo, partTable.ActiveRowView, false);
             if (objectRelationItemInfo == null)
             {
                 return CPartRecordListPage.GetAjaxProcessWarningScriptWithCustomMessage(GetListUrl(objectID), CouldntFindObjectRelationItemInfoMessage);

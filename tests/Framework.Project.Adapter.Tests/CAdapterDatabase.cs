@@ -33,21 +33,6 @@ namespace Framework.Project.Adapter.Tests
 			Create("ProjectDesigner", Path.Combine(Db, "designer.sql"), Path.Combine(Db, "zalrador-site.sql"));
 			Create("ChangeableDatas", Path.Combine(Db, "changeable-datas.sql"), Path.Combine(Db, "zalrador-site.changeable-datas.sql"));
 			Create("ZalraDor", Path.Combine(Db, "zalrador-site.zalrador.sql"));
-			// The adapter signs in the users of its own project (303), whose group here may also add and
-			// delete (ViewAddEditDelete, 1); saving a user takes the key the metadata gives Users (PK_Users).
-			Execute("ChangeableDatas", "UPDATE Users SET ProjectNo = 303; UPDATE UserGroups SET ProjectNo = 303, PartsAccessLevel = 1, TablesAccessLevel = 1; UPDATE UserGroupUsers SET ProjectNo = 303; ALTER TABLE Users ADD PRIMARY KEY (ProjectNo, UserNo)");
-			// The site's metadata marks its tables and fields Visual (in memory only, not in the
-			// database) and leaves auto-increment fields writable; the parts here read and save them.
-			Execute("ProjectDesigner", "UPDATE Tables SET Visual = 0; UPDATE Fields SET Visual = 0; UPDATE Fields SET ReadOnly = 1 WHERE AutoIncrement = 1");
-			// The designer's Users part is made of the designer server library's classes.
-			Execute("ProjectDesigner", "INSERT INTO Libraries (ProjectNo, LibraryNo, LibraryName, FileName, Caption, SeqNo) VALUES (1, 1, 'Framework.Project.Designer.Server.Library', 'Framework.Project.Designer.Server.Library.dll', 'Designer server library', 1); "
-				+ "UPDATE Parts SET ServerClassName = 'Framework.Project.Designer.Server.Library.CUsersPart', ServerLibraryNo = 1 WHERE ProjectNo = 1 AND PartName = 'Users'; "
-				+ "UPDATE PartTables SET ServerClassName = 'Framework.Project.Designer.Server.Library.CUsersPartTable', ServerLibraryNo = 1 WHERE ProjectNo = 1 AND PartNo = 101");
-			// The adapter shows or hides these company and period fields of the designer project.
-			Execute("ProjectDesigner", "INSERT INTO Fields (ProjectNo, TableNo, FieldNo, FieldName, Caption, DataType, DataSize, Nullable, Updatable, Copyable, AutoIncrement, Visible, Visual, SeqNo, ReadOnly) VALUES "
-				+ "(1, 1, 37, 'DefaultCompanyName', 'DefaultCompanyName', 0, 50, 1, 0, 0, 0, 0, 1, 37, 1), (1, 1, 38, 'DefaultPeriodName', 'DefaultPeriodName', 0, 50, 1, 0, 0, 0, 0, 1, 38, 1), "
-				+ "(1, 3, 9, 'CompanyName', 'CompanyName', 0, 50, 1, 0, 0, 0, 0, 1, 9, 1), (1, 3, 10, 'PeriodName', 'PeriodName', 0, 50, 1, 0, 0, 0, 0, 1, 10, 1)");
-
 			// One adapter serves every fixture: the project list it loads is shared by all adapters.
 			if (FAdapter == null) FAdapter = CreateAdapter();
 			Adapter = FAdapter;
@@ -65,8 +50,6 @@ namespace Framework.Project.Adapter.Tests
 			CNativeProjectAdapterConfiguration Configuration = CNativeProjectAdapterConfiguration.Create(303, null, ConnectionInfo("ZalraDor"), CDatabaseType.MySql, "ZalraDor",
 				ConnectionInfo("ProjectDesigner"), ConnectionInfo("ChangeableDatas"));
 			CNativeProjectAdapter Adapter = new CTestApplication(Configuration).CommonProjectAdapter;
-			// No sessions are tracked here: the site's metadata has not the session fields of ActiveUsers.
-			Adapter.ActiveUsersEnabled = false;
 			Framework.Project.Info.Security.CAuthenticationResult Result = Adapter.Authenticate("admin", "admin", false, true).Result;
 			if (Result != Framework.Project.Info.Security.CAuthenticationResult.Successfull)
 				throw new InvalidOperationException("admin does not sign in: " + Result);

@@ -100,7 +100,7 @@ namespace ZalraDor.Admin.Web.Server
                 string warningScript = CPageBase.GetLabelFromDB(LoginSectionName, strAuthenticationWarning);
                 if (RememberMe == true) Application.SessionVariables.RememberMe = RememberMe;
                 string url = "document.location='{0}'".Replace("{0}", CPageBase.GetUrlWithVirtualPath(Application.ApplicationVariables.ChangePasswordPageUrlName));
-                return "PageMethods.hideLoadingPane();" + CPageBase.PageMethods_showDialogScript(warningScript, warningMessage, PageMethodDialogType.Warning, 3, url);
+                return "PageMethods.hideLoadingPane();" + CPageBase.PageMethods_showDialogScript(warningScript, warningMessage, PageMethodDialogType.warning, 3, url);
             }
             else
             {

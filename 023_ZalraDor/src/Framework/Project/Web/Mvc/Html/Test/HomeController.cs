@@ -13,10 +13,10 @@ namespace Framework.Project.Web.Mvc.Html.Test
 
             Framework.Project.Web.Mvc.CDbConnectionErrorPage p = new Framework.Project.Web.Mvc.CDbConnectionErrorPage();
             
-            p.htmlVersion = Framework.Project.Web.Mvc.HtmlVersion.HTML4TransitionalXHTML11;
+            p.htmlVersion = Framework.Project.Web.Mvc.Html.HtmlVersion.XHtml_v1;
             p.htmlIsMinify = true;
 
-            string htmlString = p.GetHtmlString(Framework.Project.Web.Mvc.RenderMode.WholePage);
+            string htmlString = p.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
             return Content(htmlString);
         }
 
