@@ -52,9 +52,14 @@ scripts/mariadb.sh start
 scripts/create-site-db.sh
 
 # Build: the solution, then the site project with its NuGet DLLs copied next to it.
-dotnet build ZalraDor.sln -nologo -v q
-dotnet build "$RESOURCE_PROJECT" -nologo -v q
-dotnet build "$SITE_PROJECT" -nologo -v q -p:CopyLocalLockFileAssemblies=true
+# One build at a time in this tree (several sites may be started side by side with their own SITE_RUN_DIR).
+mkdir -p "$ROOT/.run"
+(
+	flock 9
+	dotnet build ZalraDor.sln -nologo -v q
+	dotnet build "$RESOURCE_PROJECT" -nologo -v q
+	dotnet build "$SITE_PROJECT" -nologo -v q -p:CopyLocalLockFileAssemblies=true
+) 9>"$ROOT/.run/build.lock"
 
 # Site folder: a writable copy (the application writes Theme/, Temp/ and App_Themes skins at start).
 rm -rf "$SITE"
