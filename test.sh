@@ -1,9 +1,12 @@
 #!/usr/bin/env bash
 # Builds everything in the build and runs all tests: starts the services the tests use
-# (MariaDB and dovecot on 127.0.0.1), then `dotnet test` on the solution.
+# (MariaDB and dovecot on 127.0.0.1, and the admin site by ./start.sh for tests/ZalraDor.Site.Tests),
+# then `dotnet test` on the solution; the site is stopped again at the end.
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 scripts/mariadb.sh start
 scripts/dovecot.sh start
+trap './start.sh stop' EXIT
+./start.sh
 dotnet test ZalraDor.sln -nologo

@@ -117,5 +117,10 @@ INSERT INTO `UserGroupUsers` (`ProjectNo`, `UserNo`, `GroupNo`, `Preferred`, `Se
 (303, 1, 1, 1, 1),
 (303, 2, 1, 1, 2);
 
+-- The group may not open the help desk's registered users part (AccessLevel 6 = None): the part a signed-in
+-- user has no right to, answered by CAuthorizeErrorPage.
+INSERT INTO `PartRights` (`ProjectNo`, `GroupNo`, `PartNo`, `PartProjectNo`, `AccessLevel`, `SeqNo`) VALUES
+(303, 1, 30, 303, 6, 1);
+
 INSERT INTO `Languages` (`LanguageNo`, `LanguageName`, `CultureCode`) VALUES
 (1, 'English', 'en');

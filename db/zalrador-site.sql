@@ -1,7 +1,7 @@
 -- ZalraDor admin site: designer metadata of project 1 (the designer project: users, sessions, audit,
 -- layouts; its tables live in ChangeableDatas) and project 303 (ZalraDor; its tables live in ZalraDor).
 -- Generated to match db/zalrador-site.changeable-datas.sql and db/zalrador-site.zalrador.sql.
--- DatabaseType 2 = MySql; CDataType: 0 Text, 1 Byte, 2 Short, 3 Int, 4 Long, 6 Double, 11 DateTime, 12 Bool, 13 Memo, 15 Binary, 16 Guid.
+-- DatabaseType 2 = MySql; CDataType: 0 Text, 1 Byte, 2 Short, 3 Int, 4 Long, 6 Double, 11 DateTime, 12 Bool, 13 Memo, 14 Image, 15 Binary, 16 Guid.
 -- Tables and fields are stored ones (Visual 0); auto-increment fields are ReadOnly, as the loader requires.
 
 INSERT INTO `Projects` (`ProjectNo`, `ProjectName`, `Caption`, `MasterDatabaseNo`, `ScriptLanguage`, `ActiveUsersEnabled`, `AuditEnabled`, `PartRightsEnabled`, `ObjectAccessible`, `ListAccessLevel`, `FieldAccessLevel`, `Version`, `SeqNo`) VALUES
@@ -69,7 +69,7 @@ INSERT INTO `Fields` (`ProjectNo`, `TableNo`, `FieldNo`, `FieldName`, `Caption`,
 (1, 1, 31, 'Surname', 'Surname', 13, 0, 0, 1, 1, 0, 1, 0, 0, 31),
 (1, 1, 32, 'Title', 'Title', 13, 0, 0, 1, 1, 0, 1, 0, 0, 32),
 (1, 1, 33, 'UnrepeatedPasswordCount', 'UnrepeatedPasswordCount', 2, 2, 0, 1, 1, 0, 1, 0, 0, 33),
-(1, 1, 34, 'UserName', 'UserName', 13, 0, 0, 1, 1, 0, 1, 0, 0, 34),
+(1, 1, 34, 'UserName', 'UserName', 0, 50, 0, 1, 1, 0, 1, 0, 0, 34),
 (1, 1, 35, 'WrongPasswordEntryCount', 'WrongPasswordEntryCount', 2, 2, 0, 1, 1, 0, 1, 0, 0, 35),
 (1, 1, 36, 'PasswordConfirmation', 'PasswordConfirmation', 13, 0, 0, 1, 1, 0, 1, 0, 0, 36),
 (1, 1, 37, 'DefaultCompanyName', 'DefaultCompanyName', 0, 50, 1, 0, 0, 0, 0, 0, 1, 37),
@@ -186,6 +186,7 @@ INSERT INTO `Fields` (`ProjectNo`, `TableNo`, `FieldNo`, `FieldName`, `Caption`,
 (303, 1, 1, 'DepartmentID', 'DepartmentID', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
 (303, 1, 2, 'DepartmentName', 'DepartmentName', 0, 100, 0, 1, 1, 0, 1, 0, 0, 2),
 (303, 1, 3, 'DisplayType', 'DisplayType', 1, 1, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 1, 4, 'Photo', 'Photo', 14, 0, 1, 1, 1, 0, 1, 0, 0, 4),
 (303, 2, 1, 'ProjectNo', 'ProjectNo', 3, 4, 0, 1, 1, 0, 1, 0, 0, 1),
 (303, 2, 2, 'UserNo', 'UserNo', 3, 4, 0, 1, 1, 0, 1, 0, 0, 2),
 (303, 2, 3, 'DepartmentID', 'DepartmentID', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
@@ -427,6 +428,7 @@ INSERT INTO `PartFields` (`ProjectNo`, `PartNo`, `PartTableNo`, `FieldNo`, `Real
 (303, 20, 1, 1, 1, 'DepartmentID', 'DepartmentID', 3, 4, 1, 1),
 (303, 20, 1, 2, 2, 'DepartmentName', 'DepartmentName', 0, 100, 1, 2),
 (303, 20, 1, 3, 3, 'DisplayType', 'DisplayType', 1, 1, 1, 3),
+(303, 20, 1, 4, 4, 'Photo', 'Photo', 14, 0, 1, 4),
 (303, 102, 1, 1, 1, 'ProjectNo', 'ProjectNo', 3, 4, 1, 1),
 (303, 102, 1, 2, 2, 'UserNo', 'UserNo', 3, 4, 1, 2),
 (303, 102, 1, 3, 3, 'DepartmentID', 'DepartmentID', 3, 4, 1, 3),
@@ -476,7 +478,14 @@ INSERT INTO `PartFields` (`ProjectNo`, `PartNo`, `PartTableNo`, `FieldNo`, `Real
 (303, 10, 1, 36, 36, 'PasswordConfirmation', 'PasswordConfirmation', 13, 0, 1, 36);
 
 INSERT INTO `UnManagedViews` (`ProjectNo`, `ViewNo`, `ViewName`, `Caption`, `Command`, `Accessible`, `KeyFieldNo`, `SeqNo`) VALUES
-(303, 1, 'unmanage_LanguageLabels', 'Language labels', 'SELECT LabelNo, SectionName, LabelKey, CultureCode, LabelText FROM LanguageLabels', 1, 1, 1);
+(303, 1, 'unmanage_LanguageLabels', 'Language labels', 'SELECT LabelNo, LanguageId, SectionName, DefaultCaption, Caption FROM unmanage_LanguageLabels', 1, 1, 1);
+
+INSERT INTO `UnManagedViewFields` (`ProjectNo`, `ViewNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `SeqNo`) VALUES
+(303, 1, 1, 'LabelNo', 'LabelNo', 3, 4, 1),
+(303, 1, 2, 'LanguageId', 'LanguageId', 3, 4, 2),
+(303, 1, 3, 'SectionName', 'SectionName', 0, 100, 3),
+(303, 1, 4, 'DefaultCaption', 'DefaultCaption', 0, 250, 4),
+(303, 1, 5, 'Caption', 'Caption', 13, 0, 5);
 
 INSERT INTO `ArrivalTrees` (`ProjectNo`, `TreeNo`, `TreeName`, `Caption`, `SeqNo`) VALUES
 (303, 1, 'Menu', 'Menu', 1);
@@ -485,7 +494,7 @@ INSERT INTO `ArrivalTreeItems` (`ProjectNo`, `TreeNo`, `ItemNo`, `ItemName`, `Ca
 (303, 1, 1, 'Staff', 'Staff', 6, 303, 10, 0, 1, 1),
 (303, 1, 2, 'Departments', 'Departments', 6, 303, 20, 0, 1, 2);
 
-UPDATE Projects SET MenuArrivalTreeNo = 1 WHERE ProjectNo = 303;
+UPDATE Projects SET MenuArrivalTreeNo = 1, AllowedWrongPasswordEntryCount = 3 WHERE ProjectNo = 303;
 
 -- Help desk tables of CZalraDorCommon (024) in project 303: tickets, registered users (and their part), settings,
 -- and the unmanaged view of the highest ticket number.
@@ -549,3 +558,13 @@ INSERT INTO `UnManagedViews` (`ProjectNo`, `ViewNo`, `ViewName`, `Caption`, `Com
 INSERT INTO `UnManagedViewFields` (`ProjectNo`, `ViewNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `SeqNo`) VALUES
 (303, 2, 1, 'TicketIntId', 'TicketIntId', 3, 4, 1);
 
+
+-- Part forms of the department (20) and staff (10) parts of project 303: one layout form on the main part table each
+-- (PartTables.FormNo names it); Layout is the form's layout XML, deflate-compressed as CCompression.DeCompress reads it.
+INSERT INTO `PartForms` (`ProjectNo`, `PartNo`, `FormNo`, `FormName`, `Caption`, `Explanation`, `PartTableNo`, `FormType`, `DisplayType`, `Width`, `Height`, `CreateEditors`, `CreateToolbar`, `CreateStandardButtons`, `Item_New`, `Item_Save`, `Item_SaveAndClose`, `Item_SaveAndNew`, `Item_Delete`, `Item_Copy`, `Item_Refresh`, `Item_Close`, `Layout`, `LayoutControlWidth`, `LayoutControlHeight`, `SeqNo`) VALUES
+(303, 20, 1, 'DepartmentForm', 'Department', '', 1, 0, 0, 480, 88, 1, 1, 0, 1, 1, 1, 1, 1, 1, 1, 1, 0xC595514BC33010C7BF4A88AF32DB6E8A0F6D1F5410A188B8317C8DF306C1B409C975183FBD69B3B98D6DC944716F21F7BBCBFDEFFE90FC05351B83E64CF04FD06401DA70D914341D249430A5049F31EC6F2A66658BB7B2412D052D73A5A5028D9634AC86829EF9F8D417A0653A48F38B15B3433F20D486126EDEC11614750B942C98685D6848F7D2694737AD102B7C3377276362153CBA132D7D5BF75AB62AD08F679FA5C40034810F744F1D062AE98745CBE49C240170EC864DCBD195C32EAF232F4EB9E1AFC2E173260C04E05EE38DD46F6E058793C23BC97E35E5A539BA42D1590B8B1CEB994B1077A098C61A1AEC42D105ACF1FEFA8FF7918D02DC13D3CB2EA36659CEC2B33F97F9BDC06EF211762DB38279CCC05E6A9A755293E38D313C8931B85182D9AE5ADC159E251886B72C11DCF5FF78E268852735C4E671FBC728BF00, 460, 58, 1),
+(303, 10, 1, 'StaffForm', 'Staff', '', 1, 0, 0, 480, 208, 1, 1, 0, 1, 1, 1, 1, 1, 1, 1, 1, 0xD598D14E833014865FA5A9B73A0171C364E342B31893B92C6E2EDED6D9258DA5256D99E2D35B86D391B9B68BC6E21D81EF40FF73BE5042FF410934C582204ADEB0002B2C24E16C00C34E0001CA734A1648ADCF8C50C90B75C599129CC2B49F0B9E63A14AC0508607F0A8BE3EAF6F00D3B013F64F37CC0E7DA370262120F2199703A844812158215AE84B09FC960E2B9A15946EF0EDDA9D8A5999E3B13E8269BDAC6BC18BDCB09E9ABDE35C19A0197E55FA51FB8111AF9B05D3E018040670AA9B0DD3B8ABB1B097581E3927923C52CD2F1195D800AF435E72F1A467B0BFC83C94E8476DFEB0A3BA91B5D9B45444650B5D40EF2516636EED7C8501C67F7900516CE0264860A69CECF8C85EB3EEB13E075575D8C27EC51BE1A5CDD43A62185511037701CEBC09A04F3A2A60261B1218A7FB7716D8B3B5CD83D887071324E58B7E81593D70001B1AC4896F0D1CA3B54D83739F1AE8F22511D93AA4B31260E156D5F0A317B5C58F0332B7CD95AE0F579CB68DF1013BC645D7B70AFF70B7E8F918FDB410CC65FA76AE21401879FF72744BD63609121F120C6F11A15605862799196B1A107BFF6A7489E575FEDB87CD9F08E93B, 460, 178, 1);
+UPDATE `PartTables` SET `FormNo` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20) AND `PartTableNo` = 1;
+-- A department needs its name, a staff member a user name (refused on save when empty).
+UPDATE `Fields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` = 'DepartmentName';
+UPDATE `PartFields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND ((`PartNo` = 20 AND `FieldName` = 'DepartmentName') OR (`PartNo` = 10 AND `FieldName` = 'UserName'));

@@ -5,6 +5,7 @@ CREATE TABLE IF NOT EXISTS `Departments` (
   `DepartmentID` INT NOT NULL AUTO_INCREMENT,
   `DepartmentName` VARCHAR(100) NOT NULL DEFAULT '',
   `DisplayType` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `Photo` LONGBLOB NULL,
   PRIMARY KEY (`DepartmentID`)
 );
 
@@ -24,6 +25,7 @@ CREATE TABLE IF NOT EXISTS `UsersAdminRole` (
 
 CREATE TABLE IF NOT EXISTS `LanguageLabels` (
   `LabelNo` INT NOT NULL AUTO_INCREMENT,
+  `LanguageId` INT NOT NULL DEFAULT 1,
   `SectionName` VARCHAR(100) NOT NULL DEFAULT '',
   `LabelKey` VARCHAR(250) NOT NULL DEFAULT '',
   `CultureCode` VARCHAR(10) NOT NULL DEFAULT '',
@@ -43,7 +45,7 @@ INSERT INTO `UsersDepartments` (`ProjectNo`, `UserNo`, `DepartmentID`) VALUES
 (303, 1, 1),
 (303, 2, 2);
 
-CREATE OR REPLACE VIEW `unmanage_LanguageLabels` AS SELECT `LabelNo`, `SectionName`, `LabelKey`, `CultureCode`, `LabelText` FROM `LanguageLabels`;
+CREATE OR REPLACE VIEW `unmanage_LanguageLabels` AS SELECT `LabelNo`, `LanguageId`, `SectionName`, `LabelKey` AS `DefaultCaption`, `LabelText` AS `Caption` FROM `LanguageLabels`;
 
 -- Help desk tables CZalraDorCommon (024) reads and writes: tickets and their numbers, registered users, settings.
 CREATE TABLE IF NOT EXISTS `Tickets` (

@@ -270,6 +270,7 @@ namespace Framework.Project.Common
 			FObjectInfo = (TObjectInfo)ObjectInfo;
 			FFields = Fields ?? ObjectInfo.Fields;
 			FInitialFilter.Fields = ObjectInfo.Fields;
+			FFilter.Fields = ObjectInfo.Fields;
 			if (InitialFilter != null) InitialFilter.CopyTo(FInitialFilter);
 			if (OnShowMessage != null) this.OnShowMessage += OnShowMessage;
 			if (OnException != null) this.OnException += OnException;

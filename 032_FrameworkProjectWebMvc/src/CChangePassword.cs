@@ -301,7 +301,7 @@ namespace Framework.Project.Web.Mvc
 
             ImgElement loginimg = new ImgElement();
             loginimg.AddOrChangeAttributes("id", "Img1");
-            loginimg.AddOrChangeAttributes("src", CFrameworkResourceModule.GetUrl("file=cp.png", false));
+            loginimg.AddOrChangeAttributes("src", CFrameworkResourceModule.GetUrl("cp.png", false));
             loginimg.AddOrChangeAttributes("width", "29px");
             loginimg.AddOrChangeAttributes("height", "29px");
             loginimg.AddOrChangeAttributes("alt", "login");

@@ -80,6 +80,15 @@ namespace Framework.Project.Web.Mvc
                 page.IsUseTemplatePage = route.IsUseTemplatePage;
                 page.TemplatePageFileName = route.TemplatePageName;
                 page.IsRequiredAuthentication = route.IsRequiredAuthentication;
+                // The page reads its own address from these (CPartPage.ParseUrl, CRecordListPage, the
+                // update-panel callback URL); newReqUrl holds the request URL without the virtual path.
+                Uri requestUrl = requestContext.HttpContext.Items[CUrlRoutingModule.newReqUrl] as Uri;
+                if (requestUrl != null)
+                {
+                    page.urlWithOutVirtualPath = requestUrl.AbsolutePath;
+                    page.urlWithVirtualPath = CPageBase.GetUrlWithVirtualPath(requestUrl.AbsolutePath);
+                    page.urlWithVirtualPathWithParameters = CPageBase.GetUrlWithVirtualPath(requestUrl.PathAndQuery);
+                }
             }
             return httpHandler;
         }

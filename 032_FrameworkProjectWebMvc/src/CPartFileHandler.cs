@@ -35,7 +35,7 @@ namespace Framework.Project.Web.Mvc {
 			if(keyValue == null) return;
 			// Single quotes are doubled so the key stays inside the filter literal. For example,
 			// O'B becomes 'O''B'.
-			partTable.DefaultView.RowFilter = "RowID = '" + keyValue.ToString().Replace("'", "''") + "'";
+			partTable.DefaultView.RowFilter = partTable.ObjectInfo.KeyFieldInfo.Name + " = '" + keyValue.ToString().Replace("'", "''") + "'";
 			bool exist = partTable.DefaultView.Count > 0;
 			if(!exist) return;
 			// ToTable copies the filtered row, so the value read does not depend on the filter

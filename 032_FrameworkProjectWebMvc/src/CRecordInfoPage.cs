@@ -37,15 +37,19 @@ namespace Framework.Project.Web.Mvc {
 		}
 
 		public override void ProcessRequest(HttpContext context) {
-			string objectId = Application.GetParameter<string>(ObjectIDParameterName).Replace(" ", "+");
+			string objectId = (Application.GetParameter<string>(ObjectIDParameterName) ?? "").Replace(" ", "+");
 			int partTableNo = Application.GetParameter<int>("PartTableNo");
 			object keyValue = Application.GetParameter<object>(KeyValueParameterName);
 
-			DataRowView row = keyValue == null ? null : FindRow(GetTable(objectId, partTableNo), keyValue);
+			DataRowView row = keyValue == null ? null : FindRow(GetDataObject(objectId, partTableNo), keyValue);
 
 			TableElement table = new TableElement();
 			if (row == null)
 				table.AddElements(CreateRow(GetLabelFromMemory(strRecordNotFound), ""));
+			else if (!CProjectHelper.HasRecordInfo(row.Row.Table))
+				// A table without the record info fields (RowID, RowAdd..., RowEdit...) has no add
+				// and change data: its key is shown as the record no.
+				table.AddElements(CreateRow(GetLabelFromMemory(strRowID), keyValue.ToString()));
 			else {
 				string rowId = "", addDateTime = "", addUserName = "", editDateTime = "", editUserName = "";
 				CProjectHelper.GetRecordInfo(ProjectAdapter, ProjectAdapter.ProjectInfo, row, ref rowId, ref addDateTime, ref addUserName, ref editDateTime, ref editUserName);
@@ -70,21 +74,27 @@ namespace Framework.Project.Web.Mvc {
 			context.Response.Write(output.ToString());
 		}
 
-		private static DataTable GetTable(string ObjectID, int PartTableNo) {
+		private static CDataObjectBase GetDataObject(string ObjectID, int PartTableNo) {
 			if (PartTableNo != 0) {
 				CPartCacheObject partCache = Application.GetPartCacheObject(ObjectID);
 				if (partCache == null || partCache.part == null) return null;
 				CPartTableInfo partTableInfo = partCache.part.PartInfo.Tables.GetByNo(PartTableNo);
-				return partTableInfo == null ? null : partCache.part.Tables[partTableInfo.TableIndex].Table;
+				return partTableInfo == null ? null : partCache.part.Tables[partTableInfo.TableIndex];
 			}
 			CRecordListCacheObject recordListCache = Application.GetRecordListCacheObject(ObjectID);
-			return recordListCache == null || recordListCache.DataObject == null ? null : recordListCache.DataObject.Table;
+			return recordListCache == null ? null : recordListCache.DataObject;
 		}
 
-		private static DataRowView FindRow(DataTable Table, object KeyValue) {
-			if (Table == null || Table.Columns[CProjectInfoHelper.RowIDField.Name] == null) return null;
-			DataView view = new DataView(Table);
-			view.RowFilter = CProjectInfoHelper.RowIDField.Name + " = '" + KeyValue.ToString().Replace("'", "''") + "'";
+		/// <summary>
+		/// The callers send the key of the row (the grid's key field, the part table's active key
+		/// value); a data object without a key field is searched by RowID.
+		/// </summary>
+		private static DataRowView FindRow(CDataObjectBase DataObject, object KeyValue) {
+			if (DataObject == null || DataObject.Table == null) return null;
+			CFieldInfo keyField = DataObject.ObjectInfo.KeyFieldInfo ?? CProjectInfoHelper.RowIDField;
+			if (DataObject.Table.Columns[keyField.Name] == null) return null;
+			DataView view = new DataView(DataObject.Table);
+			view.RowFilter = keyField.Name + " = '" + KeyValue.ToString().Replace("'", "''") + "'";
 			return view.Count > 0 ? view[0] : null;
 		}
 

@@ -32,7 +32,7 @@ namespace Framework.Project.Web.Mvc {
 		public static string GetUrl(string ObjectID, int PartTableNo, int FieldNo, object KeyValue, string AllowedFileExtensions, int MaxFileSize,
 			int MaxImageWidth, int MaxImageHeight, string OnUploadCompleteScript, string OnUnloadScript) {
 			return CWebHelper.GetUrlWithQueryString(CPageBase.Application.PartUploadImagePageUrlName,
-				new string[] { ObjectIDParameterName, IsPartTableParameterName, "FieldNo", KeyValueParameterName, AllowedFileExtensionsParameterName, MaxFileSizeParameterName, "OnUploadCompleteScript", OnUnloadScriptParameterName, CloseScriptParameterName }, 
+				new string[] { ObjectIDParameterName, IsPartTableParameterName, "FieldNo", KeyValueParameterName, AllowedFileExtensionsParameterName, MaxFileSizeParameterName, "OnUploadCompleteScript", OnUnloadScriptParameterName }, 
 				new object[] { ObjectID, PartTableNo, FieldNo, KeyValue, CPageBase.Helper.UrlEncrypt(AllowedFileExtensions), CPageBase.Helper.UrlEncryptInteger(MaxFileSize), CPageBase.Helper.UrlEncrypt(OnUploadCompleteScript), CPageBase.Helper.UrlEncrypt(OnUnloadScript) } );
 		}
 		public static string GetShowFormScript(string ObjectID, int PartTableNo, int FieldNo, object KeyValue, string AllowedFileExtensions, int MaxFileSize,
@@ -43,6 +43,7 @@ namespace Framework.Project.Web.Mvc {
 			CPartCacheObject partCacheObject = CPageBase.Application.GetPartCacheObject(CPageBase.Application.GetParameter<string>(ObjectIDParameterName));
 			if(partCacheObject == null)
 				SetPageNotFoundPageHandler();
+			Part = partCacheObject.part;
 			CPartTableInfo tableInfo = partCacheObject.part.PartInfo.Tables.GetByNo( CPageBase.Application.GetParameter<int>(IsPartTableParameterName));
 			if(tableInfo == null)
 				SetPageNotFoundPageHandler();

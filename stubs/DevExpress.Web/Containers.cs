@@ -765,12 +765,16 @@ namespace DevExpress.Web.ASPxUploadControl
 			ProcessUpload();
 		}
 
-		/// <summary>Reads the posted files of this control, validates them and raises FileUploadComplete for each.</summary>
+		/// <summary>Reads the posted files of this control, validates them and raises FileUploadComplete for each
+		/// (once a request; UploadedFiles already holds them all when the handlers run).</summary>
 		public void ProcessUpload()
 		{
+			if (FUploadProcessed) return;
+			FUploadProcessed = true;
 			HttpRequest request = HttpUtils.GetRequest();
 			if (request == null || request.Files.Count == 0) return;
 			List<UploadedFile> files = new List<UploadedFile>();
+			List<string> errors = new List<string>();
 			for (int i = 0; i < request.Files.Count; i++)
 			{
 				if (request.Files.AllKeys[i] != UniqueID && request.Files.AllKeys[i] != ClientID) continue;
@@ -778,12 +782,17 @@ namespace DevExpress.Web.ASPxUploadControl
 				string error;
 				file.IsValid = Validate(file, out error);
 				files.Add(file);
-				FileUploadCompleteEventArgs args = new FileUploadCompleteEventArgs(file);
-				args.ErrorText = error;
-				if (FileUploadComplete != null) FileUploadComplete(this, args);
+				errors.Add(error);
 			}
 			FUploadedFiles = files.ToArray();
+			for (int i = 0; i < files.Count; i++)
+			{
+				FileUploadCompleteEventArgs args = new FileUploadCompleteEventArgs(files[i]);
+				args.ErrorText = errors[i];
+				if (FileUploadComplete != null) FileUploadComplete(this, args);
+			}
 		}
+		bool FUploadProcessed;
 
 		bool Validate(UploadedFile file, out string error)
 		{
@@ -801,6 +810,8 @@ namespace DevExpress.Web.ASPxUploadControl
 
 		protected override void RenderContents(HtmlTextWriter writer)
 		{
+			// Controls that the MVC pages render by hand never go through Load: a posted file is taken here.
+			ProcessUpload();
 			writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_TextBox0_Input");
 			writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
 			writer.AddAttribute(HtmlTextWriterAttribute.Type, "file");
@@ -816,7 +827,8 @@ namespace DevExpress.Web.ASPxUploadControl
 		{
 			return "dxo.GetFileFakeInputElement = function(i){ return document.getElementById(" + RenderUtils.GetScriptString(ClientID + "_TextBox0_Input") + "); };"
 				+ "dxo.GetText = function(){ var i = this.GetFileFakeInputElement(0); return i ? i.value : ''; };"
-				+ "dxo.Upload = function(){ var i = this.GetFileFakeInputElement(0); if (this.onFileUploadStart) this.onFileUploadStart(this, {}); if (i && i.form) i.form.submit(); };";
+				+ "dxo.Upload = function(){ var i = this.GetFileFakeInputElement(0); if (this.onFileUploadStart) this.onFileUploadStart(this, {}); if (i && i.form) i.form.submit(); };"
+				+ "dxo.UploadFile = dxo.Upload;";
 		}
 	}
 }

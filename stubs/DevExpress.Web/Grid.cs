@@ -773,6 +773,7 @@ namespace DevExpress.Web.ASPxGridView
 		readonly GridViewSelection FSelection;
 		DevExpress.Web.ASPxGridView.Rendering.GridViewContainerControl FContainer;
 		List<object> FRows;
+		readonly Dictionary<string, string> FColumnFilters = new Dictionary<string, string>();
 
 		public ASPxGridView() : base(HtmlTextWriterTag.Div)
 		{
@@ -841,10 +842,71 @@ namespace DevExpress.Web.ASPxGridView
 		public event ASPxGridViewSummaryDisplayTextEventHandler SummaryDisplayText;
 		public event ASPxDataValidationEventHandler RowValidating;
 
-		/// <summary>The data rows in data source order.</summary>
+		/// <summary>The data rows the column filters leave, in the order of the sorted columns (else in data source order).</summary>
 		protected List<object> DataRows
 		{
-			get { return FRows ?? (FRows = GridDataHelper.Rows(DataSource, DataMember).Cast<object>().ToList()); }
+			get { return FRows ?? (FRows = ArrangeRows(GridDataHelper.Rows(DataSource, DataMember).Cast<object>())); }
+		}
+
+		List<object> ArrangeRows(IEnumerable<object> rows)
+		{
+			foreach (KeyValuePair<string, string> filter in FColumnFilters)
+			{
+				GridViewDataColumn column = DataColumnByFieldName(filter.Key);
+				if (column == null) continue;
+				string text = filter.Value;
+				AutoFilterCondition condition = column.Settings.AutoFilterCondition;
+				rows = rows.Where(row =>
+				{
+					string value = Convert.ToString(GridDataHelper.GetField(row, column.FieldName), CultureInfo.CurrentCulture) ?? "";
+					if (condition == AutoFilterCondition.Contains || condition == AutoFilterCondition.Like) return value.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0;
+					if (condition == AutoFilterCondition.Equals) return string.Equals(value, text, StringComparison.CurrentCultureIgnoreCase);
+					return value.StartsWith(text, StringComparison.CurrentCultureIgnoreCase);
+				}).ToList();
+			}
+			List<GridViewDataColumn> sorted = FColumns.OfType<GridViewDataColumn>().Where(c => c.SortOrder != ColumnSortOrder.None)
+				.OrderBy(c => c.SortIndex < 0 ? int.MaxValue : c.SortIndex).ToList();
+			IOrderedEnumerable<object> ordered = null;
+			foreach (GridViewDataColumn column in sorted)
+			{
+				GridViewDataColumn key = column;
+				Func<object, object> value = row => { object v = GridDataHelper.GetField(row, key.FieldName); return v is DBNull ? null : v; };
+				if (ordered == null)
+					ordered = key.SortOrder == ColumnSortOrder.Descending ? rows.OrderByDescending(value, Comparer<object>.Default) : rows.OrderBy(value, Comparer<object>.Default);
+				else
+					ordered = key.SortOrder == ColumnSortOrder.Descending ? ordered.ThenByDescending(value, Comparer<object>.Default) : ordered.ThenBy(value, Comparer<object>.Default);
+			}
+			return (ordered ?? rows).ToList();
+		}
+
+		/// <summary>The auto filter text of a column (empty when it is not filtered).</summary>
+		public string GetAutoFilterText(GridViewDataColumn column)
+		{
+			string text;
+			return column != null && column.FieldName != null && FColumnFilters.TryGetValue(column.FieldName, out text) ? text : "";
+		}
+
+		/// <summary>Filters the column's rows by the text (by its AutoFilterCondition; an empty text drops the filter), from the first page.</summary>
+		public void AutoFilterByColumn(GridViewColumn column, string value)
+		{
+			GridViewDataColumn dataColumn = column as GridViewDataColumn;
+			if (dataColumn == null || string.IsNullOrEmpty(dataColumn.FieldName)) return;
+			if (string.IsNullOrEmpty(value)) FColumnFilters.Remove(dataColumn.FieldName);
+			else FColumnFilters[dataColumn.FieldName] = value;
+			PageIndex = 0;
+			LayoutChanged();
+		}
+
+		/// <summary>Sorts by the one column (the others lose their sort); with ColumnSortOrder.None given, toggles ascending/descending.</summary>
+		public void SortBy(GridViewDataColumn column, ColumnSortOrder order)
+		{
+			if (column == null || !FSettingsBehavior.AllowSort || column.Settings.AllowSort == DefaultBoolean.False) return;
+			if (BeforeColumnSortingGrouping != null) BeforeColumnSortingGrouping(this, new ASPxGridViewBeforeColumnGroupingSortingEventArgs(column));
+			if (order == ColumnSortOrder.None) order = column.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
+			foreach (GridViewDataColumn other in FColumns.OfType<GridViewDataColumn>()) { other.SortOrder = ColumnSortOrder.None; other.SortIndex = -1; }
+			column.SortOrder = order;
+			column.SortIndex = 0;
+			LayoutChanged();
 		}
 
 		public int VisibleRowCount { get { return DataRows.Count; } }
@@ -995,12 +1057,89 @@ namespace DevExpress.Web.ASPxGridView
 					if (PageIndexChanged != null) PageIndexChanged(this, EventArgs.Empty);
 				}
 			}
+			else if (eventArgument != null && eventArgument.StartsWith("SORT|", StringComparison.Ordinal))
+			{
+				// SORT|field[|ASC or DSC]
+				string[] values = eventArgument.Split('|');
+				ColumnSortOrder order = values.Length > 2 && values[2] == "DSC" ? ColumnSortOrder.Descending : values.Length > 2 && values[2] == "ASC" ? ColumnSortOrder.Ascending : ColumnSortOrder.None;
+				SortBy(DataColumnByFieldName(values[1]), order);
+			}
+			else if (eventArgument != null && eventArgument.StartsWith("APPLYCOLUMNFILTER|", StringComparison.Ordinal))
+			{
+				// APPLYCOLUMNFILTER|field|text
+				string[] values = eventArgument.Split(new[] { '|' }, 3);
+				if (values.Length == 3) AutoFilterByColumn(DataColumnByFieldName(values[1]), values[2]);
+			}
 			if (BeforeGetCallbackResult != null) BeforeGetCallbackResult(this, EventArgs.Empty);
 		}
 
 		protected override void OnInit(EventArgs e)
 		{
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// After Load, a callback of this grid (the request's DXCallbackName is its ID) gets the state its client
+		/// object posted back (DXCallbackState: page, sort and filters) and then its DXCallbackArgument.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			HttpContext context = HttpContext.Current;
+			if (context == null || string.IsNullOrEmpty(ID) || context.Request.Params["DXCallbackName"] != ID) return;
+			LoadCallbackState(context.Request.Params["DXCallbackState"]);
+			RaiseCallbackEvent(context.Request.Params["DXCallbackArgument"]);
+		}
+
+		/// <summary>The state the client object keeps between callbacks: the layout, then "|", then field=text filters joined by '&amp;'.</summary>
+		public string GetCallbackState()
+		{
+			return SaveClientLayout() + "|" + string.Join("&", FColumnFilters.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)));
+		}
+
+		public void LoadCallbackState(string state)
+		{
+			if (string.IsNullOrEmpty(state)) return;
+			int filters = state.LastIndexOf('|');
+			if (filters <= 0) return;
+			LoadClientLayout(state.Substring(0, filters));
+			FColumnFilters.Clear();
+			foreach (string item in state.Substring(filters + 1).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] pair = item.Split('=');
+				if (pair.Length == 2) FColumnFilters[Uri.UnescapeDataString(pair[0])] = Uri.UnescapeDataString(pair[1]);
+			}
+			LayoutChanged();
+		}
+
+		/// <summary>
+		/// The client object's methods: its callbacks post DXCallbackName, DXCallbackArgument and DXCallbackState to its
+		/// callbackUrl (else the page's address) and put the answer in place of the grid.
+		/// </summary>
+		protected override string GetStartupScript()
+		{
+			return "dxo.state = " + RenderUtils.GetScriptString(GetCallbackState()) + ";"
+				+ "dxo.focusedIndex = " + FocusedRowIndex.ToString(CultureInfo.InvariantCulture) + ";"
+				+ "dxo.keys = [" + string.Join(",", Enumerable.Range(0, DataRows.Count).Select(i => RenderUtils.GetScriptValue(string.IsNullOrEmpty(KeyFieldName) ? null : GridDataHelper.GetField(DataRows[i], KeyFieldName)))) + "];"
+				+ "dxo.PerformCallback = function(arg){ this.SendCallback('CUSTOMCALLBACK|' + arg + ';'); };"
+				+ "dxo.GotoPage = function(i){ this.SendCallback('PAGERONCLICK|' + i); };"
+				+ "dxo.SortBy = function(f, o){ this.SendCallback('SORT|' + f + (o ? '|' + o : '')); };"
+				+ "dxo.AutoFilterByColumn = function(f, v){ this.SendCallback('APPLYCOLUMNFILTER|' + f + '|' + (v == null ? '' : v)); };"
+				+ "dxo.Refresh = function(){ this.SendCallback('REFRESH'); };"
+				+ "dxo.SendCallback = function(arg){ var o = this, x = new XMLHttpRequest(); x.open('POST', o.callbackUrl || document.location.href, true);"
+				+ " x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded'); x.setRequestHeader('X-Requested-With', 'XMLHttpRequest');"
+				+ " x.onreadystatechange = function(){ if (x.readyState != 4 || x.status != 200) return; var e = document.getElementById(o.element ? o.element.id : o.name);"
+				+ " var d = document.createElement('div'); d.innerHTML = x.responseText; var h = o.callbackUrl, m = o.isMultiSelect, s = o.isSimpleSelect;"
+				+ " if (e && e.parentNode) { var c = d.firstElementChild; if (c && c.id == e.id) e.parentNode.replaceChild(c, e); }"
+				+ " var t = d.getElementsByTagName('script'); for (var i = 0; i < t.length; i++) (new Function(t[i].text))();"
+				+ " var n = window[o.name]; if (n) { n.callbackUrl = h; n.isMultiSelect = m; n.isSimpleSelect = s; } };"
+				+ " x.send('DXCallbackName=' + encodeURIComponent(o.name) + '&DXCallbackArgument=' + encodeURIComponent(arg) + '&DXCallbackState=' + encodeURIComponent(o.state)); };"
+				+ "dxo.GetFocusedRowIndex = function(){ return this.focusedIndex; };"
+				+ "dxo.SetFocusedRowIndex = function(i){ this.focusedIndex = i; };"
+				+ "dxo.IsDataRow = function(i){ return i >= 0 && i < this.keys.length; };"
+				+ "dxo.GetRowKey = function(i){ return this.IsDataRow(i) ? this.keys[i] : null; };"
+				+ "dxo.GetVisibleRowsOnPage = function(){ return this.element ? this.element.getElementsByTagName('tr').length : 0; };"
+				+ "dxo.SetHeight = function(h){ if (this.element && h > 0) { this.element.style.height = h + 'px'; this.element.style.overflow = 'auto'; } };";
 		}
 
 		protected override void RenderClientScript(HtmlTextWriter writer)

@@ -33,12 +33,46 @@ namespace Framework.Project.Adapter.Tests
 			Create("ProjectDesigner", Path.Combine(Db, "designer.sql"), Path.Combine(Db, "zalrador-site.sql"));
 			Create("ChangeableDatas", Path.Combine(Db, "changeable-datas.sql"), Path.Combine(Db, "zalrador-site.changeable-datas.sql"));
 			Create("ZalraDor", Path.Combine(Db, "zalrador-site.zalrador.sql"));
+			Execute("ProjectDesigner", DetailPartMetadata);
+			Execute("ZalraDor", DetailPartTables);
 			// One adapter serves every fixture: the project list it loads is shared by all adapters.
 			if (FAdapter == null) FAdapter = CreateAdapter();
 			Adapter = FAdapter;
 		}
 
 		static CNativeProjectAdapter FAdapter;
+
+		// A part with a detail table: CustomerOrders (project 303) over Customers, with Orders under it
+		// through CustomerId, in the table metadata and in the part's.
+		const string DetailPartMetadata = @"
+INSERT INTO Tables (ProjectNo, TableNo, TableName, Caption, DatabaseNo, KeyFieldNo, Visual, `Accessible`, ParentProjectNo, ParentTableNo, SeqNo) VALUES
+(303, 901, 'Customers', 'Customers', 1, 1, 0, 1, 0, 0, 901),
+(303, 902, 'Orders', 'Orders', 1, 1, 0, 1, 303, 901, 902);
+INSERT INTO Fields (ProjectNo, TableNo, FieldNo, FieldName, Caption, DataType, DataSize, Nullable, Updatable, Copyable, AutoIncrement, Visible, Visual, ReadOnly, SeqNo) VALUES
+(303, 901, 1, 'CustomerId', 'CustomerId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 901, 2, 'Name', 'Name', 0, 50, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 902, 1, 'OrderId', 'OrderId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 902, 2, 'CustomerId', 'CustomerId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 902, 3, 'Amount', 'Amount', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3);
+INSERT INTO Indexes (ProjectNo, TableNo, IndexNo, IndexName, Caption, IndexType, SeqNo) VALUES
+(303, 901, 1, 'PK_Customers', 'Key', 3, 1),
+(303, 902, 1, 'PK_Orders', 'Key', 3, 1),
+(303, 902, 2, 'IX_Orders_CustomerId', 'Customer', 0, 2);
+INSERT INTO IndexFields (ProjectNo, TableNo, IndexNo, FieldNo, SeqNo) VALUES
+(303, 901, 1, 1, 1), (303, 902, 1, 1, 1), (303, 902, 2, 2, 1);
+INSERT INTO ParentTableFieldRelations (ProjectNo, TableNo, RelationFieldNo, RelationedFieldNo, SeqNo) VALUES (303, 902, 1, 2, 1);
+INSERT INTO Parts (ProjectNo, PartNo, PartName, Caption, MainPartTableNo, `Accessible`, ServerClassName, ServerLibraryNo, SeqNo) VALUES
+(303, 901, 'CustomerOrders', 'Customer orders', 1, 1, '', 0, 901);
+INSERT INTO PartTables (ProjectNo, PartNo, PartTableNo, PartTableName, Caption, TableProjectNo, TableNo, ParentPartTableNo, CreateGrid, CreateEditors, AllFieldsVisible, AllFieldsCreateEditor, AllFieldsRecordList, Copyable, SeqNo) VALUES
+(303, 901, 1, 'Customers', 'Customers', 303, 901, 0, 1, 1, 1, 1, 1, 1, 1),
+(303, 901, 2, 'Orders', 'Orders', 303, 902, 1, 1, 1, 1, 1, 1, 1, 2);
+INSERT INTO ParentPartTableFieldRelations (ProjectNo, PartNo, PartTableNo, RelationFieldNo, RelationedFieldNo, SeqNo) VALUES (303, 901, 2, 1, 2, 1);";
+
+		const string DetailPartTables = @"
+CREATE TABLE Customers (CustomerId INT NOT NULL AUTO_INCREMENT, Name VARCHAR(50) NOT NULL DEFAULT '', PRIMARY KEY (CustomerId));
+CREATE TABLE Orders (OrderId INT NOT NULL AUTO_INCREMENT, CustomerId INT NOT NULL DEFAULT 0, Amount INT NOT NULL DEFAULT 0, PRIMARY KEY (OrderId), KEY IX_Orders_CustomerId (CustomerId));
+INSERT INTO Customers (CustomerId, Name) VALUES (1, 'Acme'), (2, 'Globex');
+INSERT INTO Orders (OrderId, CustomerId, Amount) VALUES (1, 1, 10), (2, 1, 20), (3, 2, 5);";
 
 		static CNativeProjectAdapter CreateAdapter()
 		{

@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using Framework.Project.Adapter.Native;
+using Xunit;
+
+namespace Framework.Project.Adapter.Tests
+{
+	public class CDetailTablePartTests : IClassFixture<CAdapterDatabase>
+	{
+		readonly CAdapterDatabase Database;
+
+		public CDetailTablePartTests(CAdapterDatabase Database)
+		{
+			this.Database = Database;
+		}
+
+		// The CustomerOrders part loads a customer with its orders, and an order added under it is
+		// saved with the customer's key.
+		[Fact]
+		public void PartLoadsDetailRowsAndSavesANewOneWithTheParentsKey()
+		{
+			using (CServerPart Part = CServerPart.Create(Database.Adapter, Database.Adapter.Projects.GetByNo(303).Parts["CustomerOrders"]))
+			{
+				Part.LoadRecord(new object[] { 1 });
+				CServerPartTable Orders = Part.Tables["Orders"];
+				Assert.Equal(2, Orders.ActiveCount);
+
+				DataRowView Order = Orders.AddNewRowView();
+				Order["Amount"] = 30;
+				Assert.True(Part.SaveRecord(), Part.LastError);
+				Assert.Equal(1L, CAdapterDatabase.Execute("ZalraDor", "SELECT COUNT(*) FROM Orders WHERE CustomerId = 1 AND Amount = 30"));
+				Assert.Equal(3L, CAdapterDatabase.Execute("ZalraDor", "SELECT COUNT(*) FROM Orders WHERE CustomerId = 1"));
+			}
+		}
+	}
+}

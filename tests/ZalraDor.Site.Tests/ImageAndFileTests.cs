@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using Xunit;
+
+namespace ZalraDor.Site.Tests
+{
+	/// <summary>
+	/// /Part/UploadImage/, /Part/ImageHandler/ and /Part/File/ on the Photo image field (no. 4) of the department part
+	/// (project 303, part 20), signed in as admin with a cookie jar. The department is opened in a part page
+	/// (/Part/Edit/303/20/KEY/1/), which puts the part in the session's cache under the ObjectID the handlers take.
+	/// </summary>
+	public class ImageAndFileTests : IClassFixture<CSiteFixture>
+	{
+		private readonly CSiteFixture FSite;
+
+		// A 1x1 PNG.
+		private static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
+
+		public ImageAndFileTests(CSiteFixture Site)
+		{
+			FSite = Site;
+		}
+
+		private HttpClient SignedIn()
+		{
+			HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(60) };
+			Client.GetAsync(FSite.BaseUrl + "/login/").Result.Dispose();
+			HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + "/login/")
+			{
+				Content = new FormUrlEncodedContent(new[]
+				{
+					new KeyValuePair<string, string>("frm", "tordaza"), new KeyValuePair<string, string>("mn", "Authenticate"),
+					new KeyValuePair<string, string>("pc", "3"), new KeyValuePair<string, string>("param1", "admin"),
+					new KeyValuePair<string, string>("param2", "admin"), new KeyValuePair<string, string>("param3", "false")
+				})
+			};
+			Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
+			Assert.Contains("document.location", Client.SendAsync(Request).Result.Content.ReadAsStringAsync().Result);
+			return Client;
+		}
+
+		/// <summary>Opens the department in its part page and gives the part's ObjectID (PageMethods.objectID).</summary>
+		private string OpenDepartment(HttpClient Client, int DepartmentID)
+		{
+			string ListObjectID = Convert.ToBase64String(Encoding.UTF8.GetBytes("none"));
+			HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/Part/Edit/303/20/" + DepartmentID + "/1/?ObjectID=" + Uri.EscapeDataString(ListObjectID)).Result;
+			string Html = Response.Content.ReadAsStringAsync().Result;
+			Assert.Equal(HttpStatusCode.OK, Response.StatusCode);
+			const string Marker = "PageMethods.objectID = '";
+			int Start = Html.IndexOf(Marker);
+			Assert.True(Start >= 0, "the part page names no objectID");
+			Start += Marker.Length;
+			return Html.Substring(Start, Html.IndexOf('\'', Start) - Start);
+		}
+
+		private static string Query(string ObjectID, int DepartmentID)
+		{
+			return "?ObjectID=" + Uri.EscapeDataString(ObjectID) + "&PartTableNo=1&FieldNo=4&KeyValue=" + DepartmentID;
+		}
+
+		[Fact]
+		public void UploadedImageIsServedBackAndEmptyFieldServesTheEmptyImage()
+		{
+			using (HttpClient Client = SignedIn())
+			{
+				string ObjectID = OpenDepartment(Client, 2);
+				// The field is empty: the empty image (a GIF) comes back.
+				HttpResponseMessage Empty = Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/" + Query(ObjectID, 2) + "&Id=" + Guid.NewGuid()).Result;
+				Assert.Equal(HttpStatusCode.OK, Empty.StatusCode);
+				Assert.Equal("image/gif", Empty.Content.Headers.ContentType.MediaType);
+				Assert.Equal("GIF8", Encoding.ASCII.GetString(Empty.Content.ReadAsByteArrayAsync().Result, 0, 4));
+
+				// The upload page takes the file posted under its upload control's name into the field.
+				MultipartFormDataContent Form = new MultipartFormDataContent();
+				ByteArrayContent File = new ByteArrayContent(Png);
+				File.Headers.ContentType = new MediaTypeHeaderValue("image/png");
+				Form.Add(File, "ucFile", "photo.png");
+				HttpResponseMessage Upload = Client.PostAsync(FSite.BaseUrl + "/Part/UploadImage/" + Query(ObjectID, 2), Form).Result;
+				Assert.Equal(HttpStatusCode.OK, Upload.StatusCode);
+
+				HttpResponseMessage Image = Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/" + Query(ObjectID, 2) + "&Id=" + Guid.NewGuid()).Result;
+				Assert.Equal(HttpStatusCode.OK, Image.StatusCode);
+				Assert.Equal("image/png", Image.Content.Headers.ContentType.MediaType);
+				Assert.Equal(Png, Image.Content.ReadAsByteArrayAsync().Result);
+
+				// /Part/File/ hands the same field's content out as an attachment.
+				HttpResponseMessage Download = Client.GetAsync(FSite.BaseUrl + "/Part/File/" + Query(ObjectID, 2)).Result;
+				Assert.Equal(HttpStatusCode.OK, Download.StatusCode);
+				Assert.Equal("attachment", Download.Content.Headers.ContentDisposition.DispositionType);
+				Assert.Equal(Png, Download.Content.ReadAsByteArrayAsync().Result);
+			}
+		}
+
+		[Fact]
+		public void HandlersAnswerNothingForAnUnknownPartOrRecord()
+		{
+			using (HttpClient Client = SignedIn())
+			{
+				string ObjectID = OpenDepartment(Client, 1);
+				// A record the cached part does not hold, and an ObjectID that names no cached part.
+				Assert.Empty(Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/" + Query(ObjectID, 999)).Result.Content.ReadAsByteArrayAsync().Result);
+				Assert.Empty(Client.GetAsync(FSite.BaseUrl + "/Part/File/" + Query("nothing", 1)).Result.Content.ReadAsByteArrayAsync().Result);
+			}
+		}
+	}
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace ZalraDor.Site.Tests
+{
+	/// <summary>
+	/// The part page (/Part/New/, /Part/Edit/, /Part/Copy/: CPartPage) on the department part (303/20, CDepartmentPart)
+	/// and the staff part (303/10, CStaffPart), signed in as admin; fields are set and records saved or deleted through
+	/// the page methods the page's toolbar posts (SetFieldValue, SaveRecord, DeleteRecord). Records made here are
+	/// named "K3 ..." and removed again.
+	/// </summary>
+	public class PartPageTests : IClassFixture<CSiteFixture>
+	{
+		private readonly CSiteFixture FSite;
+
+		public PartPageTests(CSiteFixture Site)
+		{
+			FSite = Site;
+		}
+
+		private class CSession : IDisposable
+		{
+			private readonly HttpClient FClient;
+			private readonly string FBaseUrl;
+
+			public CSession(string BaseUrl)
+			{
+				FBaseUrl = BaseUrl;
+				FClient = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+				Get("/login/");
+				Assert.Contains("document.location", Call("/login/", "Authenticate", "admin", "admin", "false"));
+			}
+
+			public string Get(string Path)
+			{
+				HttpResponseMessage Response = FClient.GetAsync(FBaseUrl + Path).Result;
+				string Text = Response.Content.ReadAsStringAsync().Result;
+				Assert.True(Response.StatusCode == HttpStatusCode.OK, Path + ": " + (int)Response.StatusCode + " " + Text);
+				return Text;
+			}
+
+			/// <summary>A page method as TordazaAjaxLibrary.js posts it to the page's own URL.</summary>
+			public string Call(string Path, string Method, params string[] Parameters)
+			{
+				StringBuilder Body = new StringBuilder("frm=tordaza&mn=" + Method + "&pc=" + Parameters.Length);
+				for (int i = 0; i < Parameters.Length; i++)
+					Body.Append("&param" + (i + 1) + "=" + Uri.EscapeDataString(Parameters[i]));
+				HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FBaseUrl + Path);
+				Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
+				Request.Content = new StringContent(Body.ToString(), Encoding.UTF8, "application/x-www-form-urlencoded");
+				HttpResponseMessage Response = FClient.SendAsync(Request).Result;
+				string Text = Response.Content.ReadAsStringAsync().Result;
+				Assert.True(Response.StatusCode == HttpStatusCode.OK, Method + ": " + (int)Response.StatusCode + " " + Text);
+				return Text;
+			}
+
+			public void Dispose()
+			{
+				FClient.Dispose();
+			}
+		}
+
+		/// <summary>An opened part page: its URL and the object ID its page methods take.</summary>
+		private class CPartForm
+		{
+			public readonly CSession Session;
+			public readonly string Path;
+			public readonly string Html;
+			public readonly string ObjectID;
+
+			public CPartForm(CSession Session, string Path)
+			{
+				this.Session = Session;
+				this.Path = Path;
+				Html = Session.Get(Path);
+				Match ObjectIDMatch = Regex.Match(Html, "PageMethods\\.objectID = '([^']*)'");
+				Assert.True(ObjectIDMatch.Success, "no PageMethods.objectID in " + Path);
+				ObjectID = ObjectIDMatch.Groups[1].Value;
+			}
+
+			/// <summary>Field FieldNo of the main table's form 1 ("form;parent form;part table;control;field", CProjectWebHelper).</summary>
+			public string Set(int FieldNo, string Value)
+			{
+				return Session.Call(Path, "SetFieldValue", ObjectID, "1;0;1;0;" + FieldNo, Value, "");
+			}
+
+			public string Save()
+			{
+				return Session.Call(Path, "SaveRecord", ObjectID);
+			}
+
+			public string Delete()
+			{
+				return Session.Call(Path, "DeleteRecord", ObjectID);
+			}
+		}
+
+		private static string Sql(string Database, string Query)
+		{
+			ProcessStartInfo Info = new ProcessStartInfo("mariadb", string.Format("-h {0} -P {1} -u {2} -p{3} -N -B {4} -e \"{5}\"",
+				Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1", Environment.GetEnvironmentVariable("DB_PORT") ?? "3406",
+				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza",
+				Database, Query)) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process SqlProcess = Process.Start(Info))
+			{
+				string Output = SqlProcess.StandardOutput.ReadToEnd();
+				SqlProcess.WaitForExit(30000);
+				return Output.Trim();
+			}
+		}
+
+		private static string EditPath(string PartNo, string Key)
+		{
+			// The list's object ID (Base64) is not in the cache here, so the page loads the part's records itself.
+			return "/Part/Edit/303/" + PartNo + "/" + Key + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K3")));
+		}
+
+		private static bool Saved(string Answer)
+		{
+			return Answer.Contains("window.RecordChecked = true");
+		}
+
+		[Fact]
+		public void DepartmentIsCreatedChangedCopiedAndDeleted()
+		{
+			string Name = "K3 Dep " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			using (CSession Session = new CSession(FSite.BaseUrl))
+			{
+				CPartForm New = new CPartForm(Session, "/Part/New/303/20/");
+				Assert.Contains("cntrlDepartmentName", New.Html);
+				New.Set(2, Name);
+				string Answer = New.Save();
+				Assert.True(Saved(Answer), Answer);
+				string ID = Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
+				Assert.NotEqual("", ID);
+
+				CPartForm Edit = new CPartForm(Session, EditPath("20", ID));
+				Edit.Set(2, Name + " changed");
+				Answer = Edit.Save();
+				Assert.True(Saved(Answer), Answer);
+				Assert.Equal(Name + " changed", Sql("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = " + ID));
+
+				CPartForm Copy = new CPartForm(Session, "/Part/Copy/303/20/" + ID + "/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K3"))));
+				Copy.Set(2, Name + " copy");
+				Answer = Copy.Save();
+				Assert.True(Saved(Answer), Answer);
+				string CopyID = Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + " copy'");
+				Assert.NotEqual("", CopyID);
+				Assert.NotEqual(ID, CopyID);
+
+				// CDepartmentPart.DeleteRecord: the record goes from the database.
+				Edit.Delete();
+				Assert.Equal("", Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = " + ID));
+				new CPartForm(Session, EditPath("20", CopyID)).Delete();
+				Assert.Equal("0", Sql("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE '" + Name + "%'"));
+			}
+		}
+
+		[Fact]
+		public void DepartmentWithoutItsRequiredNameIsRefused()
+		{
+			using (CSession Session = new CSession(FSite.BaseUrl))
+			{
+				CPartForm New = new CPartForm(Session, "/Part/New/303/20/");
+				string Answer = New.Save();
+				Assert.False(Saved(Answer), Answer);
+				Assert.Contains("DepartmentName", Answer);
+			}
+		}
+
+		[Fact]
+		public void StaffPasswordTypedInPlainIsStoredHashed()
+		{
+			string UserNo = (9000 + new Random().Next(900)).ToString();
+			string UserName = "K3 user " + UserNo;
+			Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
+			try
+			{
+				using (CSession Session = new CSession(FSite.BaseUrl))
+				{
+					CPartForm New = new CPartForm(Session, "/Part/New/303/10/");
+					Assert.Contains("cntrlPassword", New.Html);
+					New.Set(1, "303");
+					New.Set(2, UserNo);
+					New.Set(34, UserName);
+					New.Set(24, "k3-plain");
+					New.Set(36, "k3-plain");
+					New.Set(22, "K3");
+					New.Set(31, "Staff");
+					string Answer = New.Save();
+					Assert.True(Saved(Answer), Answer);
+					string Password = Sql("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = '" + UserName + "'");
+					Assert.NotEqual("k3-plain", Password);
+					Assert.Equal(24, Password.Length);
+					Assert.EndsWith("==", Password);
+				}
+			}
+			finally
+			{
+				Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
+			}
+		}
+
+		[Fact]
+		public void DeletingOnesOwnStaffAccountIsRefused()
+		{
+			using (CSession Session = new CSession(FSite.BaseUrl))
+			{
+				string AdminNo = Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'");
+				string Answer = new CPartForm(Session, EditPath("10", "303;" + AdminNo)).Delete();
+				Assert.Contains("You can not delete your own user account.", Answer);
+				Assert.Equal(AdminNo, Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'"));
+			}
+		}
+	}
+}
