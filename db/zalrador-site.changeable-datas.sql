@@ -106,9 +106,9 @@ CREATE TABLE IF NOT EXISTS `Languages` (
   PRIMARY KEY (`LanguageNo`)
 );
 
-INSERT INTO `Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `SeqNo`) VALUES
-(303, 1, 'admin', 'Admin', 'User', 'admin@example.com', TO_BASE64(UNHEX(MD5('admin'))), TO_BASE64(UNHEX(MD5('admin'))), 1, 1, 1),
-(303, 2, 'staff', 'Staff', 'User', 'staff@example.com', TO_BASE64(UNHEX(MD5('staff'))), TO_BASE64(UNHEX(MD5('staff'))), 1, 1, 2);
+INSERT INTO `Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `UnrepeatedPasswordCount`, `SeqNo`) VALUES
+(303, 1, 'admin', 'Admin', 'User', 'admin@example.com', TO_BASE64(UNHEX(MD5('admin'))), TO_BASE64(UNHEX(MD5('admin'))), 1, 1, 1, 1),
+(303, 2, 'staff', 'Staff', 'User', 'staff@example.com', TO_BASE64(UNHEX(MD5('staff'))), TO_BASE64(UNHEX(MD5('staff'))), 1, 1, 1, 2);
 
 INSERT INTO `UserGroups` (`ProjectNo`, `GroupNo`, `GroupName`, `HasAllRoles`, `PartsAccessLevel`, `TablesAccessLevel`, `SeqNo`) VALUES
 (303, 1, 'Administrators', 1, 1, 1, 1);

@@ -20,7 +20,7 @@ INSERT INTO `Libraries` (`ProjectNo`, `LibraryNo`, `LibraryName`, `FileName`, `C
 (303, 1, 'ZalraDor.Admin.Web.Library', 'ZalraDor.Admin.Web.Library.dll', 'ZalraDor admin web library', 1);
 
 INSERT INTO `Tables` (`ProjectNo`, `TableNo`, `TableName`, `Caption`, `DatabaseNo`, `KeyFieldNo`, `Visual`, `Accessible`, `SeqNo`) VALUES
-(1, 1, 'Users', 'Users', 1, 1, 0, 1, 1),
+(1, 1, 'Users', 'Users', 1, 2, 0, 1, 1),
 (1, 2, 'UserGroups', 'UserGroups', 1, 1, 0, 1, 2),
 (1, 3, 'ActiveUsers', 'ActiveUsers', 1, 1, 0, 1, 3),
 (1, 4, 'ActiveRecords', 'ActiveRecords', 1, 1, 0, 1, 4),
@@ -568,3 +568,41 @@ UPDATE `PartTables` SET `FormNo` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10
 -- A department needs its name, a staff member a user name (refused on save when empty).
 UPDATE `Fields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` = 'DepartmentName';
 UPDATE `PartFields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND ((`PartNo` = 20 AND `FieldName` = 'DepartmentName') OR (`PartNo` = 10 AND `FieldName` = 'UserName'));
+
+-- The password history of a user (CNativeProjectAdapter.ChangePassword reads part "Users" table "UserPasswords"):
+-- a detail part table of the Users part, joined on ProjectNo and UserNo, PasswordNo numbered by the part.
+INSERT INTO `PartTables` (`ProjectNo`, `PartNo`, `PartTableNo`, `PartTableName`, `Caption`, `TableProjectNo`, `TableNo`, `ParentPartTableNo`, `CreateGrid`, `Copyable`, `SeqNo`) VALUES
+(1, 101, 2, 'UserPasswords', 'UserPasswords', 1, 7, 1, 1, 1, 2);
+
+INSERT INTO `PartFields` (`ProjectNo`, `PartNo`, `PartTableNo`, `FieldNo`, `RealFieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Visible`, `VirtualAutoIncrement`, `SeqNo`) VALUES
+(1, 101, 2, 1, 1, 'ProjectNo', 'ProjectNo', 3, 4, 1, 0, 1),
+(1, 101, 2, 2, 2, 'UserNo', 'UserNo', 3, 4, 1, 0, 2),
+(1, 101, 2, 3, 3, 'PasswordNo', 'PasswordNo', 3, 4, 1, 1, 3),
+(1, 101, 2, 4, 4, 'Password', 'Password', 0, 50, 1, 0, 4);
+
+INSERT INTO `ParentPartTableFieldRelations` (`ProjectNo`, `PartNo`, `PartTableNo`, `RelationFieldNo`, `RelationedFieldNo`, `SeqNo`) VALUES
+(1, 101, 2, 1, 1, 1),
+(1, 101, 2, 2, 2, 2);
+
+-- The key field of Users (UserNo) must be the single field of a unique index (CTableInfo.KeyFieldInfo); user
+-- numbers are unique across projects.
+INSERT INTO `Indexes` (`ProjectNo`, `TableNo`, `IndexNo`, `IndexName`, `Caption`, `IndexType`, `SeqNo`) VALUES
+(1, 1, 2, 'UX_Users_UserNo', 'UserNo', 1, 2);
+INSERT INTO `IndexFields` (`ProjectNo`, `TableNo`, `IndexNo`, `FieldNo`, `SeqNo`) VALUES
+(1, 1, 2, 2, 1);
+
+-- The columns of the staff and department lists (CProjectGridViewHelper.PrepareGrid shows the visible fields
+-- with RecordListCreateEditor; the record list reads the RecordList fields).
+UPDATE `Fields` SET `RecordList` = 1, `RecordListCreateEditor` = 1 WHERE (`ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` IN ('DepartmentID', 'DepartmentName', 'DisplayType'))
+	OR (`ProjectNo` = 1 AND `TableNo` = 1 AND `FieldName` IN ('UserNo', 'UserName', 'Name', 'Surname', 'EMail', 'LastAuthenticationDateTime'));
+-- AllFieldsVisible/AllFieldsRecordList are CDefaultYesNo (0 Default, 1 No, 2 Yes): 1 hid every field of the two
+-- parts from their lists; by Default the staff part takes the Visible of its PartFields rows (EnableVisible) and
+-- both take RecordList from their table fields.
+UPDATE `PartTables` SET `AllFieldsVisible` = 0, `AllFieldsRecordList` = 0 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20) AND `PartTableNo` = 1;
+UPDATE `PartFields` SET `EnableVisible` = 1 WHERE `ProjectNo` = 303 AND `PartNo` = 10 AND `PartTableNo` = 1;
+-- The two lists may be sorted and filtered (their grids' SettingsBehavior.AllowSort and filter row).
+UPDATE `Parts` SET `Grid_AllowSort` = 1, `Grid_AllowFilter` = 1, `Grid_ShowFilterPanel` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20);
+UPDATE `PartTables` SET `Grid_AllowSort` = 1, `Grid_AllowFilter` = 1, `Grid_ShowFilterPanel` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20) AND `PartTableNo` = 1;
+-- The Users table's key field (UserNo, Tables.KeyFieldNo 2) must be the single field of a unique index (CTableInfo.KeyFieldInfo).
+INSERT INTO `Indexes` (`ProjectNo`, `TableNo`, `IndexNo`, `IndexName`, `Caption`, `IndexType`, `SeqNo`) VALUES (1, 1, 2, 'UX_Users_UserNo', 'UserNo', 1, 2);
+INSERT INTO `IndexFields` (`ProjectNo`, `TableNo`, `IndexNo`, `FieldNo`, `SeqNo`) VALUES (1, 1, 2, 2, 1);

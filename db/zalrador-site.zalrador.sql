@@ -47,6 +47,18 @@ INSERT INTO `UsersDepartments` (`ProjectNo`, `UserNo`, `DepartmentID`) VALUES
 
 CREATE OR REPLACE VIEW `unmanage_LanguageLabels` AS SELECT `LabelNo`, `LanguageId`, `SectionName`, `LabelKey` AS `DefaultCaption`, `LabelText` AS `Caption` FROM `LanguageLabels`;
 
+-- CAuthorizeErrorPage writes the language keys themselves as its copyright and release captions.
+INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureCode`, `LabelText`) VALUES
+(1, 'AuthorizeErrorPage', '<%CopyRight%>', 'en', 'Copyright &copy; Evnono Ltd.'),
+(1, 'AuthorizeErrorPage', '<%Release%>', 'en', 'Release');
+
+-- CRecordInfoPage's captions, in the section the site loads its labels from (CZalraDorCommon.MultiLanguageKeyword).
+INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureCode`, `LabelText`) VALUES
+(1, 'Common', 'Record No', 'en', 'Record No'),
+(1, 'Common', 'Added', 'en', 'Added'),
+(1, 'Common', 'Last Changed', 'en', 'Last Changed'),
+(1, 'Common', 'Record not found !', 'en', 'Record not found !');
+
 -- Help desk tables CZalraDorCommon (024) reads and writes: tickets and their numbers, registered users, settings.
 CREATE TABLE IF NOT EXISTS `Tickets` (
   `TicketIntId` INT NOT NULL AUTO_INCREMENT,

@@ -36,13 +36,13 @@ namespace Framework.Project.Web.Mvc
             if (_partObjectInfo is CPartTableInfo && (_partObjectInfo as CPartTableInfo).IsMainTable) _partObjectInfo = (_partObjectInfo as CPartTableInfo).PartInfo;
             CPartInfo Info = _partObjectInfo as CPartInfo;
             CServerPartRecordList RecordList = null;
+            // The list object ID arrives Base64-encoded in the query string (for a new record too:
+            // GetShowFormScript adds it in every mode) and is decoded into the page's objectID, under
+            // which CachingObjects keeps the part and the page methods find it.
+            objectID = Application.GetParameter<String>(ObjectIDParameterName);
+            objectID = Helper.FromBase64String(objectID);
             if (!_newRecord) 
             {
-                string objectID;
-                // The list object ID arrives Base64-encoded in the query string and is decoded
-                // before it is looked up in the cache.
-                objectID = Application.GetParameter<String>(ObjectIDParameterName);
-                objectID = Helper.FromBase64String(objectID);
                 CRecordListCacheObject recordListCacheObject = Application.GetRecordListCacheObject(objectID);
                 if (recordListCacheObject == null)
                 {

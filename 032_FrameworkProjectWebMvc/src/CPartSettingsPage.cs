@@ -52,6 +52,9 @@ namespace Framework.Project.Web.Mvc
         {
             if (_partObjectInfo is CPartTableInfo && (_partObjectInfo as CPartTableInfo).IsMainTable) _partObjectInfo = (_partObjectInfo as CPartTableInfo).PartInfo;
             CPartInfo partInfo = _partObjectInfo as CPartInfo;
+            // CachingObjects keeps the part under the page's objectID and the page methods find it by
+            // that; a settings page is opened from no list, so its own URL (Base64) names it.
+            objectID = Helper.ToBase64String(urlWithVirtualPathWithParameters);
             CServerPartRecordList part = CServerPartRecordList.Create(Application.ProjectAdapter, partInfo, null);
             CProjectHelper.CreateRequiredFilterItemsAndDefaultValues(Application.ProjectAdapter, partInfo.ProjectInfo, partInfo.MainTableInfo, partInfo.MainTableInfo.Fields, part.InitialFilter, part.DefaultValues);
             part.LoadRecords();

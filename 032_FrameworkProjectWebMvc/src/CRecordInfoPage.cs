@@ -40,6 +40,9 @@ namespace Framework.Project.Web.Mvc {
 			string objectId = (Application.GetParameter<string>(ObjectIDParameterName) ?? "").Replace(" ", "+");
 			int partTableNo = Application.GetParameter<int>("PartTableNo");
 			object keyValue = Application.GetParameter<object>(KeyValueParameterName);
+			// The captions come from the language labels (GetLabelFromMemory), which GetHtmlString loads
+			// for the other pages; this page writes its own HTML.
+			GetAllLabelFromDB();
 
 			DataRowView row = keyValue == null ? null : FindRow(GetDataObject(objectId, partTableNo), keyValue);
 

@@ -451,6 +451,9 @@ namespace Framework.Project.Web.Mvc
 
         protected virtual void BuildDataObject()
         {
+            // The list is cached, and its page methods and grid callbacks find it, under its own URL
+            // (Base64), as the callbacks post it.
+            objectID = Helper.ToBase64String(urlWithVirtualPathWithParameters);
             if (IsGetCacheObject())
             {
                 CacheObject = Application.GetCache<CRecordListCacheObject>(objectID);

@@ -845,7 +845,12 @@ namespace DevExpress.Web.ASPxGridView
 		/// <summary>The data rows the column filters leave, in the order of the sorted columns (else in data source order).</summary>
 		protected List<object> DataRows
 		{
-			get { return FRows ?? (FRows = ArrangeRows(GridDataHelper.Rows(DataSource, DataMember).Cast<object>())); }
+			get
+			{
+				// The data source is live: rows it dropped since (a reloaded table) make the list be read again.
+				if (FRows != null && FRows.Any(r => r is DataRowView && ((DataRowView)r).Row.RowState == DataRowState.Detached)) FRows = null;
+				return FRows ?? (FRows = ArrangeRows(GridDataHelper.Rows(DataSource, DataMember).Cast<object>()));
+			}
 		}
 
 		List<object> ArrangeRows(IEnumerable<object> rows)
@@ -1194,16 +1199,40 @@ namespace DevExpress.Web.ASPxGridView
 				TableHeaderRow header = new TableHeaderRow();
 				header.TableSection = TableRowSection.TableHeader;
 				header.MergeStyle(FStyles.Header);
+				string name = RenderUtils.GetScriptString(GetClientObjectName());
 				foreach (GridViewColumn column in columns)
 				{
 					TableHeaderCell cell = new TableHeaderCell();
 					cell.Text = HttpUtility.HtmlEncode(column.ToString() ?? "");
+					GridViewDataColumn sortColumn = column as GridViewDataColumn;
+					if (sortColumn != null && FSettingsBehavior.AllowSort && sortColumn.Settings.AllowSort != DefaultBoolean.False)
+					{
+						// A click on the header sorts by the column (again: the other way round).
+						if (sortColumn.SortOrder != ColumnSortOrder.None) cell.Text += sortColumn.SortOrder == ColumnSortOrder.Ascending ? " &#9650;" : " &#9660;";
+						cell.Attributes["onclick"] = "var o = window[" + name + "]; if (o && o.SortBy) o.SortBy(" + RenderUtils.GetScriptString(sortColumn.FieldName) + ");";
+						cell.Style["cursor"] = "pointer";
+					}
 					if (!column.Width.IsEmpty) cell.Width = column.Width;
 					if (!string.IsNullOrEmpty(column.ToolTip)) cell.ToolTip = column.ToolTip;
 					cell.MergeStyle(column.HeaderStyle);
 					header.Cells.Add(cell);
 				}
 				table.Rows.Add(header);
+				if (FSettings.ShowFilterRow)
+				{
+					// The filter row: a text box a column whose text filters the rows when it changes.
+					TableRow filterRow = new TableRow();
+					foreach (GridViewColumn column in columns)
+					{
+						TableCell cell = new TableCell();
+						GridViewDataColumn filterColumn = column as GridViewDataColumn;
+						if (filterColumn != null && !string.IsNullOrEmpty(filterColumn.FieldName))
+							cell.Text = "<input type=\"text\" style=\"width:95%\" value=\"" + HttpUtility.HtmlAttributeEncode(GetAutoFilterText(filterColumn)) + "\" onchange=\"var o = window["
+								+ HttpUtility.HtmlAttributeEncode(name) + "]; if (o && o.AutoFilterByColumn) o.AutoFilterByColumn(" + HttpUtility.HtmlAttributeEncode(RenderUtils.GetScriptString(filterColumn.FieldName)) + ", this.value);\" />";
+						filterRow.Cells.Add(cell);
+					}
+					table.Rows.Add(filterRow);
+				}
 			}
 
 			int first = 0, last = DataRows.Count;

@@ -62,7 +62,7 @@ namespace ZalraDor.Site.Tests
 		{
 			DeleteUser(UserNo);
 			string Users = DbName("ChangeableDatas");
-			Scalar("INSERT INTO `" + Users + "`.`Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `SeqNo`) VALUES (303, @p0, @p1, @p1, 'Test', '', @p2, @p2, 1, 1, @p0)",
+			Scalar("INSERT INTO `" + Users + "`.`Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `UnrepeatedPasswordCount`, `SeqNo`) VALUES (303, @p0, @p1, @p1, 'Test', '', @p2, @p2, 1, 1, 1, @p0)",
 				UserNo, UserName, Hash(Password));
 			Scalar("INSERT INTO `" + Users + "`.`UserGroupUsers` (`ProjectNo`, `UserNo`, `GroupNo`, `Preferred`, `SeqNo`) VALUES (303, @p0, 1, 1, @p0)", UserNo);
 			Scalar("INSERT INTO `" + DbName("ZalraDor") + "`.`UsersAdminRole` (`ProjectNo`, `UserNo`, `AccessAdminPanel`) VALUES (303, @p0, 1)", UserNo);

@@ -33,6 +33,8 @@ namespace ZalraDor.Site.Tests
 			{
 				FBaseUrl = BaseUrl;
 				FClient = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+				// As a browser does (the page reads the user agent, CHttpApplication.IsBrowserIE).
+				FClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0 (X11; Linux x86_64) ZalraDor.Site.Tests");
 				Get("/login/");
 				Assert.Contains("document.location", Call("/login/", "Authenticate", "admin", "admin", "false"));
 			}
@@ -115,10 +117,24 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
+		/// <summary>
+		/// The ObjectID parameter as the list page's GetShowFormScript adds it in every mode: Base64 of the list's object
+		/// ID, itself Base64 of the list URL. No list is in the cache here, so the page loads the part's records itself.
+		/// </summary>
+		private static string ListObjectID(string PartNo)
+		{
+			string ListID = Convert.ToBase64String(Encoding.UTF8.GetBytes("/admin/Part/List/303/" + PartNo + "/"));
+			return "?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(ListID)));
+		}
+
+		private static string NewPath(string PartNo)
+		{
+			return "/Part/New/303/" + PartNo + "/" + ListObjectID(PartNo);
+		}
+
 		private static string EditPath(string PartNo, string Key)
 		{
-			// The list's object ID (Base64) is not in the cache here, so the page loads the part's records itself.
-			return "/Part/Edit/303/" + PartNo + "/" + Key + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K3")));
+			return "/Part/Edit/303/" + PartNo + "/" + Key + "/1/" + ListObjectID(PartNo);
 		}
 
 		private static bool Saved(string Answer)
@@ -132,7 +148,7 @@ namespace ZalraDor.Site.Tests
 			string Name = "K3 Dep " + Guid.NewGuid().ToString("N").Substring(0, 8);
 			using (CSession Session = new CSession(FSite.BaseUrl))
 			{
-				CPartForm New = new CPartForm(Session, "/Part/New/303/20/");
+				CPartForm New = new CPartForm(Session, NewPath("20"));
 				Assert.Contains("cntrlDepartmentName", New.Html);
 				New.Set(2, Name);
 				string Answer = New.Save();
@@ -146,7 +162,7 @@ namespace ZalraDor.Site.Tests
 				Assert.True(Saved(Answer), Answer);
 				Assert.Equal(Name + " changed", Sql("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = " + ID));
 
-				CPartForm Copy = new CPartForm(Session, "/Part/Copy/303/20/" + ID + "/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K3"))));
+				CPartForm Copy = new CPartForm(Session, "/Part/Copy/303/20/" + ID + "/" + ListObjectID("20"));
 				Copy.Set(2, Name + " copy");
 				Answer = Copy.Save();
 				Assert.True(Saved(Answer), Answer);
@@ -154,8 +170,9 @@ namespace ZalraDor.Site.Tests
 				Assert.NotEqual("", CopyID);
 				Assert.NotEqual(ID, CopyID);
 
-				// CDepartmentPart.DeleteRecord: the record goes from the database.
-				Edit.Delete();
+				// CDepartmentPart.DeleteRecord: the record goes from the database. (The pages opened from one list share
+				// its object ID, so the copy page has taken the edit page's place: the record is opened again.)
+				new CPartForm(Session, EditPath("20", ID)).Delete();
 				Assert.Equal("", Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = " + ID));
 				new CPartForm(Session, EditPath("20", CopyID)).Delete();
 				Assert.Equal("0", Sql("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE '" + Name + "%'"));
@@ -167,7 +184,7 @@ namespace ZalraDor.Site.Tests
 		{
 			using (CSession Session = new CSession(FSite.BaseUrl))
 			{
-				CPartForm New = new CPartForm(Session, "/Part/New/303/20/");
+				CPartForm New = new CPartForm(Session, NewPath("20"));
 				string Answer = New.Save();
 				Assert.False(Saved(Answer), Answer);
 				Assert.Contains("DepartmentName", Answer);
@@ -184,7 +201,7 @@ namespace ZalraDor.Site.Tests
 			{
 				using (CSession Session = new CSession(FSite.BaseUrl))
 				{
-					CPartForm New = new CPartForm(Session, "/Part/New/303/10/");
+					CPartForm New = new CPartForm(Session, NewPath("10"));
 					Assert.Contains("cntrlPassword", New.Html);
 					New.Set(1, "303");
 					New.Set(2, UserNo);
@@ -213,7 +230,7 @@ namespace ZalraDor.Site.Tests
 			using (CSession Session = new CSession(FSite.BaseUrl))
 			{
 				string AdminNo = Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'");
-				string Answer = new CPartForm(Session, EditPath("10", "303;" + AdminNo)).Delete();
+				string Answer = new CPartForm(Session, EditPath("10", AdminNo)).Delete();
 				Assert.Contains("You can not delete your own user account.", Answer);
 				Assert.Equal(AdminNo, Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'"));
 			}

@@ -24,7 +24,10 @@ namespace ZalraDor.Site.Tests
 
 		private HttpClient NewClient()
 		{
-			return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(60) };
+			HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(60) };
+			// The pages read the browser from the User-Agent (CHttpApplication.IsBrowserIE), as a browser sends it.
+			Client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
+			return Client;
 		}
 
 		private static string Text(HttpResponseMessage Response)
@@ -124,7 +127,7 @@ namespace ZalraDor.Site.Tests
 		}
 
 		[Fact]
-		public void PartTheUserHasNoRightToGivesTheAuthorizeErrorPage()
+		public void PartTheUserHasNoRightToGivesTheAuthorizeErrorPageAndAnUnknownPartTheNotFoundPage()
 		{
 			using (HttpClient Client = NewClient())
 			{
@@ -138,6 +141,11 @@ namespace ZalraDor.Site.Tests
 
 				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/Part/List/303/30/1/").Result;
 				Assert.Contains("You Are Not Authorized to View This Page !", Text(Response));
+
+				// A part that the project does not have (CRecordListPage.ParseUrl) gives the page-not-found page.
+				Response = Client.GetAsync(FSite.BaseUrl + "/admin/Part/List/303/999/1/").Result;
+				Assert.Equal(HttpStatusCode.NotFound, Response.StatusCode);
+				Assert.Contains("<title>Page Not Found !</title>", Text(Response));
 			}
 		}
 	}

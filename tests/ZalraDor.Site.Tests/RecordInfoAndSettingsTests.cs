@@ -1,0 +1,147 @@
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace ZalraDor.Site.Tests
+{
+	/// <summary>
+	/// The record-info form (/Part/RecordInfo/: CRecordInfoPage) as the part page's ShowRecordInfoPage opens it, and the
+	/// part settings page (/Part/Settings/: CPartSettingsPage) on the department part (303/20), signed in as admin.
+	/// Records made here are named "K4 ..." and removed again.
+	/// </summary>
+	public class RecordInfoAndSettingsTests : IClassFixture<CSiteFixture>
+	{
+		private readonly CSiteFixture FSite;
+		private readonly HttpClient FClient;
+
+		public RecordInfoAndSettingsTests(CSiteFixture Site)
+		{
+			FSite = Site;
+			FClient = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+			// As a browser sends it: the part page reads the user agent (CHttpApplication.IsBrowserIE).
+			FClient.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
+			Get("/login/", HttpStatusCode.OK);
+			Assert.Contains("document.location", Call("/login/", "Authenticate", "admin", "admin", "false"));
+		}
+
+		private string Get(string Path, HttpStatusCode Expected)
+		{
+			HttpResponseMessage Response = FClient.GetAsync(FSite.BaseUrl + Path).Result;
+			string Text = Response.Content.ReadAsStringAsync().Result;
+			Assert.True(Response.StatusCode == Expected, Path + ": " + (int)Response.StatusCode + " " + Text);
+			return Text;
+		}
+
+		/// <summary>A page method as TordazaAjaxLibrary.js posts it to the page's own URL.</summary>
+		private string Call(string Path, string Method, params string[] Parameters)
+		{
+			StringBuilder Body = new StringBuilder("frm=tordaza&mn=" + Method + "&pc=" + Parameters.Length);
+			for (int i = 0; i < Parameters.Length; i++)
+				Body.Append("&param" + (i + 1) + "=" + Uri.EscapeDataString(Parameters[i]));
+			HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + Path);
+			Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
+			Request.Content = new StringContent(Body.ToString(), Encoding.UTF8, "application/x-www-form-urlencoded");
+			HttpResponseMessage Response = FClient.SendAsync(Request).Result;
+			string Text = Response.Content.ReadAsStringAsync().Result;
+			Assert.True(Response.StatusCode == HttpStatusCode.OK, Method + ": " + (int)Response.StatusCode + " " + Text);
+			return Text;
+		}
+
+		private static string ObjectIDOf(string Html)
+		{
+			Match ObjectID = Regex.Match(Html, "PageMethods\\.objectID = '([^']*)'");
+			Assert.True(ObjectID.Success, "no PageMethods.objectID in the page");
+			return ObjectID.Groups[1].Value;
+		}
+
+		private static string Sql(string Database, string Query)
+		{
+			ProcessStartInfo Info = new ProcessStartInfo("mariadb", string.Format("-h {0} -P {1} -u {2} -p{3} -N -B {4} -e \"{5}\"",
+				Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1", Environment.GetEnvironmentVariable("DB_PORT") ?? "3406",
+				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza",
+				Database, Query)) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process SqlProcess = Process.Start(Info))
+			{
+				string Output = SqlProcess.StandardOutput.ReadToEnd();
+				SqlProcess.WaitForExit(30000);
+				return Output.Trim();
+			}
+		}
+
+		[Fact]
+		public void RecordInfoOpensForTheRecordOfThePartPage()
+		{
+			string Name = "K4 Dep " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string ID = null;
+			try
+			{
+				Sql("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES ('" + Name + "')");
+				ID = Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
+				string Path = "/Part/Edit/303/20/" + ID + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K4")));
+				string ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
+
+				// CPartPage.ShowRecordInfoPage answers the script that opens the form in a modal window.
+				string Script = Call(Path, "ShowRecordInfoPage", ObjectID, "1", ID);
+				Match Url = Regex.Match(Script, "PageMethods\\.openModalWindow\\('([^']*)'");
+				Assert.True(Url.Success, Script);
+				Assert.Contains("/Part/RecordInfo/", Url.Groups[1].Value);
+
+				// Departments has no RowID/RowAdd.../RowEdit... fields: the form shows the record's key as its no.
+				string Info = Get(Url.Groups[1].Value, HttpStatusCode.OK);
+				Assert.Contains("Record No", Info);
+				Assert.Contains(">" + ID + "<", Info);
+				Assert.DoesNotContain("Record not found", Info);
+			}
+			finally
+			{
+				Sql("ZalraDor", "DELETE FROM Departments WHERE DepartmentName LIKE 'K4 %'");
+			}
+		}
+
+		[Fact]
+		public void RecordInfoOfAnUnknownObjectSaysRecordNotFound()
+		{
+			Assert.Contains("Record not found", Get("/Part/RecordInfo/?ObjectID=none&PartTableNo=1&KeyValue=1", HttpStatusCode.OK));
+			Assert.Contains("Record not found", Get("/Part/RecordInfo/", HttpStatusCode.OK));
+		}
+
+		/// <summary>
+		/// The settings page edits the part's first record in its form: a value saved there is in the database and the
+		/// next visit opens the record with it.
+		/// </summary>
+		[Fact]
+		public void SettingsPageSavesThePartsRecordAndShowsItOnTheNextVisit()
+		{
+			const string Path = "/Part/Settings/303/20/";
+			const string DisplayType = "1;0;1;0;3";
+			string ID = Sql("ZalraDor", "SELECT MIN(DepartmentID) FROM Departments");
+			string Before = Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID);
+			string Value = Before == "3" ? "2" : "3";
+			try
+			{
+				string ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
+				Call(Path, "SetFieldValue", ObjectID, DisplayType, Value, "");
+				string Answer = Call(Path, "SaveRecord", ObjectID);
+				Assert.True(Answer.Contains("window.RecordChecked = true"), Answer);
+				Assert.Equal(Value, Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID));
+
+				ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
+				Assert.Contains(Value, Call(Path, "GetFieldValue", ObjectID, DisplayType));
+			}
+			finally
+			{
+				Sql("ZalraDor", "UPDATE Departments SET DisplayType = " + Before + " WHERE DepartmentID = " + ID);
+			}
+		}
+
+		[Fact]
+		public void SettingsPageOfAnUnknownPartIsNotFound()
+		{
+			Assert.DoesNotContain("PageMethods.objectID", Get("/Part/Settings/303/999/", HttpStatusCode.NotFound));
+		}
+	}
+}
