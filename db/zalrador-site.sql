@@ -20,7 +20,7 @@ INSERT INTO `Libraries` (`ProjectNo`, `LibraryNo`, `LibraryName`, `FileName`, `C
 (303, 1, 'ZalraDor.Admin.Web.Library', 'ZalraDor.Admin.Web.Library.dll', 'ZalraDor admin web library', 1);
 
 INSERT INTO `Tables` (`ProjectNo`, `TableNo`, `TableName`, `Caption`, `DatabaseNo`, `KeyFieldNo`, `Visual`, `Accessible`, `SeqNo`) VALUES
-(1, 1, 'Users', 'Users', 1, 2, 0, 1, 1),
+(1, 1, 'Users', 'Users', 1, 1, 0, 1, 1),
 (1, 2, 'UserGroups', 'UserGroups', 1, 1, 0, 1, 2),
 (1, 3, 'ActiveUsers', 'ActiveUsers', 1, 1, 0, 1, 3),
 (1, 4, 'ActiveRecords', 'ActiveRecords', 1, 1, 0, 1, 4),
@@ -603,6 +603,3 @@ UPDATE `PartFields` SET `EnableVisible` = 1 WHERE `ProjectNo` = 303 AND `PartNo`
 -- The two lists may be sorted and filtered (their grids' SettingsBehavior.AllowSort and filter row).
 UPDATE `Parts` SET `Grid_AllowSort` = 1, `Grid_AllowFilter` = 1, `Grid_ShowFilterPanel` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20);
 UPDATE `PartTables` SET `Grid_AllowSort` = 1, `Grid_AllowFilter` = 1, `Grid_ShowFilterPanel` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20) AND `PartTableNo` = 1;
--- The Users table's key field (UserNo, Tables.KeyFieldNo 2) must be the single field of a unique index (CTableInfo.KeyFieldInfo).
-INSERT INTO `Indexes` (`ProjectNo`, `TableNo`, `IndexNo`, `IndexName`, `Caption`, `IndexType`, `SeqNo`) VALUES (1, 1, 2, 'UX_Users_UserNo', 'UserNo', 1, 2);
-INSERT INTO `IndexFields` (`ProjectNo`, `TableNo`, `IndexNo`, `FieldNo`, `SeqNo`) VALUES (1, 1, 2, 2, 1);
