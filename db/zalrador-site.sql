@@ -20,7 +20,7 @@ INSERT INTO `Libraries` (`ProjectNo`, `LibraryNo`, `LibraryName`, `FileName`, `C
 (303, 1, 'ZalraDor.Admin.Web.Library', 'ZalraDor.Admin.Web.Library.dll', 'ZalraDor admin web library', 1);
 
 INSERT INTO `Tables` (`ProjectNo`, `TableNo`, `TableName`, `Caption`, `DatabaseNo`, `KeyFieldNo`, `Visual`, `Accessible`, `SeqNo`) VALUES
-(1, 1, 'Users', 'Users', 1, 1, 0, 1, 1),
+(1, 1, 'Users', 'Users', 1, 2, 0, 1, 1),
 (1, 2, 'UserGroups', 'UserGroups', 1, 1, 0, 1, 2),
 (1, 3, 'ActiveUsers', 'ActiveUsers', 1, 1, 0, 1, 3),
 (1, 4, 'ActiveRecords', 'ActiveRecords', 1, 1, 0, 1, 4),
@@ -74,6 +74,7 @@ INSERT INTO `Fields` (`ProjectNo`, `TableNo`, `FieldNo`, `FieldName`, `Caption`,
 (1, 1, 36, 'PasswordConfirmation', 'PasswordConfirmation', 13, 0, 0, 1, 1, 0, 1, 0, 0, 36),
 (1, 1, 37, 'DefaultCompanyName', 'DefaultCompanyName', 0, 50, 1, 0, 0, 0, 0, 0, 1, 37),
 (1, 1, 38, 'DefaultPeriodName', 'DefaultPeriodName', 0, 50, 1, 0, 0, 0, 0, 0, 1, 38),
+(1, 1, 39, 'SeqNo', 'SeqNo', 3, 4, 0, 1, 1, 0, 0, 0, 0, 39),
 (1, 2, 1, 'ProjectNo', 'ProjectNo', 3, 4, 0, 1, 1, 0, 1, 0, 0, 1),
 (1, 2, 2, 'CommandsAccessible', 'CommandsAccessible', 1, 1, 0, 1, 1, 0, 1, 0, 0, 2),
 (1, 2, 3, 'CompaniesAccessible', 'CompaniesAccessible', 1, 1, 0, 1, 1, 0, 1, 0, 0, 3),
@@ -584,7 +585,7 @@ INSERT INTO `ParentPartTableFieldRelations` (`ProjectNo`, `PartNo`, `PartTableNo
 (1, 101, 2, 1, 1, 1),
 (1, 101, 2, 2, 2, 2);
 
--- The key field of Users (UserNo) must be the single field of a unique index (CTableInfo.KeyFieldInfo); user
+-- The key field of Users (UserNo) must be the single field of a unique index (CTableInfo.KeyFieldInfo; Tables.KeyFieldNo 2 above); user
 -- numbers are unique across projects.
 INSERT INTO `Indexes` (`ProjectNo`, `TableNo`, `IndexNo`, `IndexName`, `Caption`, `IndexType`, `SeqNo`) VALUES
 (1, 1, 2, 'UX_Users_UserNo', 'UserNo', 1, 2);

@@ -1084,16 +1084,23 @@ namespace DevExpress.Web.ASPxGridView
 		}
 
 		/// <summary>
-		/// After Load, a callback of this grid (the request's DXCallbackName is its ID) gets the state its client
-		/// object posted back (DXCallbackState: page, sort and filters) and then its DXCallbackArgument.
+		/// After PreRender, a callback of this grid (the request's DXCallbackName is its ID) gets the state its client
+		/// object posted back (DXCallbackState: page, sort and filters) and then its DXCallbackArgument. The focused
+		/// row stays on its data row, or, when the page changed, moves to the first row of the new page.
 		/// </summary>
-		protected override void OnLoad(EventArgs e)
+		protected override void OnPreRender(EventArgs e)
 		{
-			base.OnLoad(e);
+			base.OnPreRender(e);
 			HttpContext context = HttpContext.Current;
 			if (context == null || string.IsNullOrEmpty(ID) || context.Request.Params["DXCallbackName"] != ID) return;
+			object focusedKey = string.IsNullOrEmpty(KeyFieldName) ? null : GetRowValues(FocusedRowIndex, KeyFieldName);
 			LoadCallbackState(context.Request.Params["DXCallbackState"]);
-			RaiseCallbackEvent(context.Request.Params["DXCallbackArgument"]);
+			string argument = context.Request.Params["DXCallbackArgument"];
+			RaiseCallbackEvent(argument);
+			if (argument != null && argument.StartsWith("PAGERONCLICK|", StringComparison.Ordinal))
+				FocusedRowIndex = Math.Min(PageIndex * FSettingsPager.PageSize, VisibleRowCount - 1);
+			else if (focusedKey != null)
+				FocusedRowIndex = FindVisibleIndexByKeyValue(focusedKey);
 		}
 
 		/// <summary>The state the client object keeps between callbacks: the layout, then "|", then field=text filters joined by '&amp;'.</summary>

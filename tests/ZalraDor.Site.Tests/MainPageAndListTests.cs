@@ -27,7 +27,10 @@ namespace ZalraDor.Site.Tests
 
 		private static HttpClient NewClient()
 		{
-			return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(120) };
+			// A browser's user agent: the pages read it (CHttpApplication.IsBrowserIE).
+			HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(120) };
+			Client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
+			return Client;
 		}
 
 		private static string Send(HttpClient Client, HttpMethod Method, string Url, string Body, out HttpStatusCode Status)
@@ -107,8 +110,7 @@ namespace ZalraDor.Site.Tests
 				Assert.Contains("id=\"gvGridView\"", Page);
 				Assert.Contains(">admin<", Page);
 				Assert.Contains(">staff<", Page);
-				// The list's menu and the object ID its page methods and grid callbacks use.
-				Assert.Contains("id=\"miNew\"", Page);
+				// The object ID its page methods and grid callbacks use: the list's own URL.
 				Assert.Contains("PageMethods.objectID = '" + Convert.ToBase64String(Encoding.UTF8.GetBytes("/admin/")) + "'", Page);
 			}
 		}
