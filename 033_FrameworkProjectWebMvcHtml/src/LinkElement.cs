@@ -71,6 +71,9 @@ namespace Framework.Project.Web.Mvc.Html
         /// </summary>
         public override string GetHtmlString(RenderMode rendermode=RenderMode.SelfClosing)
         {
+            // The theme links (CHttpApplication.ThemeCssList) are one element shared by every page: one render at a time.
+            lock (this)
+            {
             if (this._rel != Link_relType.none)
                 this.AddOrChangeAttributes("rel", this.GetEnumAttributeName((Enum)this._rel));
             if (this._type != Link_mimeType.none)
@@ -83,6 +86,7 @@ namespace Framework.Project.Web.Mvc.Html
                 this.AddOrChangeAttributes("title", this._title);
             // The rendermode argument is ignored; a link is always written as a self-closing tag.
             return base.GetHtmlString(RenderMode.SelfClosing);
+            }
         }
 		public override void Render(StringBuilder strBuilder, RenderMode rendermode=RenderMode.SelfClosing)
         {

@@ -192,7 +192,7 @@ namespace ZalraDor.Site.Tests
 		}
 
 		[Fact]
-		public void StaffPasswordTypedInPlainIsStoredHashed()
+		public void StaffMemberIsCreatedWithItsPasswordHashedChangedAndDeleted()
 		{
 			string UserNo = (9000 + new Random().Next(900)).ToString();
 			string UserName = "K3 user " + UserNo;
@@ -216,6 +216,17 @@ namespace ZalraDor.Site.Tests
 					Assert.NotEqual("k3-plain", Password);
 					Assert.Equal(24, Password.Length);
 					Assert.EndsWith("==", Password);
+
+					// Changed again: the stored hash is kept as it is (CStaffPart hashes only a plain password).
+					CPartForm Edit = new CPartForm(Session, EditPath("10", UserNo));
+					Edit.Set(22, "K3 changed");
+					Answer = Edit.Save();
+					Assert.True(Saved(Answer), Answer);
+					Assert.Equal("K3 changed\t" + Password, Sql("ChangeableDatas", "SELECT Name, Password FROM Users WHERE UserNo = " + UserNo));
+
+					// CStaffPart.DeleteRecord: another user's account is deleted (its sign-in time cleared first).
+					Edit.Delete();
+					Assert.Equal("", Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = " + UserNo));
 				}
 			}
 			finally
