@@ -119,7 +119,7 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
-		[Fact(Skip = "The department form's layout (PartForms 303/20/1) has no Photo item yet, so the part page renders no image editor and no /Part/UploadImage/ address (its AllowedFileExtensions and MaxFileSize come encrypted from that editor).")]
+		[Fact(Skip = "The department form now renders the Photo image editor (<img id=\"cntrlPhoto\">), but its upload/clear popup menu, which carries UploadScript with the /Part/UploadImage/ address, is built in CImageEditor.OnLoad, and CPartPage.CreateEditors (032 CPartPage.6.cs) never runs the editor's Load (it calls only EditorLoadHandler/PreRender/CustomRender), so the page names no upload address.")]
 		public void UploadedImageIsServedBack()
 		{
 			using (HttpClient Client = SignedIn())

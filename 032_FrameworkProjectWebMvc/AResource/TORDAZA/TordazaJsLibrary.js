@@ -105,6 +105,19 @@ PageMethods.closeModalWindow = function (id) {
 	}
 };
 
+/* After an upload into an image field (CPartPage.CreateEditors): shows the field's stored image, through the part image
+   handler, in the image editor marked with valueField (attribute "efi") on the window named by parentWindowPrefix. */
+PageMethods.SetImageEditorValue = function (objectID, partTableNo, fieldNo, keyValue, valueField, parentWindowPrefix, prefix) {
+	var w = parentWindowPrefix ? eval(parentWindowPrefix.replace(/\.$/, '')) : window;
+	var element = w.PageMethods.getElementByAttribute('efi', valueField);
+	if (!element) return;
+	var url = '/Part/ImageHandler/?ObjectID=' + encodeURIComponent(objectID) + '&PartTableNo=' + partTableNo + '&FieldNo=' + fieldNo
+		+ '&KeyValue=' + encodeURIComponent(keyValue) + '&Id=' + new Date().getTime();
+	var editor = w[element.id];
+	if (element.tagName == 'IMG') element.src = url;
+	else if (editor && editor.SetValue) editor.SetValue(url);
+};
+
 PageMethods.onbeforeunload = function (e) { };
 PageMethods.onunload = function (e) { };
 
