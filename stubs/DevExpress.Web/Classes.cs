@@ -350,6 +350,23 @@ namespace DevExpress.Web.ASPxClasses
 			AddCustomAttributes(writer);
 		}
 
+		/// <summary>Set once the control's Load has run (by a page, an MVC extension or Render below).</summary>
+		bool FLoaded;
+		protected override void OnLoad(EventArgs e) { FLoaded = true; base.OnLoad(e); }
+
+		/// <summary>Outside a page a child without ID has no naming container to name it: it is named after its parent.</summary>
+		public override string ClientID
+		{
+			get { string id = base.ClientID; return string.IsNullOrEmpty(id) && ID == null && Parent != null && !string.IsNullOrEmpty(Parent.ClientID) ? Parent.ClientID + "_ctl" + Parent.Controls.IndexOf(this) : id; }
+		}
+
+		public override void RenderControl(HtmlTextWriter writer)
+		{
+			// A control rendered by hand outside a page runs its Init, Load and PreRender first, once, as a page would.
+			if (Page == null && !FLoaded) { OnInit(EventArgs.Empty); OnLoad(EventArgs.Empty); OnPreRender(EventArgs.Empty); }
+			base.RenderControl(writer);
+		}
+
 		protected override void Render(HtmlTextWriter writer)
 		{
 			EnsureChildControls();

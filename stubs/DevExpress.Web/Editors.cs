@@ -837,6 +837,8 @@ namespace DevExpress.Web.ASPxEditors
 			RenderBeginTag(writer);
 			RenderEndTag(writer);
 			RenderClientScript(writer);
+			// An img holds no children: the ones added to it (a popup menu) follow it.
+			RenderChildren(writer);
 		}
 	}
 

@@ -119,28 +119,58 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
-		[Fact(Skip = "The department form now renders the Photo image editor (<img id=\"cntrlPhoto\">), but its upload/clear popup menu, which carries UploadScript with the /Part/UploadImage/ address, is built in CImageEditor.OnLoad, and CPartPage.CreateEditors (032 CPartPage.6.cs) never runs the editor's Load (it calls only EditorLoadHandler/PreRender/CustomRender), so the page names no upload address.")]
+		[Fact]
 		public void UploadedImageIsServedBack()
 		{
-			using (HttpClient Client = SignedIn())
+			SetPhoto(2, null);
+			try
 			{
-				string ListObjectID = Convert.ToBase64String(Encoding.UTF8.GetBytes("none"));
-				string Html = Client.GetAsync(FSite.BaseUrl + "/Part/Edit/303/20/2/1/?ObjectID=" + Uri.EscapeDataString(ListObjectID)).Result.Content.ReadAsStringAsync().Result;
-				int Start = Html.IndexOf("/Part/UploadImage/");
-				Assert.True(Start >= 0, "the part page shows no image editor");
-				string UploadUrl = Html.Substring(Start, Html.IndexOfAny(new[] { '\'', '"' }, Start) - Start);
+				using (HttpClient Client = SignedIn())
+				{
+					string PartUrl = FSite.BaseUrl + "/Part/Edit/303/20/2/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("none")));
+					string Html = Client.GetAsync(PartUrl).Result.Content.ReadAsStringAsync().Result;
+					string ObjectID = Between(Html, "PageMethods.objectID = '", "'");
+					string UploadUrl = "/Part/UploadImage/" + Between(Html, "/Part/UploadImage/", "'").Replace("&amp;", "&");
 
-				// The upload page takes the file posted under its upload control's name into the field.
-				MultipartFormDataContent Form = new MultipartFormDataContent();
-				ByteArrayContent File = new ByteArrayContent(Png);
-				File.Headers.ContentType = new MediaTypeHeaderValue("image/png");
-				Form.Add(File, "ucFile", "photo.png");
-				Assert.Equal(HttpStatusCode.OK, Client.PostAsync(FSite.BaseUrl + UploadUrl, Form).Result.StatusCode);
+					// The upload page takes the file posted under its upload control's (type="file" input's) name.
+					string UploadPage = Client.GetAsync(FSite.BaseUrl + UploadUrl).Result.Content.ReadAsStringAsync().Result;
+					string FileName = Between(UploadPage.Substring(UploadPage.IndexOf("type=\"file\"") - 200), "name=\"", "\"");
+					MultipartFormDataContent Form = new MultipartFormDataContent();
+					ByteArrayContent File = new ByteArrayContent(Png);
+					File.Headers.ContentType = new MediaTypeHeaderValue("image/png");
+					Form.Add(File, FileName, "photo.png");
+					Assert.Equal(HttpStatusCode.OK, Client.PostAsync(FSite.BaseUrl + UploadUrl, Form).Result.StatusCode);
 
-				HttpResponseMessage Image = Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/?ObjectID=none&PartTableNo=1&FieldNo=4&KeyValue=2&Id=" + Guid.NewGuid()).Result;
-				Assert.Equal("image/png", Image.Content.Headers.ContentType.MediaType);
-				Assert.Equal(Png, Image.Content.ReadAsByteArrayAsync().Result);
+					// The upload changes the cached row; SaveRecord stores it.
+					HttpRequestMessage Save = new HttpRequestMessage(HttpMethod.Post, PartUrl)
+					{
+						Content = new FormUrlEncodedContent(new[]
+						{
+							new KeyValuePair<string, string>("frm", "tordaza"), new KeyValuePair<string, string>("mn", "SaveRecord"),
+							new KeyValuePair<string, string>("pc", "1"), new KeyValuePair<string, string>("param1", ObjectID)
+						})
+					};
+					Save.Headers.Add("X-Requested-With", "XMLHttpRequest");
+					Assert.Equal(HttpStatusCode.OK, Client.SendAsync(Save).Result.StatusCode);
+
+					ObjectID = OpenDepartment(Client, 2);
+					HttpResponseMessage Image = Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/" + Query(ObjectID, 2) + "&Id=" + Guid.NewGuid()).Result;
+					Assert.Equal("image/png", Image.Content.Headers.ContentType.MediaType);
+					Assert.Equal(Png, Image.Content.ReadAsByteArrayAsync().Result);
+				}
 			}
+			finally
+			{
+				SetPhoto(2, null);
+			}
+		}
+
+		private static string Between(string Text, string Before, string After)
+		{
+			int Start = Text.IndexOf(Before);
+			Assert.True(Start >= 0, "not found: " + Before);
+			Start += Before.Length;
+			return Text.Substring(Start, Text.IndexOf(After, Start) - Start);
 		}
 
 		[Fact]
