@@ -137,6 +137,8 @@ namespace Framework.Project.Web.Mvc
 
         protected virtual void ContentInitialize(object sender, EventArgs e, BaseElementWithAttribute baseElement)
         {
+            // The page is opened as a modal window named by its own URL (Base64, CDataPage.OpenModalWindow); Cancel closes that.
+            objectID = Helper.ToBase64String(urlWithVirtualPathWithParameters);
             // Settings assigned before initialization win over request parameters. The request
             // parameters are decrypted first, and application-wide defaults are used only when
             // both are empty.
