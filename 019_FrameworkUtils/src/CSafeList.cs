@@ -6,11 +6,13 @@ namespace Framework.Utils
 {
     /// <summary>
     /// A thread-safe list: every member runs under a lock on SyncRoot (the lock is reentrant, so a
-    /// member may call others); enumeration walks a copy taken under the lock.
+    /// member may call others); enumeration walks a copy taken under the lock. All safe lists share
+    /// one SyncRoot: a list's loader (CAutoLoadList) runs under it and fills or clears other lists,
+    /// and a lock of each list's own would let two such loaders wait on each other.
     /// </summary>
     public class CSafeList<T> : CList<T>
     {
-        private readonly object FSyncRoot = new object();
+        private static readonly object FSyncRoot = CSafeListSyncRoot.Value;
 
         public CSafeList()
             : base()
@@ -303,5 +305,11 @@ namespace Framework.Utils
         {
             lock (FSyncRoot) base.OnClear();
         }
+    }
+
+    /// <summary>The one lock of every CSafeList, whatever its item type.</summary>
+    internal static class CSafeListSyncRoot
+    {
+        internal static readonly object Value = new object();
     }
 }
