@@ -576,9 +576,9 @@ UPDATE `Fields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND
 UPDATE `PartFields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND ((`PartNo` = 20 AND `FieldName` = 'DepartmentName') OR (`PartNo` = 10 AND `FieldName` = 'UserName'));
 
 -- The password history of a user (CNativeProjectAdapter.ChangePassword reads part "Users" table "UserPasswords"):
--- a detail part table of the Users part, joined on ProjectNo and UserNo, PasswordNo numbered by the part.
-INSERT INTO `PartTables` (`ProjectNo`, `PartNo`, `PartTableNo`, `PartTableName`, `Caption`, `TableProjectNo`, `TableNo`, `ParentPartTableNo`, `CreateGrid`, `Copyable`, `SeqNo`) VALUES
-(1, 101, 2, 'UserPasswords', 'UserPasswords', 1, 7, 1, 1, 1, 2);
+-- a detail part table of the Users part, joined on ProjectNo and UserNo, PasswordNo numbered by the part; a user may have none yet.
+INSERT INTO `PartTables` (`ProjectNo`, `PartNo`, `PartTableNo`, `PartTableName`, `Caption`, `TableProjectNo`, `TableNo`, `ParentPartTableNo`, `CreateGrid`, `Copyable`, `AllowEmptyRecord`, `SeqNo`) VALUES
+(1, 101, 2, 'UserPasswords', 'UserPasswords', 1, 7, 1, 1, 1, 1, 2);
 
 INSERT INTO `PartFields` (`ProjectNo`, `PartNo`, `PartTableNo`, `FieldNo`, `RealFieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Visible`, `VirtualAutoIncrement`, `SeqNo`) VALUES
 (1, 101, 2, 1, 1, 'ProjectNo', 'ProjectNo', 3, 4, 1, 0, 1),
