@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -103,20 +102,6 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
-		private static string Sql(string Database, string Query)
-		{
-			ProcessStartInfo Info = new ProcessStartInfo("mariadb", string.Format("-h {0} -P {1} -u {2} -p{3} -N -B {4} -e \"{5}\"",
-				Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1", Environment.GetEnvironmentVariable("DB_PORT") ?? "3406",
-				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza",
-				Database, Query)) { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process SqlProcess = Process.Start(Info))
-			{
-				string Output = SqlProcess.StandardOutput.ReadToEnd();
-				SqlProcess.WaitForExit(30000);
-				return Output.Trim();
-			}
-		}
-
 		/// <summary>
 		/// The ObjectID parameter as the list page's GetShowFormScript adds it in every mode: Base64 of the list's object
 		/// ID, itself Base64 of the list URL. No list is in the cache here, so the page loads the part's records itself.
@@ -153,29 +138,29 @@ namespace ZalraDor.Site.Tests
 				New.Set(2, Name);
 				string Answer = New.Save();
 				Assert.True(Saved(Answer), Answer);
-				string ID = Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
+				string ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
 				Assert.NotEqual("", ID);
 
 				CPartForm Edit = new CPartForm(Session, EditPath("20", ID));
 				Edit.Set(2, Name + " changed");
 				Answer = Edit.Save();
 				Assert.True(Saved(Answer), Answer);
-				Assert.Equal(Name + " changed", Sql("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = " + ID));
+				Assert.Equal(Name + " changed", CSiteFixture.Sql("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = " + ID));
 
 				CPartForm Copy = new CPartForm(Session, "/Part/Copy/303/20/" + ID + "/" + ListObjectID("20"));
 				Copy.Set(2, Name + " copy");
 				Answer = Copy.Save();
 				Assert.True(Saved(Answer), Answer);
-				string CopyID = Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + " copy'");
+				string CopyID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + " copy'");
 				Assert.NotEqual("", CopyID);
 				Assert.NotEqual(ID, CopyID);
 
 				// CDepartmentPart.DeleteRecord: the record goes from the database. (The pages opened from one list share
 				// its object ID, so the copy page has taken the edit page's place: the record is opened again.)
 				new CPartForm(Session, EditPath("20", ID)).Delete();
-				Assert.Equal("", Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = " + ID));
+				Assert.Equal("", CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = " + ID));
 				new CPartForm(Session, EditPath("20", CopyID)).Delete();
-				Assert.Equal("0", Sql("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE '" + Name + "%'"));
+				Assert.Equal("0", CSiteFixture.Sql("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE '" + Name + "%'"));
 			}
 		}
 
@@ -196,7 +181,7 @@ namespace ZalraDor.Site.Tests
 		{
 			string UserNo = (9000 + new Random().Next(900)).ToString();
 			string UserName = "K3 user " + UserNo;
-			Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
+			CSiteFixture.Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
 			try
 			{
 				using (CSession Session = new CSession(FSite.BaseUrl))
@@ -212,7 +197,7 @@ namespace ZalraDor.Site.Tests
 					New.Set(31, "Staff");
 					string Answer = New.Save();
 					Assert.True(Saved(Answer), Answer);
-					string Password = Sql("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = '" + UserName + "'");
+					string Password = CSiteFixture.Sql("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = '" + UserName + "'");
 					Assert.NotEqual("k3-plain", Password);
 					Assert.Equal(24, Password.Length);
 					Assert.EndsWith("==", Password);
@@ -222,16 +207,16 @@ namespace ZalraDor.Site.Tests
 					Edit.Set(22, "K3 changed");
 					Answer = Edit.Save();
 					Assert.True(Saved(Answer), Answer);
-					Assert.Equal("K3 changed\t" + Password, Sql("ChangeableDatas", "SELECT Name, Password FROM Users WHERE UserNo = " + UserNo));
+					Assert.Equal("K3 changed\t" + Password, CSiteFixture.Sql("ChangeableDatas", "SELECT Name, Password FROM Users WHERE UserNo = " + UserNo));
 
 					// CStaffPart.DeleteRecord: another user's account is deleted (its sign-in time cleared first).
 					Edit.Delete();
-					Assert.Equal("", Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = " + UserNo));
+					Assert.Equal("", CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = " + UserNo));
 				}
 			}
 			finally
 			{
-				Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
+				CSiteFixture.Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
 			}
 		}
 
@@ -240,10 +225,10 @@ namespace ZalraDor.Site.Tests
 		{
 			using (CSession Session = new CSession(FSite.BaseUrl))
 			{
-				string AdminNo = Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'");
+				string AdminNo = CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'");
 				string Answer = new CPartForm(Session, EditPath("10", AdminNo)).Delete();
 				Assert.Contains("You can not delete your own user account.", Answer);
-				Assert.Equal(AdminNo, Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'"));
+				Assert.Equal(AdminNo, CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'"));
 			}
 		}
 	}

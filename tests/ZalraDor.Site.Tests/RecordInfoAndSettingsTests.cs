@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -58,20 +57,6 @@ namespace ZalraDor.Site.Tests
 			return ObjectID.Groups[1].Value;
 		}
 
-		private static string Sql(string Database, string Query)
-		{
-			ProcessStartInfo Info = new ProcessStartInfo("mariadb", string.Format("-h {0} -P {1} -u {2} -p{3} -N -B {4} -e \"{5}\"",
-				Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1", Environment.GetEnvironmentVariable("DB_PORT") ?? "3406",
-				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza",
-				Database, Query)) { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process SqlProcess = Process.Start(Info))
-			{
-				string Output = SqlProcess.StandardOutput.ReadToEnd();
-				SqlProcess.WaitForExit(30000);
-				return Output.Trim();
-			}
-		}
-
 		[Fact]
 		public void RecordInfoOpensForTheRecordOfThePartPage()
 		{
@@ -79,8 +64,8 @@ namespace ZalraDor.Site.Tests
 			string ID = null;
 			try
 			{
-				Sql("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES ('" + Name + "')");
-				ID = Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
+				CSiteFixture.Sql("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES ('" + Name + "')");
+				ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
 				string Path = "/Part/Edit/303/20/" + ID + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K4")));
 				string ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
 
@@ -98,7 +83,7 @@ namespace ZalraDor.Site.Tests
 			}
 			finally
 			{
-				Sql("ZalraDor", "DELETE FROM Departments WHERE DepartmentName LIKE 'K4 %'");
+				CSiteFixture.Sql("ZalraDor", "DELETE FROM Departments WHERE DepartmentName LIKE 'K4 %'");
 			}
 		}
 
@@ -118,8 +103,8 @@ namespace ZalraDor.Site.Tests
 		{
 			const string Path = "/Part/Settings/303/20/";
 			const string DisplayType = "1;0;1;0;3";
-			string ID = Sql("ZalraDor", "SELECT MIN(DepartmentID) FROM Departments");
-			string Before = Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID);
+			string ID = CSiteFixture.Sql("ZalraDor", "SELECT MIN(DepartmentID) FROM Departments");
+			string Before = CSiteFixture.Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID);
 			string Value = Before == "3" ? "2" : "3";
 			try
 			{
@@ -127,14 +112,14 @@ namespace ZalraDor.Site.Tests
 				Call(Path, "SetFieldValue", ObjectID, DisplayType, Value, "");
 				string Answer = Call(Path, "SaveRecord", ObjectID);
 				Assert.True(Answer.Contains("window.RecordChecked = true"), Answer);
-				Assert.Equal(Value, Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID));
+				Assert.Equal(Value, CSiteFixture.Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID));
 
 				ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
 				Assert.Contains(Value, Call(Path, "GetFieldValue", ObjectID, DisplayType));
 			}
 			finally
 			{
-				Sql("ZalraDor", "UPDATE Departments SET DisplayType = " + Before + " WHERE DepartmentID = " + ID);
+				CSiteFixture.Sql("ZalraDor", "UPDATE Departments SET DisplayType = " + Before + " WHERE DepartmentID = " + ID);
 			}
 		}
 

@@ -28,6 +28,21 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
+		/// <summary>Runs a query with the mariadb client on the site's database server (DB_HOST/DB_PORT/DB_USER/DB_PASSWORD) and gives its output.</summary>
+		public static string Sql(string Database, string Query)
+		{
+			ProcessStartInfo Info = new ProcessStartInfo("mariadb", string.Format("-h {0} -P {1} -u {2} -p{3} -N -B {4} -e \"{5}\"",
+				Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1", Environment.GetEnvironmentVariable("DB_PORT") ?? "3406",
+				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza",
+				Database, Query)) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process SqlProcess = Process.Start(Info))
+			{
+				string Output = SqlProcess.StandardOutput.ReadToEnd();
+				SqlProcess.WaitForExit(30000);
+				return Output.Trim();
+			}
+		}
+
 		public static bool Answers(string Url)
 		{
 			try
