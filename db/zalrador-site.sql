@@ -488,12 +488,17 @@ INSERT INTO `UnManagedViewFields` (`ProjectNo`, `ViewNo`, `FieldNo`, `FieldName`
 (303, 1, 4, 'DefaultCaption', 'DefaultCaption', 0, 250, 4),
 (303, 1, 5, 'Caption', 'Caption', 13, 0, 5);
 
-INSERT INTO `ArrivalTrees` (`ProjectNo`, `TreeNo`, `TreeName`, `Caption`, `SeqNo`) VALUES
-(303, 1, 'Menu', 'Menu', 1);
+-- The project's menu tree (MenuArrivalTreeNo, shown by MasterPage.cshtml), one record-list link (PartOpenType 0) a part;
+-- the master page leaves out the parts the user may not open (30 to group 1). Its TreeGroupName is the site's VirtualPath
+-- (CZalraDorAdmin.VirtualPath): the list pages take their window title from its items. The designer's Users part (1/101)
+-- stays out: its list shows no columns; part 10 lists the staff users.
+INSERT INTO `ArrivalTrees` (`ProjectNo`, `TreeNo`, `TreeName`, `TreeGroupName`, `Caption`, `SeqNo`) VALUES
+(303, 1, 'Menu', 'admin', 'Menu', 1);
 
 INSERT INTO `ArrivalTreeItems` (`ProjectNo`, `TreeNo`, `ItemNo`, `ItemName`, `Caption`, `ObjectType`, `ObjectProjectNo`, `ObjectNo`, `PartOpenType`, `RequiresAuthentication`, `SeqNo`) VALUES
 (303, 1, 1, 'Staff', 'Staff', 6, 303, 10, 0, 1, 1),
-(303, 1, 2, 'Departments', 'Departments', 6, 303, 20, 0, 1, 2);
+(303, 1, 2, 'Departments', 'Departments', 6, 303, 20, 0, 1, 2),
+(303, 1, 3, 'RegisteredUsers', 'Registered users', 6, 303, 30, 0, 1, 3);
 
 UPDATE Projects SET MenuArrivalTreeNo = 1, AllowedWrongPasswordEntryCount = 3 WHERE ProjectNo = 303;
 

@@ -57,7 +57,14 @@ INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureC
 (1, 'Common', 'Record No', 'en', 'Record No'),
 (1, 'Common', 'Added', 'en', 'Added'),
 (1, 'Common', 'Last Changed', 'en', 'Last Changed'),
-(1, 'Common', 'Record not found !', 'en', 'Record not found !');
+(1, 'Common', 'Record not found !', 'en', 'Record not found !'),
+-- the master page's texts and the captions of the menu's items (MasterPage.cshtml, CDataPage.MasterPageChangeLabels)
+(1, 'Common', 'ZalraDor Admin Panel', 'en', 'ZalraDor Admin Panel'),
+(1, 'Common', 'Change Password', 'en', 'Change Password'),
+(1, 'Common', 'Log Out', 'en', 'Log Out'),
+(1, 'Common', 'Staff', 'en', 'Staff'),
+(1, 'Common', 'Departments', 'en', 'Departments'),
+(1, 'Common', 'Registered users', 'en', 'Registered users');
 
 -- Help desk tables CZalraDorCommon (024) reads and writes: tickets and their numbers, registered users, settings.
 CREATE TABLE IF NOT EXISTS `Tickets` (

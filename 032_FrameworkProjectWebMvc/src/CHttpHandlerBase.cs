@@ -106,7 +106,8 @@ namespace Framework.Project.Web.Mvc {
 
 	#region CFileHandlerBase
 	public class CFileHandlerBase : CHttpHandlerBase {
-		string _contentType = "";
+		// No metadata gives a file field its type, so a non-image file goes out as arbitrary bytes.
+		string _contentType = "application/octet-stream";
 		protected virtual string ContentType {
 			get { return _contentType; }
 			set { _contentType = value; }

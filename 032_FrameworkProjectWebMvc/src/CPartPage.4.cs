@@ -35,6 +35,9 @@ namespace Framework.Project.Web.Mvc
             // CPartInfo. Any other kind of info leaves Info null.
             if (_partObjectInfo is CPartTableInfo && (_partObjectInfo as CPartTableInfo).IsMainTable) _partObjectInfo = (_partObjectInfo as CPartTableInfo).PartInfo;
             CPartInfo Info = _partObjectInfo as CPartInfo;
+            // The part is checked before it is loaded, as CRecordListPage does: loading a part the user
+            // may not open throws the adapter's security exception.
+            if (!String.IsNullOrEmpty(Helper.CheckIsAccessible(_partObjectInfo, true, true))) CPageBase.SetPageNotAuthorizePageHandler();
             CServerPartRecordList RecordList = null;
             // The list object ID arrives Base64-encoded in the query string (for a new record too:
             // GetShowFormScript adds it in every mode) and is decoded into the page's objectID, under

@@ -52,6 +52,8 @@ namespace Framework.Project.Web.Mvc
         {
             if (_partObjectInfo is CPartTableInfo && (_partObjectInfo as CPartTableInfo).IsMainTable) _partObjectInfo = (_partObjectInfo as CPartTableInfo).PartInfo;
             CPartInfo partInfo = _partObjectInfo as CPartInfo;
+            // Checked before LoadRecords, which throws for a part the user may not open.
+            if (!string.IsNullOrEmpty(Helper.CheckIsAccessible(partInfo, true, true))) SetPageNotAuthorizePageHandler();
             // CachingObjects keeps the part under the page's objectID and the page methods find it by
             // that; a settings page is opened from no list, so its own URL (Base64) names it.
             objectID = Helper.ToBase64String(urlWithVirtualPathWithParameters);

@@ -1009,6 +1009,7 @@ namespace DevExpress.Web.ASPxGridView
 				if (int.TryParse(values[4], NumberStyles.Integer, CultureInfo.InvariantCulture, out number)) column.GroupIndex = number;
 				if (values[5].Length > 0) column.Width = Unit.Parse(values[5], CultureInfo.InvariantCulture);
 			}
+			LayoutChanged();
 		}
 
 		protected DevExpress.Web.ASPxGridView.Helper.CallbackInfo InternalCallbackInfo

@@ -103,6 +103,8 @@ namespace ZalraDor.Site.Tests
 					HttpResponseMessage Download = Client.GetAsync(FSite.BaseUrl + "/Part/File/" + Query(ObjectID, 1)).Result;
 					Assert.Equal(HttpStatusCode.OK, Download.StatusCode);
 					Assert.Equal("attachment", Download.Content.Headers.ContentDisposition.DispositionType);
+					// No metadata gives a file field a type: its bytes go out as arbitrary bytes.
+					Assert.Equal("application/octet-stream", Download.Content.Headers.ContentType.MediaType);
 					Assert.Equal(Png, Download.Content.ReadAsByteArrayAsync().Result);
 
 					// An empty field gives the empty image (a GIF).

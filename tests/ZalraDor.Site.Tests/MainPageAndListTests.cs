@@ -10,7 +10,7 @@ using Xunit;
 namespace ZalraDor.Site.Tests
 {
 	/// <summary>
-	/// / (CMainPage: the staff part's list) and /Part/List/ (CPartRecordListPage) of the signed-in admin, with the
+	/// / (CMainPage: the staff part's list, the master page's menu) and /Part/List/ (CPartRecordListPage) of the signed-in admin, with the
 	/// grid's callbacks (DXCallbackName gvGridView, as its client object posts them to the list's URL) for paging,
 	/// sorting and the column filter. Departments of its own are made by SQL (DB_HOST/DB_PORT/DB_USER/DB_PASSWORD/
 	/// DB_NAME_SUFFIX) and removed again.
@@ -112,6 +112,19 @@ namespace ZalraDor.Site.Tests
 				Assert.Contains(">staff<", Page);
 				// The object ID its page methods and grid callbacks use: the list's own URL.
 				Assert.Contains("PageMethods.objectID = '" + Convert.ToBase64String(Encoding.UTF8.GetBytes("/admin/")) + "'", Page);
+			}
+		}
+
+		[Fact]
+		public void MainPageMenuLinksOnlyThePartsTheAdminMayOpen()
+		{
+			// The master page's menu: the project's menu tree (MenuArrivalTreeNo); part 30 is denied to the admin's group (PartRights).
+			using (HttpClient Client = SignIn())
+			{
+				string Menu = Regex.Match(Get(Client, "/"), "<div id=\"masterMenu\">(.*?)</div>").Groups[1].Value;
+				Assert.Contains("<a href=\"/admin/Part/List/303/10/1/\">Staff</a>", Menu);
+				Assert.Contains("<a href=\"/admin/Part/List/303/20/1/\">Departments</a>", Menu);
+				Assert.DoesNotContain("/303/30/", Menu);
 			}
 		}
 

@@ -9,17 +9,25 @@ namespace ZalraDor.Site.Tests
 {
 	/// <summary>
 	/// The record-info form (/Part/RecordInfo/: CRecordInfoPage) as the part page's ShowRecordInfoPage opens it, and the
-	/// part settings page (/Part/Settings/: CPartSettingsPage) on the department part (303/20), signed in as admin.
+	/// part settings page (/Part/Settings/: CPartSettingsPage) on the department part (303/20), signed in as admin, and the
+	/// grid layout of the department list (/Part/List/: CAdminPartRecordListPage) saved for him in GridSettings.
 	/// Records made here are named "K4 ..." and removed again.
 	/// </summary>
 	public class RecordInfoAndSettingsTests : IClassFixture<CSiteFixture>
 	{
+		private const string DepartmentList = "/Part/List/303/20/1/";
 		private readonly CSiteFixture FSite;
-		private readonly HttpClient FClient;
+		private HttpClient FClient;
 
 		public RecordInfoAndSettingsTests(CSiteFixture Site)
 		{
 			FSite = Site;
+			SignIn();
+		}
+
+		/// <summary>A new visit: a new cookie jar, signed in as admin.</summary>
+		private void SignIn()
+		{
 			FClient = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
 			// As a browser sends it: the part page reads the user agent (CHttpApplication.IsBrowserIE).
 			FClient.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
@@ -41,12 +49,17 @@ namespace ZalraDor.Site.Tests
 			StringBuilder Body = new StringBuilder("frm=tordaza&mn=" + Method + "&pc=" + Parameters.Length);
 			for (int i = 0; i < Parameters.Length; i++)
 				Body.Append("&param" + (i + 1) + "=" + Uri.EscapeDataString(Parameters[i]));
+			return Post(Path, Body.ToString());
+		}
+
+		private string Post(string Path, string Body)
+		{
 			HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + Path);
 			Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-			Request.Content = new StringContent(Body.ToString(), Encoding.UTF8, "application/x-www-form-urlencoded");
+			Request.Content = new StringContent(Body, Encoding.UTF8, "application/x-www-form-urlencoded");
 			HttpResponseMessage Response = FClient.SendAsync(Request).Result;
 			string Text = Response.Content.ReadAsStringAsync().Result;
-			Assert.True(Response.StatusCode == HttpStatusCode.OK, Method + ": " + (int)Response.StatusCode + " " + Text);
+			Assert.True(Response.StatusCode == HttpStatusCode.OK, Body + ": " + (int)Response.StatusCode + " " + Text);
 			return Text;
 		}
 
@@ -127,6 +140,56 @@ namespace ZalraDor.Site.Tests
 		public void SettingsPageOfAnUnknownPartIsNotFound()
 		{
 			Assert.DoesNotContain("PageMethods.objectID", Get("/Part/Settings/303/999/", HttpStatusCode.NotFound));
+		}
+
+		/// <summary>The department list sorted by name through its grid's callback (as MainPageAndListTests posts it); gives the list page.</summary>
+		private string SortDepartmentsByName()
+		{
+			string Page = Get(DepartmentList, HttpStatusCode.OK);
+			string State = Regex.Unescape(Regex.Match(Page, "dxo\\.state = \"([^\"]*)\"").Groups[1].Value);
+			Post(DepartmentList, "DXCallbackName=gvGridView&DXCallbackArgument=SORT%7CDepartmentName%7CASC&DXCallbackState=" + Uri.EscapeDataString(State));
+			return Page;
+		}
+
+		private static string SavedLayout()
+		{
+			return CSiteFixture.Sql("ChangeableDatas", "SELECT Settings FROM GridSettings WHERE UserNo = 1 AND Url LIKE '%" + DepartmentList + "'");
+		}
+
+		/// <summary>The sort of a grid callback is stored for the admin, and the list of his next visit is sorted so.</summary>
+		[Fact]
+		public void GridLayoutIsSavedForTheUserAndUsedOnHisNextVisit()
+		{
+			try
+			{
+				SortDepartmentsByName();
+				Assert.Contains("DepartmentName:1:-1:1:", SavedLayout());
+				SignIn();
+				// By key (the default) Support comes before Sales.
+				string List = Get(DepartmentList, HttpStatusCode.OK);
+				Assert.True(List.IndexOf(">Sales<", StringComparison.Ordinal) < List.IndexOf(">Support<", StringComparison.Ordinal), List);
+			}
+			finally
+			{
+				CSiteFixture.Sql("ChangeableDatas", "DELETE FROM GridSettings WHERE UserNo = 1");
+			}
+		}
+
+		[Fact]
+		public void ResetGridLayoutShowsTheDefaultLayoutAndDeletesTheSavedOne()
+		{
+			try
+			{
+				string Page = SortDepartmentsByName();
+				Assert.NotEqual("", SavedLayout());
+				string Reset = Call(DepartmentList, "ResetGridLayout", ObjectIDOf(Page));
+				Assert.True(Reset.IndexOf(">Support<", StringComparison.Ordinal) < Reset.IndexOf(">Sales<", StringComparison.Ordinal), Reset);
+				Assert.Equal("", SavedLayout());
+			}
+			finally
+			{
+				CSiteFixture.Sql("ChangeableDatas", "DELETE FROM GridSettings WHERE UserNo = 1");
+			}
 		}
 	}
 }

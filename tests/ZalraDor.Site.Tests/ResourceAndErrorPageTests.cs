@@ -139,11 +139,12 @@ namespace ZalraDor.Site.Tests
 				Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
 				Assert.Contains("document.location=", Text(Client.SendAsync(Request).Result));
 
-				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/Part/List/303/30/1/").Result;
-				Assert.Contains("You Are Not Authorized to View This Page !", Text(Response));
+				// The list and the part pages (CPartPage, CPartSettingsPage check the part before they load it).
+				foreach (string Url in new[] { "List/303/30/1/", "Settings/303/30/", "New/303/30/", "Edit/303/30/1/1/", "Copy/303/30/1/" })
+					Assert.Contains("You Are Not Authorized to View This Page !", Text(Client.GetAsync(FSite.BaseUrl + "/admin/Part/" + Url + "?ObjectID=bm9uZQ==").Result));
 
 				// A part that the project does not have (CRecordListPage.ParseUrl) gives the page-not-found page.
-				Response = Client.GetAsync(FSite.BaseUrl + "/admin/Part/List/303/999/1/").Result;
+				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/Part/List/303/999/1/").Result;
 				Assert.Equal(HttpStatusCode.NotFound, Response.StatusCode);
 				Assert.Contains("<title>Page Not Found !</title>", Text(Response));
 			}

@@ -28,9 +28,12 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
-		/// <summary>Runs a query with the mariadb client on the site's database server (DB_HOST/DB_PORT/DB_USER/DB_PASSWORD) and gives its output.</summary>
+		/// <summary>Runs a query with the mariadb client on the site's database server (DB_HOST/DB_PORT/DB_USER/DB_PASSWORD) and gives its output;
+		/// the database's name takes DB_NAME_SUFFIX as the site does.</summary>
 		public static string Sql(string Database, string Query)
 		{
+			string Suffix = Environment.GetEnvironmentVariable("DB_NAME_SUFFIX");
+			if (!string.IsNullOrEmpty(Suffix)) Database += "_" + Suffix;
 			ProcessStartInfo Info = new ProcessStartInfo("mariadb", string.Format("-h {0} -P {1} -u {2} -p{3} -N -B {4} -e \"{5}\"",
 				Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1", Environment.GetEnvironmentVariable("DB_PORT") ?? "3406",
 				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza",

@@ -55,6 +55,15 @@ namespace Framework.Project.Web.Mvc.View.RazorEngine
             if (string.IsNullOrEmpty(literal)) return;
             _strBuilder.Append(literal);
         }
+
+        /// <summary>
+        /// Attributes holding code (href="@...") are written by WriteAttribute to this writer: the
+        /// same buffer as Write and WriteLiteral.
+        /// </summary>
+        protected override TextWriter GetOutputWriter()
+        {
+            return new StringWriter(_strBuilder);
+        }
         public new CPageBase Model
         {
             get

@@ -75,6 +75,8 @@ namespace ZalraDor.Admin.Web.Server
                 IsUseMasterPage = false
             };
 
+            this.Handlers[PartRecordListPageUrlName].httpHandler = typeof(CAdminPartRecordListPage);
+
             // database: the type and the server named by Web.config's appSettings (read into srvConnInformation)
             CZalraDorCommon.DatabaseType = (CDatabaseType)Enum.Parse(typeof(CDatabaseType), System.Configuration.ConfigurationManager.AppSettings["DatabaseType"] ?? CZalraDorCommon.DatabaseType.ToString());
             if (CZalraDorCommon.DatabaseType == CDatabaseType.MySql)
