@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
-using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace ZalraDor.Site.Tests
@@ -26,38 +24,11 @@ namespace ZalraDor.Site.Tests
 			FSite = Site;
 		}
 
-		private HttpClient SignedIn()
-		{
-			HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(60) };
-			// As a browser does (CHttpApplication.IsBrowserIE reads it on the part page).
-			Client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0");
-			Client.GetAsync(FSite.BaseUrl + "/login/").Result.Dispose();
-			HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + "/login/")
-			{
-				Content = new FormUrlEncodedContent(new[]
-				{
-					new KeyValuePair<string, string>("frm", "tordaza"), new KeyValuePair<string, string>("mn", "Authenticate"),
-					new KeyValuePair<string, string>("pc", "3"), new KeyValuePair<string, string>("param1", "admin"),
-					new KeyValuePair<string, string>("param2", "admin"), new KeyValuePair<string, string>("param3", "false")
-				})
-			};
-			Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-			Assert.Contains("document.location", Client.SendAsync(Request).Result.Content.ReadAsStringAsync().Result);
-			return Client;
-		}
-
 		/// <summary>Opens the department in its part page and gives the part's ObjectID (PageMethods.objectID).</summary>
 		private string OpenDepartment(HttpClient Client, int DepartmentID)
 		{
 			string ListObjectID = Convert.ToBase64String(Encoding.UTF8.GetBytes("none"));
-			HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/Part/Edit/303/20/" + DepartmentID + "/1/?ObjectID=" + Uri.EscapeDataString(ListObjectID)).Result;
-			string Html = Response.Content.ReadAsStringAsync().Result;
-			Assert.Equal(HttpStatusCode.OK, Response.StatusCode);
-			const string Marker = "PageMethods.objectID = '";
-			int Start = Html.IndexOf(Marker);
-			Assert.True(Start >= 0, "the part page names no objectID");
-			Start += Marker.Length;
-			return Html.Substring(Start, Html.IndexOf('\'', Start) - Start);
+			return CSiteFixture.ObjectIDOf(FSite.Get(Client, "/Part/Edit/303/20/" + DepartmentID + "/1/?ObjectID=" + Uri.EscapeDataString(ListObjectID)));
 		}
 
 		private static string Query(string ObjectID, int DepartmentID)
@@ -67,21 +38,7 @@ namespace ZalraDor.Site.Tests
 
 		private static void SetPhoto(int DepartmentID, byte[] Photo)
 		{
-			string Suffix = Environment.GetEnvironmentVariable("DB_NAME_SUFFIX");
-			using (MySqlConnection Connection = new MySqlConnection(
-				"server=" + (Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1") +
-				";port=" + (Environment.GetEnvironmentVariable("DB_PORT") ?? "3406") +
-				";user id=" + (Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza") +
-				";password=" + (Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza") + ";SslMode=None"))
-			{
-				Connection.Open();
-				using (MySqlCommand Command = new MySqlCommand("UPDATE `" + (string.IsNullOrEmpty(Suffix) ? "ZalraDor" : "ZalraDor_" + Suffix) + "`.`Departments` SET `Photo` = @p0 WHERE `DepartmentID` = @p1", Connection))
-				{
-					Command.Parameters.AddWithValue("@p0", (object)Photo ?? DBNull.Value);
-					Command.Parameters.AddWithValue("@p1", DepartmentID);
-					Command.ExecuteNonQuery();
-				}
-			}
+			CSiteFixture.Scalar("ZalraDor", "UPDATE `Departments` SET `Photo` = @p0 WHERE `DepartmentID` = @p1", (object)Photo ?? DBNull.Value, DepartmentID);
 		}
 
 		[Fact]
@@ -91,7 +48,7 @@ namespace ZalraDor.Site.Tests
 			SetPhoto(2, null);
 			try
 			{
-				using (HttpClient Client = SignedIn())
+				using (HttpClient Client = FSite.SignedInAdmin())
 				{
 					string ObjectID = OpenDepartment(Client, 1);
 					HttpResponseMessage Image = Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/" + Query(ObjectID, 1) + "&Id=" + Guid.NewGuid()).Result;
@@ -127,15 +84,15 @@ namespace ZalraDor.Site.Tests
 			SetPhoto(2, null);
 			try
 			{
-				using (HttpClient Client = SignedIn())
+				using (HttpClient Client = FSite.SignedInAdmin())
 				{
-					string PartUrl = FSite.BaseUrl + "/Part/Edit/303/20/2/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("none")));
-					string Html = Client.GetAsync(PartUrl).Result.Content.ReadAsStringAsync().Result;
-					string ObjectID = Between(Html, "PageMethods.objectID = '", "'");
+					string PartPath = "/Part/Edit/303/20/2/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("none")));
+					string Html = FSite.Get(Client, PartPath);
+					string ObjectID = CSiteFixture.ObjectIDOf(Html);
 					string UploadUrl = "/Part/UploadImage/" + Between(Html, "/Part/UploadImage/", "'").Replace("&amp;", "&");
 
 					// The upload page takes the file posted under its upload control's (type="file" input's) name.
-					string UploadPage = Client.GetAsync(FSite.BaseUrl + UploadUrl).Result.Content.ReadAsStringAsync().Result;
+					string UploadPage = FSite.Get(Client, UploadUrl);
 					string FileName = Between(UploadPage.Substring(UploadPage.IndexOf("type=\"file\"") - 200), "name=\"", "\"");
 					MultipartFormDataContent Form = new MultipartFormDataContent();
 					ByteArrayContent File = new ByteArrayContent(Png);
@@ -144,16 +101,7 @@ namespace ZalraDor.Site.Tests
 					Assert.Equal(HttpStatusCode.OK, Client.PostAsync(FSite.BaseUrl + UploadUrl, Form).Result.StatusCode);
 
 					// The upload changes the cached row; SaveRecord stores it.
-					HttpRequestMessage Save = new HttpRequestMessage(HttpMethod.Post, PartUrl)
-					{
-						Content = new FormUrlEncodedContent(new[]
-						{
-							new KeyValuePair<string, string>("frm", "tordaza"), new KeyValuePair<string, string>("mn", "SaveRecord"),
-							new KeyValuePair<string, string>("pc", "1"), new KeyValuePair<string, string>("param1", ObjectID)
-						})
-					};
-					Save.Headers.Add("X-Requested-With", "XMLHttpRequest");
-					Assert.Equal(HttpStatusCode.OK, Client.SendAsync(Save).Result.StatusCode);
+					FSite.CallPageMethod(Client, PartPath, "SaveRecord", ObjectID);
 
 					ObjectID = OpenDepartment(Client, 2);
 					HttpResponseMessage Image = Client.GetAsync(FSite.BaseUrl + "/Part/ImageHandler/" + Query(ObjectID, 2) + "&Id=" + Guid.NewGuid()).Result;
@@ -178,7 +126,7 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void HandlersAnswerNothingForAnUnknownPartOrRecord()
 		{
-			using (HttpClient Client = SignedIn())
+			using (HttpClient Client = FSite.SignedInAdmin())
 			{
 				string ObjectID = OpenDepartment(Client, 1);
 				// A record the cached part does not hold, and an ObjectID that names no cached part.

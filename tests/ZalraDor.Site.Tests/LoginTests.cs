@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
-using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace ZalraDor.Site.Tests
@@ -23,34 +20,6 @@ namespace ZalraDor.Site.Tests
 			FSite = Site;
 		}
 
-		private static string DbName(string Name)
-		{
-			string Suffix = Environment.GetEnvironmentVariable("DB_NAME_SUFFIX");
-			return string.IsNullOrEmpty(Suffix) ? Name : Name + "_" + Suffix;
-		}
-
-		private static MySqlConnection OpenDb()
-		{
-			MySqlConnection Connection = new MySqlConnection(
-				"server=" + (Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1") +
-				";port=" + (Environment.GetEnvironmentVariable("DB_PORT") ?? "3406") +
-				";user id=" + (Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza") +
-				";password=" + (Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza") + ";SslMode=None");
-			Connection.Open();
-			return Connection;
-		}
-
-		private static object Scalar(string Sql, params object[] Values)
-		{
-			using (MySqlConnection Connection = OpenDb())
-			using (MySqlCommand Command = new MySqlCommand(Sql, Connection))
-			{
-				for (int i = 0; i < Values.Length; i++)
-					Command.Parameters.AddWithValue("@p" + i, Values[i]);
-				return Command.ExecuteScalar();
-			}
-		}
-
 		private static string Hash(string Password)
 		{
 			using (MD5 Md5 = MD5.Create())
@@ -61,70 +30,27 @@ namespace ZalraDor.Site.Tests
 		private static void CreateUser(int UserNo, string UserName, string Password)
 		{
 			DeleteUser(UserNo);
-			string Users = DbName("ChangeableDatas");
-			Scalar("INSERT INTO `" + Users + "`.`Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `UnrepeatedPasswordCount`, `SeqNo`) VALUES (303, @p0, @p1, @p1, 'Test', '', @p2, @p2, 1, 1, 1, @p0)",
+			CSiteFixture.Scalar("ChangeableDatas", "INSERT INTO `Users` (`ProjectNo`, `UserNo`, `UserName`, `Name`, `Surname`, `EMail`, `Password`, `PasswordConfirmation`, `AccountNeverExpires`, `PasswordNeverExpires`, `UnrepeatedPasswordCount`, `SeqNo`) VALUES (303, @p0, @p1, @p1, 'Test', '', @p2, @p2, 1, 1, 1, @p0)",
 				UserNo, UserName, Hash(Password));
-			Scalar("INSERT INTO `" + Users + "`.`UserGroupUsers` (`ProjectNo`, `UserNo`, `GroupNo`, `Preferred`, `SeqNo`) VALUES (303, @p0, 1, 1, @p0)", UserNo);
-			Scalar("INSERT INTO `" + DbName("ZalraDor") + "`.`UsersAdminRole` (`ProjectNo`, `UserNo`, `AccessAdminPanel`) VALUES (303, @p0, 1)", UserNo);
+			CSiteFixture.Scalar("ChangeableDatas", "INSERT INTO `UserGroupUsers` (`ProjectNo`, `UserNo`, `GroupNo`, `Preferred`, `SeqNo`) VALUES (303, @p0, 1, 1, @p0)", UserNo);
+			CSiteFixture.Scalar("ZalraDor", "INSERT INTO `UsersAdminRole` (`ProjectNo`, `UserNo`, `AccessAdminPanel`) VALUES (303, @p0, 1)", UserNo);
 		}
 
 		private static void DeleteUser(int UserNo)
 		{
-			string Users = DbName("ChangeableDatas");
 			foreach (string Table in new[] { "Users", "UserGroupUsers", "UserPasswords", "ActiveUsers" })
-				Scalar("DELETE FROM `" + Users + "`.`" + Table + "` WHERE `ProjectNo` = 303 AND `UserNo` = @p0", UserNo);
-			Scalar("DELETE FROM `" + DbName("ZalraDor") + "`.`UsersAdminRole` WHERE `ProjectNo` = 303 AND `UserNo` = @p0", UserNo);
+				CSiteFixture.Scalar("ChangeableDatas", "DELETE FROM `" + Table + "` WHERE `ProjectNo` = 303 AND `UserNo` = @p0", UserNo);
+			CSiteFixture.Scalar("ZalraDor", "DELETE FROM `UsersAdminRole` WHERE `ProjectNo` = 303 AND `UserNo` = @p0", UserNo);
 		}
 
 		/// <summary>The answer of a good sign-in: the script that moves on to the main page (under the site's virtual path).</summary>
 		private const string MainPageScript = "document\\.location='[^']*/'$";
 
-		private HttpClient NewClient()
-		{
-			return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(60) };
-		}
-
-		private string Get(HttpClient Client, string Path, out HttpResponseMessage Response)
-		{
-			Response = Client.GetAsync(FSite.BaseUrl + Path).Result;
-			return Response.Content.ReadAsStringAsync().Result;
-		}
-
-		/// <summary>A page method call as AjaxObject.send makes it: frm, mn, pc and param1..N to the page's URL.</summary>
-		private string CallPageMethod(HttpClient Client, string Path, string MethodName, params string[] Values)
-		{
-			List<KeyValuePair<string, string>> Form = new List<KeyValuePair<string, string>>
-			{
-				new KeyValuePair<string, string>("frm", "tordaza"),
-				new KeyValuePair<string, string>("mn", MethodName),
-				new KeyValuePair<string, string>("pc", Values.Length.ToString())
-			};
-			for (int i = 0; i < Values.Length; i++)
-				Form.Add(new KeyValuePair<string, string>("param" + (i + 1), Values[i]));
-			HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + Path) { Content = new FormUrlEncodedContent(Form) };
-			Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-			HttpResponseMessage Response = Client.SendAsync(Request).Result;
-			Assert.Equal(HttpStatusCode.OK, Response.StatusCode);
-			return Response.Content.ReadAsStringAsync().Result;
-		}
-
-		private string SignIn(HttpClient Client, string UserName, string Password)
-		{
-			HttpResponseMessage Response;
-			Get(Client, "/login/", out Response);
-			Assert.Equal(HttpStatusCode.OK, Response.StatusCode);
-			return CallPageMethod(Client, "/login/", "Authenticate", UserName, Password, "false");
-		}
-
 		[Fact]
 		public void PingAnswersOk()
 		{
-			using (HttpClient Client = NewClient())
-			{
-				HttpResponseMessage Response;
-				Assert.Equal("OK", Get(Client, "/ping/", out Response));
-				Assert.Equal(HttpStatusCode.OK, Response.StatusCode);
-			}
+			using (HttpClient Client = FSite.NewClient())
+				Assert.Equal("OK", FSite.Get(Client, "/ping/"));
 		}
 
 		[Fact]
@@ -133,16 +59,14 @@ namespace ZalraDor.Site.Tests
 			CreateUser(9101, "k1wrong", "right1");
 			try
 			{
-				using (HttpClient Client = NewClient())
+				using (HttpClient Client = FSite.NewClient())
 				{
-					Assert.Contains("changeErrorMsg('UserName or Password Wrong !');showErrorMsg();", SignIn(Client, "", "admin"));
-					Assert.Contains("changeErrorMsg('Wrong password ! (1 of 3 attempts)');showErrorMsg();", SignIn(Client, "k1wrong", "bad"));
-					Assert.Contains("changeErrorMsg('You are not authorized to access Admin Panel !');showErrorMsg();", SignIn(Client, "staff", "staff"));
+					Assert.Contains("changeErrorMsg('UserName or Password Wrong !');showErrorMsg();", FSite.SignIn(Client, "", "admin"));
+					Assert.Contains("changeErrorMsg('Wrong password ! (1 of 3 attempts)');showErrorMsg();", FSite.SignIn(Client, "k1wrong", "bad"));
+					Assert.Contains("changeErrorMsg('You are not authorized to access Admin Panel !');showErrorMsg();", FSite.SignIn(Client, "staff", "staff"));
 
 					// None of them signed in: the main page still sends to the login page.
-					HttpResponseMessage Response;
-					Get(Client, "/", out Response);
-					Assert.EndsWith("/login/", Response.Headers.Location.ToString());
+					Assert.EndsWith("/login/", Client.GetAsync(FSite.BaseUrl + "/").Result.Headers.Location.ToString());
 				}
 			}
 			finally
@@ -154,22 +78,21 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void AdminSignsInAndReachesTheMainPage()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
 				// Before signing in a page sends to /login/.
-				HttpResponseMessage Response;
-				Get(Client, "/", out Response);
+				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/").Result;
 				Assert.True((int)Response.StatusCode >= 300 && (int)Response.StatusCode < 400);
 				Assert.EndsWith("/login/", Response.Headers.Location.ToString());
 
 				DateTime Before = DateTime.Now.AddMinutes(-1);
-				Assert.Matches(MainPageScript, SignIn(Client, "admin", "admin"));
+				Assert.Matches(MainPageScript, FSite.SignIn(Client, "admin", "admin"));
 
-				Assert.True((DateTime)Scalar("SELECT `LastAuthenticationDateTime` FROM `" + DbName("ChangeableDatas") + "`.`Users` WHERE `ProjectNo` = 303 AND `UserNo` = 1") > Before);
-				Assert.True(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM `" + DbName("ChangeableDatas") + "`.`ActiveUsers` WHERE `ProjectNo` = 303 AND `UserNo` = 1")) > 0);
+				Assert.True((DateTime)CSiteFixture.Scalar("ChangeableDatas", "SELECT `LastAuthenticationDateTime` FROM `Users` WHERE `ProjectNo` = 303 AND `UserNo` = 1") > Before);
+				Assert.True(Convert.ToInt32(CSiteFixture.Scalar("ChangeableDatas", "SELECT COUNT(*) FROM `ActiveUsers` WHERE `ProjectNo` = 303 AND `UserNo` = 1")) > 0);
 
 				// Signed in, the main page no longer sends to /login/.
-				Get(Client, "/", out Response);
+				Response = Client.GetAsync(FSite.BaseUrl + "/").Result;
 				Assert.Null(Response.Headers.Location);
 			}
 		}
@@ -180,24 +103,22 @@ namespace ZalraDor.Site.Tests
 			CreateUser(9102, "k1change", "old123");
 			try
 			{
-				using (HttpClient Client = NewClient())
+				using (HttpClient Client = FSite.NewClient())
 				{
-					Assert.Matches(MainPageScript, SignIn(Client, "k1change", "old123"));
-					HttpResponseMessage Response;
-					string Page = Get(Client, "/changepassword/", out Response);
-					Assert.Equal(HttpStatusCode.OK, Response.StatusCode);
+					Assert.Matches(MainPageScript, FSite.SignIn(Client, "k1change", "old123"));
+					string Page = FSite.Get(Client, "/changepassword/");
 					Assert.Contains("id=\"oldpassword\"", Page);
 					Assert.Contains("TORDAZA.axd?file=cp.png\"", Page);
 
-					Assert.Contains("Old Password Wrong !", CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1change", "nope", "new456", "new456"));
-					Assert.Contains("changeErrorMsg('New Password and Verify Password');changeErrorMsg2('Not Same !');", CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1change", "old123", "new456", "new789"));
-					Assert.Equal(Hash("old123"), Scalar("SELECT `Password` FROM `" + DbName("ChangeableDatas") + "`.`Users` WHERE `ProjectNo` = 303 AND `UserNo` = 9102"));
+					Assert.Contains("Old Password Wrong !", FSite.CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1change", "nope", "new456", "new456"));
+					Assert.Contains("changeErrorMsg('New Password and Verify Password');changeErrorMsg2('Not Same !');", FSite.CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1change", "old123", "new456", "new789"));
+					Assert.Equal(Hash("old123"), CSiteFixture.Scalar("ChangeableDatas", "SELECT `Password` FROM `Users` WHERE `ProjectNo` = 303 AND `UserNo` = 9102"));
 
-					Assert.Contains("Password Changed With Successfully", CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1change", "old123", "new456", "new456"));
-					Assert.Equal(Hash("new456"), Scalar("SELECT `Password` FROM `" + DbName("ChangeableDatas") + "`.`Users` WHERE `ProjectNo` = 303 AND `UserNo` = 9102"));
+					Assert.Contains("Password Changed With Successfully", FSite.CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1change", "old123", "new456", "new456"));
+					Assert.Equal(Hash("new456"), CSiteFixture.Scalar("ChangeableDatas", "SELECT `Password` FROM `Users` WHERE `ProjectNo` = 303 AND `UserNo` = 9102"));
 				}
-				using (HttpClient Client = NewClient())
-					Assert.Matches(MainPageScript, SignIn(Client, "k1change", "new456"));
+				using (HttpClient Client = FSite.NewClient())
+					Assert.Matches(MainPageScript, FSite.SignIn(Client, "k1change", "new456"));
 			}
 			finally
 			{

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
-using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace ZalraDor.Site.Tests
@@ -25,88 +23,12 @@ namespace ZalraDor.Site.Tests
 			FSite = Site;
 		}
 
-		private static HttpClient NewClient()
-		{
-			// A browser's user agent: the pages read it (CHttpApplication.IsBrowserIE).
-			HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(120) };
-			Client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
-			return Client;
-		}
-
-		private static string Send(HttpClient Client, HttpMethod Method, string Url, string Body, out HttpStatusCode Status)
-		{
-			HttpRequestMessage Request = new HttpRequestMessage(Method, Url);
-			if (Body != null)
-			{
-				Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-				Request.Content = new StringContent(Body, Encoding.UTF8, "application/x-www-form-urlencoded");
-			}
-			HttpResponseMessage Response = Client.SendAsync(Request).Result;
-			Status = Response.StatusCode;
-			return Response.Content.ReadAsStringAsync().Result;
-		}
-
-		private string Get(HttpClient Client, string Path)
-		{
-			HttpStatusCode Status;
-			string Text = Send(Client, HttpMethod.Get, FSite.BaseUrl + Path, null, out Status);
-			Assert.True(Status == HttpStatusCode.OK, Path + ": " + (int)Status + " " + Text);
-			return Text;
-		}
-
-		private HttpClient SignIn()
-		{
-			HttpClient Client = NewClient();
-			Get(Client, "/login/");
-			HttpStatusCode Status;
-			string Answer = Send(Client, HttpMethod.Post, FSite.BaseUrl + "/login/", "frm=tordaza&mn=Authenticate&pc=3&param1=admin&param2=admin&param3=false", out Status);
-			Assert.Contains("document.location", Answer);
-			return Client;
-		}
-
-		/// <summary>A callback of the list's grid with the state its client object keeps (DXCallbackState).</summary>
-		private string GridCallback(HttpClient Client, string Argument, string State)
-		{
-			HttpStatusCode Status;
-			string Answer = Send(Client, HttpMethod.Post, FSite.BaseUrl + DepartmentList,
-				"DXCallbackName=gvGridView&DXCallbackArgument=" + Uri.EscapeDataString(Argument) + "&DXCallbackState=" + Uri.EscapeDataString(State ?? ""), out Status);
-			Assert.True(Status == HttpStatusCode.OK, Argument + ": " + (int)Status + " " + Answer);
-			return Answer;
-		}
-
-		/// <summary>The state the grid's client object got with the answer (dxo.state = "...").</summary>
-		private static string StateOf(string Answer)
-		{
-			int Start = Answer.IndexOf("dxo.state = \"", StringComparison.Ordinal);
-			Assert.True(Start >= 0, Answer);
-			Start += 13;
-			return Regex.Unescape(Answer.Substring(Start, Answer.IndexOf('"', Start) - Start));
-		}
-
-		private static void Sql(string Query, params object[] Values)
-		{
-			string Suffix = Environment.GetEnvironmentVariable("DB_NAME_SUFFIX");
-			using (MySqlConnection Connection = new MySqlConnection(
-				"server=" + (Environment.GetEnvironmentVariable("DB_HOST") ?? "127.0.0.1") +
-				";port=" + (Environment.GetEnvironmentVariable("DB_PORT") ?? "3406") +
-				";user id=" + (Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza") +
-				";password=" + (Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza") +
-				";database=" + (string.IsNullOrEmpty(Suffix) ? "ZalraDor" : "ZalraDor_" + Suffix) + ";SslMode=None"))
-			using (MySqlCommand Command = new MySqlCommand(Query, Connection))
-			{
-				Connection.Open();
-				for (int i = 0; i < Values.Length; i++)
-					Command.Parameters.AddWithValue("@p" + i, Values[i]);
-				Command.ExecuteNonQuery();
-			}
-		}
-
 		[Fact]
 		public void MainPageShowsTheStaffListOfTheSignedInAdmin()
 		{
-			using (HttpClient Client = SignIn())
+			using (HttpClient Client = FSite.SignedInAdmin())
 			{
-				string Page = Get(Client, "/");
+				string Page = FSite.Get(Client, "/");
 				Assert.Contains("id=\"gvGridView\"", Page);
 				Assert.Contains(">admin<", Page);
 				Assert.Contains(">staff<", Page);
@@ -119,9 +41,9 @@ namespace ZalraDor.Site.Tests
 		public void MainPageMenuLinksOnlyThePartsTheAdminMayOpen()
 		{
 			// The master page's menu: the project's menu tree (MenuArrivalTreeNo); part 30 is denied to the admin's group (PartRights).
-			using (HttpClient Client = SignIn())
+			using (HttpClient Client = FSite.SignedInAdmin())
 			{
-				string Menu = Regex.Match(Get(Client, "/"), "<div id=\"masterMenu\">(.*?)</div>").Groups[1].Value;
+				string Menu = Regex.Match(FSite.Get(Client, "/"), "<div id=\"masterMenu\">(.*?)</div>").Groups[1].Value;
 				Assert.Contains("<a href=\"/admin/Part/List/303/10/1/\">Staff</a>", Menu);
 				Assert.Contains("<a href=\"/admin/Part/List/303/20/1/\">Departments</a>", Menu);
 				Assert.DoesNotContain("/303/30/", Menu);
@@ -131,13 +53,10 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void ListPagesNeedASignedInUser()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
-				HttpStatusCode Status;
-				Send(Client, HttpMethod.Get, FSite.BaseUrl + DepartmentList, null, out Status);
-				Assert.Equal(HttpStatusCode.MovedPermanently, Status);
-				Send(Client, HttpMethod.Get, FSite.BaseUrl + "/", null, out Status);
-				Assert.Equal(HttpStatusCode.MovedPermanently, Status);
+				FSite.Get(Client, DepartmentList, HttpStatusCode.MovedPermanently);
+				FSite.Get(Client, "/", HttpStatusCode.MovedPermanently);
 			}
 		}
 
@@ -145,45 +64,45 @@ namespace ZalraDor.Site.Tests
 		public void DepartmentListPagesSortsAndFiltersThroughTheGridCallbacks()
 		{
 			// Eleven departments of this test: with Support and Sales, two pages of ten.
-			Sql("DELETE FROM `Departments` WHERE `DepartmentID` BETWEEN 9100 AND 9110");
+			CSiteFixture.Scalar("ZalraDor", "DELETE FROM `Departments` WHERE `DepartmentID` BETWEEN 9100 AND 9110");
 			for (int i = 0; i <= 10; i++)
-				Sql("INSERT INTO `Departments` (`DepartmentID`, `DepartmentName`, `DisplayType`) VALUES (@p0, @p1, 0)", 9100 + i, "K2 List " + (char)('A' + i));
+				CSiteFixture.Scalar("ZalraDor", "INSERT INTO `Departments` (`DepartmentID`, `DepartmentName`, `DisplayType`) VALUES (@p0, @p1, 0)", 9100 + i, "K2 List " + (char)('A' + i));
 			try
 			{
-				using (HttpClient Client = SignIn())
+				using (HttpClient Client = FSite.SignedInAdmin())
 				{
-					string Page = Get(Client, DepartmentList);
+					string Page = FSite.Get(Client, DepartmentList);
 					Assert.Contains(">Support<", Page);
 					Assert.Contains(">Sales<", Page);
 					Assert.DoesNotContain(">K2 List K<", Page);
 					Assert.Contains("o.GotoPage(1)", Page);
-					string State = StateOf(Page);
+					string State = CSiteFixture.StateOf(Page);
 
-					string Second = GridCallback(Client, "PAGERONCLICK|1", State);
+					string Second = FSite.GridCallback(Client, DepartmentList, "PAGERONCLICK|1", State);
 					Assert.Contains("id=\"gvGridView\"", Second);
 					Assert.DoesNotContain(">Support<", Second);
 					Assert.Contains(">K2 List K<", Second);
 
 					// Sorted by name, descending, from the state of page 2: still page 2, Support and Sales first.
-					string Sorted = GridCallback(Client, "SORT|DepartmentName|DSC", StateOf(Second));
+					string Sorted = FSite.GridCallback(Client, DepartmentList, "SORT|DepartmentName|DSC", CSiteFixture.StateOf(Second));
 					Assert.Contains(">K2 List A<", Sorted);
 					Assert.DoesNotContain(">Support<", Sorted);
-					string First = GridCallback(Client, "PAGERONCLICK|0", StateOf(Sorted));
+					string First = FSite.GridCallback(Client, DepartmentList, "PAGERONCLICK|0", CSiteFixture.StateOf(Sorted));
 					Assert.True(First.IndexOf(">Support<", StringComparison.Ordinal) < First.IndexOf(">Sales<", StringComparison.Ordinal), First);
 					Assert.True(First.IndexOf(">Sales<", StringComparison.Ordinal) < First.IndexOf(">K2 List K<", StringComparison.Ordinal), First);
 
 					// The filter keeps the rows whose name begins with the text, and starts again at page 1.
-					string Filtered = GridCallback(Client, "APPLYCOLUMNFILTER|DepartmentName|sa", StateOf(Second));
+					string Filtered = FSite.GridCallback(Client, DepartmentList, "APPLYCOLUMNFILTER|DepartmentName|sa", CSiteFixture.StateOf(Second));
 					Assert.Contains(">Sales<", Filtered);
 					Assert.DoesNotContain(">Support<", Filtered);
 					Assert.DoesNotContain(">K2 List", Filtered);
-					string Cleared = GridCallback(Client, "APPLYCOLUMNFILTER|DepartmentName|", StateOf(Filtered));
+					string Cleared = FSite.GridCallback(Client, DepartmentList, "APPLYCOLUMNFILTER|DepartmentName|", CSiteFixture.StateOf(Filtered));
 					Assert.Contains(">Support<", Cleared);
 				}
 			}
 			finally
 			{
-				Sql("DELETE FROM `Departments` WHERE `DepartmentID` BETWEEN 9100 AND 9110");
+				CSiteFixture.Scalar("ZalraDor", "DELETE FROM `Departments` WHERE `DepartmentID` BETWEEN 9100 AND 9110");
 			}
 		}
 	}

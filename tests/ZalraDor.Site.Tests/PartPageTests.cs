@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace ZalraDor.Site.Tests
@@ -23,82 +20,38 @@ namespace ZalraDor.Site.Tests
 			FSite = Site;
 		}
 
-		private class CSession : IDisposable
-		{
-			private readonly HttpClient FClient;
-			private readonly string FBaseUrl;
-
-			public CSession(string BaseUrl)
-			{
-				FBaseUrl = BaseUrl;
-				FClient = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
-				// As a browser does (the page reads the user agent, CHttpApplication.IsBrowserIE).
-				FClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0 (X11; Linux x86_64) ZalraDor.Site.Tests");
-				Get("/login/");
-				Assert.Contains("document.location", Call("/login/", "Authenticate", "admin", "admin", "false"));
-			}
-
-			public string Get(string Path)
-			{
-				HttpResponseMessage Response = FClient.GetAsync(FBaseUrl + Path).Result;
-				string Text = Response.Content.ReadAsStringAsync().Result;
-				Assert.True(Response.StatusCode == HttpStatusCode.OK, Path + ": " + (int)Response.StatusCode + " " + Text);
-				return Text;
-			}
-
-			/// <summary>A page method as TordazaAjaxLibrary.js posts it to the page's own URL.</summary>
-			public string Call(string Path, string Method, params string[] Parameters)
-			{
-				StringBuilder Body = new StringBuilder("frm=tordaza&mn=" + Method + "&pc=" + Parameters.Length);
-				for (int i = 0; i < Parameters.Length; i++)
-					Body.Append("&param" + (i + 1) + "=" + Uri.EscapeDataString(Parameters[i]));
-				HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FBaseUrl + Path);
-				Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-				Request.Content = new StringContent(Body.ToString(), Encoding.UTF8, "application/x-www-form-urlencoded");
-				HttpResponseMessage Response = FClient.SendAsync(Request).Result;
-				string Text = Response.Content.ReadAsStringAsync().Result;
-				Assert.True(Response.StatusCode == HttpStatusCode.OK, Method + ": " + (int)Response.StatusCode + " " + Text);
-				return Text;
-			}
-
-			public void Dispose()
-			{
-				FClient.Dispose();
-			}
-		}
-
 		/// <summary>An opened part page: its URL and the object ID its page methods take.</summary>
 		private class CPartForm
 		{
-			public readonly CSession Session;
+			public readonly CSiteFixture Site;
+			public readonly HttpClient Client;
 			public readonly string Path;
 			public readonly string Html;
 			public readonly string ObjectID;
 
-			public CPartForm(CSession Session, string Path)
+			public CPartForm(CSiteFixture Site, HttpClient Client, string Path)
 			{
-				this.Session = Session;
+				this.Site = Site;
+				this.Client = Client;
 				this.Path = Path;
-				Html = Session.Get(Path);
-				Match ObjectIDMatch = Regex.Match(Html, "PageMethods\\.objectID = '([^']*)'");
-				Assert.True(ObjectIDMatch.Success, "no PageMethods.objectID in " + Path);
-				ObjectID = ObjectIDMatch.Groups[1].Value;
+				Html = Site.Get(Client, Path);
+				ObjectID = CSiteFixture.ObjectIDOf(Html);
 			}
 
 			/// <summary>Field FieldNo of the main table's form 1 ("form;parent form;part table;control;field", CProjectWebHelper).</summary>
 			public string Set(int FieldNo, string Value)
 			{
-				return Session.Call(Path, "SetFieldValue", ObjectID, "1;0;1;0;" + FieldNo, Value, "");
+				return Site.CallPageMethod(Client, Path, "SetFieldValue", ObjectID, "1;0;1;0;" + FieldNo, Value, "");
 			}
 
 			public string Save()
 			{
-				return Session.Call(Path, "SaveRecord", ObjectID);
+				return Site.CallPageMethod(Client, Path, "SaveRecord", ObjectID);
 			}
 
 			public string Delete()
 			{
-				return Session.Call(Path, "DeleteRecord", ObjectID);
+				return Site.CallPageMethod(Client, Path, "DeleteRecord", ObjectID);
 			}
 		}
 
@@ -131,9 +84,9 @@ namespace ZalraDor.Site.Tests
 		public void DepartmentIsCreatedChangedCopiedAndDeleted()
 		{
 			string Name = "K3 Dep " + Guid.NewGuid().ToString("N").Substring(0, 8);
-			using (CSession Session = new CSession(FSite.BaseUrl))
+			using (HttpClient Client = FSite.SignedInAdmin())
 			{
-				CPartForm New = new CPartForm(Session, NewPath("20"));
+				CPartForm New = new CPartForm(FSite, Client, NewPath("20"));
 				Assert.Contains("cntrlDepartmentName", New.Html);
 				New.Set(2, Name);
 				string Answer = New.Save();
@@ -141,13 +94,13 @@ namespace ZalraDor.Site.Tests
 				string ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
 				Assert.NotEqual("", ID);
 
-				CPartForm Edit = new CPartForm(Session, EditPath("20", ID));
+				CPartForm Edit = new CPartForm(FSite, Client, EditPath("20", ID));
 				Edit.Set(2, Name + " changed");
 				Answer = Edit.Save();
 				Assert.True(Saved(Answer), Answer);
 				Assert.Equal(Name + " changed", CSiteFixture.Sql("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = " + ID));
 
-				CPartForm Copy = new CPartForm(Session, "/Part/Copy/303/20/" + ID + "/" + ListObjectID("20"));
+				CPartForm Copy = new CPartForm(FSite, Client, "/Part/Copy/303/20/" + ID + "/" + ListObjectID("20"));
 				Copy.Set(2, Name + " copy");
 				Answer = Copy.Save();
 				Assert.True(Saved(Answer), Answer);
@@ -157,9 +110,9 @@ namespace ZalraDor.Site.Tests
 
 				// CDepartmentPart.DeleteRecord: the record goes from the database. (The pages opened from one list share
 				// its object ID, so the copy page has taken the edit page's place: the record is opened again.)
-				new CPartForm(Session, EditPath("20", ID)).Delete();
+				new CPartForm(FSite, Client, EditPath("20", ID)).Delete();
 				Assert.Equal("", CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = " + ID));
-				new CPartForm(Session, EditPath("20", CopyID)).Delete();
+				new CPartForm(FSite, Client, EditPath("20", CopyID)).Delete();
 				Assert.Equal("0", CSiteFixture.Sql("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE '" + Name + "%'"));
 			}
 		}
@@ -167,9 +120,9 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void DepartmentWithoutItsRequiredNameIsRefused()
 		{
-			using (CSession Session = new CSession(FSite.BaseUrl))
+			using (HttpClient Client = FSite.SignedInAdmin())
 			{
-				CPartForm New = new CPartForm(Session, NewPath("20"));
+				CPartForm New = new CPartForm(FSite, Client, NewPath("20"));
 				string Answer = New.Save();
 				Assert.False(Saved(Answer), Answer);
 				Assert.Contains("DepartmentName", Answer);
@@ -184,9 +137,9 @@ namespace ZalraDor.Site.Tests
 			CSiteFixture.Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
 			try
 			{
-				using (CSession Session = new CSession(FSite.BaseUrl))
+				using (HttpClient Client = FSite.SignedInAdmin())
 				{
-					CPartForm New = new CPartForm(Session, NewPath("10"));
+					CPartForm New = new CPartForm(FSite, Client, NewPath("10"));
 					Assert.Contains("cntrlPassword", New.Html);
 					New.Set(1, "303");
 					New.Set(2, UserNo);
@@ -203,7 +156,7 @@ namespace ZalraDor.Site.Tests
 					Assert.EndsWith("==", Password);
 
 					// Changed again: the stored hash is kept as it is (CStaffPart hashes only a plain password).
-					CPartForm Edit = new CPartForm(Session, EditPath("10", UserNo));
+					CPartForm Edit = new CPartForm(FSite, Client, EditPath("10", UserNo));
 					Edit.Set(22, "K3 changed");
 					Answer = Edit.Save();
 					Assert.True(Saved(Answer), Answer);
@@ -223,10 +176,10 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void DeletingOnesOwnStaffAccountIsRefused()
 		{
-			using (CSession Session = new CSession(FSite.BaseUrl))
+			using (HttpClient Client = FSite.SignedInAdmin())
 			{
 				string AdminNo = CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'");
-				string Answer = new CPartForm(Session, EditPath("10", AdminNo)).Delete();
+				string Answer = new CPartForm(FSite, Client, EditPath("10", AdminNo)).Delete();
 				Assert.Contains("You can not delete your own user account.", Answer);
 				Assert.Equal(AdminNo, CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'"));
 			}

@@ -22,52 +22,7 @@ namespace ZalraDor.Site.Tests
 		public RecordInfoAndSettingsTests(CSiteFixture Site)
 		{
 			FSite = Site;
-			SignIn();
-		}
-
-		/// <summary>A new visit: a new cookie jar, signed in as admin.</summary>
-		private void SignIn()
-		{
-			FClient = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
-			// As a browser sends it: the part page reads the user agent (CHttpApplication.IsBrowserIE).
-			FClient.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
-			Get("/login/", HttpStatusCode.OK);
-			Assert.Contains("document.location", Call("/login/", "Authenticate", "admin", "admin", "false"));
-		}
-
-		private string Get(string Path, HttpStatusCode Expected)
-		{
-			HttpResponseMessage Response = FClient.GetAsync(FSite.BaseUrl + Path).Result;
-			string Text = Response.Content.ReadAsStringAsync().Result;
-			Assert.True(Response.StatusCode == Expected, Path + ": " + (int)Response.StatusCode + " " + Text);
-			return Text;
-		}
-
-		/// <summary>A page method as TordazaAjaxLibrary.js posts it to the page's own URL.</summary>
-		private string Call(string Path, string Method, params string[] Parameters)
-		{
-			StringBuilder Body = new StringBuilder("frm=tordaza&mn=" + Method + "&pc=" + Parameters.Length);
-			for (int i = 0; i < Parameters.Length; i++)
-				Body.Append("&param" + (i + 1) + "=" + Uri.EscapeDataString(Parameters[i]));
-			return Post(Path, Body.ToString());
-		}
-
-		private string Post(string Path, string Body)
-		{
-			HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + Path);
-			Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-			Request.Content = new StringContent(Body, Encoding.UTF8, "application/x-www-form-urlencoded");
-			HttpResponseMessage Response = FClient.SendAsync(Request).Result;
-			string Text = Response.Content.ReadAsStringAsync().Result;
-			Assert.True(Response.StatusCode == HttpStatusCode.OK, Body + ": " + (int)Response.StatusCode + " " + Text);
-			return Text;
-		}
-
-		private static string ObjectIDOf(string Html)
-		{
-			Match ObjectID = Regex.Match(Html, "PageMethods\\.objectID = '([^']*)'");
-			Assert.True(ObjectID.Success, "no PageMethods.objectID in the page");
-			return ObjectID.Groups[1].Value;
+			FClient = Site.SignedInAdmin();
 		}
 
 		[Fact]
@@ -80,16 +35,16 @@ namespace ZalraDor.Site.Tests
 				CSiteFixture.Sql("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES ('" + Name + "')");
 				ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
 				string Path = "/Part/Edit/303/20/" + ID + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K4")));
-				string ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
+				string ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
 
 				// CPartPage.ShowRecordInfoPage answers the script that opens the form in a modal window.
-				string Script = Call(Path, "ShowRecordInfoPage", ObjectID, "1", ID);
+				string Script = FSite.CallPageMethod(FClient, Path, "ShowRecordInfoPage", ObjectID, "1", ID);
 				Match Url = Regex.Match(Script, "PageMethods\\.openModalWindow\\('([^']*)'");
 				Assert.True(Url.Success, Script);
 				Assert.Contains("/Part/RecordInfo/", Url.Groups[1].Value);
 
 				// Departments has no RowID/RowAdd.../RowEdit... fields: the form shows the record's key as its no.
-				string Info = Get(Url.Groups[1].Value, HttpStatusCode.OK);
+				string Info = FSite.Get(FClient, Url.Groups[1].Value);
 				Assert.Contains("Record No", Info);
 				Assert.Contains(">" + ID + "<", Info);
 				Assert.DoesNotContain("Record not found", Info);
@@ -103,8 +58,8 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void RecordInfoOfAnUnknownObjectSaysRecordNotFound()
 		{
-			Assert.Contains("Record not found", Get("/Part/RecordInfo/?ObjectID=none&PartTableNo=1&KeyValue=1", HttpStatusCode.OK));
-			Assert.Contains("Record not found", Get("/Part/RecordInfo/", HttpStatusCode.OK));
+			Assert.Contains("Record not found", FSite.Get(FClient, "/Part/RecordInfo/?ObjectID=none&PartTableNo=1&KeyValue=1"));
+			Assert.Contains("Record not found", FSite.Get(FClient, "/Part/RecordInfo/"));
 		}
 
 		/// <summary>
@@ -121,14 +76,14 @@ namespace ZalraDor.Site.Tests
 			string Value = Before == "3" ? "2" : "3";
 			try
 			{
-				string ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
-				Call(Path, "SetFieldValue", ObjectID, DisplayType, Value, "");
-				string Answer = Call(Path, "SaveRecord", ObjectID);
+				string ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
+				FSite.CallPageMethod(FClient, Path, "SetFieldValue", ObjectID, DisplayType, Value, "");
+				string Answer = FSite.CallPageMethod(FClient, Path, "SaveRecord", ObjectID);
 				Assert.True(Answer.Contains("window.RecordChecked = true"), Answer);
 				Assert.Equal(Value, CSiteFixture.Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID));
 
-				ObjectID = ObjectIDOf(Get(Path, HttpStatusCode.OK));
-				Assert.Contains(Value, Call(Path, "GetFieldValue", ObjectID, DisplayType));
+				ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
+				Assert.Contains(Value, FSite.CallPageMethod(FClient, Path, "GetFieldValue", ObjectID, DisplayType));
 			}
 			finally
 			{
@@ -139,15 +94,14 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void SettingsPageOfAnUnknownPartIsNotFound()
 		{
-			Assert.DoesNotContain("PageMethods.objectID", Get("/Part/Settings/303/999/", HttpStatusCode.NotFound));
+			Assert.DoesNotContain("PageMethods.objectID", FSite.Get(FClient, "/Part/Settings/303/999/", HttpStatusCode.NotFound));
 		}
 
 		/// <summary>The department list sorted by name through its grid's callback (as MainPageAndListTests posts it); gives the list page.</summary>
 		private string SortDepartmentsByName()
 		{
-			string Page = Get(DepartmentList, HttpStatusCode.OK);
-			string State = Regex.Unescape(Regex.Match(Page, "dxo\\.state = \"([^\"]*)\"").Groups[1].Value);
-			Post(DepartmentList, "DXCallbackName=gvGridView&DXCallbackArgument=SORT%7CDepartmentName%7CASC&DXCallbackState=" + Uri.EscapeDataString(State));
+			string Page = FSite.Get(FClient, DepartmentList);
+			FSite.GridCallback(FClient, DepartmentList, "SORT|DepartmentName|ASC", CSiteFixture.StateOf(Page));
 			return Page;
 		}
 
@@ -164,9 +118,9 @@ namespace ZalraDor.Site.Tests
 			{
 				SortDepartmentsByName();
 				Assert.Contains("DepartmentName:1:-1:1:", SavedLayout());
-				SignIn();
+				FClient = FSite.SignedInAdmin();
 				// By key (the default) Support comes before Sales.
-				string List = Get(DepartmentList, HttpStatusCode.OK);
+				string List = FSite.Get(FClient, DepartmentList);
 				Assert.True(List.IndexOf(">Sales<", StringComparison.Ordinal) < List.IndexOf(">Support<", StringComparison.Ordinal), List);
 			}
 			finally
@@ -182,7 +136,7 @@ namespace ZalraDor.Site.Tests
 			{
 				string Page = SortDepartmentsByName();
 				Assert.NotEqual("", SavedLayout());
-				string Reset = Call(DepartmentList, "ResetGridLayout", ObjectIDOf(Page));
+				string Reset = FSite.CallPageMethod(FClient, DepartmentList, "ResetGridLayout", CSiteFixture.ObjectIDOf(Page));
 				Assert.True(Reset.IndexOf(">Support<", StringComparison.Ordinal) < Reset.IndexOf(">Sales<", StringComparison.Ordinal), Reset);
 				Assert.Equal("", SavedLayout());
 			}

@@ -22,14 +22,6 @@ namespace ZalraDor.Site.Tests
 			FSite = Site;
 		}
 
-		private HttpClient NewClient()
-		{
-			HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(60) };
-			// The pages read the browser from the User-Agent (CHttpApplication.IsBrowserIE), as a browser sends it.
-			Client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64)");
-			return Client;
-		}
-
 		private static string Text(HttpResponseMessage Response)
 		{
 			return Response.Content.ReadAsStringAsync().Result;
@@ -37,10 +29,7 @@ namespace ZalraDor.Site.Tests
 
 		private static string RepoFile(params string[] Parts)
 		{
-			string Dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(Dir, "start.sh")))
-				Dir = Path.GetDirectoryName(Dir.TrimEnd(Path.DirectorySeparatorChar));
-			return File.ReadAllText(Path.Combine(Dir, Path.Combine(Parts)));
+			return File.ReadAllText(Path.Combine(CSiteFixture.FindRoot(), Path.Combine(Parts)));
 		}
 
 		private static string ThemeFile(string Name)
@@ -60,7 +49,7 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void LoginPageLinksAnswerAndThemeFilesAreServedAsTheyAre()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
 				Uri Page = new Uri(FSite.BaseUrl + "/admin/login/");
 				List<Uri> Urls = Links(Page, Text(Client.GetAsync(Page).Result));
@@ -80,7 +69,7 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void BundlesJoinTheirFiles()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
 				HttpResponseMessage Css = Client.GetAsync(FSite.BaseUrl + "/admin/Content/TORDAZA.axd?file=t$.zalrador.css&rls=1&theme=Office2010Blue").Result;
 				Assert.Equal(HttpStatusCode.OK, Css.StatusCode);
@@ -99,7 +88,7 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void PathWithoutTrailingSlashIsRedirectedPermanently()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
 				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/login?x=1").Result;
 				Assert.Equal(HttpStatusCode.MovedPermanently, Response.StatusCode);
@@ -110,7 +99,7 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void UnknownUrlAndUnservedResourceGiveThePageNotFoundPage()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
 				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/no/such/page/").Result;
 				Assert.Equal(HttpStatusCode.NotFound, Response.StatusCode);
@@ -129,15 +118,9 @@ namespace ZalraDor.Site.Tests
 		[Fact]
 		public void PartTheUserHasNoRightToGivesTheAuthorizeErrorPageAndAnUnknownPartTheNotFoundPage()
 		{
-			using (HttpClient Client = NewClient())
+			using (HttpClient Client = FSite.NewClient())
 			{
-				Client.GetAsync(FSite.BaseUrl + "/admin/login/").Wait();
-				HttpRequestMessage Request = new HttpRequestMessage(HttpMethod.Post, FSite.BaseUrl + "/admin/login/")
-				{
-					Content = new FormUrlEncodedContent(new Dictionary<string, string> { { "frm", "tordaza" }, { "mn", "Authenticate" }, { "pc", "3" }, { "param1", "admin" }, { "param2", "admin" }, { "param3", "false" } })
-				};
-				Request.Headers.Add("X-Requested-With", "XMLHttpRequest");
-				Assert.Contains("document.location=", Text(Client.SendAsync(Request).Result));
+				Assert.Contains("document.location=", FSite.SignIn(Client, "admin", "admin"));
 
 				// The list and the part pages (CPartPage, CPartSettingsPage check the part before they load it).
 				foreach (string Url in new[] { "List/303/30/1/", "Settings/303/30/", "New/303/30/", "Edit/303/30/1/1/", "Copy/303/30/1/" })
