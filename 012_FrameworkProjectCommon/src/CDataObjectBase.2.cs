@@ -1193,7 +1193,8 @@ namespace Framework.Project.Common
 
 		/// <summary>
 		/// Deletes the current record of the list through the given part, and drops it from the
-		/// list when the part deleted it.
+		/// list when the part deleted it (unless the part, made for this list, has dropped it
+		/// already: CPartBase.InternalAfterDeleteRecord, SetDeletedRecords).
 		/// </summary>
 		public bool DeleteActiveRecord<TDataObject>(CPartBase<TDataObject> Part) where TDataObject : CDataObjectBase, new()
 		{
@@ -1201,7 +1202,7 @@ namespace Framework.Project.Common
 			DataRow Row = ActiveRowView.Row;
 			Part.LoadRecord(ActiveRowView);
 			if (!Part.DeleteRecord()) return false;
-			Table.Rows.Remove(Row);
+			if (Row.RowState != DataRowState.Detached) Table.Rows.Remove(Row);
 			return true;
 		}
 

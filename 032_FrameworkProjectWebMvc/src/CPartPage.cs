@@ -356,12 +356,14 @@ namespace Framework.Project.Web.Mvc
             _dxList = new List<CViewDxAspNetComponentBase>();
 
             // A full request reads the URL and builds the data object. An update-panel request
-            // restores the objects from the cache instead, and ContentFinalize stores them back.
+            // restores the objects from the cache instead (under the object ID BuildDataObject
+            // decodes from the query string), and ContentFinalize stores them back.
             if (!UpdatePanelActive)
             {                
                 ParseUrl();
                 BuildDataObject();
             } else {
+                objectID = Helper.FromBase64String(Application.GetParameter<String>(ObjectIDParameterName));
                 GetObjectsFromCaching();
             }
 

@@ -108,7 +108,6 @@ namespace Framework.Project.Web.Mvc
         {
             onContentInitialize = new CPageBaseEventHandler(ContentInitialize);
             onContentPageRender = new CPageBaseEventHandler(ContentPageRender);
-            onContentFinalize = new CPageBaseEventHandler(ContentFinalize);
 
             // Self-assignment.
             this.SectionName = this.SectionName;
@@ -322,8 +321,9 @@ namespace Framework.Project.Web.Mvc
 
             #endregion
 
-            // The window is rendered to HTML with its init script, then converted into framework
-            // elements under baseElement.
+            // The client events are set before the window is rendered to HTML with its init script,
+            // then converted into framework elements under baseElement.
+            ContentFinalize(sender, e, baseElement);
             string sb = TordazaWnd.ToHtmlStringWithInitScript(null);
             ConvertHtmlStringToFrameworkObject(sb, baseElement, true);
 
@@ -333,9 +333,10 @@ namespace Framework.Project.Web.Mvc
         }
         
         /// <summary>
-        /// Runs after ContentPageRender, because it casts the DxControl of ucFile and btnUpload,
-        /// which stay null until render has created them. The scripts reach the controls through
-        /// window.&lt;ClientID&gt;, so each ClientID must be read after the controls are built.
+        /// Called by ContentPageRender once it has built ucFile and btnUpload (their DxControl is
+        /// null until then) and before it renders them, so the events are written with the
+        /// controls. The scripts reach the controls through window.&lt;ClientID&gt;, so each
+        /// ClientID must be read after the controls are built.
         /// </summary>
         protected virtual void ContentFinalize(object sender, EventArgs e, BaseElementWithAttribute baseElement)
         {

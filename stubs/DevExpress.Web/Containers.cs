@@ -823,11 +823,16 @@ namespace DevExpress.Web.ASPxUploadControl
 			writer.RenderEndTag();
 		}
 
+		/// <summary>The client object: a change of the file input raises TextChanged; Upload posts the chosen file under
+		/// the input's name to the page's address, then raises FileUploadComplete (errorText is set when the post failed).</summary>
 		protected override string GetStartupScript()
 		{
 			return "dxo.GetFileFakeInputElement = function(i){ return document.getElementById(" + RenderUtils.GetScriptString(ClientID + "_TextBox0_Input") + "); };"
 				+ "dxo.GetText = function(){ var i = this.GetFileFakeInputElement(0); return i ? i.value : ''; };"
-				+ "dxo.Upload = function(){ var i = this.GetFileFakeInputElement(0); if (this.onFileUploadStart) this.onFileUploadStart(this, {}); if (i && i.form) i.form.submit(); };"
+				+ "if (dxo.GetFileFakeInputElement(0)) dxo.GetFileFakeInputElement(0).addEventListener('change', function(){ if (dxo.onTextChanged) dxo.onTextChanged(dxo, {}); });"
+				+ "dxo.Upload = function(){ var o = this, i = this.GetFileFakeInputElement(0); if (!i || !i.files.length) return; if (o.onFileUploadStart) o.onFileUploadStart(o, {});"
+				+ " var d = new FormData(); d.append(i.name, i.files[0]); var x = new XMLHttpRequest(); x.open('POST', document.location.href, true);"
+				+ " x.onloadend = function(){ var ok = x.status == 200; if (o.onFileUploadComplete) o.onFileUploadComplete(o, {isValid: ok, errorText: ok ? '' : (x.statusText || 'Upload failed')}); }; x.send(d); };"
 				+ "dxo.UploadFile = dxo.Upload;";
 		}
 	}

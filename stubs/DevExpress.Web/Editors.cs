@@ -77,10 +77,13 @@ namespace DevExpress.Web.ASPxEditors
 			base.RenderClientScript(writer);
 		}
 
-		/// <summary>Client value access for the editors whose input is the element ClientID_I.</summary>
+		/// <summary>Client value access for the editors whose input is the element ClientID_I; a change of the input
+		/// raises the client ValueChanged event, as the vendor's client object does.</summary>
 		protected override string GetStartupScript()
 		{
 			return "dxo.input = document.getElementById(" + RenderUtils.GetScriptString(InputID) + ");"
+				+ "dxo.mainElement = dxo.element;"
+				+ "if (dxo.input) dxo.input.addEventListener('change', function(){ if (dxo.onValueChanged) dxo.onValueChanged(dxo, {}); });"
 				+ "dxo.GetValue = dxo.GetValue || function(){ var i = this.input; if (!i) return null; if (i.type == 'checkbox' || i.type == 'radio') return i.checked; return i.value === '' ? null : i.value; };"
 				+ "dxo.SetValue = dxo.SetValue || function(v){ var i = this.input; if (!i) return; if (i.type == 'checkbox' || i.type == 'radio') i.checked = !!v; else i.value = v == null ? '' : v; };"
 				+ "dxo.GetText = dxo.GetText || function(){ var v = this.GetValue(); return v == null ? '' : String(v); };"
@@ -822,6 +825,14 @@ namespace DevExpress.Web.ASPxEditors
 		public string EmptyImageUrl { get; set; }
 
 		protected virtual string GetImageSource() { return ToText(Value); }
+
+		/// <summary>The client value of an image is its url ('' when it shows none); SetValue shows another.</summary>
+		protected override string GetStartupScript()
+		{
+			return "dxo.GetValue = function(){ return this.element ? this.element.getAttribute('src') || '' : ''; };"
+				+ "dxo.SetValue = function(v){ if (this.element) this.element.setAttribute('src', v == null ? '' : v); };"
+				+ base.GetStartupScript();
+		}
 
 		protected override void AddAttributesToRender(HtmlTextWriter writer)
 		{

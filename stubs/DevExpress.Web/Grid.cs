@@ -1034,6 +1034,9 @@ namespace DevExpress.Web.ASPxGridView
 			}
 		}
 
+		/// <summary>The background of the focused data row.</summary>
+		const string FocusedRowColor = "#c6dcf5";
+
 		/// <summary>The script that (re)makes the client object after a callback.</summary>
 		protected string GetCallbackClientObjectScript()
 		{
@@ -1148,7 +1151,8 @@ namespace DevExpress.Web.ASPxGridView
 				+ " var n = window[o.name]; if (n) { n.callbackUrl = h; n.isMultiSelect = m; n.isSimpleSelect = s; } };"
 				+ " x.send('DXCallbackName=' + encodeURIComponent(o.name) + '&DXCallbackArgument=' + encodeURIComponent(arg) + '&DXCallbackState=' + encodeURIComponent(o.state)); };"
 				+ "dxo.GetFocusedRowIndex = function(){ return this.focusedIndex; };"
-				+ "dxo.SetFocusedRowIndex = function(i){ this.focusedIndex = i; };"
+				+ "dxo.SetFocusedRowIndex = function(i){ var p = " + RenderUtils.GetScriptString(ClientID + "_DXDataRow") + ", r = document.getElementById(p + this.focusedIndex); if (r) r.style.backgroundColor = '';"
+				+ " this.focusedIndex = i; r = document.getElementById(p + i); if (r) r.style.backgroundColor = " + RenderUtils.GetScriptString(FocusedRowColor) + "; };"
 				+ "dxo.IsDataRow = function(i){ return i >= 0 && i < this.keys.length; };"
 				+ "dxo.GetRowKey = function(i){ return this.IsDataRow(i) ? this.keys[i] : null; };"
 				+ "dxo.GetVisibleRowsOnPage = function(){ return this.element ? this.element.getElementsByTagName('tr').length : 0; };"
@@ -1270,6 +1274,13 @@ namespace DevExpress.Web.ASPxGridView
 				if (HtmlRowCreated != null) HtmlRowCreated(this, new ASPxGridViewTableRowEventArgs(tableRow, GridViewRowType.Data, index, keyValue));
 				tableRow.MergeStyle((index - first) % 2 == 1 && FStyles.AlternatingRow.Enabled != DefaultBoolean.False ? (Style)FStyles.AlternatingRow : FStyles.Row);
 				if (FSelection.IsRowSelected(index)) tableRow.MergeStyle(FStyles.SelectedRow);
+				// A click focuses the row (raising FocusedRowChanged), a double click raises RowDblClick.
+				string rowScript = "var o = window[" + RenderUtils.GetScriptString(GetClientObjectName()) + "]; if (!o) return; ";
+				tableRow.Attributes["id"] = ClientID + "_DXDataRow" + index.ToString(CultureInfo.InvariantCulture);
+				if (FSettingsBehavior.AllowFocusedRow)
+					tableRow.Attributes["onclick"] = rowScript + "if (o.GetFocusedRowIndex() != " + index.ToString(CultureInfo.InvariantCulture) + ") { o.SetFocusedRowIndex(" + index.ToString(CultureInfo.InvariantCulture) + "); if (o.onFocusedRowChanged) o.onFocusedRowChanged(o, {}); }";
+				if (FSettingsBehavior.AllowFocusedRow && index == FocusedRowIndex) tableRow.Style["background-color"] = FocusedRowColor;
+				tableRow.Attributes["ondblclick"] = rowScript + "if (o.onRowDblClick) o.onRowDblClick(o, {visibleIndex: " + index.ToString(CultureInfo.InvariantCulture) + "});";
 				foreach (GridViewColumn column in columns)
 				{
 					TableCell cell = new TableCell();

@@ -75,12 +75,13 @@ namespace DevExpress.Web.ASPxClasses.Internal
 			return new JavaScriptSerializer().Serialize(value);
 		}
 
-		/// <summary>Resolves "~/" against the application path; other urls stay as they are.</summary>
+		/// <summary>Resolves "~/" against the application path ("~//a" as "~/a", as VirtualPathUtility.ToAbsolute does);
+		/// other urls stay as they are.</summary>
 		public static string ResolveUrl(string url)
 		{
 			if (string.IsNullOrEmpty(url) || !url.StartsWith("~/", StringComparison.Ordinal)) return url;
 			string root = HttpRuntime.AppDomainAppVirtualPath ?? "/";
-			return (root.EndsWith("/") ? root : root + "/") + url.Substring(2);
+			return (root.EndsWith("/") ? root : root + "/") + url.Substring(2).TrimStart('/');
 		}
 	}
 
@@ -196,11 +197,10 @@ namespace DevExpress.Web.ASPxClasses.Internal
 			get { return HttpContext.Current != null ? HttpUtils.GetContextObject<ScriptBlocksRegistrator>(BlocksKey) : (FBlocks ?? (FBlocks = new ScriptBlocksRegistrator())); }
 		}
 
-		/// <summary>Registers an embedded script of type's assembly (by its web resource url when a page is given).</summary>
+		/// <summary>The vendor's embedded scripts are not in the stand-in (its controls need none), so nothing is registered:
+		/// a page would otherwise link a script that no one serves.</summary>
 		public static void RegisterScriptResource(Page page, Type type, string resourceName)
 		{
-			string url = page != null ? page.ClientScript.GetWebResourceUrl(type, resourceName) : resourceName;
-			ScriptRegistrator.Register(resourceName, url);
 		}
 
 

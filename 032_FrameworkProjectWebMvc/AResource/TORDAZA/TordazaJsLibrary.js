@@ -72,17 +72,20 @@ PageMethods.getElementByAttribute = function (attribute, value) {
 };
 document.getElementByAttributeName = function (attribute, value) { return PageMethods.getElementByAttribute(attribute, value); };
 
-/* Replaces an element's content; script tags in the new html are run. */
-PageMethods.setInnerHtml = function (elementId, html) {
+/* Replaces an element's content; script tags in the new html are run, then the script the server separated from
+   it (CRecordListPage.PageMethods_GetInnerUpdateScript: elementId, html, script, scriptId). */
+PageMethods.setInnerHtml = function (elementId, html, script, scriptId) {
 	var element = document.getElementById(elementId);
 	if (!element) return;
 	DeleteChildren(element);
 	element.innerHTML = html;
 	var scripts = element.getElementsByTagName('script');
 	for (var i = 0; i < scripts.length; i++) AjaxObject.run(scripts[i].text);
+	AjaxObject.run(script);
 };
 
-/* Modal windows are iframes over the page; the id is the one the server builds from the url. */
+/* Modal windows are iframes over the page, with a close link at their top right corner (pages such as the record
+   info page have no button of their own); the id is the one the server builds from the url. */
 PageMethods.openModalWindow = function (url, id, width, height) {
 	PageMethods.closeModalWindow(id);
 	var frame = document.createElement('iframe');
@@ -93,6 +96,14 @@ PageMethods.openModalWindow = function (url, id, width, height) {
 	frame.style.height = height + 'px';
 	frame.style.marginLeft = (-Math.round(width / 2)) + 'px';
 	document.body.appendChild(frame);
+	var close = document.createElement('a');
+	close.className = 'tordaza-modal-close';
+	close.href = 'javascript:;';
+	close.appendChild(document.createTextNode('\u00d7'));
+	close.style.marginLeft = (Math.round(width / 2) - 16) + 'px';
+	close.onclick = function () { PageMethods.closeModalWindow(id); };
+	frame.closeLink = close;
+	document.body.appendChild(close);
 	PageMethods.hideLoadingPane();
 };
 PageMethods.closeModalWindow = function (id) {
@@ -100,8 +111,10 @@ PageMethods.closeModalWindow = function (id) {
 	var frames = doc.getElementsByTagName('iframe');
 	for (var i = frames.length - 1; i >= 0; i--) {
 		var f = frames[i];
-		if (f.className == 'tordaza-modal-window' && (f.id == 'modal_' + id || f.contentWindow == window || !id))
+		if (f.className == 'tordaza-modal-window' && (f.id == 'modal_' + id || f.contentWindow == window || !id)) {
+			if (f.closeLink && f.closeLink.parentNode) f.closeLink.parentNode.removeChild(f.closeLink);
 			f.parentNode.removeChild(f);
+		}
 	}
 };
 

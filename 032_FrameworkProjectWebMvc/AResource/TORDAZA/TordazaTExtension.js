@@ -22,6 +22,11 @@ var PageMethods = window.PageMethods || {};
 		if (enabled) e.className = e.className.replace(/\s*t-state-disabled/g, '');
 		else if (e.className.indexOf('t-state-disabled') < 0) e.className += ' t-state-disabled';
 	}
+	function menuItem(id, enabled, url) {
+		var e = document.getElementById(id), img = e ? e.querySelector('img') : null;
+		enable(e, enabled);
+		if (img && url) img.src = url;
+	}
 	PageMethods.t$ = {
 		getEditorValue: function (a) { var f = field(find(a)); return f ? f.value : null; },
 		setEditorValue: function (a, v) { var f = field(find(a)); if (f) f.value = v; },
@@ -36,10 +41,11 @@ var PageMethods = window.PageMethods || {};
 		hideEditor: function (a) { show(find(a), false); },
 		showLabel: function (a) { show(find(a), true); },
 		hideLabel: function (a) { show(find(a), false); },
-		enableMenu: function (a) { enable(find(a), true); },
-		disableMenu: function (a) { enable(find(a), false); },
-		hideMenu: function (a) { show(find(a), false); },
-		showMenu: function (a) { show(find(a), true); },
+		/* The menu calls name the menu by its attribute value, then the item's id and, for enable/disable, its image. */
+		enableMenu: function (a, i, u) { menuItem(i, true, u); },
+		disableMenu: function (a, i, u) { menuItem(i, false, u); },
+		hideMenu: function (a, i) { show(document.getElementById(i), false); },
+		showMenu: function (a, i) { show(document.getElementById(i), true); },
 		getWindowCaption: function (a) { var c = caption(find(a), '.selnovia-window-header-caption'); return c ? c.textContent : null; },
 		setWindowCaption: function (a, v) {
 			var c = caption(find(a), '.selnovia-window-header-caption');
