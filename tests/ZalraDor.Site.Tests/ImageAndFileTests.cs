@@ -93,6 +93,10 @@ namespace ZalraDor.Site.Tests
 
 					// The upload page takes the file posted under its upload control's (type="file" input's) name.
 					string UploadPage = FSite.Get(Client, UploadUrl);
+					// The client events of the upload control and its button are written with them (CUploadFilePage.ContentFinalize).
+					Assert.Contains("dxo.onTextChanged = function(s, e) { window.btnUpload.SetEnabled(window.ucFile.GetText() != ''); };", UploadPage);
+					Assert.Contains("dxo.onFileUploadComplete = function(s, e) {PageMethods.hideLoadingPane(); window.btnUpload.SetEnabled(false);", UploadPage);
+					Assert.Contains("dxo.onClick = function(s, e) { window.ucFile.UploadFile();};", UploadPage);
 					string FileName = Between(UploadPage.Substring(UploadPage.IndexOf("type=\"file\"") - 200), "name=\"", "\"");
 					MultipartFormDataContent Form = new MultipartFormDataContent();
 					ByteArrayContent File = new ByteArrayContent(Png);

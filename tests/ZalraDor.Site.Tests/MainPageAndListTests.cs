@@ -105,5 +105,29 @@ namespace ZalraDor.Site.Tests
 				CSiteFixture.Scalar("ZalraDor", "DELETE FROM `Departments` WHERE `DepartmentID` BETWEEN 9100 AND 9110");
 			}
 		}
+
+		[Fact]
+		public void DepartmentIsDeletedFromTheList()
+		{
+			CSiteFixture.Scalar("ZalraDor", "DELETE FROM `Departments` WHERE `DepartmentID` = 9120");
+			CSiteFixture.Scalar("ZalraDor", "INSERT INTO `Departments` (`DepartmentID`, `DepartmentName`, `DisplayType`) VALUES (9120, 'K2 Delete', 0)");
+			try
+			{
+				using (HttpClient Client = FSite.SignedInAdmin())
+				{
+					string Page = FSite.Get(Client, DepartmentList);
+					Assert.Contains(">K2 Delete<", Page);
+					// The toolbar's Delete: DeleteRecord with the focused row's key answers the list without the row.
+					string Answer = FSite.CallPageMethod(Client, DepartmentList, "DeleteRecord", CSiteFixture.ObjectIDOf(Page), "9120");
+					Assert.Contains(">Support<", Answer);
+					Assert.DoesNotContain(">K2 Delete<", Answer);
+					Assert.Null(CSiteFixture.Scalar("ZalraDor", "SELECT `DepartmentID` FROM `Departments` WHERE `DepartmentID` = 9120"));
+				}
+			}
+			finally
+			{
+				CSiteFixture.Scalar("ZalraDor", "DELETE FROM `Departments` WHERE `DepartmentID` = 9120");
+			}
+		}
 	}
 }

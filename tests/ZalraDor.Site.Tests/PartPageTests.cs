@@ -1,6 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace ZalraDor.Site.Tests
@@ -53,6 +54,12 @@ namespace ZalraDor.Site.Tests
 			{
 				return Site.CallPageMethod(Client, Path, "DeleteRecord", ObjectID);
 			}
+
+			/// <summary>The page's refresh after a save (UpdateUpdatePanel: the UpdatePanel page method with PageMethods.callbackUrl).</summary>
+			public string Refresh()
+			{
+				return Site.CallPageMethod(Client, Path, "UpdatePanel", Regex.Match(Html, "PageMethods\\.callbackUrl = '([^']*)'").Groups[1].Value);
+			}
 		}
 
 		/// <summary>
@@ -93,6 +100,8 @@ namespace ZalraDor.Site.Tests
 				Assert.True(Saved(Answer), Answer);
 				string ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
 				Assert.NotEqual("", ID);
+				// The refresh restores the part from the cache under the page's object ID: it shows the saved record.
+				Assert.Contains("KeyValue=" + ID + "&", New.Refresh());
 
 				CPartForm Edit = new CPartForm(FSite, Client, EditPath("20", ID));
 				Edit.Set(2, Name + " changed");
