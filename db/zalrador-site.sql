@@ -614,3 +614,23 @@ UPDATE `PartFields` SET `EnableVisible` = 1 WHERE `ProjectNo` = 303 AND `PartNo`
 -- The two lists may be sorted and filtered (their grids' SettingsBehavior.AllowSort and filter row).
 UPDATE `Parts` SET `Grid_AllowSort` = 1, `Grid_AllowFilter` = 1, `Grid_ShowFilterPanel` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20);
 UPDATE `PartTables` SET `Grid_AllowSort` = 1, `Grid_AllowFilter` = 1, `Grid_ShowFilterPanel` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20) AND `PartTableNo` = 1;
+
+-- The staff and department lists' window (CRecordListPage.CreateTORDAZAWindow: Form_Width/Form_Height; 0 drew it at
+-- 0px, 800x650 is the list window GetShowFormScript takes when none is set) and its toolbar (Form_CreateToolbar and the
+-- Item_ columns CRecordListPage/CModifiableRecordListPage build their menu items from).
+UPDATE `Parts` SET `Form_CreateToolbar` = 1, `Form_Width` = 800, `Form_Height` = 650, `Item_New` = 1, `Item_Open` = 1, `Item_View` = 1, `Item_Delete` = 1,
+	`Item_Copy` = 1, `Item_Refresh` = 1, `Item_RecordInfo` = 1, `Item_Navigation` = 1, `Item_Close` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10, 20);
+-- The editors of the department and staff forms (CPartFormInfo.LoadUsedFields takes the fields with CreateEditor);
+-- the staff part leaves them to the fields (AllFieldsCreateEditor 0 = Default, as the department part above).
+UPDATE `Fields` SET `CreateEditor` = 1 WHERE (`ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` IN ('DepartmentName', 'DisplayType'))
+	OR (`ProjectNo` = 1 AND `TableNo` = 1 AND `FieldName` IN ('UserNo', 'UserName', 'Password', 'PasswordConfirmation', 'Name', 'Surname', 'EMail'));
+UPDATE `PartTables` SET `AllFieldsCreateEditor` = 0 WHERE `ProjectNo` = 303 AND `PartNo` = 10 AND `PartTableNo` = 1;
+-- A department's DisplayType is chosen from its constant's values (CZalraDorDepartmentStatus: 0 public, 1 private);
+-- WebDefaultEditor gives the field the constant's combo box (CProjectWebHelper.CreateEditor/CreateGridEditor).
+INSERT INTO `Constants` (`ProjectNo`, `ConstantNo`, `ConstantName`, `Caption`, `SeqNo`) VALUES
+(303, 1, 'DepartmentDisplayType', 'Department display type', 1);
+
+INSERT INTO `ConstantValues` (`ProjectNo`, `ConstantNo`, `Name`, `Caption`, `Value`, `SeqNo`) VALUES
+(303, 1, 'StatusPublic', 'Public', 0, 1),
+(303, 1, 'StatusPrivate', 'Private', 1, 2);
+UPDATE `Fields` SET `ConstantNo` = 1, `WebDefaultEditor` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` = 'DisplayType';

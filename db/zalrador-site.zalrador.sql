@@ -66,6 +66,44 @@ INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureC
 (1, 'Common', 'Departments', 'en', 'Departments'),
 (1, 'Common', 'Registered users', 'en', 'Registered users');
 
+-- The list and form pages' texts: the field captions of the grid headers and form items (CProjectGridViewHelper,
+-- CPartPage.7) and the empty grid's text, the toolbar items (CModifiableRecordListPage, CRecordListPage, CPartPage.2),
+-- the confirm dialogs (CPartRecordListPage, CPartPage.4; CPartPage keeps the looked-up text as its new key: these stay
+-- the same text), the image editor's menu and the upload window (CImageEditor, CUploadFilePage).
+INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureCode`, `LabelText`) VALUES
+(1, 'Common', 'DepartmentID', 'en', 'Department ID'),
+(1, 'Common', 'DepartmentName', 'en', 'Department Name'),
+(1, 'Common', 'DisplayType', 'en', 'Display Type'),
+(1, 'Common', 'Photo', 'en', 'Photo'),
+(1, 'Common', 'UserNo', 'en', 'User No'),
+(1, 'Common', 'UserName', 'en', 'User Name'),
+(1, 'Common', 'Password', 'en', 'Password'),
+(1, 'Common', 'PasswordConfirmation', 'en', 'Password Confirmation'),
+(1, 'Common', 'Name', 'en', 'Name'),
+(1, 'Common', 'Surname', 'en', 'Surname'),
+(1, 'Common', 'EMail', 'en', 'E-Mail'),
+(1, 'Common', 'LastAuthenticationDateTime', 'en', 'Last Sign-In'),
+(1, 'Common', 'No data to display', 'en', 'No data to display'),
+(1, 'Common', 'New', 'en', 'New'),
+(1, 'Common', 'View', 'en', 'View'),
+(1, 'Common', 'Edit', 'en', 'Edit'),
+(1, 'Common', 'Delete', 'en', 'Delete'),
+(1, 'Common', 'Copy', 'en', 'Copy'),
+(1, 'Common', 'Refresh', 'en', 'Refresh'),
+(1, 'Common', 'Close', 'en', 'Close'),
+(1, 'Common', 'Save', 'en', 'Save'),
+(1, 'Common', 'Save&Close', 'en', 'Save & Close'),
+(1, 'Common', 'Save&New', 'en', 'Save & New'),
+(1, 'Common', 'Confirm', 'en', 'Confirm'),
+(1, 'Common', 'Are you sure to delete ?', 'en', 'Are you sure to delete ?'),
+(1, 'Common', 'Do you want to cancel changes ?', 'en', 'Do you want to cancel changes ?'),
+(1, 'Common', 'Upload', 'en', 'Upload'),
+(1, 'Common', 'Clear', 'en', 'Clear'),
+(1, 'Common', 'Load File', 'en', 'Load File'),
+(1, 'Common', 'File Name:', 'en', 'File Name:'),
+(1, 'Common', 'Cancel', 'en', 'Cancel'),
+(1, 'Common', 'Unlimited', 'en', 'Unlimited');
+
 -- Help desk tables CZalraDorCommon (024) reads and writes: tickets and their numbers, registered users, settings.
 CREATE TABLE IF NOT EXISTS `Tickets` (
   `TicketIntId` INT NOT NULL AUTO_INCREMENT,

@@ -643,7 +643,23 @@ namespace DevExpress.Web.ASPxMenu
 		protected override void AddAttributesToRender(HtmlTextWriter writer)
 		{
 			base.AddAttributesToRender(writer);
+			if (ID == null) writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
 			writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+		}
+
+		/// <summary>The menu shows at the mouse when its popup element gets the PopupAction's click (mouse over: none here);
+		/// a click outside that element hides it again.</summary>
+		protected override string GetStartupScript()
+		{
+			string eventName = PopupAction == DevExpress.Web.ASPxPopupControl.PopupAction.LeftMouseClick ? "click"
+				: PopupAction == DevExpress.Web.ASPxPopupControl.PopupAction.RightMouseClick ? "contextmenu" : "";
+			if (string.IsNullOrEmpty(PopupElementID) || eventName.Length == 0) return base.GetStartupScript();
+			return base.GetStartupScript()
+				+ "var popupElementId = " + RenderUtils.GetScriptString(PopupElementID) + ", menuId = " + RenderUtils.GetScriptString(ClientID) + ";"
+				+ "function within(ev){ var p = document.getElementById(popupElementId); return p && p.contains(ev.target); }"
+				+ "document.addEventListener('" + eventName + "', function(ev){ var m = document.getElementById(menuId); if (!m || !within(ev)) return; ev.preventDefault();"
+				+ " m.style.position = 'absolute'; m.style.zIndex = 10002; m.style.background = '#fff'; m.style.border = '1px solid #8a9bb0'; m.style.left = ev.pageX + 'px'; m.style.top = ev.pageY + 'px'; m.style.display = 'block'; });"
+				+ "document.addEventListener('click', function(ev){ var m = document.getElementById(menuId); if (m && !within(ev)) m.style.display = 'none'; });";
 		}
 	}
 }
