@@ -748,7 +748,7 @@ namespace Framework.Project.Web.Mvc
             for (int i = 0; i < srcItem.Attributes.Count; i++)
             {
                 htmlAttr = srcItem.Attributes[i];
-                targetItem.AddOrChangeAttributes(htmlAttr.Name, htmlAttr.Value);
+                targetItem.AddOrChangeAttributes(htmlAttr.Name, htmlAttr.DeEntitizeValue);
             }
         }
 

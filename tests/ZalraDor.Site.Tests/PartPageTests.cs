@@ -101,7 +101,10 @@ namespace ZalraDor.Site.Tests
 				string ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
 				Assert.NotEqual("", ID);
 				// The refresh restores the part from the cache under the page's object ID: it shows the saved record.
-				Assert.Contains("KeyValue=" + ID + "&", New.Refresh());
+				string Refreshed = New.Refresh();
+				Assert.Contains("KeyValue=" + ID + "&", Refreshed);
+				// Its toolbar attributes are encoded once, as on the full page (the element tree takes them decoded).
+				Assert.DoesNotContain("&amp;#39;", Refreshed);
 
 				CPartForm Edit = new CPartForm(FSite, Client, EditPath("20", ID));
 				Edit.Set(2, Name + " changed");
