@@ -634,3 +634,7 @@ INSERT INTO `ConstantValues` (`ProjectNo`, `ConstantNo`, `Name`, `Caption`, `Val
 (303, 1, 'StatusPublic', 'Public', 0, 1),
 (303, 1, 'StatusPrivate', 'Private', 1, 2);
 UPDATE `Fields` SET `ConstantNo` = 1, `WebDefaultEditor` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` = 'DisplayType';
+-- The staff part shows and makes users of project 303 only: the part table's Filter (CConditionInfo XML, item on part
+-- field 1 ProjectNo = 303) filters its list (CServerDataObject.GetFilter) and fills a new row (CPartBase.ListChangedHandler).
+UPDATE `PartTables` SET `Filter` = '<Condition><Condition><LogicOperator>And</LogicOperator><Active>True</Active></Condition><Item><No>1</No><Name /><ItemType>Normal</ItemType><FieldNo>1</FieldNo><Operator>Equal</Operator><Value>&lt;int&gt;303&lt;/int&gt;</Value><Active>True</Active></Item></Condition>'
+	WHERE `ProjectNo` = 303 AND `PartNo` = 10 AND `PartTableNo` = 1;

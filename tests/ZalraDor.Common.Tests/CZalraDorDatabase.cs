@@ -9,6 +9,7 @@ using Framework.Project.Web;
 using Framework.Project.Web.Mvc;
 using MySql.Data.MySqlClient;
 using ZalraDor.Common.Library;
+using Xunit;
 
 namespace ZalraDor.Common.Tests
 {
@@ -45,6 +46,9 @@ namespace ZalraDor.Common.Tests
 			ProjectApplication.Initialize();
 			Adapter = CNativeProjectAdapter.Create(ProjectApplication, AdapterConfiguration);
 			Adapter.Initialize();
+			// The staff part's table filter is read as XML, and System.Xml reads its settings through the web configuration,
+			// which the made-up request of EnterRequest can't open on Mono: the part loads here, before any request.
+			Assert.NotEmpty(Adapter.ProjectInfo.Parts["Staff"].Tables);
 
 			// The session of a request: the site registers the ZalraDor session variables (MvcApplication.Initialize).
 			CSessionVariables.DefaultType = typeof(CZalraDorSessionVariables);

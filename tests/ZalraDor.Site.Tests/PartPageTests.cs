@@ -153,7 +153,6 @@ namespace ZalraDor.Site.Tests
 				{
 					CPartForm New = new CPartForm(FSite, Client, NewPath("10"));
 					Assert.Contains("cntrlPassword", New.Html);
-					New.Set(1, "303");
 					New.Set(2, UserNo);
 					New.Set(34, UserName);
 					New.Set(24, "k3-plain");
@@ -162,6 +161,8 @@ namespace ZalraDor.Site.Tests
 					New.Set(31, "Staff");
 					string Answer = New.Save();
 					Assert.True(Saved(Answer), Answer);
+					// The staff part's filter gives the new user the project (the form has no ProjectNo editor).
+					Assert.Equal("303", CSiteFixture.Sql("ChangeableDatas", "SELECT ProjectNo FROM Users WHERE UserName = '" + UserName + "'"));
 					string Password = CSiteFixture.Sql("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = '" + UserName + "'");
 					Assert.NotEqual("k3-plain", Password);
 					Assert.Equal(24, Password.Length);
