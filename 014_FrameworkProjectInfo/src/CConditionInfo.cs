@@ -956,11 +956,11 @@ namespace Framework.Project.Info
         /// <summary>
         /// Only when both conditions are usable is a new combined condition built. Otherwise one of
         /// the inputs is returned as it is, not as a copy. When neither is usable, Condition2 is
-        /// returned.
+        /// returned. A null condition counts as not usable.
         /// </summary>
         public static CConditionInfo JoinIfUsable(CConditionInfo Condition1, CConditionInfo Condition2)
         {
-            if (Condition1.IsUsable() && Condition2.IsUsable())
+            if (Condition1 != null && Condition1.IsUsable() && Condition2 != null && Condition2.IsUsable())
             {
                 CConditionInfo Result = new CConditionInfo(Condition1.Fields);
                 Result.Join(Condition1);
@@ -968,7 +968,7 @@ namespace Framework.Project.Info
                 return Result;
             }
             else
-                if (Condition1.IsUsable() && !Condition2.IsUsable())
+                if (Condition1 != null && Condition1.IsUsable() && !(Condition2 != null && Condition2.IsUsable()))
                     return Condition1;
                 else
                     return Condition2;

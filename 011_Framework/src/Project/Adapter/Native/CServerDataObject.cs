@@ -351,9 +351,9 @@ public override CConditionInfo GetFilter()
 {
   CConditionInfo filter = base.GetFilter();
   CConditionInfo objectFilter = ObjectInfo.GetFilter();
-  // The object's fixed filter is joined to the base filter when usable (the base gives null when it has none).
-  if ( objectFilter != null && objectFilter.IsUsable() )
-    filter = filter != null ? CConditionInfo.JoinIfUsable(objectFilter, filter) : objectFilter;
+  // The object's fixed filter is joined to the base filter when usable.
+  if ( objectFilter != null )
+    filter = CConditionInfo.JoinIfUsable(objectFilter, filter);
   
   return filter;
 }
