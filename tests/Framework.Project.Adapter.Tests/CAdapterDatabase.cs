@@ -10,7 +10,7 @@ namespace Framework.Project.Adapter.Tests
 {
 	/// <summary>
 	/// The site's databases (db/zalrador-site*.sql) under the DbNameSuffix t_adapter, and a native
-	/// adapter of the ZalraDor project (303) on them, signed in as admin.
+	/// adapter of the ZalraDor project (303) on them with caching on as the site has it, signed in as admin.
 	/// </summary>
 	public class CAdapterDatabase
 	{
@@ -82,7 +82,7 @@ INSERT INTO Orders (OrderId, CustomerId, Amount) VALUES (1, 1, 10), (2, 1, 20), 
 #pragma warning restore 618
 			CNativeProjectAdapterConfiguration.ServerConnectionInformation = new CServerConnectionInformation { ServerAddress = Env("DB_HOST", "127.0.0.1"), TrustedConnection = false, UserName = Env("DB_USER", "tordaza"), Password = Env("DB_PASSWORD", "tordaza"), DbNameSuffix = Suffix };
 			CNativeProjectAdapterConfiguration Configuration = CNativeProjectAdapterConfiguration.Create(303, null, ConnectionInfo("ZalraDor"), CDatabaseType.MySql, "ZalraDor",
-				ConnectionInfo("ProjectDesigner"), ConnectionInfo("ChangeableDatas"));
+				ConnectionInfo("ProjectDesigner"), ConnectionInfo("ChangeableDatas"), true);
 			CNativeProjectAdapter Adapter = new CTestApplication(Configuration).CommonProjectAdapter;
 			Framework.Project.Info.Security.CAuthenticationResult Result = Adapter.Authenticate("admin", "admin", false, true).Result;
 			if (Result != Framework.Project.Info.Security.CAuthenticationResult.Successfull)
@@ -130,12 +130,16 @@ INSERT INTO Orders (OrderId, CustomerId, Amount) VALUES (1, 1, 10), (2, 1, 20), 
 			}
 		}
 
-		public static object Execute(string Database, string Sql)
+		/// <summary>Runs Sql with the values @p0, @p1 ... on the database and gives its first value.</summary>
+		public static object Execute(string Database, string Sql, params object[] Values)
 		{
 			using (MySqlConnection Connection = new MySqlConnection(ConnectionString(Database)))
+			using (MySqlCommand Command = new MySqlCommand(Sql, Connection))
 			{
 				Connection.Open();
-				return new MySqlCommand(Sql, Connection).ExecuteScalar();
+				for (int i = 0; i < Values.Length; i++)
+					Command.Parameters.AddWithValue("@p" + i, Values[i]);
+				return Command.ExecuteScalar();
 			}
 		}
 	}

@@ -27,7 +27,7 @@ namespace Framework.Project.Adapter.Tests
 
 		static int DisplayTypeOf(int DepartmentID)
 		{
-			return Convert.ToInt32(CAdapterDatabase.Execute("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + DepartmentID));
+			return Convert.ToInt32(CAdapterDatabase.Execute("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = @p0", DepartmentID));
 		}
 
 		// Refresh reads the list from the database again.

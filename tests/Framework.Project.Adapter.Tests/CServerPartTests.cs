@@ -23,7 +23,7 @@ namespace Framework.Project.Adapter.Tests
 
 		static object Users(string Field, int UserNo)
 		{
-			return CAdapterDatabase.Execute("ChangeableDatas", "SELECT " + Field + " FROM Users WHERE ProjectNo = 303 AND UserNo = " + UserNo);
+			return CAdapterDatabase.Execute("ChangeableDatas", "SELECT " + Field + " FROM Users WHERE ProjectNo = 303 AND UserNo = @p0", UserNo);
 		}
 
 		/// <summary>
@@ -36,9 +36,9 @@ namespace Framework.Project.Adapter.Tests
 			return (string)Users("Password", UserNo);
 		}
 
-		static object Departments(string Field, string Where = "TRUE")
+		static object Departments(string Field, string Where = "TRUE", params object[] Values)
 		{
-			return CAdapterDatabase.Execute("ZalraDor", "SELECT " + Field + " FROM Departments WHERE " + Where);
+			return CAdapterDatabase.Execute("ZalraDor", "SELECT " + Field + " FROM Departments WHERE " + Where, Values);
 		}
 
 		// The Departments part is made of the class its metadata names (CDepartmentPart in the
@@ -56,14 +56,14 @@ namespace Framework.Project.Adapter.Tests
 				Part.MainTable.ActiveRowView["DepartmentName"] = "Billing";
 				Assert.True(Part.SaveRecord(), Part.LastError);
 				int Id = Convert.ToInt32(Part.MainTable.ActiveRowView["DepartmentID"]);
-				Assert.Equal("Billing", Departments("DepartmentName", "DepartmentID = " + Id));
+				Assert.Equal("Billing", Departments("DepartmentName", "DepartmentID = @p0", Id));
 
 				Part.MainTable.ActiveRowView["DepartmentName"] = "Accounts";
 				Assert.True(Part.SaveRecord(), Part.LastError);
-				Assert.Equal("Accounts", Departments("DepartmentName", "DepartmentID = " + Id));
+				Assert.Equal("Accounts", Departments("DepartmentName", "DepartmentID = @p0", Id));
 
 				Assert.True(Part.DeleteRecord(), Part.LastError);
-				Assert.Equal(0L, Departments("COUNT(*)", "DepartmentID = " + Id));
+				Assert.Equal(0L, Departments("COUNT(*)", "DepartmentID = @p0", Id));
 				Assert.Equal(2L, Departments("COUNT(*)"));
 			}
 		}
@@ -92,7 +92,7 @@ namespace Framework.Project.Adapter.Tests
 				Part.LoadRecord(new object[] { 303, Database.Adapter.UserInfo.No });
 				Assert.False(Part.DeleteRecord());
 				Assert.Equal(CApplicationRes.CommonRes["Msg_UserCanNotDelete"], Part.LastError);
-				Assert.Equal(1L, CAdapterDatabase.Execute("ChangeableDatas", "SELECT COUNT(*) FROM Users WHERE UserNo = " + Database.Adapter.UserInfo.No));
+				Assert.Equal(1L, CAdapterDatabase.Execute("ChangeableDatas", "SELECT COUNT(*) FROM Users WHERE UserNo = @p0", Database.Adapter.UserInfo.No));
 			}
 		}
 

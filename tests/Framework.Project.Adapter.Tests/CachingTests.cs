@@ -1,35 +1,37 @@
 using System;
-using System.Data;
 using System.Threading;
-using Framework.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
+using Framework.Project.Info;
 using Xunit;
 
 namespace Framework.Project.Adapter.Tests
 {
-	public class CachingTests
+	public class CachingTests : IClassFixture<CAdapterDatabase>
 	{
-		// The adapter keeps loaded tables in the default cache manager, with a sliding time of the
-		// object's caching duration (CProjectAdapterBase.LoadDataObjectFromCache).
-		[Fact]
-		public void DefaultCacheManagerKeepsItemsAndDropsThemAfterTheirSlidingTime()
+		readonly CAdapterDatabase Database;
+
+		public CachingTests(CAdapterDatabase Database)
 		{
-			using (CacheManager Cache = CCachingHelper.CreateDefaultCacheManager())
+			this.Database = Database;
+		}
+
+		// The adapter with caching on loads a data object with a caching duration once and keeps it in
+		// its cache manager (CProjectAdapterBase.LoadDataObjectFromCache) until it was not read for
+		// that many seconds.
+		[Fact]
+		public void CachedLoadGivesTheKeptTableUntilItsSlidingTimeHasPassed()
+		{
+			CTableInfo Departments = Database.Adapter.ProjectInfo.Tables["Departments"];
+			int Count = Database.Adapter.LoadDataObject(Departments, 1).Rows.Count;
+			CAdapterDatabase.Execute("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES ('Cached')");
+			try
 			{
-				DataTable Kept = new DataTable("Kept");
-				DataTable Sliding = new DataTable("Sliding");
-				Cache.Add("Kept", Kept);
-				Cache.Add("Sliding", Sliding, CacheItemPriority.Normal, null, new SlidingTime(TimeSpan.FromSeconds(1)));
-
-				Assert.Same(Kept, Cache["Kept"]);
-				Assert.Same(Sliding, Cache["Sliding"]);
-				Assert.Null(Cache["Missing"]);
-
-				// MemoryCache sweeps expired items lazily; a read after the sliding time finds none.
+				Assert.Equal(Count, Database.Adapter.LoadDataObject(Departments, 1).Rows.Count);
 				Thread.Sleep(TimeSpan.FromSeconds(2.5));
-				Assert.Null(Cache["Sliding"]);
-				Assert.Same(Kept, Cache["Kept"]);
+				Assert.Equal(Count + 1, Database.Adapter.LoadDataObject(Departments, 1).Rows.Count);
+			}
+			finally
+			{
+				CAdapterDatabase.Execute("ZalraDor", "DELETE FROM Departments WHERE DepartmentName = 'Cached'");
 			}
 		}
 	}
