@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Framework.Net.Tcp;
@@ -10,7 +12,10 @@ namespace Framework.Base.Tests
 	{
 		private static string SendOneMessage(bool Secure, string Message)
 		{
-			int Port = WcfGZipTests.GetFreePort();
+			TcpListener Probe = new TcpListener(IPAddress.Loopback, 0);
+			Probe.Start();
+			int Port = ((IPEndPoint)Probe.LocalEndpoint).Port;
+			Probe.Stop();
 			string Received = null;
 			ManualResetEvent Done = new ManualResetEvent(false);
 			using (CTcpServer Server = new CTcpServer { Address = "127.0.0.1", Port = Port, Secure = Secure })

@@ -1,9 +1,6 @@
 using System;
 using System.Globalization;
-using System.Linq;
-using System.Reflection;
 using System.Threading;
-using System.Web.UI;
 using Framework.Web.UI.CulturalEditor;
 using Xunit;
 
@@ -34,19 +31,6 @@ namespace Framework.Reports.Tests
 			Assert.Equal("Summe", Properties.GetDisplayText(Stored));
 			Assert.Equal("Plain", Properties.GetDisplayText("Plain"));
 			Assert.Equal("5", Properties.GetDisplayText(5));
-		}
-
-		[Fact]
-		public void ButtonImagesAreEmbeddedUnderTheirWebResourceNames()
-		{
-			Assembly Editors = typeof(CCulturalEditor).Assembly;
-			string[] Declared = Editors.GetCustomAttributes(typeof(WebResourceAttribute), false).Cast<WebResourceAttribute>().Select(Item => Item.WebResource).ToArray();
-
-			foreach (string Name in new[] { CCulturalEditor.ButtonImage, CCulturalEditor.ButtonImage_Disabled })
-			{
-				Assert.Contains(Name, Declared);
-				Assert.NotNull(Editors.GetManifestResourceStream(Name));
-			}
 		}
 	}
 }

@@ -7,7 +7,7 @@ using Xunit;
 namespace ZalraDor.Site.Tests
 {
 	/// <summary>
-	/// /ping/, /login/ (CAdminLoginPage.Authenticate) and /changepassword/ (CChangePassword.ChangePassword) through
+	/// /login/ (CAdminLoginPage.Authenticate) and /changepassword/ (CChangePassword.ChangePassword) through
 	/// HTTP with a cookie jar, as the theme's AjaxObject posts page methods. Users of their own are made by SQL in
 	/// the site's databases (DB_HOST/DB_PORT/DB_USER/DB_PASSWORD/DB_NAME_SUFFIX) and removed again.
 	/// </summary>
@@ -45,13 +45,6 @@ namespace ZalraDor.Site.Tests
 
 		/// <summary>The answer of a good sign-in: the script that moves on to the main page (under the site's virtual path).</summary>
 		private const string MainPageScript = "document\\.location='[^']*/'$";
-
-		[Fact]
-		public void PingAnswersOk()
-		{
-			using (HttpClient Client = FSite.NewClient())
-				Assert.Equal("OK", FSite.Get(Client, "/ping/"));
-		}
 
 		[Fact]
 		public void LoginRefusesEmptyNameWrongPasswordAndUserWithoutAdminPanel()

@@ -32,8 +32,8 @@ namespace ZalraDor.Site.Tests
 			string ID = null;
 			try
 			{
-				CSiteFixture.Sql("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES ('" + Name + "')");
-				ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
+				CSiteFixture.Scalar("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES (@p0)", Name);
+				ID = Convert.ToString(CSiteFixture.Scalar("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name));
 				string Path = "/Part/Edit/303/20/" + ID + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K4")));
 				string ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
 
@@ -51,7 +51,7 @@ namespace ZalraDor.Site.Tests
 			}
 			finally
 			{
-				CSiteFixture.Sql("ZalraDor", "DELETE FROM Departments WHERE DepartmentName LIKE 'K4 %'");
+				CSiteFixture.Scalar("ZalraDor", "DELETE FROM Departments WHERE DepartmentName LIKE 'K4 %'");
 			}
 		}
 
@@ -71,23 +71,23 @@ namespace ZalraDor.Site.Tests
 		{
 			const string Path = "/Part/Settings/303/20/";
 			const string DisplayType = "1;0;1;0;3";
-			string ID = CSiteFixture.Sql("ZalraDor", "SELECT MIN(DepartmentID) FROM Departments");
-			string Before = CSiteFixture.Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID);
-			string Value = Before == "3" ? "2" : "3";
+			object ID = CSiteFixture.Scalar("ZalraDor", "SELECT MIN(DepartmentID) FROM Departments");
+			object Before = CSiteFixture.Scalar("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = @p0", ID);
+			string Value = Convert.ToString(Before) == "3" ? "2" : "3";
 			try
 			{
 				string ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
 				FSite.CallPageMethod(FClient, Path, "SetFieldValue", ObjectID, DisplayType, Value, "");
 				string Answer = FSite.CallPageMethod(FClient, Path, "SaveRecord", ObjectID);
 				Assert.True(Answer.Contains("window.RecordChecked = true"), Answer);
-				Assert.Equal(Value, CSiteFixture.Sql("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = " + ID));
+				Assert.Equal(Value, Convert.ToString(CSiteFixture.Scalar("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = @p0", ID)));
 
 				ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
 				Assert.Contains(Value, FSite.CallPageMethod(FClient, Path, "GetFieldValue", ObjectID, DisplayType));
 			}
 			finally
 			{
-				CSiteFixture.Sql("ZalraDor", "UPDATE Departments SET DisplayType = " + Before + " WHERE DepartmentID = " + ID);
+				CSiteFixture.Scalar("ZalraDor", "UPDATE Departments SET DisplayType = @p0 WHERE DepartmentID = @p1", Before, ID);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace ZalraDor.Site.Tests
 
 		private static string SavedLayout()
 		{
-			return CSiteFixture.Sql("ChangeableDatas", "SELECT Settings FROM GridSettings WHERE UserNo = 1 AND Url LIKE '%" + DepartmentList + "'");
+			return Convert.ToString(CSiteFixture.Scalar("ChangeableDatas", "SELECT Settings FROM GridSettings WHERE UserNo = 1 AND Url LIKE @p0", "%" + DepartmentList));
 		}
 
 		/// <summary>The sort of a grid callback is stored for the admin, and the list of his next visit is sorted so.</summary>
@@ -125,7 +125,7 @@ namespace ZalraDor.Site.Tests
 			}
 			finally
 			{
-				CSiteFixture.Sql("ChangeableDatas", "DELETE FROM GridSettings WHERE UserNo = 1");
+				CSiteFixture.Scalar("ChangeableDatas", "DELETE FROM GridSettings WHERE UserNo = 1");
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace ZalraDor.Site.Tests
 			}
 			finally
 			{
-				CSiteFixture.Sql("ChangeableDatas", "DELETE FROM GridSettings WHERE UserNo = 1");
+				CSiteFixture.Scalar("ChangeableDatas", "DELETE FROM GridSettings WHERE UserNo = 1");
 			}
 		}
 	}

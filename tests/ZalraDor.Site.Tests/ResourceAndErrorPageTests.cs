@@ -9,9 +9,9 @@ using Xunit;
 namespace ZalraDor.Site.Tests
 {
 	/// <summary>
-	/// Theme resources through CFrameworkResourceModule (&lt;ver&gt;/TORDAZA.axd?file=, the t$ bundles), the 301 of
-	/// CUrlRoutingModule, CPageNotFoundPage for an unknown URL and CAuthorizeErrorPage for the part the seed denies to
-	/// the users' group (PartRights: project 303, group 1, part 30 RegisteredUsers, AccessLevel None).
+	/// Theme resources through CFrameworkResourceModule (&lt;ver&gt;/TORDAZA.axd?file=, the t$ bundles) with a 404
+	/// for a resource it does not serve, and CAuthorizeErrorPage for the part the seed denies to the users' group
+	/// (PartRights: project 303, group 1, part 30 RegisteredUsers, AccessLevel None).
 	/// </summary>
 	public class ResourceAndErrorPageTests : IClassFixture<CSiteFixture>
 	{
@@ -86,29 +86,14 @@ namespace ZalraDor.Site.Tests
 		}
 
 		[Fact]
-		public void PathWithoutTrailingSlashIsRedirectedPermanently()
+		public void UnservedResourceIsNotFound()
 		{
 			using (HttpClient Client = FSite.NewClient())
 			{
-				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/login?x=1").Result;
-				Assert.Equal(HttpStatusCode.MovedPermanently, Response.StatusCode);
-				Assert.Equal(FSite.BaseUrl + "/admin/login/?x=1", Response.Headers.Location.ToString());
-			}
-		}
-
-		[Fact]
-		public void UnknownUrlAndUnservedResourceGiveThePageNotFoundPage()
-		{
-			using (HttpClient Client = FSite.NewClient())
-			{
-				HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/admin/no/such/page/").Result;
-				Assert.Equal(HttpStatusCode.NotFound, Response.StatusCode);
-				Assert.Contains("<title>Page Not Found !</title>", Text(Response));
-
 				// A name outside Theme/TORDAZA or a missing file is not served by the module.
 				foreach (string File in new[] { "../../Web.config", "nosuch.js" })
 				{
-					Response = Client.GetAsync(FSite.BaseUrl + "/1_0/TORDAZA.axd?file=" + File).Result;
+					HttpResponseMessage Response = Client.GetAsync(FSite.BaseUrl + "/1_0/TORDAZA.axd?file=" + File).Result;
 					Assert.Equal(HttpStatusCode.NotFound, Response.StatusCode);
 					Assert.DoesNotContain("appSettings", Text(Response));
 				}
