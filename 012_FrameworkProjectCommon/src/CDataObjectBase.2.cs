@@ -1109,9 +1109,6 @@ namespace Framework.Project.Common
 		/// The data object whose row the list selects a relation's record for.
 		/// </summary>
 		public CDataObjectBase RelationedDataObject { get; set; }
-		public DataView RelationView { get; protected set; }
-		public DataRow RelationRow { get; protected set; }
-		public DataRow RelationParentRow { get; protected set; }
 		public bool UniqueSelection { get; protected set; }
 
 		/// <summary>
@@ -1121,9 +1118,6 @@ namespace Framework.Project.Common
 		public virtual void PrepareRecordList(CObjectRelationItemInfo RelationItemInfo, DataView View, DataRow Row, DataRow ParentRow, bool UniqueSelection)
 		{
 			RelationedRelationItemInfo = RelationItemInfo;
-			RelationView = View;
-			RelationRow = Row;
-			RelationParentRow = ParentRow;
 			this.UniqueSelection = UniqueSelection;
 			if (Row != null && RelationItemInfo.SelectionObjectInfo == RelationItemInfo.RelationObjectInfo)
 			{

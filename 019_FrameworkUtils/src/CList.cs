@@ -35,12 +35,6 @@ namespace Framework.Utils
             get { return FItems.Count; }
         }
 
-        public virtual int Capacity
-        {
-            get { return FItems.Capacity; }
-            set { FItems.Capacity = value; }
-        }
-
         public virtual T this[int index]
         {
             get { return FItems[index]; }
@@ -90,29 +84,14 @@ namespace Framework.Utils
             FItems.Insert(index, item);
         }
 
-        public virtual void InsertRange(int index, IEnumerable<T> collection)
-        {
-            FItems.InsertRange(index, collection);
-        }
-
         public virtual bool Remove(T item)
         {
             return FItems.Remove(item);
         }
 
-        public virtual int RemoveAll(Predicate<T> match)
-        {
-            return FItems.RemoveAll(match);
-        }
-
         public virtual void RemoveAt(int index)
         {
             FItems.RemoveAt(index);
-        }
-
-        public virtual void RemoveRange(int index, int count)
-        {
-            FItems.RemoveRange(index, count);
         }
 
         public virtual void Clear()

@@ -39,12 +39,6 @@ namespace Framework.Utils
             get { lock (FSyncRoot) return base.Count; }
         }
 
-        public override int Capacity
-        {
-            get { lock (FSyncRoot) return base.Capacity; }
-            set { lock (FSyncRoot) base.Capacity = value; }
-        }
-
         public override T this[int index]
         {
             get { lock (FSyncRoot) return base[index]; }
@@ -76,29 +70,14 @@ namespace Framework.Utils
             lock (FSyncRoot) base.Insert(index, item);
         }
 
-        public override void InsertRange(int index, IEnumerable<T> collection)
-        {
-            lock (FSyncRoot) base.InsertRange(index, collection);
-        }
-
         public override bool Remove(T item)
         {
             lock (FSyncRoot) return base.Remove(item);
         }
 
-        public override int RemoveAll(Predicate<T> match)
-        {
-            lock (FSyncRoot) return base.RemoveAll(match);
-        }
-
         public override void RemoveAt(int index)
         {
             lock (FSyncRoot) base.RemoveAt(index);
-        }
-
-        public override void RemoveRange(int index, int count)
-        {
-            lock (FSyncRoot) base.RemoveRange(index, count);
         }
 
         public override void Clear()

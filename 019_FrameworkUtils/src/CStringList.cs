@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-
 namespace Framework.Utils
 {
     /// <summary>
@@ -10,11 +7,6 @@ namespace Framework.Utils
     {
         public CStringList()
             : base()
-        {
-        }
-
-        public CStringList(IEnumerable<string> collection)
-            : base(collection)
         {
         }
     }
