@@ -475,9 +475,8 @@ namespace Framework.Project.Common
         {
             foreach (CTableExpressionInfo TableExpressionInfo in TableInfo.Expressions)
             {
-                // On save, rules that are shown to the user only are skipped, and so are rules
-                // meant for new rows when the row is not new. Outside a save only the
-                // user-viewable rules run.
+                // On save, OnUpdate rules are skipped, and so are OnSave rules when the row is
+                // not new. Outside a save only the OnUpdate rules run.
                 if ((!OnSave || (TableExpressionInfo.ExpressionTime != CTableExpressionTime.OnUpdate &&
                     (TableExpressionInfo.ExpressionTime != CTableExpressionTime.OnSave || !CDataHelper.IsNewRow(Data)))) &&
                     (OnSave || TableExpressionInfo.ExpressionTime == CTableExpressionTime.OnUpdate))

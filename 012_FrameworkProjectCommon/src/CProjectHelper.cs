@@ -2216,7 +2216,7 @@ namespace Framework.Project.Common
 							Table.Position != Table.ActiveCount - 1
 						);
 				case CPartFormStandardCommandType.EditMode:
-					// EditStart and EditStop swap with the part's ReadOnly state, so only one of
+					// EditMode and EditStop swap with the part's ReadOnly state, so only one of
 					// them is enabled at a time.
 					return
 						Table.HasViewRight &&

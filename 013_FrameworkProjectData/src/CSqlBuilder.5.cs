@@ -19,7 +19,7 @@ namespace Framework.Project.Data
          public CSqlCondition GetCondition( CDataObjectInfo ObjectInfo, CConditionItemInfo Item, CConditionItemType ItemType,
              CCompareOperator Operator, object Value, bool ForRowFilter )
         {
-            // Value, Field and Parameter items all compare against a field, so a missing FieldInfo
+            // Normal, FieldComparison and ValueExpression items all compare against a field, so a missing FieldInfo
             // is rejected up front. The message shows the condition's first field owner only when
             // that condition has fields.
             if ( ( Item.FieldInfo == null ) && ( ItemType == CConditionItemType.Normal ||
@@ -94,9 +94,9 @@ namespace Framework.Project.Data
                             {
                                 case CCompareOperator.Begin:
                                 case CCompareOperator.NotBegin:
-                                    // A Value item is a literal, so the wildcard joins the text
+                                    // A Normal item is a literal, so the wildcard joins the text
                                     // itself, e.g. "abc" becomes "abc" plus the wildcard. A
-                                    // Parameter item is an expression, so the wildcard is joined
+                                    // ValueExpression item is an expression, so the wildcard is joined
                                     // on with a quoted "+" concatenation instead.
                                     if ( ItemType == CConditionItemType.Normal ) value += joinOperator;
                                     else value += " + '" + joinOperator + "'";

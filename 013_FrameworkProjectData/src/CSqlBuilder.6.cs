@@ -523,7 +523,7 @@ namespace Framework.Project.Data
                 new CSqlIsNullCondition(GetSqlField(TargetField)), 
                 new CSqlValue(AssignmentType == CFieldAssignmentType.Decrease ? Convert.ChangeType(Convert.ToDouble(Value) * -1, Value.GetType()) : Value, Value.GetType())));
             CSqlConditionedFieldElseCondition ElseCondition = new CSqlConditionedFieldElseCondition();
-            // Add and Subtract read the current column value (target + v or target - v). Replace
+            // Increase and Decrease read the current column value (target + v or target - v). Equalize
             // ignores it and writes v in both branches.
             if (AssignmentType != CFieldAssignmentType.Equalize)
                 ElseCondition.Value = new CSqlValue(new CSqlCommandList(

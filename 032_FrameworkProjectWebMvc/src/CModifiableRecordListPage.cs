@@ -89,8 +89,8 @@ namespace Framework.Project.Web.Mvc
             {
                 if (_recordList.FormInfo.CreateToolbar)
                 {                               
-                    // New is also offered in modes other than Normal, except Select; the other
-                    // commands need Normal mode.
+                    // New is offered in every mode except Choose; the other commands need List
+                    // mode.
                     if (BarManagerItems.New && FormMode != CRecordListFormMode.Choose)
                     {
                         miNew = new MenuItem();

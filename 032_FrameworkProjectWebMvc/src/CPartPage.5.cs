@@ -66,7 +66,7 @@ namespace Framework.Project.Web.Mvc
 
 			CFieldAccessLevel accessLevel = ((CProjectAdapterBase)ProjectAdapter).GetAccessLevel((CFieldInfo)editorFieldInfo);
 			// Access rights can only disable an editor: an editor already disabled stays disabled
-			// even when the field is Editable, and ReadOnly or Invisible fields are never enabled
+			// even when the field is ViewEdit, and View or None fields are never enabled
 			// here.
 			editor.Enabled = editor.Enabled && accessLevel == CFieldAccessLevel.ViewEdit;
 

@@ -1442,8 +1442,8 @@ namespace Framework.Project.Web.Mvc
                     if (e.EditorOwner is GridViewDataColumn)
                     {
                         GridViewDataColumn GridViewDataColumn = (e.EditorOwner as GridViewDataColumn);
-                        // Relies on the enum order: ReadOnly and every level above it, including
-                        // NotAccessible, make the column read-only.
+                        // Relies on the enum order: View and every level above it, including
+                        // None, make the column read-only.
                         if(FieldAccesLevel >= CFieldAccessLevel.View)
                             GridViewDataColumn.ReadOnly = true;
 

@@ -220,7 +220,7 @@ namespace Framework.Project.Adapter.Native
 
 		protected void Prepare()
 		{
-			// Machine identity is filled in only on the native platform. Other platforms are
+			// Machine identity is filled in only on the Windows platform. Other platforms are
 			// expected to set these properties themselves.
 			if( Platform == CProjectPlatform.Windows)
 			{
@@ -403,7 +403,7 @@ namespace Framework.Project.Adapter.Native
 		{
 			base.Initialize();
 
-			// Default access entries are created only for SqlServer and MySql, and only when none
+			// Default access entries are created only for MSSqlServer and MySql, and only when none
 			// were configured. Every project database is mapped with the dbo user; MySql has no
 			// schema, so there the user is empty.
 			if( Configuration.DatabaseAccessInfos.Count == 0 && Configuration.CreateDefaultDatabaseAccessInfos && ( Configuration.DatabaseType == CDatabaseType.MSSqlServer || Configuration.DatabaseType == CDatabaseType.MySql))
