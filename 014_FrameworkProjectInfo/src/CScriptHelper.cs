@@ -43,7 +43,7 @@ namespace Framework.Project.Info
             "End Class"
             ,
             "using System;\r\n" + 
-            "using System.Math;\r\n" + 
+            "using static System.Math;\r\n" + 
             "using " + Namespace + ";\r\n" + 
             "public class " + ScriptClassName + "{{\r\n" + 
             "{0}" +
