@@ -9,7 +9,7 @@ namespace Framework.Utils
     /// A list whose members are virtual, so that derived lists (loading, locking, checking lists)
     /// can step in; Clear goes through OnClear.
     /// </summary>
-    public class CList<T> : IList<T>, IList, IReadOnlyList<T>
+    public class CList<T> : IList<T>, IList
     {
         protected List<T> FItems;
 
