@@ -576,9 +576,9 @@ UPDATE `PartTables` SET `FormNo` = 1 WHERE `ProjectNo` = 303 AND `PartNo` IN (10
 UPDATE `PartTables` SET `AllFieldsCreateEditor` = 0 WHERE `ProjectNo` = 303 AND `PartNo` = 20 AND `PartTableNo` = 1;
 UPDATE `Fields` SET `CreateEditor` = 1, `WebDefaultEditor` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND `FieldNo` = 4;
 UPDATE `PartFields` SET `CreateEditor` = 1 WHERE `ProjectNo` = 303 AND `PartNo` = 20 AND `PartTableNo` = 1 AND `FieldNo` = 4;
--- A department needs its name, a staff member a user name (refused on save when empty).
+-- A department needs its name, a staff member a user name (refused on save when empty; CPartInfo takes a part field's Required only with EnableRequired).
 UPDATE `Fields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND `TableNo` = 1 AND `FieldName` = 'DepartmentName';
-UPDATE `PartFields` SET `Required` = 1 WHERE `ProjectNo` = 303 AND ((`PartNo` = 20 AND `FieldName` = 'DepartmentName') OR (`PartNo` = 10 AND `FieldName` = 'UserName'));
+UPDATE `PartFields` SET `Required` = 1, `EnableRequired` = 1 WHERE `ProjectNo` = 303 AND ((`PartNo` = 20 AND `FieldName` = 'DepartmentName') OR (`PartNo` = 10 AND `FieldName` = 'UserName'));
 
 -- The password history of a user (CNativeProjectAdapter.ChangePassword reads part "Users" table "UserPasswords"):
 -- a detail part table of the Users part, joined on ProjectNo and UserNo, PasswordNo numbered by the part; a user may have none yet.
@@ -638,3 +638,157 @@ UPDATE `Fields` SET `ConstantNo` = 1, `WebDefaultEditor` = 1 WHERE `ProjectNo` =
 -- field 1 ProjectNo = 303) filters its list (CServerDataObject.GetFilter) and fills a new row (CPartBase.ListChangedHandler).
 UPDATE `PartTables` SET `Filter` = '<Condition><Condition><LogicOperator>And</LogicOperator><Active>True</Active></Condition><Item><No>1</No><Name /><ItemType>Normal</ItemType><FieldNo>1</FieldNo><Operator>Equal</Operator><Value>&lt;int&gt;303&lt;/int&gt;</Value><Active>True</Active></Item></Condition>'
 	WHERE `ProjectNo` = 303 AND `PartNo` = 10 AND `PartTableNo` = 1;
+
+-- The rest of CZalraDorCommon's (024) tables in project 303 (db/zalrador-site.zalrador.sql), the part ParserChangeLock
+-- saves the parser's lock through, and the unmanaged views of the highest ticket process number and of the message IDs
+-- that belong to a ticket response.
+INSERT INTO `Tables` (`ProjectNo`, `TableNo`, `TableName`, `Caption`, `DatabaseNo`, `KeyFieldNo`, `Visual`, `Accessible`, `SeqNo`) VALUES
+(303, 9, 'TicketStatus', 'TicketStatus', 1, 1, 0, 1, 9),
+(303, 10, 'TicketPriority', 'TicketPriority', 1, 1, 0, 1, 10),
+(303, 11, 'TicketType', 'TicketType', 1, 1, 0, 1, 11),
+(303, 12, 'EMailQueues', 'EMailQueues', 1, 1, 0, 1, 12),
+(303, 13, 'SmtpSettings', 'SmtpSettings', 1, 1, 0, 1, 13),
+(303, 14, 'ParserLock', 'ParserLock', 1, 1, 0, 1, 14),
+(303, 15, 'TicketResponses', 'TicketResponses', 1, 1, 0, 1, 15),
+(303, 16, 'TicketMessageIDs', 'TicketMessageIDs', 1, 1, 0, 1, 16),
+(303, 17, 'TicketReceipents', 'TicketReceipents', 1, 1, 0, 1, 17),
+(303, 18, 'TicketAttachmentFiles', 'TicketAttachmentFiles', 1, 1, 0, 1, 18),
+(303, 19, 'KbArticle', 'KbArticle', 1, 1, 0, 1, 19),
+(303, 20, 'News', 'News', 1, 1, 0, 1, 20),
+(303, 21, 'DwnAttachments', 'DwnAttachments', 1, 1, 0, 1, 21);
+
+INSERT INTO `Fields` (`ProjectNo`, `TableNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Nullable`, `Updatable`, `Copyable`, `AutoIncrement`, `Visible`, `Visual`, `ReadOnly`, `SeqNo`) VALUES
+(303, 9, 1, 'StatusId', 'StatusId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 9, 2, 'StatusTitle', 'StatusTitle', 0, 100, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 9, 3, 'StatusType', 'StatusType', 1, 1, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 9, 4, 'DisplayType', 'DisplayType', 1, 1, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 9, 5, 'ForAllDepartment', 'ForAllDepartment', 1, 1, 0, 1, 1, 0, 1, 0, 0, 5),
+(303, 9, 6, 'DepartmentID', 'DepartmentID', 3, 4, 0, 1, 1, 0, 1, 0, 0, 6),
+(303, 10, 1, 'PriorityId', 'PriorityId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 10, 2, 'PriorityTitle', 'PriorityTitle', 0, 100, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 10, 3, 'DisplayOrder', 'DisplayOrder', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 10, 4, 'DisplayType', 'DisplayType', 1, 1, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 11, 1, 'TypeId', 'TypeId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 11, 2, 'TypeTitle', 'TypeTitle', 0, 100, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 11, 3, 'DisplayOrder', 'DisplayOrder', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 12, 1, 'EMailAddressID', 'EMailAddressID', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 12, 2, 'EMailAddress', 'EMailAddress', 0, 100, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 12, 3, 'MailServer', 'MailServer', 0, 100, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 12, 4, 'PortNumber', 'PortNumber', 3, 4, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 12, 5, 'ProtocolType', 'ProtocolType', 1, 1, 0, 1, 1, 0, 1, 0, 0, 5),
+(303, 12, 6, 'UserName', 'UserName', 0, 100, 0, 1, 1, 0, 1, 0, 0, 6),
+(303, 12, 7, 'Password', 'Password', 0, 100, 0, 1, 1, 0, 1, 0, 0, 7),
+(303, 12, 8, 'DepartmentID', 'DepartmentID', 3, 4, 0, 1, 1, 0, 1, 0, 0, 8),
+(303, 12, 9, 'StatusId', 'StatusId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 9),
+(303, 12, 10, 'PriorityId', 'PriorityId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 10),
+(303, 12, 11, 'TypeId', 'TypeId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 11),
+(303, 13, 1, 'SettingId', 'SettingId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 13, 2, 'SmtpServer', 'SmtpServer', 0, 100, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 13, 3, 'SmtpPort', 'SmtpPort', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 13, 4, 'SmtpAuthentication', 'SmtpAuthentication', 12, 1, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 13, 5, 'SmtpUserName', 'SmtpUserName', 0, 100, 0, 1, 1, 0, 1, 0, 0, 5),
+(303, 13, 6, 'SmtpPassword', 'SmtpPassword', 0, 100, 0, 1, 1, 0, 1, 0, 0, 6),
+(303, 14, 1, 'LockId', 'LockId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 14, 2, 'IsLocked', 'IsLocked', 3, 4, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 15, 1, 'TicketIntId', 'TicketIntId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 1),
+(303, 15, 2, 'TicketResponseId', 'TicketResponseId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 15, 3, 'ProcessID', 'ProcessID', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 15, 4, 'EMail', 'EMail', 0, 100, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 15, 5, 'SubjectHashCode', 'SubjectHashCode', 3, 4, 0, 1, 1, 0, 1, 0, 0, 5),
+(303, 15, 6, 'ContentHashCode', 'ContentHashCode', 3, 4, 0, 1, 1, 0, 1, 0, 0, 6),
+(303, 15, 7, 'RowAddDateTime', 'RowAddDateTime', 11, 8, 1, 1, 1, 0, 1, 0, 0, 7),
+(303, 16, 1, 'MessageID', 'MessageID', 0, 250, 0, 1, 1, 0, 1, 0, 0, 1),
+(303, 16, 2, 'ThreadIndexID', 'ThreadIndexID', 0, 250, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 16, 3, 'TicketIntId', 'TicketIntId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 16, 4, 'TicketResponseId', 'TicketResponseId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 17, 1, 'TicketIntId', 'TicketIntId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 1),
+(303, 17, 2, 'UserId', 'UserId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 18, 1, 'AttachmentId', 'AttachmentId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 18, 2, 'FileContent', 'FileContent', 14, 0, 1, 1, 1, 0, 1, 0, 0, 2),
+(303, 19, 1, 'KbArticleId', 'KbArticleId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 19, 2, 'KbArticleSubject', 'KbArticleSubject', 0, 250, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 19, 3, 'KbCategoryId', 'KbCategoryId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 19, 4, 'KbCategoryTitle', 'KbCategoryTitle', 0, 100, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 19, 5, 'Content', 'Content', 13, 0, 1, 1, 1, 0, 1, 0, 0, 5),
+(303, 19, 6, 'KbArticleStatus', 'KbArticleStatus', 1, 1, 0, 1, 1, 0, 1, 0, 0, 6),
+(303, 19, 7, 'RowAddDateTime', 'RowAddDateTime', 11, 8, 1, 1, 1, 0, 1, 0, 0, 7),
+(303, 20, 1, 'NewsId', 'NewsId', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 20, 2, 'NewsSubject', 'NewsSubject', 0, 250, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 20, 3, 'Content', 'Content', 13, 0, 1, 1, 1, 0, 1, 0, 0, 3),
+(303, 20, 4, 'NewsStatus', 'NewsStatus', 1, 1, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 20, 5, 'ReleaseDate', 'ReleaseDate', 11, 8, 1, 1, 1, 0, 1, 0, 0, 5),
+(303, 20, 6, 'RowAddDateTime', 'RowAddDateTime', 11, 8, 1, 1, 1, 0, 1, 0, 0, 6),
+(303, 21, 1, 'RowID', 'RowID', 3, 4, 0, 0, 0, 1, 1, 0, 1, 1),
+(303, 21, 2, 'DwnId', 'DwnId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 2),
+(303, 21, 3, 'DwnTitle', 'DwnTitle', 0, 250, 0, 1, 1, 0, 1, 0, 0, 3),
+(303, 21, 4, 'DwnCategoryId', 'DwnCategoryId', 3, 4, 0, 1, 1, 0, 1, 0, 0, 4),
+(303, 21, 5, 'DwnCategoryTitle', 'DwnCategoryTitle', 0, 100, 0, 1, 1, 0, 1, 0, 0, 5),
+(303, 21, 6, 'FileName', 'FileName', 0, 250, 0, 1, 1, 0, 1, 0, 0, 6),
+(303, 21, 7, 'FileSizeForDisplay', 'FileSizeForDisplay', 0, 20, 0, 1, 1, 0, 1, 0, 0, 7),
+(303, 21, 8, 'FileType', 'FileType', 0, 20, 0, 1, 1, 0, 1, 0, 0, 8),
+(303, 21, 9, 'DwnStatus', 'DwnStatus', 1, 1, 0, 1, 1, 0, 1, 0, 0, 9),
+(303, 21, 10, 'RowAddDateTime', 'RowAddDateTime', 11, 8, 1, 1, 1, 0, 1, 0, 0, 10);
+
+-- Names the helpers read beside the stored numbers, as SQL expressions of visual fields (CSqlBuilder puts the table's
+-- alias before the table's own field names): a user's and a user's department's name, and a mailbox's department,
+-- status, priority and type. The designer's Users and ActiveUsers (project 1) get their user's full name.
+INSERT INTO `Fields` (`ProjectNo`, `TableNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Nullable`, `Updatable`, `Copyable`, `AutoIncrement`, `Visible`, `Visual`, `ReadOnly`, `SqlExpression`, `SeqNo`) VALUES
+(1, 1, 40, 'FullName', 'FullName', 0, 100, 1, 0, 0, 0, 1, 1, 1, 'CONCAT(Name, '' '', Surname)', 40),
+(1, 3, 18, 'FullName', 'FullName', 0, 100, 1, 0, 0, 0, 1, 1, 1, '(SELECT CONCAT(U.Name, '' '', U.Surname) FROM $Methods.GetDatabasePrefix()Users U WHERE U.ProjectNo = ProjectNo AND U.UserNo = UserNo)', 18),
+(303, 2, 4, 'DepartmentName', 'DepartmentName', 0, 100, 1, 0, 0, 0, 1, 1, 1, '(SELECT D.DepartmentName FROM Departments D WHERE D.DepartmentID = DepartmentID)', 4),
+(303, 12, 12, 'DepartmentName', 'DepartmentName', 0, 100, 1, 0, 0, 0, 1, 1, 1, '(SELECT D.DepartmentName FROM Departments D WHERE D.DepartmentID = DepartmentID)', 12),
+(303, 12, 13, 'StatusTitle', 'StatusTitle', 0, 100, 1, 0, 0, 0, 1, 1, 1, '(SELECT S.StatusTitle FROM TicketStatus S WHERE S.StatusId = StatusId)', 13),
+(303, 12, 14, 'PriorityTitle', 'PriorityTitle', 0, 100, 1, 0, 0, 0, 1, 1, 1, '(SELECT P.PriorityTitle FROM TicketPriority P WHERE P.PriorityId = PriorityId)', 14),
+(303, 12, 15, 'TypeTitle', 'TypeTitle', 0, 100, 1, 0, 0, 0, 1, 1, 1, '(SELECT T.TypeTitle FROM TicketType T WHERE T.TypeId = TypeId)', 15);
+
+INSERT INTO `Indexes` (`ProjectNo`, `TableNo`, `IndexNo`, `IndexName`, `Caption`, `IndexType`, `SeqNo`) VALUES
+(303, 9, 1, 'PK_TicketStatus', 'Key', 3, 1),
+(303, 10, 1, 'PK_TicketPriority', 'Key', 3, 1),
+(303, 11, 1, 'PK_TicketType', 'Key', 3, 1),
+(303, 12, 1, 'PK_EMailQueues', 'Key', 3, 1),
+(303, 13, 1, 'PK_SmtpSettings', 'Key', 3, 1),
+(303, 14, 1, 'PK_ParserLock', 'Key', 3, 1),
+(303, 15, 1, 'PK_TicketResponses', 'Key', 3, 1),
+(303, 16, 1, 'PK_TicketMessageIDs', 'Key', 3, 1),
+(303, 17, 1, 'PK_TicketReceipents', 'Key', 3, 1),
+(303, 18, 1, 'PK_TicketAttachmentFiles', 'Key', 3, 1),
+(303, 19, 1, 'PK_KbArticle', 'Key', 3, 1),
+(303, 20, 1, 'PK_News', 'Key', 3, 1),
+(303, 21, 1, 'PK_DwnAttachments', 'Key', 3, 1);
+
+INSERT INTO `IndexFields` (`ProjectNo`, `TableNo`, `IndexNo`, `FieldNo`, `SeqNo`) VALUES
+(303, 9, 1, 1, 1),
+(303, 10, 1, 1, 1),
+(303, 11, 1, 1, 1),
+(303, 12, 1, 1, 1),
+(303, 13, 1, 1, 1),
+(303, 14, 1, 1, 1),
+(303, 15, 1, 1, 1),
+(303, 15, 1, 2, 2),
+(303, 16, 1, 1, 1),
+(303, 17, 1, 1, 1),
+(303, 17, 1, 2, 2),
+(303, 18, 1, 1, 1),
+(303, 19, 1, 1, 1),
+(303, 20, 1, 1, 1),
+(303, 21, 1, 1, 1);
+
+INSERT INTO `Parts` (`ProjectNo`, `PartNo`, `PartName`, `Caption`, `MainPartTableNo`, `Accessible`, `ServerClassName`, `ServerLibraryNo`, `SeqNo`) VALUES
+(303, 40, 'ParserLock', 'Parser lock', 1, 1, '', 0, 40);
+
+INSERT INTO `PartTables` (`ProjectNo`, `PartNo`, `PartTableNo`, `PartTableName`, `Caption`, `TableProjectNo`, `TableNo`, `CreateGrid`, `CreateEditors`, `AllFieldsVisible`, `AllFieldsCreateEditor`, `AllFieldsRecordList`, `Copyable`) VALUES
+(303, 40, 1, 'ParserLock', 'Parser lock', 303, 14, 1, 1, 1, 1, 1, 1);
+
+INSERT INTO `PartFields` (`ProjectNo`, `PartNo`, `PartTableNo`, `FieldNo`, `RealFieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `Visible`, `SeqNo`) VALUES
+(303, 40, 1, 1, 1, 'LockId', 'LockId', 3, 4, 1, 1),
+(303, 40, 1, 2, 2, 'IsLocked', 'IsLocked', 3, 4, 1, 2);
+
+INSERT INTO `UnManagedViews` (`ProjectNo`, `ViewNo`, `ViewName`, `Caption`, `Command`, `Accessible`, `KeyFieldNo`, `SeqNo`) VALUES
+(303, 3, 'vw_GetMaxTicketProcessId', 'Highest ticket process number', 'SELECT IFNULL(MAX(ProcessID), 0) AS ProcessID FROM TicketResponses', 1, 1, 3),
+(303, 4, 'vw_MessagesExistTicket', 'Message IDs of ticket responses', 'SELECT M.ThreadIndexID, M.TicketIntId, M.TicketResponseId FROM TicketMessageIDs M JOIN TicketResponses R ON R.TicketIntId = M.TicketIntId AND R.TicketResponseId = M.TicketResponseId', 1, 1, 4);
+
+INSERT INTO `UnManagedViewFields` (`ProjectNo`, `ViewNo`, `FieldNo`, `FieldName`, `Caption`, `DataType`, `DataSize`, `SeqNo`) VALUES
+(303, 3, 1, 'ProcessID', 'ProcessID', 3, 4, 1),
+(303, 4, 1, 'ThreadIndexID', 'ThreadIndexID', 0, 250, 1),
+(303, 4, 2, 'TicketIntId', 'TicketIntId', 3, 4, 2),
+(303, 4, 3, 'TicketResponseId', 'TicketResponseId', 3, 4, 3);

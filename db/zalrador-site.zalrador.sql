@@ -146,3 +146,188 @@ INSERT INTO `TicketSettings` (`SettingId`, `OverdueHours`, `TicketIdType`, `Leav
 
 INSERT INTO `CompanySettings` (`SettingId`, `CompanyName`, `EMailAddressID`, `DefaultEMailAddress`, `HideZalraDorLogo`, `BannerUrl`, `BannerWebLink`) VALUES
 (1, 'ZalraDor', 1, 'support@localhost', 0, '', '');
+
+-- The rest of CZalraDorCommon's tables: ticket statuses, priorities and types, the mailboxes the parser polls (EMailQueues),
+-- SMTP settings and the parser's lock, a ticket's responses with their message IDs, recipients and attachment files, and the
+-- knowledge base, news and downloads; a few rows each.
+CREATE TABLE IF NOT EXISTS `TicketStatus` (
+  `StatusId` INT NOT NULL AUTO_INCREMENT,
+  `StatusTitle` VARCHAR(100) NOT NULL DEFAULT '',
+  `StatusType` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `DisplayType` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `ForAllDepartment` TINYINT UNSIGNED NOT NULL DEFAULT 1,
+  `DepartmentID` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`StatusId`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketPriority` (
+  `PriorityId` INT NOT NULL AUTO_INCREMENT,
+  `PriorityTitle` VARCHAR(100) NOT NULL DEFAULT '',
+  `DisplayOrder` INT NOT NULL DEFAULT 0,
+  `DisplayType` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  PRIMARY KEY (`PriorityId`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketType` (
+  `TypeId` INT NOT NULL AUTO_INCREMENT,
+  `TypeTitle` VARCHAR(100) NOT NULL DEFAULT '',
+  `DisplayOrder` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`TypeId`)
+);
+
+CREATE TABLE IF NOT EXISTS `EMailQueues` (
+  `EMailAddressID` INT NOT NULL AUTO_INCREMENT,
+  `EMailAddress` VARCHAR(100) NOT NULL DEFAULT '',
+  `MailServer` VARCHAR(100) NOT NULL DEFAULT '',
+  `PortNumber` INT NOT NULL DEFAULT 0,
+  `ProtocolType` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `UserName` VARCHAR(100) NOT NULL DEFAULT '',
+  `Password` VARCHAR(100) NOT NULL DEFAULT '',
+  `DepartmentID` INT NOT NULL DEFAULT 0,
+  `StatusId` INT NOT NULL DEFAULT 0,
+  `PriorityId` INT NOT NULL DEFAULT 0,
+  `TypeId` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EMailAddressID`)
+);
+
+CREATE TABLE IF NOT EXISTS `SmtpSettings` (
+  `SettingId` INT NOT NULL AUTO_INCREMENT,
+  `SmtpServer` VARCHAR(100) NOT NULL DEFAULT '',
+  `SmtpPort` INT NOT NULL DEFAULT 25,
+  `SmtpAuthentication` TINYINT(1) NOT NULL DEFAULT 0,
+  `SmtpUserName` VARCHAR(100) NOT NULL DEFAULT '',
+  `SmtpPassword` VARCHAR(100) NOT NULL DEFAULT '',
+  PRIMARY KEY (`SettingId`)
+);
+
+CREATE TABLE IF NOT EXISTS `ParserLock` (
+  `LockId` INT NOT NULL AUTO_INCREMENT,
+  `IsLocked` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`LockId`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketResponses` (
+  `TicketIntId` INT NOT NULL DEFAULT 0,
+  `TicketResponseId` INT NOT NULL DEFAULT 0,
+  `ProcessID` INT NOT NULL DEFAULT 0,
+  `EMail` VARCHAR(100) NOT NULL DEFAULT '',
+  `SubjectHashCode` INT NOT NULL DEFAULT 0,
+  `ContentHashCode` INT NOT NULL DEFAULT 0,
+  `RowAddDateTime` DATETIME NULL,
+  PRIMARY KEY (`TicketIntId`, `TicketResponseId`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketMessageIDs` (
+  `MessageID` VARCHAR(250) NOT NULL DEFAULT '',
+  `ThreadIndexID` VARCHAR(250) NOT NULL DEFAULT '',
+  `TicketIntId` INT NOT NULL DEFAULT 0,
+  `TicketResponseId` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`MessageID`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketReceipents` (
+  `TicketIntId` INT NOT NULL DEFAULT 0,
+  `UserId` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`TicketIntId`, `UserId`)
+);
+
+CREATE TABLE IF NOT EXISTS `TicketAttachmentFiles` (
+  `AttachmentId` INT NOT NULL AUTO_INCREMENT,
+  `FileContent` LONGBLOB NULL,
+  PRIMARY KEY (`AttachmentId`)
+);
+
+CREATE TABLE IF NOT EXISTS `KbArticle` (
+  `KbArticleId` INT NOT NULL AUTO_INCREMENT,
+  `KbArticleSubject` VARCHAR(250) NOT NULL DEFAULT '',
+  `KbCategoryId` INT NOT NULL DEFAULT 0,
+  `KbCategoryTitle` VARCHAR(100) NOT NULL DEFAULT '',
+  `Content` LONGTEXT NULL,
+  `KbArticleStatus` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `RowAddDateTime` DATETIME NULL,
+  PRIMARY KEY (`KbArticleId`)
+);
+
+CREATE TABLE IF NOT EXISTS `News` (
+  `NewsId` INT NOT NULL AUTO_INCREMENT,
+  `NewsSubject` VARCHAR(250) NOT NULL DEFAULT '',
+  `Content` LONGTEXT NULL,
+  `NewsStatus` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `ReleaseDate` DATETIME NULL,
+  `RowAddDateTime` DATETIME NULL,
+  PRIMARY KEY (`NewsId`)
+);
+
+CREATE TABLE IF NOT EXISTS `DwnAttachments` (
+  `RowID` INT NOT NULL AUTO_INCREMENT,
+  `DwnId` INT NOT NULL DEFAULT 0,
+  `DwnTitle` VARCHAR(250) NOT NULL DEFAULT '',
+  `DwnCategoryId` INT NOT NULL DEFAULT 0,
+  `DwnCategoryTitle` VARCHAR(100) NOT NULL DEFAULT '',
+  `FileName` VARCHAR(250) NOT NULL DEFAULT '',
+  `FileSizeForDisplay` VARCHAR(20) NOT NULL DEFAULT '',
+  `FileType` VARCHAR(20) NOT NULL DEFAULT '',
+  `DwnStatus` TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  `RowAddDateTime` DATETIME NULL,
+  PRIMARY KEY (`RowID`)
+);
+
+-- Statuses (StatusType: 0 open, 1 pending, 3 closed, 4 other; DisplayType 1 public) and priorities; the last of each is
+-- private, the last status only for the Sales department.
+INSERT INTO `TicketStatus` (`StatusId`, `StatusTitle`, `StatusType`, `DisplayType`, `ForAllDepartment`, `DepartmentID`) VALUES
+(1, 'Open', 0, 1, 1, 0),
+(2, 'Pending', 1, 1, 1, 0),
+(3, 'Closed', 3, 1, 1, 0),
+(4, 'Sales review', 4, 0, 0, 2);
+
+INSERT INTO `TicketPriority` (`PriorityId`, `PriorityTitle`, `DisplayOrder`, `DisplayType`) VALUES
+(1, 'Low', 1, 1),
+(2, 'Normal', 2, 1),
+(3, 'Urgent', 3, 0);
+
+INSERT INTO `TicketType` (`TypeId`, `TypeTitle`, `DisplayOrder`) VALUES
+(1, 'Question', 1),
+(2, 'Problem', 2);
+
+-- ProtocolType: CMailProtocolType (0 Pop3, 3 Imap).
+INSERT INTO `EMailQueues` (`EMailAddressID`, `EMailAddress`, `MailServer`, `PortNumber`, `ProtocolType`, `UserName`, `Password`, `DepartmentID`, `StatusId`, `PriorityId`, `TypeId`) VALUES
+(1, 'support@localhost', '127.0.0.1', 110, 0, 'support', 'support', 1, 1, 2, 1),
+(2, 'sales@localhost', '127.0.0.1', 143, 3, 'sales', 'sales', 2, 2, 1, 2);
+
+INSERT INTO `SmtpSettings` (`SettingId`, `SmtpServer`, `SmtpPort`, `SmtpAuthentication`, `SmtpUserName`, `SmtpPassword`) VALUES
+(1, '127.0.0.1', 25, 1, 'support', 'support');
+
+INSERT INTO `ParserLock` (`LockId`, `IsLocked`) VALUES
+(1, 0);
+
+-- One ticket with two responses from the same address (same subject), their message IDs, a recipient and an attachment.
+INSERT INTO `Tickets` (`TicketIntId`, `TicketId`) VALUES
+(1, 'ZAL-000001');
+
+INSERT INTO `TicketResponses` (`TicketIntId`, `TicketResponseId`, `ProcessID`, `EMail`, `SubjectHashCode`, `ContentHashCode`, `RowAddDateTime`) VALUES
+(1, 1, 1, 'customer@example.com', 1001, 2001, '2026-01-05 10:00:00'),
+(1, 2, 2, 'customer@example.com', 1001, 2002, '2026-01-06 10:00:00');
+
+INSERT INTO `TicketMessageIDs` (`MessageID`, `ThreadIndexID`, `TicketIntId`, `TicketResponseId`) VALUES
+('<first@example.com>', 'AdQ1', 1, 1),
+('<second@example.com>', 'AdQ2', 1, 2);
+
+INSERT INTO `TicketReceipents` (`TicketIntId`, `UserId`) VALUES
+(1, 1);
+
+INSERT INTO `TicketAttachmentFiles` (`AttachmentId`, `FileContent`) VALUES
+(1, 'attached text');
+
+-- KbArticleStatus, NewsStatus, DwnStatus: 0 publish, 1 draft.
+INSERT INTO `KbArticle` (`KbArticleId`, `KbArticleSubject`, `KbCategoryId`, `KbCategoryTitle`, `Content`, `KbArticleStatus`, `RowAddDateTime`) VALUES
+(1, 'How do I sign in?', 1, 'Accounts', 'With your e-mail address and password.', 0, '2026-01-01 09:00:00'),
+(2, 'Unfinished article', 1, 'Accounts', '', 1, '2026-01-02 09:00:00');
+
+INSERT INTO `News` (`NewsId`, `NewsSubject`, `Content`, `NewsStatus`, `ReleaseDate`, `RowAddDateTime`) VALUES
+(1, 'Help desk opened', 'Send your questions to support@localhost.', 0, '2026-01-01', '2026-01-01 09:00:00'),
+(2, 'Unfinished news', '', 1, '2026-01-01', '2026-01-01 09:00:00'),
+(3, 'Coming later', '', 0, '2099-01-01', '2026-01-01 09:00:00');
+
+INSERT INTO `DwnAttachments` (`RowID`, `DwnId`, `DwnTitle`, `DwnCategoryId`, `DwnCategoryTitle`, `FileName`, `FileSizeForDisplay`, `FileType`, `DwnStatus`, `RowAddDateTime`) VALUES
+(1, 1, 'User guide', 1, 'Guides', 'guide.pdf', '12 KB', 'pdf', 0, '2026-01-01 09:00:00'),
+(2, 2, 'Unfinished guide', 1, 'Guides', 'draft.pdf', '3 KB', 'pdf', 1, '2026-01-01 09:00:00');

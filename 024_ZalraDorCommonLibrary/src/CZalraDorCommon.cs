@@ -833,7 +833,7 @@ namespace ZalraDor.Common.Library
         public static CZalraDorEMailQueue GetMailQueueItem(string EMailAddress) {
             CZalraDorEMailQueue result = null;
             foreach (CZalraDorEMailQueue queueItem in EmailQueueList) {
-                if (object.Equals(queueItem, EMailAddress)) { result = queueItem; break; }
+                if (object.Equals(queueItem.EMailAddress, EMailAddress)) { result = queueItem; break; }
             }
             return result;
         }

@@ -67,12 +67,16 @@ namespace ZalraDor.Common.Tests
 			HttpContext.Current = Context;
 		}
 
-		public void Execute(string Sql)
+		/// <summary>Runs Sql on the ZalraDor database with the values @p0, @p1 ...</summary>
+		public void Execute(string Sql, params object[] Values)
 		{
 			using (MySqlConnection Connection = new MySqlConnection(ConnectionString("ZalraDor_" + Suffix)))
+			using (MySqlCommand Command = new MySqlCommand(Sql, Connection))
 			{
 				Connection.Open();
-				new MySqlCommand(Sql, Connection).ExecuteNonQuery();
+				for (int i = 0; i < Values.Length; i++)
+					Command.Parameters.AddWithValue("@p" + i, Values[i]);
+				Command.ExecuteNonQuery();
 			}
 		}
 
