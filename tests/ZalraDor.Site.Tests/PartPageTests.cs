@@ -87,6 +87,12 @@ namespace ZalraDor.Site.Tests
 			return Answer.Contains("window.RecordChecked = true");
 		}
 
+		/// <summary>The first value of a query with the values @p0, @p1 ..., as text ("" when there is no row).</summary>
+		private static string Value(string Database, string Query, params object[] Values)
+		{
+			return Convert.ToString(CSiteFixture.Scalar(Database, Query, Values));
+		}
+
 		[Fact]
 		public void DepartmentIsCreatedChangedCopiedAndDeleted()
 		{
@@ -98,7 +104,7 @@ namespace ZalraDor.Site.Tests
 				New.Set(2, Name);
 				string Answer = New.Save();
 				Assert.True(Saved(Answer), Answer);
-				string ID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + "'");
+				string ID = Value("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name);
 				Assert.NotEqual("", ID);
 				// The refresh restores the part from the cache under the page's object ID: it shows the saved record.
 				string Refreshed = New.Refresh();
@@ -110,22 +116,22 @@ namespace ZalraDor.Site.Tests
 				Edit.Set(2, Name + " changed");
 				Answer = Edit.Save();
 				Assert.True(Saved(Answer), Answer);
-				Assert.Equal(Name + " changed", CSiteFixture.Sql("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = " + ID));
+				Assert.Equal(Name + " changed", Value("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = @p0", ID));
 
 				CPartForm Copy = new CPartForm(FSite, Client, "/Part/Copy/303/20/" + ID + "/" + ListObjectID("20"));
 				Copy.Set(2, Name + " copy");
 				Answer = Copy.Save();
 				Assert.True(Saved(Answer), Answer);
-				string CopyID = CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = '" + Name + " copy'");
+				string CopyID = Value("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name + " copy");
 				Assert.NotEqual("", CopyID);
 				Assert.NotEqual(ID, CopyID);
 
 				// CDepartmentPart.DeleteRecord: the record goes from the database. (The pages opened from one list share
 				// its object ID, so the copy page has taken the edit page's place: the record is opened again.)
 				new CPartForm(FSite, Client, EditPath("20", ID)).Delete();
-				Assert.Equal("", CSiteFixture.Sql("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = " + ID));
+				Assert.Equal("", Value("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = @p0", ID));
 				new CPartForm(FSite, Client, EditPath("20", CopyID)).Delete();
-				Assert.Equal("0", CSiteFixture.Sql("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE '" + Name + "%'"));
+				Assert.Equal("0", Value("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE @p0", Name + "%"));
 			}
 		}
 
@@ -142,11 +148,25 @@ namespace ZalraDor.Site.Tests
 		}
 
 		[Fact]
+		public void StaffMemberWithoutItsRequiredUserNameIsRefused()
+		{
+			using (HttpClient Client = FSite.SignedInAdmin())
+			{
+				CPartForm New = new CPartForm(FSite, Client, NewPath("10"));
+				New.Set(22, "K3 nameless");
+				string Answer = New.Save();
+				Assert.False(Saved(Answer), Answer);
+				Assert.Contains("UserName", Answer);
+				Assert.Equal("0", Value("ChangeableDatas", "SELECT COUNT(*) FROM Users WHERE Name = @p0", "K3 nameless"));
+			}
+		}
+
+		[Fact]
 		public void StaffMemberIsCreatedWithItsPasswordHashedChangedAndDeleted()
 		{
 			string UserNo = (9000 + new Random().Next(900)).ToString();
 			string UserName = "K3 user " + UserNo;
-			CSiteFixture.Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
+			CSiteFixture.Scalar("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE @p0", "K3 %");
 			try
 			{
 				using (HttpClient Client = FSite.SignedInAdmin())
@@ -162,8 +182,8 @@ namespace ZalraDor.Site.Tests
 					string Answer = New.Save();
 					Assert.True(Saved(Answer), Answer);
 					// The staff part's filter gives the new user the project (the form has no ProjectNo editor).
-					Assert.Equal("303", CSiteFixture.Sql("ChangeableDatas", "SELECT ProjectNo FROM Users WHERE UserName = '" + UserName + "'"));
-					string Password = CSiteFixture.Sql("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = '" + UserName + "'");
+					Assert.Equal("303", Value("ChangeableDatas", "SELECT ProjectNo FROM Users WHERE UserName = @p0", UserName));
+					string Password = Value("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = @p0", UserName);
 					Assert.NotEqual("k3-plain", Password);
 					Assert.Equal(24, Password.Length);
 					Assert.EndsWith("==", Password);
@@ -173,16 +193,16 @@ namespace ZalraDor.Site.Tests
 					Edit.Set(22, "K3 changed");
 					Answer = Edit.Save();
 					Assert.True(Saved(Answer), Answer);
-					Assert.Equal("K3 changed\t" + Password, CSiteFixture.Sql("ChangeableDatas", "SELECT Name, Password FROM Users WHERE UserNo = " + UserNo));
+					Assert.Equal("K3 changed " + Password, Value("ChangeableDatas", "SELECT CONCAT(Name, ' ', Password) FROM Users WHERE UserNo = @p0", UserNo));
 
 					// CStaffPart.DeleteRecord: another user's account is deleted (its sign-in time cleared first).
 					Edit.Delete();
-					Assert.Equal("", CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = " + UserNo));
+					Assert.Equal("", Value("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = @p0", UserNo));
 				}
 			}
 			finally
 			{
-				CSiteFixture.Sql("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE 'K3 %'");
+				CSiteFixture.Scalar("ChangeableDatas", "DELETE FROM Users WHERE UserName LIKE @p0", "K3 %");
 			}
 		}
 
@@ -191,10 +211,10 @@ namespace ZalraDor.Site.Tests
 		{
 			using (HttpClient Client = FSite.SignedInAdmin())
 			{
-				string AdminNo = CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'");
+				string AdminNo = Value("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = @p0", "admin");
 				string Answer = new CPartForm(FSite, Client, EditPath("10", AdminNo)).Delete();
 				Assert.Contains("You can not delete your own user account.", Answer);
-				Assert.Equal(AdminNo, CSiteFixture.Sql("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = 'admin'"));
+				Assert.Equal(AdminNo, Value("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = @p0", "admin"));
 			}
 		}
 	}
