@@ -796,7 +796,7 @@ namespace ZalraDor.Common.Library
                     NewRow["IsLocked"] = Convert.ToInt32(AddLock);
                     NewRow.EndEdit();
                 }
-                bool status = Form.SaveRecord();
+                result = Form.SaveRecord();
             } finally {
                 ProjectAdapter.CloseConnection();
             }

@@ -116,7 +116,7 @@ namespace ZalraDor.Common.Tests
 			Assert.True(Smtp.Authentication);
 
 			Assert.False(CZalraDorCommon.IsParserWorking(FDatabase.Adapter));
-			CZalraDorCommon.ParserChangeLock(FDatabase.Adapter, true);
+			Assert.True(CZalraDorCommon.ParserChangeLock(FDatabase.Adapter, true));
 			Assert.True(CZalraDorCommon.IsParserWorking(FDatabase.Adapter));
 			CZalraDorCommon.ParserChangeLock(FDatabase.Adapter, false);
 			Assert.False(CZalraDorCommon.IsParserWorking(FDatabase.Adapter));

@@ -45,18 +45,6 @@ namespace ZalraDor.Site.Tests
 				Environment.GetEnvironmentVariable("DB_USER") ?? "tordaza", Environment.GetEnvironmentVariable("DB_PASSWORD") ?? "tordaza", DbName(Database));
 		}
 
-		/// <summary>Runs a query with the mariadb client on the site's database server and gives its output.</summary>
-		public static string Sql(string Database, string Query)
-		{
-			ProcessStartInfo Info = new ProcessStartInfo("mariadb", FormatServer("-h {0} -P {1} -u {2} -p{3} -N -B {4}", Database) + " -e \"" + Query + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process SqlProcess = Process.Start(Info))
-			{
-				string Output = SqlProcess.StandardOutput.ReadToEnd();
-				SqlProcess.WaitForExit(30000);
-				return Output.Trim();
-			}
-		}
-
 		/// <summary>Runs a query with the values @p0, @p1 ... on the site's database server and gives its first value.</summary>
 		public static object Scalar(string Database, string Query, params object[] Values)
 		{
