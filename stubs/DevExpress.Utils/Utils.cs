@@ -37,12 +37,5 @@ namespace DevExpress.Utils.Serializing.Helpers
 				return converter.ConvertFromInvariantString(value);
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
-
-		public string ObjectToString(object value)
-		{
-			if (value == null) return null;
-			TypeConverter converter = TypeDescriptor.GetConverter(value.GetType());
-			return converter != null && converter.CanConvertTo(typeof(string)) ? converter.ConvertToInvariantString(value) : value.ToString();
-		}
 	}
 }

@@ -25,7 +25,6 @@ namespace DevExpress.Web.Mvc
 
 	public class ButtonExtension : ExtensionBase<Ed.ASPxButton>
 	{
-		public ButtonExtension(ButtonSettings Settings) : base(Settings) { }
 		public ButtonExtension(ButtonSettings Settings, ViewContext ViewContext) : base(Settings, ViewContext) { }
 
 		protected override void AssignInitialProperties()
@@ -54,7 +53,6 @@ namespace DevExpress.Web.Mvc
 	public class RoundPanelExtension : ExtensionBase<global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel>
 	{
 		public RoundPanelExtension(RoundPanelSettings Settings) : base(Settings) { }
-		public RoundPanelExtension(RoundPanelSettings Settings, ViewContext ViewContext) : base(Settings, ViewContext) { }
 
 		protected override void AssignInitialProperties()
 		{

@@ -62,13 +62,6 @@ namespace DevExpress.Web.ASPxClasses
 			Changed();
 		}
 
-		public bool IsEmpty()
-		{
-			foreach (string handler in FHandlers.Values)
-				if (!string.IsNullOrEmpty(handler)) return false;
-			return true;
-		}
-
 		/// <summary>Handlers that are set, by event name.</summary>
 		public IDictionary<string, string> GetHandlers()
 		{
@@ -96,11 +89,6 @@ namespace DevExpress.Web.ASPxClasses
 	public class CallbackClientSideEventsBase : ClientSideEvents
 	{
 		public CallbackClientSideEventsBase() { }
-		public CallbackClientSideEventsBase(IPropertiesOwner owner) : base(owner) { }
-
-		public string BeginCallback { get { return GetEventHandler("BeginCallback"); } set { SetEventHandler("BeginCallback", value); } }
-		public string EndCallback { get { return GetEventHandler("EndCallback"); } set { SetEventHandler("EndCallback", value); } }
-		public string CallbackError { get { return GetEventHandler("CallbackError"); } set { SetEventHandler("CallbackError", value); } }
 	}
 
 	/// <summary>An image reference with its state variants.</summary>
@@ -208,28 +196,7 @@ namespace DevExpress.Web.ASPxClasses
 		}
 	}
 
-	public class AppearanceStyle : AppearanceStyleBase
-	{
-		AppearanceStyleBase FHover;
-	}
-
-	public class AppearanceItemStyle : AppearanceStyle
-	{
-		AppearanceStyleBase FSelected;
-	}
-
-	public class DisabledStyle : AppearanceStyleBase { }
-
-	public class StylesBase : PropertiesBase
-	{
-		public StylesBase() { }
-		public StylesBase(IPropertiesOwner owner) : base(owner) { }
-
-		public string CssFilePath { get; set; }
-		public string CssPostfix { get; set; }
-		public AppearanceStyle Default { get { return FDefault ?? (FDefault = new AppearanceStyle()); } }
-		AppearanceStyle FDefault;
-	}
+	public class AppearanceStyle : AppearanceStyleBase { }
 
 	public class CustomJSPropertiesEventArgs : EventArgs
 	{
@@ -266,9 +233,6 @@ namespace DevExpress.Web.ASPxClasses
 		public bool EnableClientSideAPI { get; set; }
 		public bool EncodeHtml { get; set; } = true;
 		public bool RightToLeft { get; set; }
-		public string CssFilePath { get; set; }
-		public string CssPostfix { get; set; }
-		public string SpriteCssFilePath { get; set; }
 		public string Theme { get; set; }
 		public string Cursor { get { return Style["cursor"]; } set { Style["cursor"] = value; } }
 
@@ -406,12 +370,6 @@ namespace DevExpress.Web.ASPxClasses
 		public virtual void RegisterStyleSheets() { }
 		public virtual void RegisterClientIncludeScripts() { }
 		public virtual void RegisterClientScriptBlocks() { }
-
-		/// <summary>Renders the control into a string.</summary>
-		public string GetHtml()
-		{
-			return RenderUtils.GetRenderResult(this);
-		}
 	}
 
 	/// <summary>Gives access to a control's border settings.</summary>
@@ -423,17 +381,14 @@ namespace DevExpress.Web.ASPxClasses
 
 		public Unit BorderWidth { get { return FOwner.BorderWidth; } set { FOwner.BorderWidth = value; } }
 		public BorderStyle BorderStyle { get { return FOwner.BorderStyle; } set { FOwner.BorderStyle = value; } }
-		public System.Drawing.Color BorderColor { get { return FOwner.BorderColor; } set { FOwner.BorderColor = value; } }
 	}
 
 	/// <summary>A control bound to a data source.</summary>
 	public class ASPxDataWebControl : ASPxWebControl
 	{
-		public ASPxDataWebControl() { }
 		protected ASPxDataWebControl(HtmlTextWriterTag tag) : base(tag) { }
 
 		public object DataSource { get; set; }
-		public string DataSourceID { get; set; }
 		public string DataMember { get; set; }
 	}
 
@@ -447,7 +402,4 @@ namespace DevExpress.Web.ASPxClasses
 	/// <summary>Marks a property that theme auto-formatting leaves alone.</summary>
 	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Class)]
 	public sealed class AutoFormatDisableAttribute : Attribute { }
-
-	public enum ImagePosition { Left, Right, Top, Bottom }
-	public enum AutoBoolean { Auto, True, False }
 }

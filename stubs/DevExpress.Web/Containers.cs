@@ -64,21 +64,11 @@ namespace DevExpress.Web.ASPxEditors
 	/// <summary>A column of a filter builder: its property name, caption, type and editor settings.</summary>
 	public class FilterControlEditColumn
 	{
-		EditPropertiesBase FPropertiesEdit;
-
 		public virtual string PropertyName { get; set; }
 		public virtual string DisplayName { get; set; }
 
 		protected virtual Type GetPropertyType() { return typeof(string); }
 		protected virtual EditPropertiesBase CreateEditProperties() { return new TextBoxProperties(); }
-
-		public Type PropertyType { get { return GetPropertyType(); } }
-
-		public EditPropertiesBase PropertiesEdit
-		{
-			get { return FPropertiesEdit ?? (FPropertiesEdit = CreateEditProperties()); }
-			set { FPropertiesEdit = value; }
-		}
 	}
 
 	public class StaticEditClientSideEvents : ClientSideEvents
@@ -130,7 +120,6 @@ namespace DevExpress.Web.ASPxRoundPanel
 		public bool ShowHeader { get; set; } = true;
 		public Paddings ContentPaddings { get { return FContentPaddings; } }
 		readonly Paddings FContentPaddings = new Paddings();
-		public AppearanceStyle HeaderStyle { get { return FHeaderStyle; } }
 		readonly AppearanceStyle FHeaderStyle = new AppearanceStyle();
 
 		protected override void RenderContents(HtmlTextWriter writer)
@@ -172,19 +161,12 @@ namespace DevExpress.Web.ASPxCallback
 	public delegate void CallbackEventHandler(object source, CallbackEventArgs e);
 	public delegate void CallbackEventHandlerBase(object sender, CallbackEventArgsBase e);
 
-	public class CallbackClientSideEvents : CallbackClientSideEventsBase
-	{
-		public string CallbackComplete { get { return GetEventHandler("CallbackComplete"); } set { SetEventHandler("CallbackComplete", value); } }
-	}
+	public class CallbackClientSideEvents : CallbackClientSideEventsBase { }
 
 	/// <summary>A non-visual callback: raises Callback with the parameter and answers its Result.</summary>
 	public class ASPxCallback : ASPxWebControl, ICallbackEventHandler
 	{
 		string FResult;
-
-		public ASPxCallback() { }
-
-		public CallbackClientSideEvents ClientSideEvents { get { return (CallbackClientSideEvents)ClientSideEventsInternal; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new CallbackClientSideEvents(); }
 
 		public event CallbackEventHandler Callback;
@@ -211,11 +193,7 @@ namespace DevExpress.Web.ASPxCallbackPanel
 	public class ASPxCallbackPanel : DevExpress.Web.ASPxPanel.ASPxPanelBase, ICallbackEventHandler
 	{
 		public ASPxCallbackPanel() { }
-
-		public CallbackClientSideEventsBase ClientSideEvents { get { return (CallbackClientSideEventsBase)ClientSideEventsInternal; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new CallbackClientSideEventsBase(); }
-
-		public string LoadingPanelText { get; set; }
 
 		public event DevExpress.Web.ASPxCallback.CallbackEventHandlerBase Callback;
 
@@ -244,21 +222,16 @@ namespace DevExpress.Web.ASPxTabControl
 
 	public class TabControlClientSideEvents : ClientSideEvents
 	{
-		public string ActiveTabChanged { get { return GetEventHandler("ActiveTabChanged"); } set { SetEventHandler("ActiveTabChanged", value); } }
 		public string ActiveTabChanging { get { return GetEventHandler("ActiveTabChanging"); } set { SetEventHandler("ActiveTabChanging", value); } }
-		public string TabClick { get { return GetEventHandler("TabClick"); } set { SetEventHandler("TabClick", value); } }
 	}
 
 	/// <summary>A tab: its text, name and state.</summary>
 	public class Tab : Control
 	{
-		public Tab() { }
-		public Tab(string text) { Text = text; }
 		public Tab(string text, string name) { Text = text; Name = name; }
 
 		public string Text { get; set; }
 		public string Name { get; set; }
-		public string ToolTip { get; set; }
 		public bool Enabled { get; set; } = true;
 		public bool ClientEnabled { get; set; } = true;
 		public bool ClientVisible { get; set; } = true;
@@ -270,8 +243,6 @@ namespace DevExpress.Web.ASPxTabControl
 	/// <summary>A tab with content controls.</summary>
 	public class TabPage : Tab
 	{
-		public TabPage() { }
-		public TabPage(string text) : base(text) { }
 		public TabPage(string text, string name) : base(text, name) { }
 	}
 
@@ -282,31 +253,11 @@ namespace DevExpress.Web.ASPxTabControl
 			base.InsertItem(index, item);
 			for (int i = 0; i < Count; i++) this[i].Index = i;
 		}
-
-		public T FindByName(string name)
-		{
-			foreach (T tab in this) if (tab.Name == name) return tab;
-			return null;
-		}
-
-		public T FindByText(string text)
-		{
-			foreach (T tab in this) if (tab.Text == text) return tab;
-			return null;
-		}
 	}
 
-	public class TabPageCollection : TabCollection<TabPage>
-	{
-		public TabPage Add(string text) { TabPage page = new TabPage(text); Add(page); return page; }
-		public TabPage Add(string text, string name) { TabPage page = new TabPage(text, name); Add(page); return page; }
-	}
+	public class TabPageCollection : TabCollection<TabPage> { }
 
-	public class TabCollection : TabCollection<Tab>
-	{
-		public Tab Add(string text) { Tab tab = new Tab(text); Add(tab); return tab; }
-		public Tab Add(string text, string name) { Tab tab = new Tab(text, name); Add(tab); return tab; }
-	}
+	public class TabCollection : TabCollection<Tab> { }
 
 	public class ASPxTabControlBase : ASPxWebControl
 	{
@@ -319,14 +270,10 @@ namespace DevExpress.Web.ASPxTabControl
 		public bool ShowTabs { get; set; } = true;
 		public bool EnableTabScrolling { get; set; }
 		public bool EnableCallBacks { get; set; }
-		public bool AutoPostBack { get; set; }
 		public string LoadingPanelText { get; set; }
 		public int ActiveTabIndex { get; set; }
 		public AppearanceStyle ContentStyle { get { return FContentStyle; } }
 		readonly AppearanceStyle FContentStyle = new AppearanceStyle();
-		readonly AppearanceStyle FTabStyle = new AppearanceStyle();
-
-		protected abstract class TabRenderer { }
 
 		/// <summary>Writes the tab strip (a list of the tab texts, the active one marked) and the content of the active tab.</summary>
 		protected void RenderTabs(HtmlTextWriter writer, IList<Tab> tabs, bool withContent)
@@ -372,14 +319,6 @@ namespace DevExpress.Web.ASPxTabControl
 	{
 		readonly TabCollection FTabs = new TabCollection();
 
-		public TabCollection Tabs { get { return FTabs; } }
-
-		public Tab ActiveTab
-		{
-			get { return ActiveTabIndex >= 0 && ActiveTabIndex < FTabs.Count ? FTabs[ActiveTabIndex] : null; }
-			set { ActiveTabIndex = value != null ? FTabs.IndexOf(value) : -1; }
-		}
-
 		protected override void RenderContents(HtmlTextWriter writer) { RenderTabs(writer, FTabs.ToList(), false); }
 	}
 
@@ -412,20 +351,12 @@ namespace DevExpress.Web.ASPxPopupControl
 	public enum PopupHorizontalAlign { NotSet, LeftSides, Center, RightSides, OutsideLeft, OutsideRight, WindowCenter }
 	public enum PopupVerticalAlign { NotSet, TopSides, Middle, BottomSides, Above, Below, WindowCenter }
 
-	public class PopupControlClientSideEvents : ClientSideEvents
-	{
-		public string PopUp { get { return GetEventHandler("PopUp"); } set { SetEventHandler("PopUp", value); } }
-		public string CloseUp { get { return GetEventHandler("CloseUp"); } set { SetEventHandler("CloseUp", value); } }
-		public string Closing { get { return GetEventHandler("Closing"); } set { SetEventHandler("Closing", value); } }
-		public string Shown { get { return GetEventHandler("Shown"); } set { SetEventHandler("Shown", value); } }
-	}
+	public class PopupControlClientSideEvents : ClientSideEvents { }
 
 	/// <summary>A popup window: a hidden div with a header and its content (text or child controls).</summary>
 	public class ASPxPopupControl : ASPxWebControl
 	{
 		public ASPxPopupControl() : base(HtmlTextWriterTag.Div) { }
-
-		public PopupControlClientSideEvents ClientSideEvents { get { return (PopupControlClientSideEvents)ClientSideEventsInternal; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new PopupControlClientSideEvents(); }
 
 		public string HeaderText { get; set; }
@@ -436,9 +367,7 @@ namespace DevExpress.Web.ASPxPopupControl
 		public bool ShowCloseButton { get; set; } = true;
 		public bool AllowDragging { get; set; }
 		public bool AllowResize { get; set; }
-		public bool Modal { get; set; }
 		public bool ShowOnPageLoad { get; set; }
-		public string PopupElementID { get; set; }
 		public string ContentUrl { get; set; }
 		public PopupAction PopupAction { get; set; } = PopupAction.LeftMouseClick;
 		public CloseAction CloseAction { get; set; } = CloseAction.OuterMouseClick;
@@ -498,8 +427,6 @@ namespace DevExpress.Web.ASPxMenu
 	public class MenuClientSideEvents : ClientSideEvents
 	{
 		public string ItemClick { get { return GetEventHandler("ItemClick"); } set { SetEventHandler("ItemClick", value); } }
-		public string PopUp { get { return GetEventHandler("PopUp"); } set { SetEventHandler("PopUp", value); } }
-		public string CloseUp { get { return GetEventHandler("CloseUp"); } set { SetEventHandler("CloseUp", value); } }
 	}
 
 	/// <summary>A menu item: its text, name, image, link and sub items.</summary>
@@ -512,7 +439,6 @@ namespace DevExpress.Web.ASPxMenu
 		public MenuItem(string text) : this() { Text = text; }
 		public MenuItem(string text, string name) : this(text) { Name = name; }
 		public MenuItem(string text, string name, string imageUrl) : this(text, name) { Image.Url = imageUrl; }
-		public MenuItem(string text, string name, string imageUrl, string navigateUrl) : this(text, name, imageUrl) { NavigateUrl = navigateUrl; }
 
 		public string Text { get; set; }
 		public string Name { get; set; }
@@ -523,9 +449,6 @@ namespace DevExpress.Web.ASPxMenu
 		public bool Visible { get; set; } = true;
 		public bool ClientEnabled { get; set; } = true;
 		public bool ClientVisible { get; set; } = true;
-		public bool BeginGroup { get; set; }
-		public bool Checked { get; set; }
-		public string GroupName { get; set; }
 		public ImageProperties Image { get { return FImage; } }
 		public MenuItemCollection Items { get { return FItems; } }
 		public MenuItem Parent { get; internal set; }
@@ -538,28 +461,13 @@ namespace DevExpress.Web.ASPxMenu
 
 		public MenuItemCollection() { }
 		public MenuItemCollection(MenuItem owner) { FOwner = owner; }
-
-		public MenuItem Add(string text) { MenuItem item = new MenuItem(text); Add(item); return item; }
-		public MenuItem Add(string text, string name) { MenuItem item = new MenuItem(text, name); Add(item); return item; }
 		public MenuItem Add(string text, string name, string imageUrl) { MenuItem item = new MenuItem(text, name, imageUrl); Add(item); return item; }
-		public MenuItem Add(string text, string name, string imageUrl, string navigateUrl) { MenuItem item = new MenuItem(text, name, imageUrl, navigateUrl); Add(item); return item; }
 
 		protected override void InsertItem(int index, MenuItem item)
 		{
 			base.InsertItem(index, item);
 			item.Parent = FOwner;
 			for (int i = 0; i < Count; i++) this[i].Index = i;
-		}
-
-		public MenuItem FindByName(string name)
-		{
-			foreach (MenuItem item in this)
-			{
-				if (item.Name == name) return item;
-				MenuItem found = item.Items.FindByName(name);
-				if (found != null) return found;
-			}
-			return null;
 		}
 	}
 
@@ -573,7 +481,6 @@ namespace DevExpress.Web.ASPxMenu
 		public MenuItemCollection Items { get { return FItems; } }
 		public MenuClientSideEvents ClientSideEvents { get { return (MenuClientSideEvents)ClientSideEventsInternal; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new MenuClientSideEvents(); }
-		public bool AutoPostBack { get; set; }
 
 		protected override void RenderContents(HtmlTextWriter writer) { RenderItems(writer, FItems, ""); }
 
@@ -628,8 +535,6 @@ namespace DevExpress.Web.ASPxMenu
 	public class ASPxMenu : ASPxMenuBase
 	{
 		public ASPxMenu() { }
-
-		public Orientation Orientation { get; set; }
 	}
 
 	/// <summary>A popup menu shown for the element PopupElementID.</summary>
@@ -701,19 +606,10 @@ namespace DevExpress.Web.ASPxUploadControl
 				return bytes;
 			}
 		}
-
-		public void SaveAs(string fileName) { FFile.SaveAs(fileName); }
 	}
 
 	/// <summary>How far an upload has come.</summary>
-	public class UploadProgressStatus
-	{
-		public UploadProgressStatus(long contentLength) { ContentLength = contentLength; }
-
-		public long ContentLength { get; private set; }
-		public long UploadedContentLength { get; set; }
-		public int Progress { get { return ContentLength <= 0 ? 100 : (int)(UploadedContentLength * 100 / ContentLength); } }
-	}
+	public class UploadProgressStatus { }
 
 	public class FileUploadCompleteEventArgs : EventArgs
 	{
@@ -745,8 +641,6 @@ namespace DevExpress.Web.ASPxUploadControl
 		public string TextChanged { get { return GetEventHandler("TextChanged"); } set { SetEventHandler("TextChanged", value); } }
 		public string FileUploadStart { get { return GetEventHandler("FileUploadStart"); } set { SetEventHandler("FileUploadStart", value); } }
 		public string FileUploadComplete { get { return GetEventHandler("FileUploadComplete"); } set { SetEventHandler("FileUploadComplete", value); } }
-		public string FilesUploadComplete { get { return GetEventHandler("FilesUploadComplete"); } set { SetEventHandler("FilesUploadComplete", value); } }
-		public string UploadingProgressChanged { get { return GetEventHandler("UploadingProgressChanged"); } set { SetEventHandler("UploadingProgressChanged", value); } }
 	}
 
 	/// <summary>
@@ -858,18 +752,12 @@ namespace DevExpress.Web.ASPxSplitter
 {
 	public class SplitterPane
 	{
-		public string Name { get; set; }
 		public Unit Size { get; set; }
-		public SplitterPaneCollection Panes { get { return FPanes ?? (FPanes = new SplitterPaneCollection()); } }
-		SplitterPaneCollection FPanes;
 		public Control ContentCollection { get { return FContent; } }
 		readonly Control FContent = new PlaceHolder();
 	}
 
-	public class SplitterPaneCollection : Collection<SplitterPane>
-	{
-		public SplitterPane Add() { SplitterPane pane = new SplitterPane(); Add(pane); return pane; }
-	}
+	public class SplitterPaneCollection : Collection<SplitterPane> { }
 
 	/// <summary>A splitter: its panes side by side (or one above the other).</summary>
 	public class ASPxSplitter : ASPxWebControl
@@ -877,8 +765,6 @@ namespace DevExpress.Web.ASPxSplitter
 		readonly SplitterPaneCollection FPanes = new SplitterPaneCollection();
 
 		public ASPxSplitter() : base(HtmlTextWriterTag.Div) { }
-
-		public SplitterPaneCollection Panes { get { return FPanes; } }
 		public Orientation Orientation { get; set; }
 
 		protected override void RenderContents(HtmlTextWriter writer)
@@ -899,23 +785,13 @@ namespace DevExpress.Web.ASPxTreeView
 {
 	public class TreeViewNode
 	{
-		public TreeViewNode() { }
-		public TreeViewNode(string text) { Text = text; }
-		public TreeViewNode(string text, string name) { Text = text; Name = name; }
-
 		public string Text { get; set; }
-		public string Name { get; set; }
 		public string NavigateUrl { get; set; }
-		public bool Expanded { get; set; }
 		public TreeViewNodeCollection Nodes { get { return FNodes ?? (FNodes = new TreeViewNodeCollection()); } }
 		TreeViewNodeCollection FNodes;
 	}
 
-	public class TreeViewNodeCollection : Collection<TreeViewNode>
-	{
-		public TreeViewNode Add(string text) { TreeViewNode node = new TreeViewNode(text); Add(node); return node; }
-		public TreeViewNode Add(string text, string name) { TreeViewNode node = new TreeViewNode(text, name); Add(node); return node; }
-	}
+	public class TreeViewNodeCollection : Collection<TreeViewNode> { }
 
 	/// <summary>A tree view: nested lists of its nodes.</summary>
 	public class ASPxTreeView : ASPxWebControl
@@ -923,8 +799,6 @@ namespace DevExpress.Web.ASPxTreeView
 		readonly TreeViewNodeCollection FNodes = new TreeViewNodeCollection();
 
 		public ASPxTreeView() : base(HtmlTextWriterTag.Div) { }
-
-		public TreeViewNodeCollection Nodes { get { return FNodes; } }
 
 		protected override void RenderContents(HtmlTextWriter writer) { RenderNodes(writer, FNodes); }
 
@@ -952,14 +826,12 @@ namespace DevExpress.Web.ASPxNavBar
 	public class NavBarItem
 	{
 		public string Text { get; set; }
-		public string Name { get; set; }
 		public string NavigateUrl { get; set; }
 	}
 
 	public class NavBarGroup
 	{
 		public string Text { get; set; }
-		public string Name { get; set; }
 		public Collection<NavBarItem> Items { get { return FItems; } }
 		readonly Collection<NavBarItem> FItems = new Collection<NavBarItem>();
 	}
@@ -970,8 +842,6 @@ namespace DevExpress.Web.ASPxNavBar
 		readonly Collection<NavBarGroup> FGroups = new Collection<NavBarGroup>();
 
 		public ASPxNavBar() : base(HtmlTextWriterTag.Div) { }
-
-		public Collection<NavBarGroup> Groups { get { return FGroups; } }
 
 		protected override void RenderContents(HtmlTextWriter writer)
 		{
@@ -998,19 +868,12 @@ namespace DevExpress.Web.ASPxNavBar
 
 namespace DevExpress.Web.ASPxHtmlEditor
 {
-	public class HtmlEditorClientSideEvents : ClientSideEvents
-	{
-		public string HtmlChanged { get { return GetEventHandler("HtmlChanged"); } set { SetEventHandler("HtmlChanged", value); } }
-		public string GotFocus { get { return GetEventHandler("GotFocus"); } set { SetEventHandler("GotFocus", value); } }
-		public string LostFocus { get { return GetEventHandler("LostFocus"); } set { SetEventHandler("LostFocus", value); } }
-	}
+	public class HtmlEditorClientSideEvents : ClientSideEvents { }
 
 	/// <summary>An html editor: a textarea holding its html.</summary>
 	public class ASPxHtmlEditor : ASPxWebControl
 	{
 		public ASPxHtmlEditor() : base(HtmlTextWriterTag.Div) { }
-
-		public HtmlEditorClientSideEvents ClientSideEvents { get { return (HtmlEditorClientSideEvents)ClientSideEventsInternal; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new HtmlEditorClientSideEvents(); }
 
 		public string Html { get; set; }

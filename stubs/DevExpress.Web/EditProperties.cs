@@ -2,7 +2,6 @@
 // validation and mask settings, edit buttons, list items, client-side-event holders), written from the
 // callers in this tree. It is a stand-in, not the vendor's code.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
@@ -43,16 +42,13 @@ namespace DevExpress.Web.ASPxEditors
 	public class EditClientSideEventsBase : ClientSideEvents
 	{
 		public EditClientSideEventsBase() { }
-		public EditClientSideEventsBase(IPropertiesOwner owner) : base(owner) { }
 
 		public string GotFocus { get { return GetEventHandler("GotFocus"); } set { SetEventHandler("GotFocus", value); } }
-		public string LostFocus { get { return GetEventHandler("LostFocus"); } set { SetEventHandler("LostFocus", value); } }
 	}
 
 	public class EditClientSideEvents : EditClientSideEventsBase
 	{
 		public EditClientSideEvents() { }
-		public EditClientSideEvents(IPropertiesOwner owner) : base(owner) { }
 
 		public string ValueChanged { get { return GetEventHandler("ValueChanged"); } set { SetEventHandler("ValueChanged", value); } }
 		public string Validation { get { return GetEventHandler("Validation"); } set { SetEventHandler("Validation", value); } }
@@ -61,18 +57,15 @@ namespace DevExpress.Web.ASPxEditors
 	public class TextEditClientSideEvents : EditClientSideEvents
 	{
 		public TextEditClientSideEvents() { }
-		public TextEditClientSideEvents(IPropertiesOwner owner) : base(owner) { }
 
 		public string KeyDown { get { return GetEventHandler("KeyDown"); } set { SetEventHandler("KeyDown", value); } }
 		public string KeyPress { get { return GetEventHandler("KeyPress"); } set { SetEventHandler("KeyPress", value); } }
 		public string KeyUp { get { return GetEventHandler("KeyUp"); } set { SetEventHandler("KeyUp", value); } }
-		public string TextChanged { get { return GetEventHandler("TextChanged"); } set { SetEventHandler("TextChanged", value); } }
 	}
 
 	public class ButtonEditClientSideEvents : TextEditClientSideEvents
 	{
 		public ButtonEditClientSideEvents() { }
-		public ButtonEditClientSideEvents(IPropertiesOwner owner) : base(owner) { }
 
 		public string ButtonClick { get { return GetEventHandler("ButtonClick"); } set { SetEventHandler("ButtonClick", value); } }
 	}
@@ -80,7 +73,6 @@ namespace DevExpress.Web.ASPxEditors
 	public class DropDownClientSideEvents : ButtonEditClientSideEvents
 	{
 		public DropDownClientSideEvents() { }
-		public DropDownClientSideEvents(IPropertiesOwner owner) : base(owner) { }
 
 		public string DropDown { get { return GetEventHandler("DropDown"); } set { SetEventHandler("DropDown", value); } }
 		public string CloseUp { get { return GetEventHandler("CloseUp"); } set { SetEventHandler("CloseUp", value); } }
@@ -89,50 +81,32 @@ namespace DevExpress.Web.ASPxEditors
 	public class AutoCompleteBoxClientSideEvents : DropDownClientSideEvents
 	{
 		public AutoCompleteBoxClientSideEvents() { }
-		public AutoCompleteBoxClientSideEvents(IPropertiesOwner owner) : base(owner) { }
-
-		public string SelectedIndexChanged { get { return GetEventHandler("SelectedIndexChanged"); } set { SetEventHandler("SelectedIndexChanged", value); } }
-		public string BeginCallback { get { return GetEventHandler("BeginCallback"); } set { SetEventHandler("BeginCallback", value); } }
 		public string EndCallback { get { return GetEventHandler("EndCallback"); } set { SetEventHandler("EndCallback", value); } }
 	}
 
 	public class ComboBoxClientSideEvents : AutoCompleteBoxClientSideEvents
 	{
 		public ComboBoxClientSideEvents() { }
-		public ComboBoxClientSideEvents(IPropertiesOwner owner) : base(owner) { }
 	}
 
 	public class DateEditClientSideEvents : DropDownClientSideEvents
 	{
 		public DateEditClientSideEvents() { }
-		public DateEditClientSideEvents(IPropertiesOwner owner) : base(owner) { }
-
-		public string DateChanged { get { return GetEventHandler("DateChanged"); } set { SetEventHandler("DateChanged", value); } }
 	}
 
 	public class SpinEditClientSideEvents : ButtonEditClientSideEvents
 	{
 		public SpinEditClientSideEvents() { }
-		public SpinEditClientSideEvents(IPropertiesOwner owner) : base(owner) { }
-
-		public string NumberChanged { get { return GetEventHandler("NumberChanged"); } set { SetEventHandler("NumberChanged", value); } }
 	}
 
 	public class CheckBoxClientSideEvents : EditClientSideEvents
 	{
 		public CheckBoxClientSideEvents() { }
-		public CheckBoxClientSideEvents(IPropertiesOwner owner) : base(owner) { }
-
-		public string CheckedChanged { get { return GetEventHandler("CheckedChanged"); } set { SetEventHandler("CheckedChanged", value); } }
 	}
 
 	public class ListEditClientSideEvents : EditClientSideEvents
 	{
 		public ListEditClientSideEvents() { }
-		public ListEditClientSideEvents(IPropertiesOwner owner) : base(owner) { }
-
-		public string SelectedIndexChanged { get { return GetEventHandler("SelectedIndexChanged"); } set { SetEventHandler("SelectedIndexChanged", value); } }
-		public string ItemDoubleClick { get { return GetEventHandler("ItemDoubleClick"); } set { SetEventHandler("ItemDoubleClick", value); } }
 	}
 
 	public class ButtonClientSideEvents : ClientSideEvents
@@ -141,37 +115,18 @@ namespace DevExpress.Web.ASPxEditors
 		public ButtonClientSideEvents(IPropertiesOwner owner) : base(owner) { }
 
 		public string Click { get { return GetEventHandler("Click"); } set { SetEventHandler("Click", value); } }
-		public string GotFocus { get { return GetEventHandler("GotFocus"); } set { SetEventHandler("GotFocus", value); } }
-		public string LostFocus { get { return GetEventHandler("LostFocus"); } set { SetEventHandler("LostFocus", value); } }
-		public string CheckedChanged { get { return GetEventHandler("CheckedChanged"); } set { SetEventHandler("CheckedChanged", value); } }
-	}
-
-	public class CalendarClientSideEvents : EditClientSideEvents
-	{
-		public CalendarClientSideEvents() { }
-		public CalendarClientSideEvents(IPropertiesOwner owner) : base(owner) { }
-
-		public string SelectionChanged { get { return GetEventHandler("SelectionChanged"); } set { SetEventHandler("SelectionChanged", value); } }
-	}
-
-	public class UploadControlClientSideEventsBase : ClientSideEvents
-	{
-		public UploadControlClientSideEventsBase() { }
-		public UploadControlClientSideEventsBase(IPropertiesOwner owner) : base(owner) { }
 	}
 	#endregion
 
 	#region Enums
 	public enum ErrorDisplayMode { ImageWithText, ImageWithTooltip, Text, None }
 	public enum Display { None, Static, Dynamic }
-	public enum ErrorTextPosition { Right, Left, Top, Bottom }
 	public enum MaskIncludeLiteralsMode { All, None, DecimalSymbol }
 	public enum EditFormat { Date, DateTime, Time, Custom }
 	public enum SpinEditNumberType { Float, Integer }
 	public enum IncrementalFilteringMode { Contains, StartsWith, None }
 	public enum DropDownStyle { DropDownList, DropDown }
 	public enum ButtonsPosition { Right, Left }
-	public enum ImageLocation { Left, Right }
 	#endregion
 
 	#region Validation and mask settings
@@ -196,25 +151,20 @@ namespace DevExpress.Web.ASPxEditors
 		readonly RegularExpressionValidationPattern FRegularExpression = new RegularExpressionValidationPattern();
 
 		public ValidationSettings() { }
-		public ValidationSettings(IPropertiesOwner owner) : base(owner) { }
 
 		public RequiredFieldValidationPattern RequiredField { get { return FRequiredField; } }
 		public RegularExpressionValidationPattern RegularExpression { get { return FRegularExpression; } }
 		public Display Display { get; set; } = Display.Static;
 		public ErrorDisplayMode ErrorDisplayMode { get; set; } = ErrorDisplayMode.ImageWithText;
-		public ErrorTextPosition ErrorTextPosition { get; set; }
 		public bool SetFocusOnError { get; set; }
 		public string ValidationGroup { get; set; }
 		public bool EnableCustomValidation { get; set; }
-		public bool CausesValidation { get; set; }
 		public string ErrorText { get; set; } = "Invalid value";
-		ImageProperties FErrorImage;
 	}
 
 	public class MaskSettings : PropertiesBase
 	{
 		public MaskSettings() { }
-		public MaskSettings(IPropertiesOwner owner) : base(owner) { }
 
 		public string Mask { get; set; }
 		public bool AllowMouseWheel { get; set; } = true;
@@ -230,30 +180,18 @@ namespace DevExpress.Web.ASPxEditors
 		readonly ImageProperties FImage = new ImageProperties();
 
 		public EditButton() { }
-		public EditButton(string text) { Text = text; }
 
 		public string Text { get; set; }
 		public string ToolTip { get; set; }
 		public bool Enabled { get; set; } = true;
 		public bool Visible { get; set; } = true;
 		public ButtonsPosition Position { get; set; }
-		public Unit Width { get; set; }
 		public ImageProperties Image { get { return FImage; } }
-		public ImagePosition ImagePosition { get; set; }
 		public int Index { get; internal set; }
 	}
 
 	public class EditButtonCollection : Collection<EditButton>
 	{
-		public EditButton Add(string text)
-		{
-			EditButton button = new EditButton(text);
-			Add(button);
-			return button;
-		}
-
-		public EditButton Add() { return Add((string)null); }
-
 		protected override void InsertItem(int index, EditButton item)
 		{
 			base.InsertItem(index, item);
@@ -293,29 +231,17 @@ namespace DevExpress.Web.ASPxEditors
 	/// <summary>An item of a list editor (combo box, list box, radio button list).</summary>
 	public class ListEditItem : ListEditItemBase
 	{
-		public ListEditItem() { }
-		public ListEditItem(string text) { Text = text; Value = text; }
 		public ListEditItem(string text, object value) { Text = text; Value = value; }
 		public ListEditItem(string text, object value, string imageUrl) : this(text, value) { ImageUrl = imageUrl; }
 
 		public string ImageUrl { get; set; }
-		public bool Selected { get; set; }
 		public ListEditItemCollection Collection { get; internal set; }
-
-		public object GetValue(string fieldName) { return fieldName == "Text" ? (object)Text : Value; }
 
 		public override string ToString() { return Text; }
 	}
 
 	public class ListEditItemCollection : Collection<ListEditItem>
 	{
-		public ListEditItem Add(string text)
-		{
-			ListEditItem item = new ListEditItem(text);
-			Add(item);
-			return item;
-		}
-
 		public ListEditItem Add(string text, object value)
 		{
 			ListEditItem item = new ListEditItem(text, value);
@@ -328,13 +254,6 @@ namespace DevExpress.Web.ASPxEditors
 			ListEditItem item = new ListEditItem(text, value, imageUrl);
 			Add(item);
 			return item;
-		}
-
-		public void AddRange(ICollection items)
-		{
-			foreach (object item in items)
-				if (item is ListEditItem) Add((ListEditItem)item);
-				else Add(Convert.ToString(item, CultureInfo.CurrentCulture), item);
 		}
 
 		protected override void InsertItem(int index, ListEditItem item)
@@ -363,19 +282,6 @@ namespace DevExpress.Web.ASPxEditors
 			return null;
 		}
 
-		public ListEditItem FindByText(string text)
-		{
-			foreach (ListEditItem item in this)
-				if (item.Text == text) return item;
-			return null;
-		}
-
-		public int IndexOfValue(object value)
-		{
-			ListEditItem item = FindByValue(value);
-			return item != null ? item.Index : -1;
-		}
-
 
 		public void Assign(ListEditItemCollection source)
 		{
@@ -394,7 +300,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class ListBoxColumn : PropertiesBase
 	{
-		public ListBoxColumn() { }
 		public ListBoxColumn(string fieldName) { FieldName = fieldName; }
 		public ListBoxColumn(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
 		public ListBoxColumn(string fieldName, string caption, Unit width) : this(fieldName, caption) { Width = width; }
@@ -411,27 +316,6 @@ namespace DevExpress.Web.ASPxEditors
 		{
 			Clear();
 			foreach (ListBoxColumn column in source) Add(new ListBoxColumn(column.FieldName, column.Caption, column.Width));
-		}
-
-		public ListBoxColumn Add(string fieldName)
-		{
-			ListBoxColumn column = new ListBoxColumn(fieldName);
-			Add(column);
-			return column;
-		}
-
-		public ListBoxColumn Add(string fieldName, string caption)
-		{
-			ListBoxColumn column = new ListBoxColumn(fieldName, caption);
-			Add(column);
-			return column;
-		}
-
-		public ListBoxColumn Add(string fieldName, string caption, Unit width)
-		{
-			ListBoxColumn column = new ListBoxColumn(fieldName, caption, width);
-			Add(column);
-			return column;
 		}
 	}
 	#endregion
@@ -455,10 +339,6 @@ namespace DevExpress.Web.ASPxEditors
 		public string ClientInstanceName { get; set; }
 		public bool EncodeHtml { get; set; } = true;
 		public AppearanceStyleBase Style { get { return FStyle; } }
-		public string CssFilePath { get; set; }
-		public string CssPostfix { get; set; }
-		public Unit Width { get; set; }
-		public Unit Height { get; set; }
 
 		public ClientSideEventsBase ClientSideEvents
 		{
@@ -467,23 +347,8 @@ namespace DevExpress.Web.ASPxEditors
 
 		protected virtual ClientSideEventsBase CreateClientSideEvents() { return new ClientSideEvents(); }
 
-		/// <summary>The editor that these settings belong to (null for column settings).</summary>
-		public ASPxEditBase Edit { get { return Owner as ASPxEditBase; } }
-
 		/// <summary>Makes an empty editor of this kind.</summary>
 		protected virtual ASPxEditBase CreateEditInstance() { return new ASPxTextBox(); }
-
-		/// <summary>Makes an editor of this kind with these settings and the value of args.</summary>
-		public ASPxEditBase CreateEdit(CreateEditorArgs args, bool isInternal)
-		{
-			ASPxEditBase edit = CreateEditInstance();
-			EditPropertiesBase properties = edit.PropertiesInternal;
-			if (properties != null) properties.Assign(this);
-			if (args != null && edit is ASPxEdit) ((ASPxEdit)edit).Value = args.EditValue;
-			return edit;
-		}
-
-		public ASPxEditBase CreateEdit() { return CreateEdit(null, false); }
 
 		/// <summary>The text shown for args.EditValue: null text for no value, else the value formatted with DisplayFormatString.</summary>
 		public virtual string GetDisplayText(CreateDisplayControlArgs args, bool encode)
@@ -572,17 +437,12 @@ namespace DevExpress.Web.ASPxEditors
 	public class ButtonEditPropertiesBase : TextBoxPropertiesBase
 	{
 		readonly EditButtonCollection FButtons = new EditButtonCollection();
-		readonly MaskSettings FMaskSettings = new MaskSettings();
 
 		public ButtonEditPropertiesBase() { }
 		public ButtonEditPropertiesBase(IPropertiesOwner owner) : base(owner) { }
 
 		public EditButtonCollection Buttons { get { return FButtons; } }
-		public MaskSettings MaskSettings { get { return FMaskSettings; } }
-		AppearanceStyleBase FButtonStyle;
 		public bool ShowButtons { get; set; } = true;
-
-		public new ButtonEditClientSideEvents ClientSideEvents { get { return (ButtonEditClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new ButtonEditClientSideEvents(); }
 	}
 
@@ -598,12 +458,6 @@ namespace DevExpress.Web.ASPxEditors
 	{
 		public DropDownEditPropertiesBase() { }
 		public DropDownEditPropertiesBase(IPropertiesOwner owner) : base(owner) { }
-
-		public EditButton DropDownButton { get { return FDropDownButton ?? (FDropDownButton = new EditButton()); } }
-		EditButton FDropDownButton;
-		public Unit PopupHorizontalOffset { get; set; }
-
-		public new DropDownClientSideEvents ClientSideEvents { get { return (DropDownClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new DropDownClientSideEvents(); }
 	}
 
@@ -611,8 +465,6 @@ namespace DevExpress.Web.ASPxEditors
 	{
 		public DropDownEditProperties() { }
 		public DropDownEditProperties(IPropertiesOwner owner) : base(owner) { }
-
-		public ITemplate DropDownWindowTemplate { get; set; }
 		public Unit DropDownWindowWidth { get; set; }
 		public Unit DropDownWindowHeight { get; set; }
 
@@ -638,11 +490,7 @@ namespace DevExpress.Web.ASPxEditors
 		public string ImageUrlField { get; set; }
 		public string TextFormatString { get; set; }
 		public object DataSource { get; set; }
-		public string DataSourceID { get; set; }
 		public IncrementalFilteringMode IncrementalFilteringMode { get; set; } = IncrementalFilteringMode.Contains;
-		public bool EnableCallbackMode { get; set; }
-
-		public new AutoCompleteBoxClientSideEvents ClientSideEvents { get { return (AutoCompleteBoxClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new AutoCompleteBoxClientSideEvents(); }
 
 		/// <summary>The value is shown by the text of its item when there is one.</summary>
@@ -661,8 +509,6 @@ namespace DevExpress.Web.ASPxEditors
 
 		public bool ShowImageInEditBox { get; set; }
 		public DropDownStyle DropDownStyle { get; set; }
-
-		public new ComboBoxClientSideEvents ClientSideEvents { get { return (ComboBoxClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new ComboBoxClientSideEvents(); }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxComboBox(); }
@@ -676,11 +522,6 @@ namespace DevExpress.Web.ASPxEditors
 		public EditFormat EditFormat { get; set; }
 		public string EditFormatString { get; set; }
 		public bool UseMaskBehavior { get; set; }
-		public DateTime MinDate { get; set; } = DateTime.MinValue;
-		public DateTime MaxDate { get; set; } = DateTime.MaxValue;
-		public bool AllowNull { get; set; } = true;
-
-		public new DateEditClientSideEvents ClientSideEvents { get { return (DateEditClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new DateEditClientSideEvents(); }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxDateEdit(); }
@@ -700,24 +541,16 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class SpinEditPropertiesBase : ButtonEditPropertiesBase
 	{
-		public SpinEditPropertiesBase() { }
 		public SpinEditPropertiesBase(IPropertiesOwner owner) : base(owner) { }
-
-		public bool AllowNull { get; set; } = true;
 	}
 
 	public class SpinEditProperties : SpinEditPropertiesBase
 	{
-		public SpinEditProperties() { }
 		public SpinEditProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public decimal MinValue { get; set; }
 		public decimal MaxValue { get; set; }
-		public decimal Increment { get; set; } = 1;
-		public int DecimalPlaces { get; set; }
 		public SpinEditNumberType NumberType { get; set; }
-
-		public new SpinEditClientSideEvents ClientSideEvents { get { return (SpinEditClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new SpinEditClientSideEvents(); }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxSpinEdit(); }
@@ -725,7 +558,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class TimeEditProperties : SpinEditPropertiesBase
 	{
-		public TimeEditProperties() { }
 		public TimeEditProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public EditFormat EditFormat { get; set; } = EditFormat.Time;
@@ -738,8 +570,6 @@ namespace DevExpress.Web.ASPxEditors
 	{
 		public ColorEditProperties() { }
 		public ColorEditProperties(IPropertiesOwner owner) : base(owner) { }
-
-		public bool AllowNull { get; set; } = true;
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxColorEdit(); }
 	}
@@ -758,16 +588,12 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class CheckBoxProperties : EditProperties
 	{
-		public CheckBoxProperties() { }
 		public CheckBoxProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public object ValueChecked { get; set; } = true;
 		public object ValueUnchecked { get; set; } = false;
-		public Type ValueType { get; set; } = typeof(bool);
 		public string DisplayTextChecked { get; set; }
 		public string DisplayTextUnchecked { get; set; }
-
-		public new CheckBoxClientSideEvents ClientSideEvents { get { return (CheckBoxClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new CheckBoxClientSideEvents(); }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxCheckBox(); }
@@ -782,7 +608,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class RadioButtonProperties : CheckBoxProperties
 	{
-		public RadioButtonProperties() { }
 		public RadioButtonProperties(IPropertiesOwner owner) : base(owner) { }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxRadioButton(); }
@@ -791,18 +616,13 @@ namespace DevExpress.Web.ASPxEditors
 	public class ListEditProperties : EditProperties
 	{
 		readonly ListEditItemCollection FItems = new ListEditItemCollection();
-
-		public ListEditProperties() { }
 		public ListEditProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public ListEditItemCollection Items { get { return FItems; } }
-		public Type ValueType { get; set; } = typeof(string);
 		public string TextField { get; set; }
 		public string ValueField { get; set; }
 		public string ImageUrlField { get; set; }
 		public object DataSource { get; set; }
-
-		public new ListEditClientSideEvents ClientSideEvents { get { return (ListEditClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new ListEditClientSideEvents(); }
 
 		protected override string FormatValue(object value)
@@ -814,7 +634,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class ListBoxProperties : ListEditProperties
 	{
-		public ListBoxProperties() { }
 		public ListBoxProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public ListEditSelectionMode SelectionMode { get; set; }
@@ -827,12 +646,9 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class RadioButtonListProperties : ListEditProperties
 	{
-		public RadioButtonListProperties() { }
 		public RadioButtonListProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public RepeatDirection RepeatDirection { get; set; } = RepeatDirection.Vertical;
-		public int RepeatColumns { get; set; }
-		public RepeatLayout RepeatLayout { get; set; }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxRadioButtonList(); }
 	}
@@ -841,14 +657,11 @@ namespace DevExpress.Web.ASPxEditors
 	{
 		public StaticEditProperties() { }
 		public StaticEditProperties(IPropertiesOwner owner) : base(owner) { }
-
-		public new StaticEditClientSideEvents ClientSideEvents { get { return (StaticEditClientSideEvents)base.ClientSideEvents; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new StaticEditClientSideEvents(); }
 	}
 
 	public class LabelProperties : StaticEditProperties
 	{
-		public LabelProperties() { }
 		public LabelProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public DefaultBoolean Wrap { get; set; } = DefaultBoolean.Default;
@@ -864,8 +677,6 @@ namespace DevExpress.Web.ASPxEditors
 		public string NavigateUrlFormatString { get; set; }
 		public string Target { get; set; }
 		public string Text { get; set; }
-		public string TextField { get; set; }
-		public string TextFormatString { get; set; }
 		public string ImageUrl { get; set; }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxHyperLink(); }
@@ -879,9 +690,6 @@ namespace DevExpress.Web.ASPxEditors
 		public ImageEditPropertiesBase(IPropertiesOwner owner) : base(owner) { }
 
 		public ImageProperties EmptyImage { get { return FEmptyImage; } }
-		public Unit ImageWidth { get; set; }
-		public Unit ImageHeight { get; set; }
-		public string AlternateText { get; set; }
 	}
 
 	public class ImageEditProperties : ImageEditPropertiesBase
@@ -896,7 +704,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class BinaryImageEditProperties : ImageEditPropertiesBase
 	{
-		public BinaryImageEditProperties() { }
 		public BinaryImageEditProperties(IPropertiesOwner owner) : base(owner) { }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxBinaryImage(); }
@@ -904,7 +711,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class ProgressBarProperties : EditProperties
 	{
-		public ProgressBarProperties() { }
 		public ProgressBarProperties(IPropertiesOwner owner) : base(owner) { }
 
 		public decimal Minimum { get; set; }
@@ -916,7 +722,6 @@ namespace DevExpress.Web.ASPxEditors
 
 	public class CalendarProperties : EditProperties
 	{
-		public CalendarProperties() { }
 		public CalendarProperties(IPropertiesOwner owner) : base(owner) { }
 
 		protected override ASPxEditBase CreateEditInstance() { return new ASPxCalendar(); }

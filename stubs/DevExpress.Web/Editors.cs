@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Drawing;
 using System.Globalization;
 using System.Text;
 using System.Web;
@@ -42,14 +41,10 @@ namespace DevExpress.Web.ASPxEditors
 			}
 		}
 
-		internal EditPropertiesBase PropertiesInternal { get { return Properties; } }
-
 		public virtual object Value { get; set; }
 
 		public bool ReadOnly { get; set; }
 		public bool AutoPostBack { get; set; }
-		public string NullDisplayText { get { return Properties.NullDisplayText; } set { Properties.NullDisplayText = value; } }
-		public string DisplayFormatString { get { return Properties.DisplayFormatString; } set { Properties.DisplayFormatString = value; } }
 		public string NullText { get; set; }
 
 		protected override ClientSideEventsBase CreateClientSideEvents() { return Properties.ClientSideEvents; }
@@ -125,14 +120,6 @@ namespace DevExpress.Web.ASPxEditors
 		ValidationSettings FValidationSettings;
 
 		public bool IsValid { get; set; } = true;
-		public string ErrorText { get; set; }
-
-		public event EventHandler ValueChanged;
-
-		protected virtual void OnValueChanged(EventArgs e)
-		{
-			if (ValueChanged != null) ValueChanged(this, e);
-		}
 
 		protected override void Render(HtmlTextWriter writer)
 		{
@@ -162,12 +149,6 @@ namespace DevExpress.Web.ASPxEditors
 	public class ASPxTextEdit : ASPxEdit
 	{
 		public ASPxTextEdit() { }
-
-		public string Text
-		{
-			get { return ToText(Value); }
-			set { Value = value; }
-		}
 
 		public bool AutoResizeWithContainer { get; set; }
 		public new string DisplayFormatString { get { return Properties.DisplayFormatString; } set { Properties.DisplayFormatString = value; } }
@@ -254,7 +235,6 @@ namespace DevExpress.Web.ASPxEditors
 		protected override EditPropertiesBase CreateProperties() { return new ButtonEditProperties(this); }
 
 		public EditButtonCollection Buttons { get { return ((ButtonEditPropertiesBase)base.Properties).Buttons; } }
-		public MaskSettings MaskSettings { get { return ((ButtonEditPropertiesBase)base.Properties).MaskSettings; } }
 
 		protected override void RenderEditor(HtmlTextWriter writer)
 		{
@@ -303,8 +283,6 @@ namespace DevExpress.Web.ASPxEditors
 		public ASPxButtonEdit() { }
 
 		protected override EditPropertiesBase CreateProperties() { return new ButtonEditProperties(this); }
-
-		public new ButtonEditProperties Properties { get { return base.Properties as ButtonEditProperties; } }
 		public ButtonEditClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as ButtonEditClientSideEvents; } }
 	}
 
@@ -313,8 +291,6 @@ namespace DevExpress.Web.ASPxEditors
 		public ASPxDropDownEditBase() { }
 
 		protected override EditPropertiesBase CreateProperties() { return new DropDownEditProperties(this); }
-
-		public EditButton DropDownButton { get { return ((DropDownEditPropertiesBase)base.Properties).DropDownButton; } }
 	}
 
 	public class ASPxDropDownEdit : ASPxDropDownEditBase
@@ -325,7 +301,6 @@ namespace DevExpress.Web.ASPxEditors
 
 		public new DropDownEditProperties Properties { get { return base.Properties as DropDownEditProperties; } }
 		public DropDownClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as DropDownClientSideEvents; } }
-		public ITemplate DropDownWindowTemplate { get { return Properties.DropDownWindowTemplate; } set { Properties.DropDownWindowTemplate = value; } }
 		public Unit DropDownWindowWidth { get { return Properties.DropDownWindowWidth; } set { Properties.DropDownWindowWidth = value; } }
 		public Unit DropDownWindowHeight { get { return Properties.DropDownWindowHeight; } set { Properties.DropDownWindowHeight = value; } }
 	}
@@ -341,27 +316,17 @@ namespace DevExpress.Web.ASPxEditors
 		public ComboBoxClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as ComboBoxClientSideEvents; } }
 		public ListEditItemCollection Items { get { return Properties.Items; } }
 		public Type ValueType { get { return Properties.ValueType; } set { Properties.ValueType = value; } }
-		public string TextField { get { return Properties.TextField; } set { Properties.TextField = value; } }
 		public string ValueField { get { return Properties.ValueField; } set { Properties.ValueField = value; } }
 		public string TextFormatString { get { return Properties.TextFormatString; } set { Properties.TextFormatString = value; } }
 		public IncrementalFilteringMode IncrementalFilteringMode { get { return Properties.IncrementalFilteringMode; } set { Properties.IncrementalFilteringMode = value; } }
 		public AppearanceStyleBase ItemStyle { get { return Properties.ItemStyle; } }
 		public ListBoxColumnCollection Columns { get { return Properties.Columns; } }
-		public bool ShowImageInEditBox { get { return Properties.ShowImageInEditBox; } set { Properties.ShowImageInEditBox = value; } }
-		public DropDownStyle DropDownStyle { get { return Properties.DropDownStyle; } set { Properties.DropDownStyle = value; } }
-		public bool EnableCallbackMode { get { return Properties.EnableCallbackMode; } set { Properties.EnableCallbackMode = value; } }
 		public object DataSource { get { return Properties.DataSource; } set { Properties.DataSource = value; } }
 
 		public ListEditItem SelectedItem
 		{
 			get { return Items.FindByValue(Value); }
 			set { Value = value != null ? value.Value : null; }
-		}
-
-		public int SelectedIndex
-		{
-			get { return Items.IndexOfValue(Value); }
-			set { Value = value >= 0 && value < Items.Count ? Items[value].Value : null; }
 		}
 
 		public override void DataBind()
@@ -449,18 +414,6 @@ namespace DevExpress.Web.ASPxEditors
 		protected override EditPropertiesBase CreateProperties() { return new DateEditProperties(this); }
 
 		public new DateEditProperties Properties { get { return base.Properties as DateEditProperties; } }
-		public DateEditClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as DateEditClientSideEvents; } }
-		public EditFormat EditFormat { get { return Properties.EditFormat; } set { Properties.EditFormat = value; } }
-		public string EditFormatString { get { return Properties.EditFormatString; } set { Properties.EditFormatString = value; } }
-		public bool UseMaskBehavior { get { return Properties.UseMaskBehavior; } set { Properties.UseMaskBehavior = value; } }
-		public DateTime MinDate { get { return Properties.MinDate; } set { Properties.MinDate = value; } }
-		public DateTime MaxDate { get { return Properties.MaxDate; } set { Properties.MaxDate = value; } }
-
-		public DateTime Date
-		{
-			get { return Value is DateTime ? (DateTime)Value : DateTime.MinValue; }
-			set { Value = value; }
-		}
 
 		protected override string GetInputText()
 		{
@@ -485,15 +438,7 @@ namespace DevExpress.Web.ASPxEditors
 		public SpinEditClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as SpinEditClientSideEvents; } }
 		public decimal MinValue { get { return Properties.MinValue; } set { Properties.MinValue = value; } }
 		public decimal MaxValue { get { return Properties.MaxValue; } set { Properties.MaxValue = value; } }
-		public decimal Increment { get { return Properties.Increment; } set { Properties.Increment = value; } }
-		public int DecimalPlaces { get { return Properties.DecimalPlaces; } set { Properties.DecimalPlaces = value; } }
 		public SpinEditNumberType NumberType { get { return Properties.NumberType; } set { Properties.NumberType = value; } }
-
-		public decimal Number
-		{
-			get { return Value == null || Value is DBNull ? 0 : Convert.ToDecimal(Value, CultureInfo.CurrentCulture); }
-			set { Value = value; }
-		}
 
 		protected override void RenderInput(HtmlTextWriter writer)
 		{
@@ -520,14 +465,6 @@ namespace DevExpress.Web.ASPxEditors
 		protected override EditPropertiesBase CreateProperties() { return new TimeEditProperties(this); }
 
 		public new TimeEditProperties Properties { get { return base.Properties as TimeEditProperties; } }
-		public EditFormat EditFormat { get { return Properties.EditFormat; } set { Properties.EditFormat = value; } }
-		public string EditFormatString { get { return Properties.EditFormatString; } set { Properties.EditFormatString = value; } }
-
-		public DateTime DateTime
-		{
-			get { return Value is DateTime ? (DateTime)Value : DateTime.MinValue; }
-			set { Value = value; }
-		}
 
 		protected override string GetInputText()
 		{
@@ -543,26 +480,6 @@ namespace DevExpress.Web.ASPxEditors
 		public ASPxColorEdit() { }
 
 		protected override EditPropertiesBase CreateProperties() { return new ColorEditProperties(this); }
-
-		public new ColorEditProperties Properties { get { return base.Properties as ColorEditProperties; } }
-
-		public Color Color
-		{
-			get
-			{
-				string text = ToText(Value);
-				if (text.Length == 0) return Color.Empty;
-				try { return ColorTranslator.FromHtml(text.StartsWith("#") || !IsHex(text) ? text : "#" + text); }
-				catch (Exception) { return Color.Empty; }
-			}
-			set { Value = value.IsEmpty ? null : ColorTranslator.ToHtml(value); }
-		}
-
-		static bool IsHex(string text)
-		{
-			foreach (char c in text) if (!Uri.IsHexDigit(c)) return false;
-			return true;
-		}
 	}
 
 	/// <summary>A multi-line editor: renders a textarea with its text.</summary>
@@ -601,7 +518,6 @@ namespace DevExpress.Web.ASPxEditors
 		protected override EditPropertiesBase CreateProperties() { return new CheckBoxProperties(this); }
 
 		public new CheckBoxProperties Properties { get { return base.Properties as CheckBoxProperties; } }
-		public CheckBoxClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as CheckBoxClientSideEvents; } }
 		public string Text { get; set; }
 		public DefaultBoolean Wrap { get; set; } = DefaultBoolean.Default;
 		public TextAlign TextAlign { get; set; } = TextAlign.Right;
@@ -638,8 +554,6 @@ namespace DevExpress.Web.ASPxEditors
 
 		protected override EditPropertiesBase CreateProperties() { return new RadioButtonProperties(this); }
 
-		public new RadioButtonProperties Properties { get { return base.Properties as RadioButtonProperties; } }
-
 		protected override string InputType { get { return "radio"; } }
 	}
 
@@ -651,24 +565,7 @@ namespace DevExpress.Web.ASPxEditors
 		protected override EditPropertiesBase CreateProperties() { return new ListBoxProperties(this); }
 
 		protected ListEditProperties ListProperties { get { return (ListEditProperties)base.Properties; } }
-		public ListEditClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as ListEditClientSideEvents; } }
 		public ListEditItemCollection Items { get { return ListProperties.Items; } }
-		public Type ValueType { get { return ListProperties.ValueType; } set { ListProperties.ValueType = value; } }
-		public string TextField { get { return ListProperties.TextField; } set { ListProperties.TextField = value; } }
-		public string ValueField { get { return ListProperties.ValueField; } set { ListProperties.ValueField = value; } }
-		public object DataSource { get { return ListProperties.DataSource; } set { ListProperties.DataSource = value; } }
-
-		public ListEditItem SelectedItem
-		{
-			get { return Items.FindByValue(Value); }
-			set { Value = value != null ? value.Value : null; }
-		}
-
-		public int SelectedIndex
-		{
-			get { return Items.IndexOfValue(Value); }
-			set { Value = value >= 0 && value < Items.Count ? Items[value].Value : null; }
-		}
 
 		public override void DataBind()
 		{
@@ -709,7 +606,6 @@ namespace DevExpress.Web.ASPxEditors
 
 		public new RadioButtonListProperties Properties { get { return base.Properties as RadioButtonListProperties; } }
 		public RepeatDirection RepeatDirection { get { return Properties.RepeatDirection; } set { Properties.RepeatDirection = value; } }
-		public int RepeatColumns { get { return Properties.RepeatColumns; } set { Properties.RepeatColumns = value; } }
 
 		protected override void RenderEditor(HtmlTextWriter writer)
 		{
@@ -821,7 +717,6 @@ namespace DevExpress.Web.ASPxEditors
 		public ASPxImageBase() : base(HtmlTextWriterTag.Img) { }
 
 		public string AlternateText { get; set; }
-		public ImageAlign ImageAlign { get; set; }
 		public string EmptyImageUrl { get; set; }
 
 		protected virtual string GetImageSource() { return ToText(Value); }
@@ -933,8 +828,6 @@ namespace DevExpress.Web.ASPxEditors
 
 		protected override EditPropertiesBase CreateProperties() { return new CalendarProperties(this); }
 
-		public CalendarClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as CalendarClientSideEvents; } }
-
 		public DateTime SelectedDate
 		{
 			get { return Value is DateTime ? (DateTime)Value : DateTime.MinValue; }
@@ -960,7 +853,6 @@ namespace DevExpress.Web.ASPxEditors
 
 		public string Text { get; set; }
 		public ImageProperties Image { get { return FImage; } }
-		public ImagePosition ImagePosition { get; set; }
 		public bool AutoPostBack { get; set; } = true;
 		public bool UseSubmitBehavior { get; set; } = true;
 		public bool CausesValidation { get; set; } = true;
@@ -968,10 +860,7 @@ namespace DevExpress.Web.ASPxEditors
 		public string CommandName { get; set; }
 		public string CommandArgument { get; set; }
 		public string PostBackUrl { get; set; }
-		public bool Checked { get; set; }
-		public string GroupName { get; set; }
 		public DefaultBoolean Wrap { get; set; } = DefaultBoolean.Default;
-		AppearanceStyleBase FFocus;
 
 		public ButtonClientSideEvents ClientSideEvents { get { return ClientSideEventsInternal as ButtonClientSideEvents; } }
 

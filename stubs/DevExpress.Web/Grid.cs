@@ -7,7 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 using System.Globalization;
@@ -73,9 +72,6 @@ namespace DevExpress.Web.ASPxGridView
 	public enum GridViewColumnFixedStyle { None, Left }
 	public enum GridViewGroupFooterMode { Hidden, VisibleIfExpanded, VisibleAlways }
 	public enum GridViewRowType { Data, Group, Preview, Detail, InlineEdit, EditForm, EditingErrorRow, EmptyDataRow, Footer, GroupFooter, Filter, PagerBar, Header }
-	public enum GridViewTableCommandCellType { Data, Filter }
-	public enum ColumnCommandButtonType { Edit, New, Delete, Select, Update, Cancel, ClearFilter }
-	public enum GridViewSelectAllCheckBoxMode { None, Page, AllPages }
 	#endregion
 
 	#region Columns
@@ -85,7 +81,6 @@ namespace DevExpress.Web.ASPxGridView
 		readonly AppearanceStyle FHeaderStyle = new AppearanceStyle();
 		readonly AppearanceStyle FCellStyle = new AppearanceStyle();
 		readonly AppearanceStyle FFooterCellStyle = new AppearanceStyle();
-		readonly AppearanceStyle FGroupFooterCellStyle = new AppearanceStyle();
 
 		public string Name { get; set; }
 		public string Caption { get; set; }
@@ -97,12 +92,9 @@ namespace DevExpress.Web.ASPxGridView
 		public AppearanceStyle HeaderStyle { get { return FHeaderStyle; } }
 		public AppearanceStyle CellStyle { get { return FCellStyle; } }
 		public AppearanceStyle FooterCellStyle { get { return FFooterCellStyle; } }
-		public object Tag { get; set; }
 
 		/// <summary>The grid that holds the column (null until it is added to one).</summary>
 		public ASPxGridView Grid { get; internal set; }
-
-		public int Index { get { return Grid != null ? Grid.Columns.IndexOf(this) : -1; } }
 
 		public override string ToString() { return string.IsNullOrEmpty(Caption) ? Name : Caption; }
 	}
@@ -110,26 +102,13 @@ namespace DevExpress.Web.ASPxGridView
 	public class GridViewDataColumnSettings : PropertiesBase
 	{
 		public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
-		public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
-		public DefaultBoolean AllowDragDrop { get; set; } = DefaultBoolean.Default;
-		public DefaultBoolean ShowFilterRowMenu { get; set; } = DefaultBoolean.Default;
 		public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
 		public AutoFilterCondition AutoFilterCondition { get; set; }
 
 	}
 
-	public class GridViewEditFormSettings : PropertiesBase
-	{
-		public DefaultBoolean Visible { get; set; } = DefaultBoolean.Default;
-		public int VisibleIndex { get; set; } = -1;
-		public int ColumnSpan { get; set; }
-		public string Caption { get; set; }
-
-	}
-
 	public class GridViewEditDataColumn : GridViewColumn
 	{
-		readonly GridViewEditFormSettings FEditFormSettings = new GridViewEditFormSettings();
 		readonly GridViewDataColumnSettings FSettings = new GridViewDataColumnSettings();
 		EditPropertiesBase FPropertiesEdit;
 
@@ -138,7 +117,6 @@ namespace DevExpress.Web.ASPxGridView
 		public int GroupIndex { get; set; } = -1;
 		public int SortIndex { get; set; } = -1;
 		public ColumnSortOrder SortOrder { get; set; }
-		public UnboundColumnType UnboundType { get; set; }
 		public GridViewDataColumnSettings Settings { get { return FSettings; } }
 
 		/// <summary>Makes the editor settings of this column kind (a text box's by default).</summary>
@@ -152,8 +130,6 @@ namespace DevExpress.Web.ASPxGridView
 
 	}
 
-	public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
-
 	public class GridViewDataColumn : GridViewEditDataColumn
 	{
 		public GridViewDataColumn() { }
@@ -164,8 +140,6 @@ namespace DevExpress.Web.ASPxGridView
 	public class GridViewDataTextColumn : GridViewDataColumn
 	{
 		public GridViewDataTextColumn() { }
-		public GridViewDataTextColumn(string fieldName) : base(fieldName) { }
-		public GridViewDataTextColumn(string fieldName, string caption) : base(fieldName, caption) { }
 
 	}
 
@@ -180,19 +154,11 @@ namespace DevExpress.Web.ASPxGridView
 	/// <summary>A column of command buttons and row selection check boxes.</summary>
 	public class GridViewCommandColumn : GridViewColumn
 	{
-		readonly GridViewCommandColumnButton FEditButton = new GridViewCommandColumnButton();
-		readonly GridViewCommandColumnButton FNewButton = new GridViewCommandColumnButton();
-		readonly GridViewCommandColumnButton FDeleteButton = new GridViewCommandColumnButton();
-		readonly GridViewCommandColumnButton FSelectButton = new GridViewCommandColumnButton();
-		readonly GridViewCommandColumnButton FUpdateButton = new GridViewCommandColumnButton();
-		readonly GridViewCommandColumnButton FCancelButton = new GridViewCommandColumnButton();
 		readonly GridViewCommandColumnButton FClearFilterButton = new GridViewCommandColumnButton();
 
 		public bool ShowSelectCheckbox { get; set; }
 		public ButtonType ButtonType { get; set; } = ButtonType.Link;
-		public GridViewCommandColumnButton EditButton { get { return FEditButton; } }
 		public GridViewCommandColumnButton ClearFilterButton { get { return FClearFilterButton; } }
-		readonly Collection<GridViewCommandColumnButton> FCustomButtons = new Collection<GridViewCommandColumnButton>();
 	}
 
 	public class GridViewColumnCollection : Collection<GridViewColumn>
@@ -211,8 +177,6 @@ namespace DevExpress.Web.ASPxGridView
 				return null;
 			}
 		}
-
-		public void AddRange(params GridViewColumn[] columns) { foreach (GridViewColumn column in columns) Add(column); }
 
 		protected override void InsertItem(int index, GridViewColumn item)
 		{
@@ -233,7 +197,6 @@ namespace DevExpress.Web.ASPxGridView
 		public SummaryItemType SummaryType { get; set; }
 		public string DisplayFormat { get; set; }
 		public string ShowInColumn { get; set; }
-		public string Tag { get; set; }
 		public bool Visible { get; set; } = true;
 
 		/// <summary>The summary of the field over the rows (nulls left out; Count counts the rows).</summary>
@@ -331,14 +294,12 @@ namespace DevExpress.Web.ASPxGridView
 		public bool AutoExpandAllGroups { get; set; }
 		public int AutoFilterRowInputDelay { get; set; } = 1200;
 		public ColumnResizeMode ColumnResizeMode { get; set; }
-		public bool ConfirmDelete { get; set; }
 		public bool EnableCustomizationWindow { get; set; }
 	}
 
 	public class ASPxGridViewCookiesSettings : ASPxGridViewSettingsBase
 	{
 		public bool Enabled { get; set; }
-		public string Version { get; set; }
 		public bool StoreColumnsVisiblePosition { get; set; } = true;
 		public bool StoreColumnsWidth { get; set; } = true;
 		public bool StoreFiltering { get; set; } = true;
@@ -346,12 +307,9 @@ namespace DevExpress.Web.ASPxGridView
 		public bool StorePaging { get; set; } = true;
 	}
 
-	public enum GridViewLoadingPanelMode { Default, ShowAsPopup, ShowOnStatusBar, Disabled }
-
 	public class ASPxGridViewLoadingPanelSettings : ASPxGridViewSettingsBase
 	{
 		public string Text { get; set; } = "Loading…";
-		public GridViewLoadingPanelMode Mode { get; set; }
 	}
 
 	public class PagerSummaryProperties : ASPxGridViewSettingsBase
@@ -368,7 +326,6 @@ namespace DevExpress.Web.ASPxGridView
 		public GridViewPagerMode Mode { get; set; }
 		public bool AlwaysShowPager { get; set; }
 		public bool Visible { get; set; } = true;
-		public PagerPosition Position { get; set; } = PagerPosition.Bottom;
 		public PagerSummaryProperties Summary { get { return FSummary; } }
 		public PagerPageSizeItemSettings PageSizeItemSettings { get { return FPageSizeItemSettings; } }
 		readonly PagerPageSizeItemSettings FPageSizeItemSettings = new PagerPageSizeItemSettings();
@@ -391,19 +348,10 @@ namespace DevExpress.Web.ASPxGridView
 		public string FilterBarCreateFilter { get; set; }
 		public string FilterControlPopupCaption { get; set; }
 		public string HeaderFilterShowAll { get; set; }
-		public string ConfirmDelete { get; set; }
-		public string Title { get; set; }
-		public string CommandEdit { get; set; }
-		public string CommandDelete { get; set; }
 		public string CustomizationWindowCaption { get; set; }
 	}
 
-	public class ASPxGridViewCustomizationWindowSettings : ASPxGridViewSettingsBase
-	{
-		public bool Enabled { get; set; }
-		public int Width { get; set; }
-		public int Height { get; set; }
-	}
+	public class ASPxGridViewCustomizationWindowSettings : ASPxGridViewSettingsBase { }
 
 	public class ASPxGridViewDetailSettings : ASPxGridViewSettingsBase
 	{
@@ -413,10 +361,6 @@ namespace DevExpress.Web.ASPxGridView
 	{
 		public GridViewEditingMode Mode { get; set; }
 	}
-
-	public enum GridViewNewItemRowPosition { Top, Bottom }
-
-	public class ASPxGridViewExportSettings : ASPxGridViewSettingsBase { }
 	#endregion
 
 	#region Styles and images
@@ -429,7 +373,6 @@ namespace DevExpress.Web.ASPxGridView
 		public DefaultBoolean Enabled { get; set; } = DefaultBoolean.Default;
 	}
 	public class GridViewFooterStyle : GridViewStyleBase { }
-	public class GridViewGroupRowStyle : GridViewStyleBase { }
 
 	/// <summary>A set of styles copied as a whole (CopyFrom copies each style of the same name).</summary>
 	public class StylesSet : PropertiesBase
@@ -439,39 +382,23 @@ namespace DevExpress.Web.ASPxGridView
 
 	public class GridViewStyles : StylesSet
 	{
-		readonly GridViewStyleBase FTable = new GridViewStyleBase();
 		readonly GridViewHeaderStyle FHeader = new GridViewHeaderStyle();
 		readonly GridViewCellStyle FCell = new GridViewCellStyle();
 		readonly GridViewDataRowStyle FRow = new GridViewDataRowStyle();
 		readonly GridViewAlternatingRowStyle FAlternatingRow = new GridViewAlternatingRowStyle();
 		readonly GridViewDataRowStyle FSelectedRow = new GridViewDataRowStyle();
-		readonly GridViewDataRowStyle FFocusedRow = new GridViewDataRowStyle();
 		readonly GridViewFooterStyle FFooter = new GridViewFooterStyle();
-		readonly GridViewGroupRowStyle FGroupRow = new GridViewGroupRowStyle();
 		readonly GridViewStyleBase FEmptyDataRow = new GridViewStyleBase();
-		readonly GridViewStyleBase FTitlePanel = new GridViewStyleBase();
-		readonly GridViewStyleBase FGroupFooter = new GridViewStyleBase();
-		readonly GridViewStyleBase FPreviewRow = new GridViewStyleBase();
-
-		public GridViewStyleBase Table { get { return FTable; } }
 		public GridViewHeaderStyle Header { get { return FHeader; } }
 		public GridViewCellStyle Cell { get { return FCell; } }
 		public GridViewDataRowStyle Row { get { return FRow; } }
 		public GridViewAlternatingRowStyle AlternatingRow { get { return FAlternatingRow; } }
 		public GridViewDataRowStyle SelectedRow { get { return FSelectedRow; } }
 		public GridViewFooterStyle Footer { get { return FFooter; } }
-		public GridViewGroupRowStyle GroupRow { get { return FGroupRow; } }
 		public GridViewStyleBase EmptyDataRow { get { return FEmptyDataRow; } }
-		public GridViewStyleBase GroupFooter { get { return FGroupFooter; } }
-		public string CssFilePath { get; set; }
-		public string CssPostfix { get; set; }
 	}
 
-	public class GridViewEditorStyles : StylesSet
-	{
-		readonly AppearanceStyleBase FStyle = new AppearanceStyleBase();
-		public AppearanceStyleBase Style { get { return FStyle; } }
-	}
+	public class GridViewEditorStyles : StylesSet { }
 
 	public class GridViewPagerStyles : StylesSet
 	{
@@ -479,10 +406,7 @@ namespace DevExpress.Web.ASPxGridView
 		public AppearanceStyleBase Pager { get { return FPager; } }
 	}
 
-	public class GridViewImages : StylesSet
-	{
-		public string SpriteCssFilePath { get; set; }
-	}
+	public class GridViewImages : StylesSet { }
 	#endregion
 
 	#region Events
@@ -506,8 +430,6 @@ namespace DevExpress.Web.ASPxGridView
 			if (visibleRowIndex == VisibleRowIndex) return GridDataHelper.GetField(FRow, fieldName);
 			return Column != null && Column.Grid != null ? Column.Grid.GetRowValues(visibleRowIndex, fieldName) : null;
 		}
-
-		public object GetFieldValue(string fieldName) { return GridDataHelper.GetField(FRow, fieldName); }
 	}
 	public delegate void ASPxGridViewColumnDisplayTextEventHandler(object sender, ASPxGridViewColumnDisplayTextEventArgs e);
 
@@ -550,28 +472,12 @@ namespace DevExpress.Web.ASPxGridView
 
 	public class ASPxGridViewEditorCreateEventArgs : EventArgs
 	{
-		public ASPxGridViewEditorCreateEventArgs(GridViewDataColumn column, EditPropertiesBase editorProperties, object value)
-		{
-			Column = column; EditorProperties = editorProperties; Value = value;
-		}
-
 		public GridViewDataColumn Column { get; private set; }
 		public EditPropertiesBase EditorProperties { get; set; }
-		public object Value { get; set; }
 	}
 	public delegate void ASPxGridViewEditorCreateEventHandler(object sender, ASPxGridViewEditorCreateEventArgs e);
 
-	public class ASPxGridViewEditorEventArgs : EventArgs
-	{
-		public ASPxGridViewEditorEventArgs(GridViewDataColumn column, ASPxEditBase editor, object value)
-		{
-			Column = column; Editor = editor; Value = value;
-		}
-
-		public GridViewDataColumn Column { get; private set; }
-		public ASPxEditBase Editor { get; private set; }
-		public object Value { get; private set; }
-	}
+	public class ASPxGridViewEditorEventArgs : EventArgs { }
 	public delegate void ASPxGridViewEditorEventHandler(object sender, ASPxGridViewEditorEventArgs e);
 
 	public class ASPxGridViewBeforeColumnGroupingSortingEventArgs : EventArgs
@@ -587,22 +493,10 @@ namespace DevExpress.Web.ASPxGridView
 	}
 	public delegate void ASPxClientLayoutHandler(object sender, ASPxClientLayoutArgs e);
 
-	public class ASPxGridViewCommandButtonEventArgs : EventArgs
-	{
-		public ColumnCommandButtonType ButtonType { get; set; }
-		public int VisibleIndex { get; set; }
-		public bool Visible { get; set; } = true;
-		public bool Enabled { get; set; } = true;
-		public string Text { get; set; }
-	}
+	public class ASPxGridViewCommandButtonEventArgs : EventArgs { }
 	public delegate void ASPxGridViewCommandButtonEventHandler(object sender, ASPxGridViewCommandButtonEventArgs e);
 
-	public class ASPxGridViewCustomButtonEventArgs : EventArgs
-	{
-		public int VisibleIndex { get; set; }
-		public DefaultBoolean Visible { get; set; }
-		public bool Enabled { get; set; } = true;
-	}
+	public class ASPxGridViewCustomButtonEventArgs : EventArgs { }
 	public delegate void ASPxGridViewCustomButtonEventHandler(object sender, ASPxGridViewCustomButtonEventArgs e);
 
 	public class ASPxGridViewCustomCallbackEventArgs : EventArgs
@@ -615,7 +509,6 @@ namespace DevExpress.Web.ASPxGridView
 	public class ASPxGridViewCustomDataCallbackEventArgs : ASPxGridViewCustomCallbackEventArgs
 	{
 		public ASPxGridViewCustomDataCallbackEventArgs(string parameters) : base(parameters) { }
-		public object Result { get; set; }
 	}
 	public delegate void ASPxGridViewCustomDataCallbackEventHandler(object sender, ASPxGridViewCustomDataCallbackEventArgs e);
 
@@ -625,43 +518,19 @@ namespace DevExpress.Web.ASPxGridView
 	}
 	public delegate void ASPxGridViewClientJSPropertiesEventHandler(object sender, ASPxGridViewClientJSPropertiesEventArgs e);
 
-	public class ASPxGridViewColumnDataEventArgs : EventArgs
-	{
-		public GridViewDataColumn Column { get; set; }
-		public object Value { get; set; }
-		public bool IsGetData { get; set; }
-	}
+	public class ASPxGridViewColumnDataEventArgs : EventArgs { }
 	public delegate void ASPxGridViewColumnDataEventHandler(object sender, ASPxGridViewColumnDataEventArgs e);
 
-	public class CustomSummaryEventArgs : EventArgs
-	{
-		public object Item { get; set; }
-		public object FieldValue { get; set; }
-	}
+	public class CustomSummaryEventArgs : EventArgs { }
 	public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);
 
-	public class CustomColumnSortEventArgs : EventArgs
-	{
-		public GridViewDataColumn Column { get; set; }
-		public object Value1 { get; set; }
-		public object Value2 { get; set; }
-		public int Result { get; set; }
-		public bool Handled { get; set; }
-	}
+	public class CustomColumnSortEventArgs : EventArgs { }
 	public delegate void ASPxGridViewCustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
 
-	public class ASPxGridViewHeaderFilterEventArgs : EventArgs
-	{
-		public GridViewDataColumn Column { get; set; }
-		public ListEditItemCollection Values { get { return FValues; } }
-		readonly ListEditItemCollection FValues = new ListEditItemCollection();
-	}
+	public class ASPxGridViewHeaderFilterEventArgs : EventArgs { }
 	public delegate void ASPxGridViewHeaderFilterEventHandler(object sender, ASPxGridViewHeaderFilterEventArgs e);
 
-	public class ASPxGridViewEditFormEventArgs : EventArgs
-	{
-		public WebControl EditForm { get; set; }
-	}
+	public class ASPxGridViewEditFormEventArgs : EventArgs { }
 	public delegate void ASPxGridViewEditFormEventHandler(object sender, ASPxGridViewEditFormEventArgs e);
 
 	public class ASPxGridViewSummaryDisplayTextEventArgs : EventArgs
@@ -672,24 +541,10 @@ namespace DevExpress.Web.ASPxGridView
 	}
 	public delegate void ASPxGridViewSummaryDisplayTextEventHandler(object sender, ASPxGridViewSummaryDisplayTextEventArgs e);
 
-	public class ASPxDataInitNewRowEventArgs : EventArgs
-	{
-		public OrderedDictionary NewValues { get { return FNewValues; } }
-		readonly OrderedDictionary FNewValues = new OrderedDictionary();
-	}
+	public class ASPxDataInitNewRowEventArgs : EventArgs { }
 	public delegate void ASPxDataInitNewRowEventHandler(object sender, ASPxDataInitNewRowEventArgs e);
 
-	public class ASPxDataValidationEventArgs : EventArgs
-	{
-		public OrderedDictionary Keys { get { return FKeys; } }
-		public OrderedDictionary NewValues { get { return FNewValues; } }
-		public Dictionary<GridViewColumn, string> Errors { get { return FErrors; } }
-		public string RowError { get; set; }
-		public bool IsNewRow { get; set; }
-		public bool HasErrors { get { return FErrors.Count > 0 || !string.IsNullOrEmpty(RowError); } }
-		readonly OrderedDictionary FKeys = new OrderedDictionary(), FOldValues = new OrderedDictionary(), FNewValues = new OrderedDictionary();
-		readonly Dictionary<GridViewColumn, string> FErrors = new Dictionary<GridViewColumn, string>();
-	}
+	public class ASPxDataValidationEventArgs : EventArgs { }
 	public delegate void ASPxDataValidationEventHandler(object sender, ASPxDataValidationEventArgs e);
 
 	public class ASPxGridViewClientSideEvents : CallbackClientSideEventsBase
@@ -698,9 +553,6 @@ namespace DevExpress.Web.ASPxGridView
 		public string SelectionChanged { get { return GetEventHandler("SelectionChanged"); } set { SetEventHandler("SelectionChanged", value); } }
 		public string RowClick { get { return GetEventHandler("RowClick"); } set { SetEventHandler("RowClick", value); } }
 		public string RowDblClick { get { return GetEventHandler("RowDblClick"); } set { SetEventHandler("RowDblClick", value); } }
-		public string ContextMenu { get { return GetEventHandler("ContextMenu"); } set { SetEventHandler("ContextMenu", value); } }
-		public string ColumnSorting { get { return GetEventHandler("ColumnSorting"); } set { SetEventHandler("ColumnSorting", value); } }
-		public string CustomButtonClick { get { return GetEventHandler("CustomButtonClick"); } set { SetEventHandler("CustomButtonClick", value); } }
 	}
 	#endregion
 
@@ -738,10 +590,6 @@ namespace DevExpress.Web.ASPxGridView
 		readonly HashSet<int> FSelected = new HashSet<int>();
 
 		public GridViewSelection(ASPxGridView grid) { FGrid = grid; }
-
-		public int Count { get { return FSelected.Count; } }
-		public void SelectRow(int visibleIndex) { FSelected.Add(visibleIndex); }
-		public void UnselectRow(int visibleIndex) { FSelected.Remove(visibleIndex); }
 		public bool IsRowSelected(int visibleIndex) { return FSelected.Contains(visibleIndex); }
 		public void SelectRowByKey(object keyValue) { int index = FGrid.FindVisibleIndexByKeyValue(keyValue); if (index >= 0) FSelected.Add(index); }
 		public void SelectAll() { for (int i = 0; i < FGrid.VisibleRowCount; i++) FSelected.Add(i); }
@@ -808,7 +656,6 @@ namespace DevExpress.Web.ASPxGridView
 		public bool KeyboardSupport { get; set; }
 		public bool AccessibilityCompliant { get; set; }
 		public bool AutoGenerateColumns { get; set; } = true;
-		public bool EnableCallBacks { get; set; } = true;
 		public int PageIndex { get; set; }
 		public int FocusedRowIndex { get; set; } = -1;
 		public bool IsErrorOnCallback { get; protected set; }
@@ -925,17 +772,9 @@ namespace DevExpress.Web.ASPxGridView
 			}
 		}
 
-		public int GroupCount { get { return FColumns.OfType<GridViewDataColumn>().Count(c => c.GroupIndex >= 0); } }
-
 		public object GetRowValues(int visibleIndex, string fieldName)
 		{
 			return visibleIndex >= 0 && visibleIndex < DataRows.Count ? GridDataHelper.GetField(DataRows[visibleIndex], fieldName) : null;
-		}
-
-		public object GetRowValues(int visibleIndex, params string[] fieldNames)
-		{
-			if (fieldNames.Length == 1) return GetRowValues(visibleIndex, fieldNames[0]);
-			return fieldNames.Select(f => GetRowValues(visibleIndex, f)).ToArray();
 		}
 
 
@@ -965,8 +804,6 @@ namespace DevExpress.Web.ASPxGridView
 			}
 			OnDataBound(EventArgs.Empty);
 		}
-
-		public void CancelEdit() { }
 
 		public void ClearSort() { foreach (GridViewDataColumn column in FColumns.OfType<GridViewDataColumn>()) column.SortOrder = ColumnSortOrder.None; }
 
@@ -1376,8 +1213,6 @@ namespace DevExpress.Web.ASPxGridView.Rendering
 
 		public GridViewContainerControl(DevExpress.Web.ASPxGridView.ASPxGridView grid) : base(HtmlTextWriterTag.Div) { FGrid = grid; }
 
-		public DevExpress.Web.ASPxGridView.ASPxGridView Grid { get { return FGrid; } }
-
 		protected override void RenderContents(HtmlTextWriter writer)
 		{
 			FGrid.CreateTable().RenderControl(writer);
@@ -1407,18 +1242,7 @@ namespace DevExpress.Web.ASPxGridView.Export
 	public enum GridViewExportedRowType { All, Selected }
 	public enum PageHeaderFooterVerticalAlignment { Top, Center, Bottom }
 
-	public class GridViewExportStyles : DevExpress.Web.ASPxGridView.StylesSet
-	{
-		readonly AppearanceStyleBase FDefault = new AppearanceStyleBase();
-		readonly AppearanceStyleBase FHeader = new AppearanceStyleBase();
-		readonly AppearanceStyleBase FCell = new AppearanceStyleBase();
-		readonly AppearanceStyleBase FFooter = new AppearanceStyleBase();
-
-		public AppearanceStyleBase Default { get { return FDefault; } }
-		public AppearanceStyleBase Header { get { return FHeader; } }
-		public AppearanceStyleBase Cell { get { return FCell; } }
-		public AppearanceStyleBase Footer { get { return FFooter; } }
-	}
+	public class GridViewExportStyles : DevExpress.Web.ASPxGridView.StylesSet { }
 
 	public class ExportFont
 	{
@@ -1458,7 +1282,6 @@ namespace DevExpress.Web.ASPxGridView.Export
 		public int VisibleIndex { get; private set; }
 		public object Value { get; private set; }
 		public string Text { get; set; }
-		public string Url { get; set; }
 	}
 	public delegate void ASPxGridViewExportRenderingEventHandler(object sender, ASPxGridViewExportRenderingEventArgs e);
 
@@ -1472,8 +1295,6 @@ namespace DevExpress.Web.ASPxGridView.Export
 		readonly PageHeaderFooter FPageHeader = new PageHeaderFooter();
 		readonly PageHeaderFooter FPageFooter = new PageHeaderFooter();
 		DevExpress.Web.ASPxGridView.ASPxGridView FGridView;
-
-		public ASPxGridViewExporter() { }
 		public ASPxGridViewExporter(DevExpress.Web.ASPxGridView.ASPxGridView gridView) { FGridView = gridView; }
 
 		public string GridViewID { get; set; }
@@ -1546,23 +1367,6 @@ namespace DevExpress.Web.ASPxGridView.Export
 			return text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0 ? "\"" + text.Replace("\"", "\"\"") + "\"" : text;
 		}
 
-		public void WriteCsvToResponse() { WriteCsvToResponse(FileName, true); }
-		public void WriteCsvToResponse(string fileName) { WriteCsvToResponse(fileName, true); }
-
-		public void WriteCsvToResponse(string fileName, bool saveAsFile)
-		{
-			HttpResponse response = HttpContext.Current.Response;
-			response.Clear();
-			response.ContentType = "text/csv";
-			response.AddHeader("Content-Disposition", (saveAsFile ? "attachment" : "inline") + "; filename=\"" + (string.IsNullOrEmpty(fileName) ? "export" : fileName) + ".csv\"");
-			using (MemoryStream stream = new MemoryStream())
-			{
-				WriteCsv(stream);
-				response.BinaryWrite(stream.ToArray());
-			}
-			response.End();
-		}
-
 		static Exception NoDocumentFormat(string format)
 		{
 			return new NotSupportedException("Export to " + format + " is not available in this stand-in; use csv.");
@@ -1572,10 +1376,6 @@ namespace DevExpress.Web.ASPxGridView.Export
 		public void WriteXls(Stream stream) { throw NoDocumentFormat("xls"); }
 		public void WriteXlsx(Stream stream) { throw NoDocumentFormat("xlsx"); }
 		public void WriteRtf(Stream stream) { throw NoDocumentFormat("rtf"); }
-		public void WritePdfToResponse(string fileName) { throw NoDocumentFormat("pdf"); }
-		public void WriteXlsToResponse(string fileName) { throw NoDocumentFormat("xls"); }
-		public void WriteXlsxToResponse(string fileName) { throw NoDocumentFormat("xlsx"); }
-		public void WriteRtfToResponse(string fileName) { throw NoDocumentFormat("rtf"); }
 
 		protected override void Render(HtmlTextWriter writer) { }
 	}

@@ -119,11 +119,6 @@ namespace DevExpress.Web.ASPxClasses.Internal
 		public Dictionary<string, string> RegistredResources { get { return FRegistredResources; } }
 		public List<string> ResourcesForRender { get { return FResourcesForRender; } }
 
-		public void Register(string key, string url)
-		{
-			if (!FRegistredResources.ContainsKey(key)) FRegistredResources.Add(key, url);
-		}
-
 		/// <summary>Writes the queued resources, each once.</summary>
 		public void RenderResources(Page page, HtmlTextWriter writer)
 		{
@@ -158,13 +153,6 @@ namespace DevExpress.Web.ASPxClasses.Internal
 
 		public Dictionary<string, string> RegistredScriptBlocks { get { return FRegistredScriptBlocks; } }
 		public List<string> ScriptBlocksForRender { get { return FScriptBlocksForRender; } }
-
-		public void Register(string key, string script)
-		{
-			if (FRegistredScriptBlocks.ContainsKey(key)) return;
-			FRegistredScriptBlocks.Add(key, script);
-			FScriptBlocksForRender.Add(script);
-		}
 
 		public void RenderScriptBlocks(Page page, HtmlTextWriter writer)
 		{

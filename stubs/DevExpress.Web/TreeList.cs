@@ -43,13 +43,10 @@ namespace DevExpress.Web.ASPxTreeList
 		EditPropertiesBase FPropertiesEdit;
 
 		public TreeListDataColumn() { }
-		public TreeListDataColumn(string fieldName) { FieldName = fieldName; Name = fieldName; }
-		public TreeListDataColumn(string fieldName, string caption) : this(fieldName) { Caption = caption; }
 
 		public string FieldName { get; set; }
 		public bool ReadOnly { get; set; }
 		public ColumnSortOrder SortOrder { get; set; }
-		public int SortIndex { get; set; } = -1;
 
 		protected virtual EditPropertiesBase CreateEditProperties() { return new TextBoxProperties(); }
 
@@ -65,11 +62,6 @@ namespace DevExpress.Web.ASPxTreeList
 		readonly ASPxTreeList FTreeList;
 
 		public TreeListColumnCollection(ASPxTreeList treeList) { FTreeList = treeList; }
-
-		public TreeListColumn this[string name]
-		{
-			get { return this.FirstOrDefault(c => c.Name == name || (c is TreeListDataColumn && ((TreeListDataColumn)c).FieldName == name)); }
-		}
 
 		protected override void InsertItem(int index, TreeListColumn item)
 		{
@@ -117,7 +109,6 @@ namespace DevExpress.Web.ASPxTreeList
 
 	public class TreeListPagerSummary : TreeListSettingsBase
 	{
-		public bool Visible { get; set; } = true;
 		public string Text { get; set; } = "Page {0} of {1} ({2} nodes)";
 	}
 
@@ -127,7 +118,6 @@ namespace DevExpress.Web.ASPxTreeList
 
 		public TreeListPagerMode Mode { get; set; }
 		public bool AlwaysShowPager { get; set; }
-		public int PageSize { get; set; } = 10;
 		public TreeListPagerSummary Summary { get { return FSummary; } }
 	}
 
@@ -156,12 +146,7 @@ namespace DevExpress.Web.ASPxTreeList
 		public AppearanceStyle Header { get { return FHeader; } }
 	}
 
-	public class TreeListClientSideEvents : CallbackClientSideEventsBase
-	{
-		public string FocusedNodeChanged { get { return GetEventHandler("FocusedNodeChanged"); } set { SetEventHandler("FocusedNodeChanged", value); } }
-		public string NodeClick { get { return GetEventHandler("NodeClick"); } set { SetEventHandler("NodeClick", value); } }
-		public string NodeDblClick { get { return GetEventHandler("NodeDblClick"); } set { SetEventHandler("NodeDblClick", value); } }
-	}
+	public class TreeListClientSideEvents : CallbackClientSideEventsBase { }
 
 	/// <summary>A node: its key, data item, parent and children.</summary>
 	public class TreeListNode
@@ -176,7 +161,6 @@ namespace DevExpress.Web.ASPxTreeList
 		public TreeListNode ParentNode { get; internal set; }
 		public IList<TreeListNode> ChildNodes { get { return FChildNodes; } }
 		public bool Expanded { get; set; }
-		public bool Selected { get; set; }
 
 		public int Level
 		{
@@ -219,7 +203,6 @@ namespace DevExpress.Web.ASPxTreeList
 		public TreeListSettingsPager SettingsPager { get { return FSettingsPager; } }
 		public TreeListSettingsCookies SettingsCookies { get { return FSettingsCookies; } }
 		public TreeListStyles Styles { get { return FStyles; } }
-		public TreeListClientSideEvents ClientSideEvents { get { return (TreeListClientSideEvents)ClientSideEventsInternal; } }
 		protected override ClientSideEventsBase CreateClientSideEvents() { return new TreeListClientSideEvents(); }
 
 		public string KeyFieldName { get; set; }
