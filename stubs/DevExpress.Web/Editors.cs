@@ -734,7 +734,7 @@ namespace DevExpress.Web.ASPxEditors
 			base.AddAttributesToRender(writer);
 			string source = GetImageSource();
 			if (string.IsNullOrEmpty(source)) source = EmptyImageUrl;
-			writer.AddAttribute(HtmlTextWriterAttribute.Src, RenderUtils.ResolveUrl(source ?? ""));
+			if (!string.IsNullOrEmpty(source)) writer.AddAttribute(HtmlTextWriterAttribute.Src, RenderUtils.ResolveUrl(source));
 			writer.AddAttribute(HtmlTextWriterAttribute.Alt, AlternateText ?? "");
 		}
 

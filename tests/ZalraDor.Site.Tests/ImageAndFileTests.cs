@@ -88,6 +88,8 @@ namespace ZalraDor.Site.Tests
 				{
 					string PartPath = "/Part/Edit/303/20/2/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("none")));
 					string Html = FSite.Get(Client, PartPath);
+					// The empty photo's img has no src: an empty one makes the browser ask for the page again.
+					Assert.DoesNotContain(" src=\"\"", Between(Html, "<img id=\"cntrlPhoto\"", ">"));
 					string ObjectID = CSiteFixture.ObjectIDOf(Html);
 					string UploadUrl = "/Part/UploadImage/" + Between(Html, "/Part/UploadImage/", "'").Replace("&amp;", "&");
 
