@@ -120,15 +120,12 @@ namespace DevExpress.Web.ASPxRoundPanel
 		public bool ShowHeader { get; set; } = true;
 		public Paddings ContentPaddings { get { return FContentPaddings; } }
 		readonly Paddings FContentPaddings = new Paddings();
-		readonly AppearanceStyle FHeaderStyle = new AppearanceStyle();
 
 		protected override void RenderContents(HtmlTextWriter writer)
 		{
 			writer.RenderBeginTag(HtmlTextWriterTag.Fieldset);
 			if (ShowHeader && !string.IsNullOrEmpty(HeaderText))
 			{
-				string style = FHeaderStyle.GetStyleText();
-				if (style.Length > 0) writer.AddAttribute(HtmlTextWriterAttribute.Style, style);
 				writer.RenderBeginTag(HtmlTextWriterTag.Legend);
 				if (EncodeHtml) writer.WriteEncodedText(HeaderText); else writer.Write(HeaderText);
 				writer.RenderEndTag();
