@@ -19,8 +19,6 @@ namespace DevExpress.XtraReports.Parameters
 	{
 		private readonly List<Parameter> FItems = new List<Parameter>();
 
-		public int Count { get { return FItems.Count; } }
-
 		/// <summary>The parameter of that name, or null.</summary>
 		public Parameter this[string Name] { get { return FItems.Find(Item => Item.Name == Name); } }
 

@@ -90,7 +90,6 @@ namespace DevExpress.XtraReports.UI
 
 		public XRControlCollection(XRControl Owner) { FOwner = Owner; }
 
-		public int Count { get { return FItems.Count; } }
 		public XRControl this[int Index] { get { return FItems[Index]; } }
 
 		public void Add(XRControl Control)
@@ -132,7 +131,6 @@ namespace DevExpress.XtraReports.UI
 
 	public class HtmlEventArgs : EventArgs
 	{
-		public HtmlEventArgs(VisualBrick Brick, DXHtmlTableCell ContentCell) { this.Brick = Brick; this.ContentCell = ContentCell; }
 		public VisualBrick Brick { get; private set; }
 		public DXHtmlTableCell ContentCell { get; private set; }
 	}

@@ -8,11 +8,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Caching
 {
 	public enum CacheItemPriority
 	{
-		None,
-		Low,
-		Normal,
-		High,
-		NotRemovable
+		Normal
 	}
 
 	public interface ICacheItemRefreshAction

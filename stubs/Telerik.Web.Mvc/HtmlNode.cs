@@ -10,7 +10,6 @@ namespace Telerik.Web.Mvc.UI
 {
 	public interface IHtmlNode
 	{
-		string TagName { get; }
 		IList<IHtmlNode> Children { get; }
 		IHtmlNode Attribute(string key, string value);
 		IDictionary<string, string> Attributes();

@@ -13,10 +13,6 @@ namespace Telerik.Web.Mvc
 	/// <summary>Builds the URL of a route or a plain address for a component.</summary>
 	public class UrlGenerator
 	{
-		public virtual string Generate(System.Web.Routing.RequestContext requestContext, string url)
-		{
-			return url;
-		}
 	}
 }
 
@@ -41,12 +37,6 @@ namespace Telerik.Web.Mvc.Infrastructure
 		public static DI Current
 		{
 			get { return current; }
-		}
-
-		public void Register<TService>(Func<TService> factory) where TService : class
-		{
-			lock (factories)
-				factories[typeof(TService)] = () => factory();
 		}
 
 		public TService Resolve<TService>()

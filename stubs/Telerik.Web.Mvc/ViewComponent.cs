@@ -158,11 +158,6 @@ namespace Telerik.Web.Mvc.UI
 			return html;
 		}
 
-		public void Render()
-		{
-			ViewContext.Writer.Write(ToHtmlString());
-		}
-
 		private class RouteValueDictionaryAttributes : Dictionary<string, object>
 		{
 			public RouteValueDictionaryAttributes() : base(StringComparer.OrdinalIgnoreCase) { }
@@ -183,24 +178,6 @@ namespace Telerik.Web.Mvc.UI
 		public TViewComponent ToComponent()
 		{
 			return Component;
-		}
-
-		public TBuilder Name(string componentName)
-		{
-			Component.Name = componentName;
-			return (TBuilder)this;
-		}
-
-		public TBuilder HtmlAttributes(IDictionary<string, object> attributes)
-		{
-			foreach (KeyValuePair<string, object> item in attributes)
-				Component.HtmlAttributes[item.Key] = item.Value;
-			return (TBuilder)this;
-		}
-
-		public void Render()
-		{
-			Component.Render();
 		}
 
 		public string ToHtmlString()
