@@ -64,6 +64,10 @@ mkdir -p "$ROOT/.run"
 # Site folder: a writable copy (the application writes Theme/, Temp/ and App_Themes skins at start).
 rm -rf "$SITE"
 cp -r 023_ZalraDor/site "$SITE"
+# The stand-ins' client files, at the paths the site links: Telerik's scripts and styles, DevExpress's theme.
+cp -r stubs/Telerik.Web.Mvc/Scripts stubs/Telerik.Web.Mvc/Content "$SITE/"
+mkdir -p "$SITE/App_Themes"
+cp -r stubs/DevExpress.Web/App_Themes/Office2010Silver "$SITE/App_Themes/"
 mkdir -p "$SITE/bin"
 cp "$(dirname "$SITE_PROJECT")"/bin/Debug/net48/*.dll "$SITE/bin/"
 cp "$(dirname "$RESOURCE_PROJECT")"/bin/Debug/net48/Framework.Project.Web.Mvc.AResource.dll "$SITE/bin/"
