@@ -75,8 +75,8 @@ namespace ZalraDor.Site.Tests
 				Assert.Equal(HttpStatusCode.OK, Css.StatusCode);
 				Assert.Equal("text/css", Css.Content.Headers.ContentType.MediaType);
 				// The framework style sheet comes first, then Content/telerik.common.css and the theme's.
-				Assert.Equal(ThemeFile("t$.zalrador.css") + RepoFile("023_ZalraDor", "site", "Content", "telerik.common.css")
-					+ RepoFile("023_ZalraDor", "site", "Content", "telerik.Office2010Blue.css"), Text(Css));
+				Assert.Equal(ThemeFile("t$.zalrador.css") + RepoFile("stubs", "Telerik.Web.Mvc", "Content", "telerik.common.css")
+					+ RepoFile("stubs", "Telerik.Web.Mvc", "Content", "telerik.Office2010Blue.css"), Text(Css));
 
 				// Component 23 (TORDAZATextBox) brings its framework script.
 				HttpResponseMessage Js = Client.GetAsync(FSite.BaseUrl + "/admin/Scripts/TORDAZA.axd?file=t$.js&cmp=23&rls=1").Result;
