@@ -136,14 +136,5 @@ namespace Telerik.Web.Mvc.UI
 				child.WriteTo(writer);
 			writer.Write("</" + TagName + ">");
 		}
-
-		public override string ToString()
-		{
-			using (StringWriter writer = new StringWriter())
-			{
-				WriteTo(writer);
-				return writer.ToString();
-			}
-		}
 	}
 }

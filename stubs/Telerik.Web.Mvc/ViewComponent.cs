@@ -184,11 +184,6 @@ namespace Telerik.Web.Mvc.UI
 		{
 			return Component.ToHtmlString();
 		}
-
-		public override string ToString()
-		{
-			return ToHtmlString();
-		}
 	}
 
 	/// <summary>Creates the components for a view.</summary>
