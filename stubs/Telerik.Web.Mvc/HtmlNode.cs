@@ -10,7 +10,6 @@ namespace Telerik.Web.Mvc.UI
 {
 	public interface IHtmlNode
 	{
-		string TagName { get; }
 		IList<IHtmlNode> Children { get; }
 		IHtmlNode Attribute(string key, string value);
 		IDictionary<string, string> Attributes();
@@ -136,15 +135,6 @@ namespace Telerik.Web.Mvc.UI
 			foreach (IHtmlNode child in children)
 				child.WriteTo(writer);
 			writer.Write("</" + TagName + ">");
-		}
-
-		public override string ToString()
-		{
-			using (StringWriter writer = new StringWriter())
-			{
-				WriteTo(writer);
-				return writer.ToString();
-			}
 		}
 	}
 }
