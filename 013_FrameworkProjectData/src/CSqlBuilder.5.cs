@@ -119,7 +119,7 @@ namespace Framework.Project.Data
                         }
                         else if ( ItemType == CConditionItemType.FieldComparison )
                         {
-                            // A Field item must carry a CFieldInfo as its value. Anything else
+                            // A FieldComparison item must carry a CFieldInfo as its value. Anything else
                             // breaks out and yields a null condition.
                             if ( !( Value is CFieldInfo ) ) break;
                             CFieldInfo fieldInfo = Value as CFieldInfo;
@@ -181,7 +181,7 @@ namespace Framework.Project.Data
                         DateTime dateTimeSecond = DateTime.MinValue;
                         CConditionInfo.GetDateRange( Operator, ref dateTimeFirst, ref dateTimeSecond );
                         // The relative period is turned into a fixed [first, second] pair. The
-                        // method then calls itself as a Value Between item, so these operators
+                        // method then calls itself as a Normal Between item, so these operators
                         // share the normal compare path and the memo check is never reached for
                         // them.
                         return GetCondition( ObjectInfo, Item, CConditionItemType.Normal, CCompareOperator.Between, new object[2] { dateTimeFirst, dateTimeSecond }, ForRowFilter );

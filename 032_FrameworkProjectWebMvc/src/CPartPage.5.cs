@@ -74,7 +74,7 @@ namespace Framework.Project.Web.Mvc
 
 			CServerPartTable currentPartTable = accessLevel != CFieldAccessLevel.None ? ((CPartBase<CServerPartTable>)_part).Tables[editorFieldInfo.Owner.TableIndex] : null;
 			// With a table but no active row, the editor gets the field's empty value in the final
-			// branch; for an Invisible field no table is looked up, so the value is not set at
+			// branch; for a None field no table is looked up, so the value is not set at
 			// all.
 			if (currentPartTable != null && currentPartTable.ActiveRowView != null)
 			{
