@@ -87,12 +87,6 @@ namespace ZalraDor.Site.Tests
 			return Answer.Contains("window.RecordChecked = true");
 		}
 
-		/// <summary>The first value of a query with the values @p0, @p1 ..., as text ("" when there is no row).</summary>
-		private static string Value(string Database, string Query, params object[] Values)
-		{
-			return Convert.ToString(CSiteFixture.Scalar(Database, Query, Values));
-		}
-
 		[Fact]
 		public void DepartmentIsCreatedChangedCopiedAndDeleted()
 		{
@@ -104,7 +98,7 @@ namespace ZalraDor.Site.Tests
 				New.Set(2, Name);
 				string Answer = New.Save();
 				Assert.True(Saved(Answer), Answer);
-				string ID = Value("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name);
+				string ID = CSiteFixture.ScalarText("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name);
 				Assert.NotEqual("", ID);
 				// The refresh restores the part from the cache under the page's object ID: it shows the saved record.
 				string Refreshed = New.Refresh();
@@ -116,22 +110,22 @@ namespace ZalraDor.Site.Tests
 				Edit.Set(2, Name + " changed");
 				Answer = Edit.Save();
 				Assert.True(Saved(Answer), Answer);
-				Assert.Equal(Name + " changed", Value("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = @p0", ID));
+				Assert.Equal(Name + " changed", CSiteFixture.ScalarText("ZalraDor", "SELECT DepartmentName FROM Departments WHERE DepartmentID = @p0", ID));
 
 				CPartForm Copy = new CPartForm(FSite, Client, "/Part/Copy/303/20/" + ID + "/" + ListObjectID("20"));
 				Copy.Set(2, Name + " copy");
 				Answer = Copy.Save();
 				Assert.True(Saved(Answer), Answer);
-				string CopyID = Value("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name + " copy");
+				string CopyID = CSiteFixture.ScalarText("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name + " copy");
 				Assert.NotEqual("", CopyID);
 				Assert.NotEqual(ID, CopyID);
 
 				// CDepartmentPart.DeleteRecord: the record goes from the database. (The pages opened from one list share
 				// its object ID, so the copy page has taken the edit page's place: the record is opened again.)
 				new CPartForm(FSite, Client, EditPath("20", ID)).Delete();
-				Assert.Equal("", Value("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = @p0", ID));
+				Assert.Equal("", CSiteFixture.ScalarText("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentID = @p0", ID));
 				new CPartForm(FSite, Client, EditPath("20", CopyID)).Delete();
-				Assert.Equal("0", Value("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE @p0", Name + "%"));
+				Assert.Equal("0", CSiteFixture.ScalarText("ZalraDor", "SELECT COUNT(*) FROM Departments WHERE DepartmentName LIKE @p0", Name + "%"));
 			}
 		}
 
@@ -157,7 +151,7 @@ namespace ZalraDor.Site.Tests
 				string Answer = New.Save();
 				Assert.False(Saved(Answer), Answer);
 				Assert.Contains("UserName", Answer);
-				Assert.Equal("0", Value("ChangeableDatas", "SELECT COUNT(*) FROM Users WHERE Name = @p0", "K3 nameless"));
+				Assert.Equal("0", CSiteFixture.ScalarText("ChangeableDatas", "SELECT COUNT(*) FROM Users WHERE Name = @p0", "K3 nameless"));
 			}
 		}
 
@@ -182,8 +176,8 @@ namespace ZalraDor.Site.Tests
 					string Answer = New.Save();
 					Assert.True(Saved(Answer), Answer);
 					// The staff part's filter gives the new user the project (the form has no ProjectNo editor).
-					Assert.Equal("303", Value("ChangeableDatas", "SELECT ProjectNo FROM Users WHERE UserName = @p0", UserName));
-					string Password = Value("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = @p0", UserName);
+					Assert.Equal("303", CSiteFixture.ScalarText("ChangeableDatas", "SELECT ProjectNo FROM Users WHERE UserName = @p0", UserName));
+					string Password = CSiteFixture.ScalarText("ChangeableDatas", "SELECT Password FROM Users WHERE UserName = @p0", UserName);
 					Assert.NotEqual("k3-plain", Password);
 					Assert.Equal(24, Password.Length);
 					Assert.EndsWith("==", Password);
@@ -193,11 +187,11 @@ namespace ZalraDor.Site.Tests
 					Edit.Set(22, "K3 changed");
 					Answer = Edit.Save();
 					Assert.True(Saved(Answer), Answer);
-					Assert.Equal("K3 changed " + Password, Value("ChangeableDatas", "SELECT CONCAT(Name, ' ', Password) FROM Users WHERE UserNo = @p0", UserNo));
+					Assert.Equal("K3 changed " + Password, CSiteFixture.ScalarText("ChangeableDatas", "SELECT CONCAT(Name, ' ', Password) FROM Users WHERE UserNo = @p0", UserNo));
 
 					// CStaffPart.DeleteRecord: another user's account is deleted (its sign-in time cleared first).
 					Edit.Delete();
-					Assert.Equal("", Value("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = @p0", UserNo));
+					Assert.Equal("", CSiteFixture.ScalarText("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserNo = @p0", UserNo));
 				}
 			}
 			finally
@@ -211,10 +205,10 @@ namespace ZalraDor.Site.Tests
 		{
 			using (HttpClient Client = FSite.SignedInAdmin())
 			{
-				string AdminNo = Value("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = @p0", "admin");
+				string AdminNo = CSiteFixture.ScalarText("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = @p0", "admin");
 				string Answer = new CPartForm(FSite, Client, EditPath("10", AdminNo)).Delete();
 				Assert.Contains("You can not delete your own user account.", Answer);
-				Assert.Equal(AdminNo, Value("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = @p0", "admin"));
+				Assert.Equal(AdminNo, CSiteFixture.ScalarText("ChangeableDatas", "SELECT UserNo FROM Users WHERE UserName = @p0", "admin"));
 			}
 		}
 	}

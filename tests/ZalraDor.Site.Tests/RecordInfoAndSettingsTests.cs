@@ -33,7 +33,7 @@ namespace ZalraDor.Site.Tests
 			try
 			{
 				CSiteFixture.Scalar("ZalraDor", "INSERT INTO Departments (DepartmentName) VALUES (@p0)", Name);
-				ID = Convert.ToString(CSiteFixture.Scalar("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name));
+				ID = CSiteFixture.ScalarText("ZalraDor", "SELECT DepartmentID FROM Departments WHERE DepartmentName = @p0", Name);
 				string Path = "/Part/Edit/303/20/" + ID + "/1/?ObjectID=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("K4")));
 				string ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
 
@@ -80,7 +80,7 @@ namespace ZalraDor.Site.Tests
 				FSite.CallPageMethod(FClient, Path, "SetFieldValue", ObjectID, DisplayType, Value, "");
 				string Answer = FSite.CallPageMethod(FClient, Path, "SaveRecord", ObjectID);
 				Assert.True(Answer.Contains("window.RecordChecked = true"), Answer);
-				Assert.Equal(Value, Convert.ToString(CSiteFixture.Scalar("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = @p0", ID)));
+				Assert.Equal(Value, CSiteFixture.ScalarText("ZalraDor", "SELECT DisplayType FROM Departments WHERE DepartmentID = @p0", ID));
 
 				ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(FClient, Path));
 				Assert.Contains(Value, FSite.CallPageMethod(FClient, Path, "GetFieldValue", ObjectID, DisplayType));
@@ -107,7 +107,7 @@ namespace ZalraDor.Site.Tests
 
 		private static string SavedLayout()
 		{
-			return Convert.ToString(CSiteFixture.Scalar("ChangeableDatas", "SELECT Settings FROM GridSettings WHERE UserNo = 1 AND Url LIKE @p0", "%" + DepartmentList));
+			return CSiteFixture.ScalarText("ChangeableDatas", "SELECT Settings FROM GridSettings WHERE UserNo = 1 AND Url LIKE @p0", "%" + DepartmentList);
 		}
 
 		/// <summary>The sort of a grid callback is stored for the admin, and the list of his next visit is sorted so.</summary>

@@ -58,6 +58,12 @@ namespace ZalraDor.Site.Tests
 			}
 		}
 
+		/// <summary>The first value of a query with the values @p0, @p1 ..., as text ("" when there is no row).</summary>
+		public static string ScalarText(string Database, string Query, params object[] Values)
+		{
+			return Convert.ToString(Scalar(Database, Query, Values));
+		}
+
 		/// <summary>A new visit: its own cookie jar, no redirect followed, and a browser's user agent (the pages read it, CHttpApplication.IsBrowserIE).</summary>
 		public HttpClient NewClient()
 		{
