@@ -16,6 +16,8 @@ FASTCGI_PORT="${FASTCGI_PORT:-9000}"
 SITE_PROJECT="023_ZalraDor/ZalraDor.Admin.Web.Server.csproj"
 RESOURCE_PROJECT="032_FrameworkProjectWebMvc/AResource/Framework.Project.Web.Mvc.AResource.csproj"
 export MONO_IOMAP=all
+# VB.NET project scripts: the `vbnc` stand-in (stubs/vbnc) that Mono's VBCodeProvider runs.
+export PATH="$ROOT/stubs/vbnc:$PATH"
 
 stop_site() {
 	if [ -f "$RUN/nginx.pid" ]; then

@@ -5,6 +5,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# VB.NET project scripts: the `vbnc` stand-in (stubs/vbnc) that Mono's VBCodeProvider runs.
+export PATH="$(pwd)/stubs/vbnc:$PATH"
 scripts/mariadb.sh start
 scripts/dovecot.sh start
 trap './start.sh stop' EXIT

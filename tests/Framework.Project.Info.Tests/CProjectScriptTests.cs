@@ -6,8 +6,9 @@ using Xunit;
 namespace Framework.Project.Info.Tests
 {
     /// <summary>
-    /// A C# project's script, wrapped in the language's class and method templates, compiled by
-    /// CProjectInfo.Compile and run from the assembly it hands to AfterCompile.
+    /// A project's script, wrapped in the language's class and method templates, compiled by
+    /// CProjectInfo.Compile (C# in process, VB.NET through the `vbnc` of stubs/vbnc) and run from the
+    /// assembly it hands to AfterCompile.
     /// </summary>
     public class CProjectScriptTests : IDisposable
     {
@@ -16,8 +17,7 @@ namespace Framework.Project.Info.Tests
 
         public CProjectScriptTests()
         {
-            Project = new CProjectInfo(Projects, 7, "t_info_csharp_" + Guid.NewGuid().ToString("N"));
-            Project.ScriptLanguage = CScriptLanguage.CSharp;
+            Project = new CProjectInfo(Projects, 7, "t_info_script_" + Guid.NewGuid().ToString("N"));
         }
 
         public void Dispose()
@@ -26,20 +26,23 @@ namespace Framework.Project.Info.Tests
             Projects.UnloadScriptDomain();
         }
 
-        [Fact]
-        public void CSharpProjectScriptCompilesAndRuns()
+        // Round, PI, Sqrt and Max come from the templates' import of System.Math.
+        [Theory]
+        [InlineData(CScriptLanguage.CSharp, "return Round(PI * ((CProjectInfo)__Object__).No, 2);", 21.99)]
+        [InlineData(CScriptLanguage.VBNet, "Return Sqrt(CType(__Object__, CProjectInfo).No * 7) + Max(1, 2)", 9.0)]
+        public void ProjectScriptCompilesAndRuns(CScriptLanguage Language, string Script, double Expected)
         {
+            Project.ScriptLanguage = Language;
             byte[] Compiled = null;
             Projects.AfterCompile = (Sender, e) => Compiled = e.Assembly;
-            // Round and PI come from the template's static import of System.Math.
-            Project.Compile(Project, Project.GetMethodScript("Area",
-                "return Round(PI * ((CProjectInfo)__Object__).No, 2);"));
+            // Method scripts are joined with a line end, as CFieldInfo and CChildObjectInfo join them.
+            Project.Compile(Project, Project.GetMethodScript("Area", Script) + Environment.NewLine);
             Assert.NotEmpty(Compiled);
 
             // Stored compressed, as CScriptHelper.SetAssemblyToField keeps it in the database.
             Project.Assembly = CCompression.Compress(Compiled);
             object Result = CScriptHelper.Default.Invoke(Project.ScriptClass.GetMethod("Area"), Project, null, null, typeof(double), null);
-            Assert.Equal(21.99, Result);
+            Assert.Equal(Expected, Result);
         }
     }
 }
