@@ -11,4 +11,5 @@ scripts/mariadb.sh start
 scripts/dovecot.sh start
 trap './start.sh stop' EXIT
 ./start.sh
-dotnet test ZalraDor.sln -nologo
+# Mono's test host crashes now and then when one assembly's test classes start on several threads at once
+dotnet test ZalraDor.sln -nologo -- xUnit.ParallelizeTestCollections=false
