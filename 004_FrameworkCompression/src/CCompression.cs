@@ -300,8 +300,8 @@ namespace Framework.Compression
             else
             {
                 // The result array is sized from the request, not from the matches. Requested
-                // names not found, or found in several folders, leave trailing null slots or
-                // overflow the array with an IndexOutOfRangeException.
+                // names not found leave trailing null slots; names found in several folders grow
+                // the array as needed.
                 vDeCompFiles = new string[CompressedFiles.Length];
                 for (int i = 0; i < CompressedFiles.Length; i++)
                     CompressedFiles[i] = CompressedFiles[i].ToUpper(new CultureInfo("")); // Invariant
@@ -347,6 +347,8 @@ namespace Framework.Compression
 
                 // The returned path is built from the entry's relative full name, so it equals the
                 // file actually written under vDestination.
+                if (j >= vDeCompFiles.Length)
+                    Array.Resize(ref vDeCompFiles, j + 1);
                 vDeCompFiles[j] = Path.Combine(DirectoryName, vFileName);
                 j++;
             }

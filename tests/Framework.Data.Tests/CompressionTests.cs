@@ -48,6 +48,18 @@ namespace Framework.Data.Tests
 		}
 
 		[Fact]
+		public void Filtered_name_found_in_two_folders_unzips_both()
+		{
+			string Zip = Path.Combine(Root, "twice.zip");
+			File.WriteAllText(Path.Combine(Root, "src", "sub", "a.txt"), "second file");
+			CCompression.CompressDirectory(Zip, Path.Combine(Root, "src"));
+
+			string[] Files = CCompression.DeCompressFile(Zip, Path.Combine(Root, "out"), false, new[] { "a.txt" });
+			Assert.Equal(2, Files.Length);
+			Assert.Equal("second file", File.ReadAllText(Path.Combine(Root, "out", "sub", "a.txt")));
+		}
+
+		[Fact]
 		public void Password_zip_opens_only_with_its_password()
 		{
 			string Zip = Path.Combine(Root, "secure.zip");
