@@ -149,17 +149,24 @@ namespace Framework.Data {
     /// <param name="Secure"></param>
     public void Save(string FileName, bool Secure){
       // The plain XML is written to the target file first and only then replaced by the encrypted
-      // copy, so a failure during encryption leaves the password readable on disk.
+      // copy; a failure during encryption removes the plain file and the temp file.
       CXmlSerializer.SerializeToFile(this, FileName);
       if (Secure) {
         string TempFile = CIOHelper.GetTempFileName();
         // Encryption writes to a temp file because source and target would otherwise be the same
         // file; the file name is passed as the key argument too.
-        CCryptor.Encrypt(FileName, FileName, TempFile);
-        // File.Move fails if the target exists, so the plain file is deleted before the encrypted
-        // temp file takes its name.
-        File.Delete(FileName);
-        File.Move(TempFile, FileName);
+        try {
+          CCryptor.Encrypt(FileName, FileName, TempFile);
+          // File.Move fails if the target exists, so the plain file is deleted before the encrypted
+          // temp file takes its name.
+          File.Delete(FileName);
+          File.Move(TempFile, FileName);
+        }
+        catch {
+          File.Delete(FileName);
+          File.Delete(TempFile);
+          throw;
+        }
       }
     }
 
