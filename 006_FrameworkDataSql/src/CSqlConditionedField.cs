@@ -19,24 +19,26 @@ namespace Framework.Data.Sql
         public CSqlConditionedField(params CSqlBaseConditionedFieldCondition[] Conditions) : this("", Conditions) { }
 
         /// <summary>
-        /// The alias is added inside ToPrefixSql, so unlike the other fields the prefix form also
-        /// carries AS.
+        /// The alias is added inside ToSql, so like the other fields the prefix form carries no
+        /// AS.
         /// </summary>
         public override string ToSql(CDatabaseType DatabaseType)
         {
-            return ToPrefixSql(DatabaseType);
-        }
-
-        public override string ToPrefixSql(CDatabaseType DatabaseType)
-        {
-            // Requires Conditions; when it is null this throws.
-            string Result = Conditions.ToSql(DatabaseType);
+            string Result = ToPrefixSql(DatabaseType);
 
             if (!string.IsNullOrEmpty(Alias))
             {
                 if (!string.IsNullOrEmpty(Result)) Result += " AS ";
                 Result += GetQuotedName(Alias, DatabaseType);
             }
+
+            return Result;
+        }
+
+        public override string ToPrefixSql(CDatabaseType DatabaseType)
+        {
+            // Requires Conditions; when it is null this throws.
+            string Result = Conditions.ToSql(DatabaseType);
 
             return Result;
         }

@@ -96,6 +96,14 @@ namespace Framework.Data.Tests
 		}
 
 		[Fact]
+		public void Conditioned_field_is_ordered_by_without_its_alias()
+		{
+			CSqlConditionedField Field = new CSqlConditionedField("S", new CSqlConditionedFieldCondition(new CSqlIsNullCondition(new CSqlDataField("T", "a")), 0), new CSqlConditionedFieldElseCondition(new CSqlDataField("T", "a")));
+			Assert.Equal("CASE WHEN `T`.`a` IS NULL THEN 0 ELSE `T`.`a` END AS `S`", Sql(Field, CDatabaseType.MySql).Trim());
+			Assert.Equal("CASE WHEN `T`.`a` IS NULL THEN 0 ELSE `T`.`a` END DESC", Sql(new CSqlOrder(Field, CSqlOrderType.Descending), CDatabaseType.MySql).Trim());
+		}
+
+		[Fact]
 		public void Procedure_is_executed_on_sql_server_and_called_on_mysql()
 		{
 			Assert.Equal("EXECUTE [P] 1, 'a'", Sql(new CSqlExecuteProcedureCommand(new CSqlDataObject("P"), new CSqlValueList(1, "a")), CDatabaseType.MSSqlServer));
