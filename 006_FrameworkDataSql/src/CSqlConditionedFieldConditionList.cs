@@ -44,9 +44,9 @@ namespace Framework.Data.Sql
 				// Access has no CASE, so each condition renders as a nested IIF and every non-else
 				// condition leaves one parenthesis open; this closes exactly that many. Else
 				// conditions open nothing.
-				Sql += new String(')', this.Count - i);
 				if (this.ElseValue != null)
-					Sql = "IIF(" + Sql + ", " + this.ElseValue.ToSql(DatabaseType) + ")";
+					Sql += "," + CSqlCommand.Separator + this.ElseValue.ToSql(DatabaseType);
+				Sql += new String(')', this.Count - i);
 			}
 			else
 			{

@@ -104,6 +104,14 @@ namespace Framework.Data.Tests
 		}
 
 		[Fact]
+		public void Access_conditioned_value_ends_its_iif_with_the_else_value()
+		{
+			CSqlConditionedFieldConditionList Conditions = new CSqlConditionedFieldConditionList(new CSqlConditionedFieldCondition(new CSqlIsNullCondition(new CSqlDataField("T", "a")), 0));
+			Conditions.ElseValue = new CSqlValue(1);
+			Assert.Equal("IIF([T].[a] IS NULL, 0, 1)", Sql(Conditions, CDatabaseType.MSAccess).Trim());
+		}
+
+		[Fact]
 		public void Procedure_is_executed_on_sql_server_and_called_on_mysql()
 		{
 			Assert.Equal("EXECUTE [P] 1, 'a'", Sql(new CSqlExecuteProcedureCommand(new CSqlDataObject("P"), new CSqlValueList(1, "a")), CDatabaseType.MSSqlServer));
