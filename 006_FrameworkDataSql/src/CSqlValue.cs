@@ -38,9 +38,9 @@ namespace Framework.Data.Sql
 		public CSqlValue(object Value, Type Type)
 			: this()
 		{
-			// Arrays become value lists so they can feed IN and BETWEEN; an empty byte[] stays a
+			// Arrays become value lists so they can feed IN and BETWEEN; a byte[] stays a
 			// single value because it is taken as a binary value, not a list.
-			if (Value is Array && !(Value is byte[] && (Value as byte[]).Length == 0))
+			if (Value is Array && !(Value is byte[]))
 				this.Value = new CSqlValueList(Value as Array);
 			else
 				this.Value = Value;

@@ -112,6 +112,13 @@ namespace Framework.Data.Tests
 		}
 
 		[Fact]
+		public void Update_writes_a_byte_array_as_one_value()
+		{
+			CSqlUpdateCommand Update = new CSqlUpdateCommand(new CSqlTable("T"), new CSqlUpdateValueList(new CSqlUpdateValue(new CSqlDataField("T", "a"), new byte[] { 65, 66 })), new CSqlConditionList(new CSqlCompareCondition("T", "id", 7)));
+			Assert.Equal("UPDATE `T` SET `T`.`a` = 'AB' WHERE `T`.`id` = 7", Sql(Update, CDatabaseType.MySql));
+		}
+
+		[Fact]
 		public void Procedure_is_executed_on_sql_server_and_called_on_mysql()
 		{
 			Assert.Equal("EXECUTE [P] 1, 'a'", Sql(new CSqlExecuteProcedureCommand(new CSqlDataObject("P"), new CSqlValueList(1, "a")), CDatabaseType.MSSqlServer));
