@@ -298,6 +298,8 @@ namespace Framework.IO
                 // FileMode.Create truncates an existing target before the copy.
                 Stream2 = File.Open(Target, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 CopyStream(Stream1, Stream2, ProcessStatus);
+                Stream2.Close();
+                Stream2 = null;
                 // File times are copied only after all data has been written.
                 CopyFileTime(Source, Target);
             }

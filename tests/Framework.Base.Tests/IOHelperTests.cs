@@ -42,6 +42,15 @@ namespace Framework.Base.Tests
 		}
 
 		[Fact]
+		public void CopyFileKeepsTheSourceWriteTime()
+		{
+			string Source = Path.Combine(Root, "a.txt"), Target = Path.Combine(Root, "copy.txt");
+			File.SetLastWriteTime(Source, new DateTime(2001, 2, 3, 4, 5, 6));
+			Assert.True(CIOHelper.CopyFile(Source, Target));
+			Assert.Equal(new DateTime(2001, 2, 3, 4, 5, 6), File.GetLastWriteTime(Target));
+		}
+
+		[Fact]
 		public void CopyAndDeleteDirectory()
 		{
 			string Target = Path.Combine(Root, "copy");
