@@ -14,9 +14,9 @@ namespace Framework.Logging
 			, int EventID, short Category, byte[] RawData)
 		{
 			// Event log entries are limited in length, so longer messages are cut to the first
-			// 32766 characters rather than rejected; a null message throws here.
-			if (Message.Length > 32766)
-				Message = Message.Substring(0, 32766);
+			// 31839 characters rather than rejected; a null message throws here.
+			if (Message.Length > 31839)
+				Message = Message.Substring(0, 31839);
 			System.Diagnostics.EventLog.WriteEntry(Source, Message, Type, EventID, Category, RawData);
 		}
 
