@@ -118,5 +118,25 @@ namespace ZalraDor.Site.Tests
 				DeleteUser(9102);
 			}
 		}
+
+		[Fact]
+		public void ChangePasswordWorksForAUserWhoKeepsNoPasswordHistory()
+		{
+			CreateUser(9103, "k1nohistory", "old123");
+			CSiteFixture.Scalar("ChangeableDatas", "UPDATE `Users` SET `UnrepeatedPasswordCount` = 0 WHERE `ProjectNo` = 303 AND `UserNo` = 9103");
+			try
+			{
+				using (HttpClient Client = FSite.NewClient())
+				{
+					Assert.Matches(MainPageScript, FSite.SignIn(Client, "k1nohistory", "old123"));
+					Assert.Contains("Password Changed With Successfully", FSite.CallPageMethod(Client, "/changepassword/", "ChangePassword", "k1nohistory", "old123", "new456", "new456"));
+					Assert.Equal(Hash("new456"), CSiteFixture.Scalar("ChangeableDatas", "SELECT `Password` FROM `Users` WHERE `ProjectNo` = 303 AND `UserNo` = 9103"));
+				}
+			}
+			finally
+			{
+				DeleteUser(9103);
+			}
+		}
 	}
 }

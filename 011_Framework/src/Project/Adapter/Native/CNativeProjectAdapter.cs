@@ -705,7 +705,7 @@ namespace Framework.Project.Adapter.Native
 
 					// The oldest entries at the end of the view are trimmed until there is room
 					// below UnrepeatedPasswordCount.
-					while( ServerPartTable.ActiveCount >= UserInfo.UnrepeatedPasswordCount)
+					while( ServerPartTable.ActiveCount > 0 && ServerPartTable.ActiveCount >= UserInfo.UnrepeatedPasswordCount)
 						ServerPartTable.ActiveView[ ServerPartTable.ActiveCount - 1].Delete();
 
 					ServerPart.ActiveRowView[ "Password"] = NewPassword1;
