@@ -110,10 +110,10 @@ namespace Framework.Project.Common
                 // For a row still unknown to the database, its own current value is searched.
                 // Otherwise the search is for the next candidate, MaxValue + 1.
                 ConditionInfo = new CConditionInfo(fl, new CConditionItemInfo(VirtualAutoIncrementFieldInfo, MaxValue + (NotExistsInDB ? 0 : 1)));
-                // In the owner table the condition also matches the row's own key, so the scan is
-                // triggered only when the candidate value is found on that same row.
+                // In the owner table the condition excludes the row's own key, so the scan is
+                // triggered only when the candidate value is found on another row.
                 if (rti == FieldInfo.Owner)
-                  CConditionItemInfo.Create(ConditionInfo, VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo, CCompareOperator.Equal, CDataHelper.GetData(Row, ((CNamedObject)VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo).Name));
+                  CConditionItemInfo.Create(ConditionInfo, VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo, CCompareOperator.NotEqual, CDataHelper.GetData(Row, ((CNamedObject)VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo).Name));
               }
               if ((!TableInfo.Visual && CDataSearch.Search(Tables[rti.TableIndex].Table, ConditionInfo) != -1) || TableInfo.Visual)
               {
