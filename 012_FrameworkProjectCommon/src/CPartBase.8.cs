@@ -53,8 +53,8 @@ namespace Framework.Project.Common
             if (ParentRow == null)
             {
                 TDataObject ParentTable = Tables[TableInfo.ParentTableInfo.TableIndex];
-                ParentRow = ParentTable.ActiveRowView.Row;
-                if (ParentRow.RowState == DataRowState.Detached)
+                ParentRow = ParentTable.ActiveRowView != null ? ParentTable.ActiveRowView.Row : null;
+                if ((ParentRow != null) && (ParentRow.RowState == DataRowState.Detached))
                 {
                     ParentTable = Tables[TableInfo.ParentTableInfo.TableIndex];
                     ParentTable.EndEdit();
@@ -872,15 +872,22 @@ namespace Framework.Project.Common
             DataTable PropertyTable = GetPropertyTable();
             DataRow[] Rows = PropertyTable.Select("Name = " + CSqlCommand.GetSqlValue(Name));
             DataRow NewRow = null;
+            DataRowView NewRowView = null;
 
             if ((Rows == null) || (Rows.Length == 0))
-                NewRow = PropertyTable.DefaultView.AddNew().Row;
+            {
+                NewRowView = PropertyTable.DefaultView.AddNew();
+                NewRow = NewRowView.Row;
+            }
             else
                 NewRow = Rows[0];
 
             NewRow[PropertyTableNameColumnName] = Name;
             NewRow[PropertyTableValueColumName] = Value;
-            NewRow.EndEdit();
+            if (NewRowView != null)
+                NewRowView.EndEdit();
+            else
+                NewRow.EndEdit();
         }
 
         #endregion

@@ -51,5 +51,17 @@ namespace Framework.Project.Adapter.Tests
 				Assert.Equal(Max + 2, Order["Amount"]);
 			}
 		}
+
+		// With no customer loaded, an order row has no parent row to take the key from.
+		[Fact]
+		public void RowWithNoParentRowKeepsItsRelationFieldEmpty()
+		{
+			using (CServerPart Part = CServerPart.Create(Database.Adapter, Database.Adapter.Projects.GetByNo(303).Parts["CustomerOrders"]))
+			{
+				DataRow Order = Part.Tables["Orders"].Table.NewRow();
+				Part.SetParentTableFieldRelationValues(Order);
+				Assert.Equal(0, Order["CustomerId"]);
+			}
+		}
 	}
 }

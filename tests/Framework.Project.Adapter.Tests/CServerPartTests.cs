@@ -67,6 +67,17 @@ namespace Framework.Project.Adapter.Tests
 				Assert.Equal(2L, Departments("COUNT(*)"));
 			}
 		}
+
+		// A property set under a new name is added to the part's property table and read back.
+		[Fact]
+		public void PropertyValueSetUnderANewNameIsReadBack()
+		{
+			using (CServerPart Part = CreatePart("Departments"))
+			{
+				Part.SetPropertyValue("Shown", 5);
+				Assert.Equal(5, Part.GetPropertyValue<int>("Shown"));
+			}
+		}
 	
 		// CStaffPart (the Staff part's class) stores a plain password hashed, in the confirmation
 		// too, and an already hashed one as it is.
