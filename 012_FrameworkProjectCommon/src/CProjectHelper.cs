@@ -371,7 +371,7 @@ namespace Framework.Project.Common
 				// The owning table is skipped because its rows already arrive in 'Items'.
 				foreach (CPartTableInfo T in OwnerTableInfo.PartInfo.Tables)
 					if (T != OwnerTableInfo && T.TableInfo == OwnerTableInfo.TableInfo)
-						foreach (CObjectRelationInfo R in OwnerTableInfo.ObjectRelations)
+						foreach (CObjectRelationInfo R in T.ObjectRelations)
 							foreach (CObjectRelationItemInfo I in R.Items)
 								if (I.RelationObjectInfo == RelationItemInfo.RelationObjectInfo &&
 									I.FieldRelations.Count == RelationItemInfo.FieldRelations.Count &&
