@@ -849,6 +849,7 @@ namespace Framework.Project.Data
 				// The ordinal is used for the comparisons so the column is not looked up by name
 				// on every row.
 				int FieldIndex = View.Table.Columns[FieldName].Ordinal;
+				bool Seeded = false;
 
 				for (int i = 0; i < View.Count; i++)
 					{
@@ -872,13 +873,13 @@ namespace Framework.Project.Data
 					if (Skip)
 						continue;
 
-					// The first view row (index 0) is taken unconditionally to seed the result.
-					// When that row is excluded, the seed stays the empty value and later rows are
-					// compared against it instead.
-					if (i == 0
+					// The first view row that is not excluded is taken unconditionally to seed the
+					// result. Later rows are compared against it.
+					if (!Seeded
 							|| Function == CAggregateFunction.Max && CConditionInfo.CompareValues(CCompareOperator.Great, Type, View[i][FieldIndex], Value)
 							|| Function == CAggregateFunction.Min && CConditionInfo.CompareValues(CCompareOperator.Less, Type, View[i][FieldIndex], Value))
 						Value = View[i][FieldName];
+					Seeded = true;
 					}
 				
 				// Restored after the loop only. If a comparison throws, the view keeps the
