@@ -387,7 +387,7 @@ namespace Framework.Project.Data
 
                         if (selectedField.SourceObjectRelation.Items.FieldRelations.HasVisualRelationedField)
                             foreach (CObjectRelationItemFieldRelationInfo FieldRelation in selectedField.SourceObjectRelation.Items.FieldRelations)
-                                if (FieldRelation.RelationedFieldInfo.Visual)
+                                if (FieldRelation.RelationedFieldInfo.Visual && FieldRelation.RelationedFieldInfo.SourceObjectRelation != null)
                                 {
                                     // Nested chains for visual relationed fields take the alias of
                                     // the next depth, JoinRecursive + 1, so it matches the alias
