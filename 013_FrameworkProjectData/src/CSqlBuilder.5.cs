@@ -31,7 +31,7 @@ namespace Framework.Project.Data
                     "Value = " + Value );
             CSqlCompareOperator compareOperator = CSqlCommandBridge.ToCompareOperator( Operator );
             if ( ItemType == CConditionItemType.Expression )
-                return new CSqlUnManagedCondition( SetCustomCommands( ObjectInfo.ProjectInfo, Item.Value.ToString() ) );
+                return new CSqlUnManagedCondition( SetCustomCommands( ( ObjectInfo ?? Item.ConditionInfo.Fields[0].Owner ).ProjectInfo, Item.Value.ToString() ) );
             else if ( ItemType == CConditionItemType.Exists || ItemType == CConditionItemType.NotExists )
             {
                 CConditionObjectInfo relation = Value as CConditionObjectInfo;

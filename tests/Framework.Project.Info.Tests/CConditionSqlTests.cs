@@ -55,5 +55,14 @@ namespace Framework.Project.Info.Tests
             Parsed.Parse(Condition.GetAsString());
             Assert.Equal(ToSql(Table, Condition), ToSql(Table, Parsed));
         }
+
+        // The item overload passes no object info; an expression item takes the project from its condition's fields.
+        [Fact]
+        public void ExpressionItemRendersThroughTheOverloadWithoutObjectInfo()
+        {
+            CTableInfo Table = CreateTable();
+            CConditionItemInfo Item = new CConditionItemInfo(new CConditionInfo(Table.Fields), CConditionItemType.Expression, null, "Customers.City = 'Ankara'");
+            Assert.Equal("(Customers.City = 'Ankara')", new CSqlBuilder(CDatabaseType.MySql).GetCondition(Item, Item.ItemType, Item.Operator, Item.Value, false).ToSql(CDatabaseType.MySql));
+        }
     }
 }
