@@ -108,6 +108,7 @@ namespace Framework.Project.Data
             {
                 string SqlCondition = RelationItemInfo.SqlCondition;
                 if (AddAlias == true)
+                lock (SyncRoot)
                 {
                     ResetAliases();
                     SqlCondition = AddAliasToExpression(
