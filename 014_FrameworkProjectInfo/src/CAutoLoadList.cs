@@ -222,6 +222,9 @@ namespace Framework.Project.Info
                         // was actually taken.
                         System.Threading.Monitor.Enter( syncRoot = SyncRoot, ref lockTaken );
 
+                        if ( !CanLoad )
+                            return;
+
                         // The owner callback is used as is and sets neither Loading nor Loaded;
                         // those flags are only managed for the event loader.
                         if ( OwnerCallOnLoadItems != null )

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using Framework.Project.Info;
 using Xunit;
 
@@ -38,6 +39,28 @@ namespace Framework.Project.Info.Tests
             List.Clear();
             Assert.Equal("a", List[0]);
             Assert.Equal(3, Calls);
+        }
+
+        [Fact]
+        public void TwoFirstReadsAtOnceLoadOnce()
+        {
+            int Calls = 0;
+            CAutoLoadList<string> List = null;
+            List = new CAutoLoadList<string>((Sender, e) => { Calls++; List.Add("a"); });
+            Thread[] Readers = { new Thread(() => List.Contains("a")), new Thread(() => List.Contains("a")) };
+            // Both readers find the list not loaded yet and wait for the lock the test holds.
+            lock (List.SyncRoot)
+            {
+                foreach (Thread Reader in Readers)
+                    Reader.Start();
+                DateTime Until = DateTime.Now.AddSeconds(5);
+                while (Readers.Any(Reader => Reader.ThreadState != ThreadState.WaitSleepJoin) && DateTime.Now < Until)
+                    Thread.Sleep(10);
+            }
+            foreach (Thread Reader in Readers)
+                Reader.Join();
+            Assert.Equal(1, Calls);
+            Assert.Equal(new[] { "a" }, List.ToList());
         }
     }
 }
