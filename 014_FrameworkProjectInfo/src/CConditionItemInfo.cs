@@ -356,9 +356,9 @@ namespace Framework.Project.Info
                 return Value.ToString();
             else
                 Result = Value.ToString();
-            // Quotes are added when the field's type is string. An Expression item returns early
-            // and gets no quotes.
-            return (FieldInfo.SystemType == typeof(string)) ? "'" + Result + "'" : Result;
+            // Quotes are added when the item has a field whose type is string. An Expression item
+            // returns early and gets no quotes, and a FieldComparison caption is already quoted.
+            return (ItemType != CConditionItemType.FieldComparison && FieldInfo != null && FieldInfo.SystemType == typeof(string)) ? "'" + Result + "'" : Result;
         }
         
         public string GetDisplayText()
@@ -384,7 +384,7 @@ namespace Framework.Project.Info
                 else if (Operator < CCompareOperator.IsNull)
                     Result = GetValueDisplayText(Value);
             }
-            if (ItemType != CConditionItemType.Expression)
+            if (ItemType != CConditionItemType.Expression && FieldInfo != null)
                 Result = "'" + FieldInfo.Caption + "' " + string.Format(CConditionInfo.CompareOperatorFormatTexts[(int)Operator], Result);
             return "(" + Result + ")";
         }

@@ -64,5 +64,16 @@ namespace Framework.Project.Info.Tests
             CConditionItemInfo Item = new CConditionItemInfo(new CConditionInfo(Table.Fields), CConditionItemType.Expression, null, "Customers.City = 'Ankara'");
             Assert.Equal("(Customers.City = 'Ankara')", new CSqlBuilder(CDatabaseType.MySql).GetCondition(Item, Item.ItemType, Item.Operator, Item.Value, false).ToSql(CDatabaseType.MySql));
         }
+
+        [Fact]
+        public void DisplayTextOfAFieldComparisonAndOfAnExistsItem()
+        {
+            CTableInfo Table = CreateTable();
+            CConditionInfo Condition = new CConditionInfo(Table.Fields);
+            CConditionItemInfo Comparison = CConditionItemInfo.Create(Condition, CConditionItemType.FieldComparison, Table.Fields["Name"], Table.Fields["City"]);
+            Assert.Equal("('Name' " + string.Format(CConditionInfo.CompareOperatorFormatTexts[0], "'City'") + ")", Comparison.GetDisplayText());
+            CConditionItemInfo Exists = CConditionItemInfo.Create(Condition, CConditionItemType.Exists, null, new CConditionObjectInfo(Table));
+            Assert.Equal("(" + Exists.Value + ")", Exists.GetDisplayText());
+        }
     }
 }
