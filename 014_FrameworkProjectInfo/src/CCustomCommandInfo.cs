@@ -190,10 +190,11 @@ namespace Framework.Project.Info
 			while(true)
 			{
 				StartI = CUtils.InvariantIndexOf(Value, Prefix, StartSearchI);
+				int ValueStartI = CUtils.InvariantIndexOf(Value, ValuePrefix, StartSearchI);
 				bool IsValuePrefix = false;
-				if(StartI == -1)
+				if(StartI == -1 || (ValueStartI != -1 && ValueStartI < StartI))
 				{
-					StartI = CUtils.InvariantIndexOf(Value, ValuePrefix, StartSearchI);
+					StartI = ValueStartI;
 					if(StartI != -1)
 						IsValuePrefix = true;
 				}
@@ -279,17 +280,22 @@ namespace Framework.Project.Info
 						if(ParameterEndI != -1)
 						{
 							CustomCommand.Length = ParameterEndI - StartI + 1;
-							string Parameter = Value.Substring(EndI + 1, ParameterEndI - (EndI + 1)).Trim();
+							string Parameter = Value.Substring(EndI + 1, ParameterEndI - (EndI + 1));
+							int ParameterOffsetI = EndI + 1 + Parameter.Length - Parameter.TrimStart().Length;
+							Parameter = Parameter.Trim();
 							if(!string.IsNullOrEmpty(Parameter))
 							{
 								// Each nested call inside the parameter text is replaced by the
 								// placeholder of the matching outer command, so that commas inside
 								// a nested call do not split the outer parameters.
 								InnerCommands = GetCommands(Parameter);
-								foreach(CCustomCommandInfo InnerCommand in InnerCommands)
+								int[] InnerStarts = new int[InnerCommands.Count];
+								for(int InnerI = 0; InnerI < InnerCommands.Count; InnerI++)
+									InnerStarts[InnerI] = InnerCommands[InnerI].StartIndex;
+								for(int InnerI = 0; InnerI < InnerCommands.Count; InnerI++)
 									foreach(CCustomCommandInfo TempCommand in Result)
-										if(InnerCommand.StartIndex + EndI + 1 == TempCommand.StartIndex)
-											Parameter = InnerCommand.SetValue(InnerCommands, Parameter, TempCommand.GetType().Name + TempCommand.GetHashCode());
+										if(InnerStarts[InnerI] + ParameterOffsetI == TempCommand.StartIndex)
+											Parameter = InnerCommands[InnerI].SetValue(InnerCommands, Parameter, TempCommand.GetType().Name + TempCommand.GetHashCode());
 
 								// Parameters are split on every comma and trimmed, so a literal
 								// comma cannot appear inside a parameter.
