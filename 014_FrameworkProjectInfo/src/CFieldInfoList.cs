@@ -398,7 +398,7 @@ namespace Framework.Project.Info
                 VisibleFields.Clear();
                 VisibleEditorFields.Clear();
                 VisibleRecordListEditorFields.Clear();
-                SuitableRecordListEditorFields.Clear();
+                if (SuitableRecordListEditorFields != this) SuitableRecordListEditorFields.Clear();
             }
         }
     }
