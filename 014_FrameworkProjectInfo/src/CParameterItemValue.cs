@@ -131,7 +131,7 @@ namespace Framework.Project.Info
                   }
             break;
           }
-        default: SetEmptyValue(); break;
+        default: FValue = Item.GetEmptyValue(); break;
       }
     }
 
