@@ -1102,6 +1102,7 @@ namespace Framework.Project.Info
                                 {
                                     // Alanı tablo alanları içerisinden çıkar
                                     TableInfo.Fields.Remove(RealFieldInfo);
+                                    Index = TableInfo.Fields.IndexOf(AnotherFieldInfo);
 
                                     // Sıra alanından önceki konuma yeni alan oluştur
                                     TableInfo.Fields.Insert(Index, RealFieldInfo);
@@ -3549,6 +3550,7 @@ namespace Framework.Project.Info
                             if (Index != -1)
                             {
                                 FormTableControlInfo.Fields.Remove(PartFieldInfo);
+                                Index = FormTableControlInfo.Fields.IndexOf(AnotherFieldInfo);
                                 FormTableControlInfo.Fields.Insert(Index, PartFieldInfo);
                             }
                         }
