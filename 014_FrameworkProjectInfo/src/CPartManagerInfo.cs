@@ -212,13 +212,12 @@ namespace Framework.Project.Info
 								IndexOfOrderField = Fields.IndexOf(OrderFieldInfo);
 								if (IndexOfOrderField != -1)
 								{
-									// Remove comes before IndexOf-based insertion. If the moved
-									// field was earlier in the list, the stored index now points
-									// one slot past the order field. For example, with fields [A,
-									// B, C] and A ordered by C, IndexOf(C) = 2, and removing A
-									// then inserting at 2 gives [B, C, A].
+									// The order field's index is taken again after Remove, so the
+									// moved field lands just before it. For example, with fields
+									// [A, B, C] and A ordered by C, removing A and inserting at
+									// IndexOf(C) = 1 gives [B, A, C].
 									Fields.Remove(FieldInfo);
-									Fields.Insert(IndexOfOrderField, FieldInfo);
+									Fields.Insert(Fields.IndexOf(OrderFieldInfo), FieldInfo);
 								}
 							}
 						}
