@@ -512,6 +512,8 @@ namespace Framework.Project.Info
             ClearUniqueIndexedFields();
             ClearAllUniqueIndexes();
             ClearNonAutoIncrementFieldContainerAllUniqueIndexes();
+            if (FPhysicalUniqueIndexes != null)
+                FPhysicalUniqueIndexes.Clear();
             ClearUnManagedUniqueIndexes();
             ClearNormalIndexes();
             ClearUniqueIndexes();
