@@ -40,3 +40,10 @@ VALUES (1, 1, 1, 'Customers', 'Customers', 1, 1, 1);
 -- The part takes every field of Customers; its row for Name overrides the caption.
 INSERT INTO PartFields (ProjectNo, PartNo, PartTableNo, FieldNo, RealFieldNo, FieldName, Caption, EnableCaption, DataType, DataSize, SeqNo)
 VALUES (1, 1, 1, 2, 2, 'Name', 'Customer name', 1, 0, 50, 1);
+
+-- A part manager over Customers (DerivedObjectType 0 Table) in a part manager group.
+INSERT INTO PartManagerGroups (ProjectNo, GroupNo, GroupName, Caption, SeqNo)
+VALUES (1, 1, 'Managers', 'Managers', 1);
+
+INSERT INTO PartManagers (ProjectNo, ManagerNo, ManagerName, Caption, GroupNo, DerivedObjectType, DerivedObjectNo, `Accessible`, SeqNo)
+VALUES (1, 1, 'CustomersManager', 'Customers', 1, 0, 1, 1, 1);

@@ -224,10 +224,10 @@ namespace Framework.Project.Info
 						TempInfo.Name = (string) TempRow["ManagerName"];
 						TempInfo.CulturalCaptions.Value = (string) TempRow["Caption"];
 						TempInfo.CulturalExplanations.Value = (string) TempRow["Explanation"];
-						// The manager's group number is looked up in TableGroups.
+						// The manager's group number is looked up in PartManagerGroups.
 						if ((int) TempRow["GroupNo"] != 0)
 						{
-							TempInfo.GroupInfo = TableGroups.GetByNo((int) TempRow["GroupNo"]);
+							TempInfo.GroupInfo = PartManagerGroups.GetByNo((int) TempRow["GroupNo"]);
 							if (TempInfo.GroupInfo == null) throw new CProjectException("Bölüm yöneticisine ait metod grubu bulunamadı !" + Environment.NewLine + GetIdentifierMessage() + Environment.NewLine + "ManagerName = " + TempInfo.Name + Environment.NewLine + "GroupNo = " + TempRow["GroupNo"]);
 						}
 						if ((int) TempRow["ClientLibraryNo"] != 0)

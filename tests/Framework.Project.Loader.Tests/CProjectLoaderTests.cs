@@ -48,6 +48,7 @@ namespace Framework.Project.Loader.Tests
 			Assert.Equal(3, Part.MainTableInfo.Fields.Count);
 			Assert.Equal("Customer name", Part.MainTableInfo.Fields["Name"].Caption);
 			Assert.Equal("City", Part.MainTableInfo.Fields["City"].Caption);
+			Assert.Equal("Managers", Project.PartManagers["CustomersManager"].GroupInfo.Name);
 
 			CDynamicProjectInfo Dynamic = new CDynamicProjectInfoList(Projects).GetByNo(1);
 			CUserInfo User = Dynamic.Users["tester"];
