@@ -127,18 +127,19 @@ namespace Framework.Project.Info
                         {
                             // Akım nesne kullanan bitmap yarat
                             MemoryStream ImageStream = new MemoryStream((Byte[])Row["Image"]);
-                            // The finally block closes the memory stream whether or not
-                            // Image.FromStream succeeds. A failed decode still reaches the outer
-                            // catch, which clears all images.
+                            // The memory stream stays open for the life of the image and is
+                            // closed only when Image.FromStream fails. A failed decode still
+                            // reaches the outer catch, which clears all images.
                             try
                             {
                                 // Resmi ata - Dispose etmeden bitmap boşaltılamıyor
                                 ImageInfo.Image = System.Drawing.Image.FromStream(ImageStream);
                             }
-                            finally
+                            catch
                             {
                                 // Akım nesneyi boşalt
                                 ImageStream.Close();
+                                throw;
                             }
                         }
 
