@@ -47,3 +47,11 @@ VALUES (1, 1, 'Managers', 'Managers', 1);
 
 INSERT INTO PartManagers (ProjectNo, ManagerNo, ManagerName, Caption, GroupNo, DerivedObjectType, DerivedObjectNo, `Accessible`, SeqNo)
 VALUES (1, 1, 'CustomersManager', 'Customers', 1, 0, 1, 1, 1);
+
+-- A row update (UpdateType 1) of Orders into Customers through CustomersPart; its assignment sets
+-- City to a value (SourceValueType 1) and keeps the default OppositeSourceValueType 0 (Field).
+INSERT INTO RecordUpdates (ProjectNo, TableNo, UpdateNo, UpdateType, UpdateProjectNo, UpdateTableNo, UpdatePartNo, SeqNo)
+VALUES (1, 2, 1, 1, 1, 1, 1, 1);
+
+INSERT INTO RecordUpdateFieldAssignments (ProjectNo, TableNo, UpdateNo, TargetFieldNo, SourceValueType, SourceValue, SeqNo)
+VALUES (1, 2, 1, 3, 1, 'Ankara', 1);

@@ -1379,7 +1379,7 @@ namespace Framework.Project.Info
 								);
 						}
 					}
-					if (UpdateInfo.UpdateType == CRecordUpdateType.Row && AssignmentInfo.OppositeSourceValueType == CValueType.Field)
+					if (UpdateInfo.UpdateType == CRecordUpdateType.Field && AssignmentInfo.OppositeSourceValueType == CValueType.Field)
 					{
 						if (!AssignmentInfo.OppositeSourceFieldInfo.IsSimilar(AssignmentInfo.TargetFieldInfo.DataType))
 						{

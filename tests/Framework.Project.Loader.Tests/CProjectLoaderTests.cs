@@ -49,6 +49,8 @@ namespace Framework.Project.Loader.Tests
 			Assert.Equal("Customer name", Part.MainTableInfo.Fields["Name"].Caption);
 			Assert.Equal("City", Part.MainTableInfo.Fields["City"].Caption);
 			Assert.Equal("Managers", Project.PartManagers["CustomersManager"].GroupInfo.Name);
+			CRecordUpdateInfo Update = Project.Tables["Orders"].RecordUpdates.Cast<CRecordUpdateInfo>().Single();
+			Assert.Equal("City", Update.FieldAssignments.Cast<CRecordUpdateFieldAssignmentInfo>().Single().TargetFieldInfo.Name);
 
 			CDynamicProjectInfo Dynamic = new CDynamicProjectInfoList(Projects).GetByNo(1);
 			CUserInfo User = Dynamic.Users["tester"];
