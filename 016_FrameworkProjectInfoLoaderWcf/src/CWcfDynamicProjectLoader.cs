@@ -105,7 +105,7 @@ namespace Framework.Project.Info.Loader.Wcf
     }
 
     /// <summary>
-    /// Close is wrapped because closing a faulted channel throws; the exception is dropped so
+    /// Close is wrapped because closing a faulted channel throws; the client is then aborted so
     /// shutdown always completes.
     /// </summary>
     public override void UnInitialize()
@@ -117,6 +117,7 @@ namespace Framework.Project.Info.Loader.Wcf
       }
       catch
       {
+        this.Client.Abort();
       }
     }
 

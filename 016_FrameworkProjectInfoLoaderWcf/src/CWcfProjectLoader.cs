@@ -140,10 +140,10 @@ namespace Framework.Project.Info.Loader.Wcf
             // Base tear-down runs before the client is closed.
             base.UnInitialize();
             // Close can throw when the channel is faulted or the service is unreachable; the
-            // failure is ignored so that tearing down the loader always completes. Closing the
-            // factory also fires ChannelFactoryClosedHandler, which stops the keep-alive timer.
+            // client is then aborted so that tearing down the loader always completes. Closing or
+            // aborting the factory also fires ChannelFactoryClosedHandler, which stops the keep-alive timer.
             try { Client.Close(); }
-            catch { }
+            catch { Client.Abort(); }
         }
 
         /// <summary>
