@@ -152,8 +152,9 @@ namespace Framework.Project.XtraReports
           else
             parameter.Value = parameter0.Value;
 
-          // Add runs for both branches, including a parameter that came from the collection.
-          xrSubReport.ReportSource.Parameters.Add(parameter);
+          // Add runs only for a parameter that is not already in the collection.
+          if (xrSubReport.ReportSource.Parameters[parameter.Name] == null)
+            xrSubReport.ReportSource.Parameters.Add(parameter);
         }
 
         // The subreport reads the root report's data source, so it sees the same dataset as the
