@@ -970,10 +970,10 @@ namespace Framework.Utils
                     if ((Value != null) && (Type3 != null))
                     {
                         IList TargetValue = (IList)TargetFields[I].GetValue(Target);
-                        foreach (object Item in Value)
+                        if (!object.ReferenceEquals(TargetValue, Value)) foreach (object Item in Value)
                         {
                             object SourceValue = Item;
-                            Type1 = SourceValue.GetType().GetInterface("ICloneable", true);
+                            Type1 = SourceValue == null ? null : SourceValue.GetType().GetInterface("ICloneable", true);
                             if (Type1 != null)
                             {
                                 ICloneable ClonableValue = (ICloneable)SourceValue;
@@ -1024,13 +1024,13 @@ namespace Framework.Utils
                     Type Type3 = TargetProperties[I].PropertyType.GetInterface("IList", true);
                     Type Type4 = TargetProperties[I].PropertyType.GetInterface("IDictionary", true);
                     int J = 0;
-                    if (Type3 != null)
+                    if ((Value != null) && (Type3 != null))
                     {
                         IList TargetValue = (IList)TargetProperties[I].GetValue(Target, null);
-                        foreach (object Item in Value)
+                        if (!object.ReferenceEquals(TargetValue, Value)) foreach (object Item in Value)
                         {
                             object SourceValue = Item;
-                            Type1 = SourceValue.GetType().GetInterface("ICloneable", true);
+                            Type1 = SourceValue == null ? null : SourceValue.GetType().GetInterface("ICloneable", true);
                             if (Type1 != null)
                             {
                                 ICloneable ClonableValue = (ICloneable)SourceValue;
@@ -1039,7 +1039,7 @@ namespace Framework.Utils
                             J++;
                         }
                     }
-                    else if (Type4 != null)
+                    else if ((Value != null) && (Type4 != null))
                     {
                         IDictionary TargetValue = (IDictionary)TargetProperties[I].GetValue(Target, null);
                         J = 0;

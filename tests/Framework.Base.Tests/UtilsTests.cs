@@ -55,5 +55,22 @@ namespace Framework.Base.Tests
 			Assert.Equal("a", CUtils.GetToken(ref Value, ","));
 			Assert.Equal("b,c", Value);
 		}
+
+		public class CopySample
+		{
+			public System.Collections.Generic.List<string> Names;
+			public System.Collections.Generic.List<string> Codes { get; set; }
+			public System.Collections.Generic.List<string> Tags { get; set; }
+		}
+
+		[Fact]
+		public void CopyObjectCopiesListsWithNullItemsAndNullLists()
+		{
+			CopySample Source = new CopySample { Names = new System.Collections.Generic.List<string> { "a", null, "b" }, Codes = new System.Collections.Generic.List<string> { "x", "y" } };
+			CopySample Copy = (CopySample)CUtils.CopyObject(Source);
+			Assert.Equal(new string[] { "a", null, "b" }, Copy.Names);
+			Assert.Equal(new string[] { "x", "y" }, Copy.Codes);
+			Assert.Null(Copy.Tags);
+		}
 	}
 }
