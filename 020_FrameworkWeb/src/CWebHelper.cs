@@ -46,8 +46,11 @@ namespace Framework.Web
 
 		public static string GetQueryStringFromStream(Stream Stream)
 		{
+			Stream.Position = 0;
 			byte[] VBuffer = new byte[Stream.Length];
-			Stream.Read(VBuffer, 0, (int)Stream.Length);
+			int VRead = 0, VCount;
+			while ((VRead < VBuffer.Length) && ((VCount = Stream.Read(VBuffer, VRead, VBuffer.Length - VRead)) > 0))
+				VRead += VCount;
 			return Encoding.ASCII.GetString(VBuffer);
 		}
 
@@ -141,7 +144,7 @@ namespace Framework.Web
 
 			foreach (var VParameter in Url.Split('&'))
 			{
-				var VValues = VParameter.Split('=');
+				var VValues = VParameter.Split(new[] { '=' }, 2);
 
 				if (VValues.Length < 2)
 					continue;
@@ -182,7 +185,7 @@ namespace Framework.Web
 		/// Removes whole script elements with their content, plus every other tag except br, b, i,
 		/// p and u (opening or closing). Singleline lets a script body span lines.
 		/// </summary>
-		public static Regex HtmlTagRemover = new Regex("<script\\s[^>]*>.*?</script>|<\\s*(?!/?(?:br?|i|p|u)\\b[^>]*>)[^>]*>", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.Singleline);
+		public static Regex HtmlTagRemover = new Regex("<script\\b[^>]*>.*?</script>|<\\s*(?!/?(?:br?|i|p|u)\\b[^>]*>)[^>]*>", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
 		public static string RemoveHtmlTags(string Value)
 		{
