@@ -83,8 +83,8 @@ namespace ZalraDor.Staff.MailParser.Library
                     }
                     else 
                     {
-                        // Both Pop3_SSL and Pop3_TLS take this STARTTLS path.
-                        pop3.SslMode = SslStartupMode.UseStartTls;
+                        // Pop3_SSL negotiates TLS as soon as the socket opens; Pop3_TLS takes the STARTTLS path.
+                        pop3.SslMode = ProtocolType == CMailProtocolType.Pop3_SSL ? SslStartupMode.OnConnect : SslStartupMode.UseStartTls;
                         pop3.Connect(HostName, PortNumber);
                     }      
                 }
@@ -118,8 +118,8 @@ namespace ZalraDor.Staff.MailParser.Library
                     }
                     else
                     {
-                        // Both Imap_SSL and Imap_TLS negotiate TLS as soon as the socket opens.
-                        imap.SslMode = SslStartupMode.OnConnect;
+                        // Imap_SSL negotiates TLS as soon as the socket opens; Imap_TLS takes the STARTTLS path.
+                        imap.SslMode = ProtocolType == CMailProtocolType.Imap_SSL ? SslStartupMode.OnConnect : SslStartupMode.UseStartTls;
                         imap.Connect(HostName, PortNumber);
                     }           
                 }
