@@ -485,7 +485,7 @@ namespace Framework.IO
                 return;
 
             string DirectoryName = Path.GetDirectoryName(FileName);
-            if (!Directory.Exists(DirectoryName))
+            if (!string.IsNullOrEmpty(DirectoryName) && !Directory.Exists(DirectoryName))
                 Directory.CreateDirectory(DirectoryName);
         }
 

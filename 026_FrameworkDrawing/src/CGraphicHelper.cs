@@ -95,7 +95,7 @@ namespace Framework.Drawing
         return false;
       try
       {
-        using (FileStream _Stream = new FileStream(FileName, FileMode.Open))
+        using (FileStream _Stream = new FileStream(FileName, FileMode.Open, FileAccess.Read))
         {
           Buffer = new byte[_Stream.Length];
           _Stream.Read(Buffer, 0, Buffer.Length);
@@ -113,7 +113,7 @@ namespace Framework.Drawing
     {
       // The target folder is created first so saving into a new path works.
       String _Dir = Path.GetDirectoryName(FileName);
-      if (!Directory.Exists(_Dir))
+      if (!String.IsNullOrEmpty(_Dir) && !Directory.Exists(_Dir))
         Directory.CreateDirectory(_Dir);
       if (Image != null)
       {
@@ -138,7 +138,7 @@ namespace Framework.Drawing
     public static bool SavePictureData(String PicturesFolderName, String FileName, byte[] Buffer)
     {
       string _Dir = Path.GetDirectoryName(FileName);
-      if (!Directory.Exists(_Dir))
+      if (!String.IsNullOrEmpty(_Dir) && !Directory.Exists(_Dir))
         Directory.CreateDirectory(_Dir);
       // A null buffer writes nothing and returns false.
       if (Buffer != null)
@@ -169,10 +169,8 @@ namespace Framework.Drawing
       if (Buffer != null)
         try
         {
-          using (System.IO.MemoryStream _Stream = new System.IO.MemoryStream(Buffer))
-          {
-            return Image.FromStream(_Stream);
-          }
+          System.IO.MemoryStream _Stream = new System.IO.MemoryStream(Buffer);
+          return Image.FromStream(_Stream);
         }
         catch (Exception E)
         {
@@ -191,7 +189,7 @@ namespace Framework.Drawing
           {
             // Saves in the image's own format rather than re-encoding to another one.
             Image.Save(_Stream, Image.RawFormat);
-            return _Stream.GetBuffer();
+            return _Stream.ToArray();
           }
         }
         catch (Exception E)

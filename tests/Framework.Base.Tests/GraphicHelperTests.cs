@@ -26,6 +26,44 @@ namespace Framework.Base.Tests
 		}
 
 		[Fact]
+		public void RawDataHoldsOnlyTheSavedImage()
+		{
+			Image Loaded = CGraphicHelper.RawDataToImage(PngOf(new Bitmap(4, 2)));
+			byte[] Saved;
+			using (System.IO.MemoryStream Stream = new System.IO.MemoryStream())
+			{
+				Loaded.Save(Stream, ImageFormat.Png);
+				Saved = Stream.ToArray();
+			}
+			Assert.Equal(Saved, CGraphicHelper.ImageToRawData(Loaded));
+		}
+
+		[Fact]
+		public void PictureDataSavesUnderABareFileName()
+		{
+			byte[] Png = PngOf(new Bitmap(4, 2));
+			string FileName = "picture-" + System.Guid.NewGuid().ToString("N") + ".png";
+			try
+			{
+				Assert.True(CGraphicHelper.SavePictureData(null, FileName, Png));
+				Assert.Equal(Png, System.IO.File.ReadAllBytes(FileName));
+			}
+			finally
+			{
+				System.IO.File.Delete(FileName);
+			}
+		}
+
+		private static byte[] PngOf(Bitmap Source)
+		{
+			using (System.IO.MemoryStream Stream = new System.IO.MemoryStream())
+			{
+				Source.Save(Stream, ImageFormat.Png);
+				return Stream.ToArray();
+			}
+		}
+
+		[Fact]
 		public void IsotrophicSizeAndGrayscale()
 		{
 			Bitmap Image = new Bitmap(600, 300);
