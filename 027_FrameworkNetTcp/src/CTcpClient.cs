@@ -61,7 +61,7 @@ namespace Framework.Net.Tcp
 		public IAsyncResult Send(byte[] Data, int Size, AsyncCallback Callback, object State)
 		{
 			if (this.Secure)
-				Encode(Data, Size, this.SentBytes);
+				Data = Encode((byte[])Data.Clone(), Size, this.SentBytes);
 			this.SentBytes += (UInt64)Size;
 			ControlPosition(ref this.FSentBytes);
 			if (this.Socket.Connected)

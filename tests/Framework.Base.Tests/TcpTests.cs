@@ -44,5 +44,14 @@ namespace Framework.Base.Tests
 			// Longer than the key table, so the key position wraps around on both ends.
 			Assert.Equal("şifreli mesaj 0123456789", SendOneMessage(true, "şifreli mesaj 0123456789"));
 		}
+
+		[Fact]
+		public void SecureSendLeavesTheCallersDataAsItWas()
+		{
+			byte[] Data = Encoding.UTF8.GetBytes("merhaba");
+			using (CTcpClient Client = new CTcpClient { Secure = true })
+				Client.Send(Data);
+			Assert.Equal("merhaba", Encoding.UTF8.GetString(Data));
+		}
 	}
 }
