@@ -35,7 +35,8 @@ namespace Framework.Net.Tcp
 
 		private void OnClientConnect_(object sender, EventArgs e)
 		{
-			this.Clients.Add(sender as CTcpClient);
+			lock (this.FClients)
+				this.Clients.Add(sender as CTcpClient);
 			if (this.OnClientConnect != null)
 				this.OnClientConnect(sender, e);
 		}
@@ -44,7 +45,8 @@ namespace Framework.Net.Tcp
 		{
 			if (this.OnClientDisconnect != null)
 				this.OnClientDisconnect(sender, e);
-			this.Clients.Remove(sender as CTcpClient);
+			lock (this.FClients)
+				this.Clients.Remove(sender as CTcpClient);
 		}
 
 		private void OnReceive_(object sender, byte[] Data, int Size)
@@ -88,6 +90,7 @@ namespace Framework.Net.Tcp
 			lock (this) {
 				try {
 					Socket STCP = FSocket.EndAccept(ar);
+					WaitForClient();
 					if (STCP.Connected) {
 						CTcpClient TCPSocket = new CTcpClient();
 						TCPSocket.Socket = STCP;
@@ -100,7 +103,6 @@ namespace Framework.Net.Tcp
 						TCPSocket.OnSend += this.OnSend_;
 						TCPSocket.OnException += this.OnException_;
 						TCPSocket.Open();
-						WaitForClient();
 					}
 				} catch (Exception e) {
 					if (this.OnExceptionEvent != null)
