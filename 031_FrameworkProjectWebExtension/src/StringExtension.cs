@@ -83,10 +83,9 @@ namespace Framework.Project.Web.Extension
         {
             string RemainingString = "";
 
-            // When a null builder is passed, the new builder is seeded with Str and Str is
-            // appended again; the doubled text is then what gets replaced and returned.
+            // When a null builder is passed, a new empty builder is used.
             if (strBuilder == null)
-                strBuilder = new StringBuilder(Str);
+                strBuilder = new StringBuilder();
             else
                 strBuilder.Clear();
 
