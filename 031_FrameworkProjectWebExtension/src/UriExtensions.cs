@@ -42,11 +42,16 @@ namespace Framework.Project.Web.Extension
             if (virtualPath.StartsWith(SLASH))
                 virtualPath = virtualPath.Remove(0, SLASH.Length);
 
-            string originalString = uri.OriginalString;
+            string path = uri.AbsolutePath;
+            int index = (path + SLASH).IndexOf(SLASH + virtualPath);
 
-            // Removes the first occurrence of the virtual path in the whole original string, which
-            // may lie in the host or scheme rather than the path.
-            url = originalString.Remove(originalString.IndexOf(virtualPath), virtualPath.Length);
+            if (index < 0)
+                return uri;
+
+            // Removes the first occurrence of the virtual path that starts a segment of the path.
+            url = uri.GetLeftPart(UriPartial.Authority)
+                + path.Remove(index + SLASH.Length, Math.Min(virtualPath.Length, path.Length - index - SLASH.Length))
+                + uri.Query + uri.Fragment;
 
             if (String.IsNullOrEmpty(url))
                 url = SLASH;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Web;
 using System.Web.Routing;
+using Framework.Project.Web.Extension;
 using Framework.Project.Web.Mvc;
 using Xunit;
 
@@ -80,6 +81,13 @@ namespace Framework.Project.Web.Tests
             new CUrlRoutingModule().BeginRequest(context.ApplicationInstance, EventArgs.Empty);
             Assert.Equal(200, context.Response.StatusCode);
             Assert.Equal("/app/site.css", ((Uri)context.Items[CUrlRoutingModule.newReqUrl]).AbsolutePath);
+        }
+
+        [Fact]
+        public void VirtualPathIsTakenFromThePathOnly()
+        {
+            Assert.Equal("http://127.0.0.1/", new Uri("http://127.0.0.1/app").GetUrlWithoutVirtualPath("app").ToString());
+            Assert.Equal("http://127.0.0.1/orders/?x=1", new Uri("http://127.0.0.1/app/orders/?x=1").GetUrlWithoutVirtualPath("app").ToString());
         }
     }
 }
