@@ -32,7 +32,7 @@ window." + ClientID + @".SetValue = function(value){
 	if (value == null)
 		return;
 	if (typeof(value) == 'number')
-		value = '#' + value.toString(16);
+		value = '#' + ('000000' + value.toString(16)).slice(-6);
 	window." + ClientID + @"._SetValue_(value);
 };
 window." + ClientID + @".GetValue = function(){
