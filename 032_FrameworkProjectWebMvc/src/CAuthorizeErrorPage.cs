@@ -36,12 +36,11 @@ namespace Framework.Project.Web.Mvc
         #region IHttpHandler Members
 
         /// <summary>
-        /// This handler returns true, so ASP.NET may reuse one instance across requests. Each
-        /// request then overwrites the shared htmlElement field during its build.
+        /// Not reusable: the base class keeps its own builder, which only accumulates output.
         /// </summary>
         public bool IsReusable
         {
-            get { return true; }
+            get { return false; }
         }
 
         /// <summary>

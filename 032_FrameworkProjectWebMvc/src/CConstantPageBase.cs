@@ -185,12 +185,12 @@ namespace Framework.Project.Web.Mvc {
         #region IHttpHandler Members
 
         /// <summary>
-        /// Declared reusable although each instance keeps its own builder, which only accumulates
+        /// Not reusable: each instance keeps its own builder, which only accumulates
         /// output.
         /// </summary>
         public bool IsReusable
         {
-            get { return true; }
+            get { return false; }
         }
 
         

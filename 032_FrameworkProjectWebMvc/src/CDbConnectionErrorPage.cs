@@ -43,10 +43,8 @@ namespace Framework.Project.Web.Mvc
 		// ====================================================================================================
 		public bool IsReusable
 		{
-			// Returning true lets ASP.NET reuse one instance across requests. That holds only
-			// while each render rebuilds htmlElement from scratch and keeps no per-request state
-			// between calls.
-			get { return true; }
+			// Not reusable: the base class keeps its own builder, which only accumulates output.
+			get { return false; }
 		}
 
 		// ====================================================================================================
