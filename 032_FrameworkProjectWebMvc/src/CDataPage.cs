@@ -253,7 +253,7 @@ namespace Framework.Project.Web.Mvc
                                                " }; " + Environment.NewLine;
             extPageSupportScript.ScriptCode += " PageMethods.DevEx.GetEditorValue = function (attributevalue)" +
                                                "{  " +
-                                               "  PageMethods.DevEx.EvaluateEditorMethod(attributevalue, 'GetValue()'); " +
+                                               "  return PageMethods.DevEx.EvaluateEditorMethod(attributevalue, 'GetValue()'); " +
                                                " }; " + Environment.NewLine;
             extPageSupportScript.ScriptCode += " PageMethods.DevEx.SetEditorValue = function (attributevalue, value){  " +
                                                "  PageMethods.DevEx.EvaluateEditorMethod(attributevalue, 'SetValue(' + value + ')'); " +
