@@ -245,9 +245,9 @@ namespace Framework.Project.Web.Mvc
                 ResourceManager.RenderScriptResources(page, scriptWriter);
                 ResourceManager.RenderScriptBlocks(page, scriptWriter);
 
-                // Clearing only the queue after writing keeps a later call from writing the same
-                // scripts again.
-                ClearScriptOnlyRender();
+                // Clearing the registered scripts and the queue after writing keeps a later call
+                // from writing the same scripts again.
+                ClearScriptAll();
             }//if (isRender)
 
             // Returns the builder's text; the writer is expected to write into this builder.
@@ -381,7 +381,7 @@ namespace Framework.Project.Web.Mvc
                     ResourceManager.RenderScriptResources(null, scriptWriter);
                     ResourceManager.RenderScriptBlocks(null, scriptWriter);
 
-                    ClearScriptOnlyRender();
+                    ClearScriptAll();
                 }//if (isRender)
             }
             finally
