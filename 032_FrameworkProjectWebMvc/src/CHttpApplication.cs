@@ -250,6 +250,10 @@ namespace Framework.Project.Web.Mvc
         #region ThreadPool
         public void ThreadPoolInitialize()
         {
+            lock (FSyncRoot)
+            {
+            if (ThreadPool != null)
+                return;
             ThreadPool = new ThreadPool(2, 25, "TordazaMvcPage");
             ThreadPool.PropogateCallContext = true;
             ThreadPool.PropogateThreadPrincipal = true;
@@ -259,6 +263,7 @@ namespace Framework.Project.Web.Mvc
             ThreadPool.PropogateHttpContext = true;
 
             ThreadPool.Start();
+            }
         }
         #endregion
 
@@ -281,7 +286,7 @@ namespace Framework.Project.Web.Mvc
                 CRazorCompiler.DynModel = page;
                 // The template is compiled under MasterPageName, the application-wide setting, not
                 // under TemplateFileName.
-                FRazorCompiler.ParseAndCompile(RazorProvider, templateSource, CRazorCompiler.DynModel, MasterPageName, true);
+                FRazorCompiler.ParseAndCompile(RazorProvider, templateSource, page, MasterPageName, true);
             }
         }
         #endregion
@@ -1310,7 +1315,7 @@ namespace Framework.Project.Web.Mvc
             FrameworkResourceAssembly = ResourceDomain.Load(ResourceAssemblyBytes);
             foreach (string ResourceName in FrameworkResourceAssembly.GetManifestResourceNames())
             {
-                string AssemblyPrefix = Path.GetFileNameWithoutExtension(FrameworkResourceAssembly.Location);
+                string AssemblyPrefix = FrameworkResourceAssembly.GetName().Name;
                 AssemblyPrefix = AssemblyPrefix.EndsWith(CUrlRoutingModule.DOT) ? AssemblyPrefix : AssemblyPrefix + CUrlRoutingModule.DOT;
                 // Manifest names start with the assembly name and a dot, and that prefix is cut
                 // off to form the file name. For example, prefix "Res." and resource

@@ -1098,7 +1098,7 @@ namespace Framework.Project.Web.Mvc
 
             Framework.Project.Web.Mvc.View.RazorEngine.CRazorCompiler.DynModel = (CPageBase)System.Web.HttpContext.Current.CurrentHandler;
 
-            string str = CHttpApplication.FRazorCompiler.ParseAndCompile(context, templateContent, Framework.Project.Web.Mvc.View.RazorEngine.CRazorCompiler.DynModel, FileName, false);
+            string str = CHttpApplication.FRazorCompiler.ParseAndCompile(context, templateContent, (CPageBase)System.Web.HttpContext.Current.CurrentHandler, FileName, false);
 
             doc = new HtmlDocument();
             doc.LoadHtml(str);
@@ -1115,7 +1115,7 @@ namespace Framework.Project.Web.Mvc
 
             Framework.Project.Web.Mvc.View.RazorEngine.CRazorCompiler.DynModel = (CPageBase)System.Web.HttpContext.Current.CurrentHandler;
 
-            string str = CHttpApplication.FRazorCompiler.ParseAndCompile(context, templateContent, Framework.Project.Web.Mvc.View.RazorEngine.CRazorCompiler.DynModel, FileName, false);
+            string str = CHttpApplication.FRazorCompiler.ParseAndCompile(context, templateContent, (CPageBase)System.Web.HttpContext.Current.CurrentHandler, FileName, false);
 
             return str;
         }
