@@ -72,7 +72,7 @@ namespace Framework.Project.Web.Mvc {
 			// nothing is inserted.
 			ConfigurationSection section = configuration.GetSection("system.webServer");
 			if(section != null) {
-				string content = section.SectionInformation.GetRawXml();
+				string content = section.SectionInformation.GetRawXml() ?? "<system.webServer>\r\n</system.webServer>";
 				bool contains = content.IndexOf(typeName) != -1;
 				if(!contains) {
 					// The first text match of "handlers" decides whether a handlers element

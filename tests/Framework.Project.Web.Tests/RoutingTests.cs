@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Web;
 using System.Web.Routing;
@@ -88,6 +89,23 @@ namespace Framework.Project.Web.Tests
         {
             Assert.Equal("http://127.0.0.1/", new Uri("http://127.0.0.1/app").GetUrlWithoutVirtualPath("app").ToString());
             Assert.Equal("http://127.0.0.1/orders/?x=1", new Uri("http://127.0.0.1/app/orders/?x=1").GetUrlWithoutVirtualPath("app").ToString());
+        }
+
+        [Fact]
+        public void HandlerIsInstalledIntoAConfigurationWithoutSystemWebServer()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?>\n<configuration>\n</configuration>\n");
+            try
+            {
+                Configuration config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = file }, ConfigurationUserLevel.None);
+                config = CHttpHandlerBase.InstallHandler(typeof(CPartFileHandler), CVerbType.GET, "PartFile.axd", config, false);
+                Assert.Contains("PartFile.axd", config.GetSection("system.webServer").SectionInformation.GetRawXml());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

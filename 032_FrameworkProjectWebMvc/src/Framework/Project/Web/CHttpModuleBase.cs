@@ -38,7 +38,7 @@ namespace Framework.Project.Web
 			var sec = cfg.GetSection("system.webServer");
 			if (sec != null)
 			{
-				var stRaw = sec.SectionInformation.GetRawXml();
+				var stRaw = sec.SectionInformation.GetRawXml() ?? "";
 				// Matching is by raw text, so an entry written with other attribute order or
 				// spacing is not found.
 				var ptStart = stRaw.IndexOf(stTypeName);
@@ -71,7 +71,7 @@ namespace Framework.Project.Web
 			// Does nothing until DeleteDevExHandlerModule has captured an entry in this process.
 			if (sec != null && !string.IsNullOrEmpty(DevExHandlerStr))
 			{
-				var stRaw = sec.SectionInformation.GetRawXml();
+				var stRaw = sec.SectionInformation.GetRawXml() ?? "";
 				var ptStart = stRaw.IndexOf("</modules>");
 				if (ptStart != -1)
 				{
@@ -119,7 +119,7 @@ namespace Framework.Project.Web
 			var sec = cfg.GetSection("system.webServer");
 			if (sec != null)
 			{
-				var stRaw = sec.SectionInformation.GetRawXml();
+				var stRaw = sec.SectionInformation.GetRawXml() ?? "";
 				var ptStart = stRaw.IndexOf(Type.FullName);
 				if (ptStart == -1)
 				{
