@@ -40,7 +40,7 @@ namespace Framework.Project.Web.Mvc {
 	public class CUploadControlControl : TableBasedControl {
 		protected static string clientName = "uploader";
 		/// <summary>
-		/// A static counter shared by all instances gives IDs uploader100, uploader101, and so on.
+		/// The first ID in each request. A counter kept per request gives IDs uploader100, uploader101, and so on.
 		/// </summary>
 		protected static int clientID = 100;
 		private int _maxFileSizeMb = 20;
@@ -54,8 +54,10 @@ namespace Framework.Project.Web.Mvc {
 		public CUploadControlControl(CUploadControl Editor) : base(Editor) {
 			FEditor = new ASPxUploadControl();
 			FEditor.Width = Unit.Percentage(100);
-			FEditor.ID = clientName + (clientID).ToString();
-			clientID++;
+			object nextID = HttpContext.Current.Items[typeof(CUploadControlControl)];
+			int id = nextID == null ? clientID : (int)nextID;
+			FEditor.ID = clientName + (id).ToString();
+			HttpContext.Current.Items[typeof(CUploadControlControl)] = id + 1;
 			FEditor.UploadMode = UploadControlUploadMode.Standard;
 			FEditor.AdvancedModeSettings.EnableMultiSelect = false;
 			FEditor.ShowProgressPanel = true;
