@@ -100,13 +100,13 @@ namespace Framework.Project.Web.Mvc
                 "window." + ClientID + ".GetValue = function(){";
             for (int i = 0; i < EditControl.Editors.Length; i++)
                 Script += "var Value" + i + " = window." + EditControl.Editors[i].ClientID + ".GetValue();" +
-                "if (Value" + i + " == null || Value" + i + " == 0) Value" + i + " = '';";
+                "if (Value" + i + " == null || Value" + i + " === '') Value" + i + " = '';";
             // The client GetValue mirrors the server getter. It returns the dotted parts only when
             // none is empty, and otherwise returns ''.
             Script += "if (";
             for (int i = 0; i < EditControl.Editors.Length; i++)
             {
-                Script += "Value" + i + " != ''";
+                Script += "Value" + i + " !== ''";
                 if (i != EditControl.Editors.Length - 1)
                     Script += " && ";
             }
