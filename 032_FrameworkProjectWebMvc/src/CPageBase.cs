@@ -1535,7 +1535,7 @@ namespace Framework.Project.Web.Mvc
                 }
                 else
                 {
-                    appCurrent.Response.RedirectPermanent(CPageBase.GetUrlWithVirtualPath(appCurrent.LoginPageUrlName));
+                    appCurrent.Response.Redirect(CPageBase.GetUrlWithVirtualPath(appCurrent.LoginPageUrlName));
                 }
 
 
@@ -1543,7 +1543,7 @@ namespace Framework.Project.Web.Mvc
             }
 
             if (IsRequiredAuthentication && appCurrent.SessionVariables.IsAuthenticated && (appCurrent.LoginPageUrlName == absolutePath))
-                appCurrent.Response.RedirectPermanent(CPageBase.GetUrlWithVirtualPath(appCurrent.MainPageUrlName));
+                appCurrent.Response.Redirect(CPageBase.GetUrlWithVirtualPath(appCurrent.MainPageUrlName));
 
             if (CUpdatePanelCompressModule.IsASPxUploadingCallback())
             {
@@ -1922,7 +1922,7 @@ namespace Framework.Project.Web.Mvc
 
                             for (int i = 0; i < paramList.Length; i++)
                             {
-                                sb.Append(" msgStr.push('" + ParamShortCutName + (i + 1).ToString() + equalCharType + "' + " + paramList[i].Name + ");");
+                                sb.Append(" msgStr.push('" + ParamShortCutName + (i + 1).ToString() + equalCharType + "' + " + (updateMethod ? paramList[i].Name : "encodeURIComponent(" + paramList[i].Name + ")") + ");");
                             }
                         }
 

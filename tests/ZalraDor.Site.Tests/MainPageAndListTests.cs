@@ -55,8 +55,8 @@ namespace ZalraDor.Site.Tests
 		{
 			using (HttpClient Client = FSite.NewClient())
 			{
-				FSite.Get(Client, DepartmentList, HttpStatusCode.MovedPermanently);
-				FSite.Get(Client, "/", HttpStatusCode.MovedPermanently);
+				FSite.Get(Client, DepartmentList, HttpStatusCode.Redirect);
+				FSite.Get(Client, "/", HttpStatusCode.Redirect);
 			}
 		}
 

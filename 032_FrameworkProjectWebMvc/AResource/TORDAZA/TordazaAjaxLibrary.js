@@ -14,19 +14,6 @@ function AjaxObject() {
 	this.responseText = '';
 }
 
-/* Each "name=value" pair gets its value URL-encoded; a piece without "=" belongs to the value before it. */
-AjaxObject.encode = function (msg) {
-	var parts = String(msg).split('&'), out = [];
-	for (var i = 0; i < parts.length; i++) {
-		var p = parts[i], k = p.indexOf('=');
-		if (k > 0 && /^[A-Za-z0-9_]+$/.test(p.substring(0, k)))
-			out.push(p.substring(0, k) + '=' + encodeURIComponent(p.substring(k + 1)));
-		else if (out.length > 0)
-			out[out.length - 1] += encodeURIComponent('&' + p);
-	}
-	return out.join('&');
-};
-
 AjaxObject.run = function (script) {
 	if (script) (0, eval)(script);
 };
@@ -61,5 +48,5 @@ AjaxObject.prototype.send = function (msg) {
 		AjaxObject.run(xhr.responseText);
 		if (!self.responseJson && typeof (self.onSuccessfully) == 'function') self.onSuccessfully();
 	};
-	xhr.send(AjaxObject.encode(msg));
+	xhr.send(msg);
 };
