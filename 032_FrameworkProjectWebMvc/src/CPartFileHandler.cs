@@ -37,7 +37,10 @@ namespace Framework.Project.Web.Mvc {
 			// O'B becomes 'O''B'.
 			partTable.DefaultView.RowFilter = partTable.ObjectInfo.KeyFieldInfo.Name + " = '" + keyValue.ToString().Replace("'", "''") + "'";
 			bool exist = partTable.DefaultView.Count > 0;
-			if(!exist) return;
+			if(!exist) {
+				partTable.DefaultView.RowFilter = "";
+				return;
+			}
 			// ToTable copies the filtered row, so the value read does not depend on the filter
 			// being reset later.
 			DataRow row = partTable.DefaultView.ToTable().Rows[0];
