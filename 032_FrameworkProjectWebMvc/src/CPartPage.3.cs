@@ -330,8 +330,8 @@ namespace Framework.Project.Web.Mvc {
 			_projectNo = Convert.ToInt32(urlParts[2]);
 			_projectInfo = CPageBase.ProjectAdapter.Projects.GetByNo(_projectNo);
 			// When the project is not found, the not-found handler is set, and parsing then
-			// continues.
-			if (_projectInfo == null) SetPageNotFoundPageHandler();
+			// stops.
+			if (_projectInfo == null) { SetPageNotFoundPageHandler(); return; }
 
 			_partObjectNo = Convert.ToInt32(urlParts[3]);
 			_partObjectInfo = _projectInfo.Parts.GetByNo(_partObjectNo);

@@ -40,7 +40,7 @@ namespace Framework.Project.Web.Mvc
 
             _projectNo = Convert.ToInt32(attributes[2]);
             _projectInfo = ProjectAdapter.Projects.GetByNo(_projectNo);
-            if (_projectInfo == null) SetPageNotFoundPageHandler();
+            if (_projectInfo == null) { SetPageNotFoundPageHandler(); return; }
 
             _partObjectNo = Convert.ToInt32(attributes[3]);
             _partObjectInfo = _projectInfo.Parts.GetByNo(_partObjectNo);

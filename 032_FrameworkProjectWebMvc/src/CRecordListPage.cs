@@ -384,11 +384,11 @@ namespace Framework.Project.Web.Mvc
             _projectNo = Convert.ToInt32(splitLastUrl[2]);
             _projectInfo = ProjectAdapter.Projects.GetByNo(_projectNo);
 
-            // An unknown project only sets the not-found handler; execution continues, so the
-            // lookups below still run.
+            // An unknown project sets the not-found handler, and parsing then stops.
             if (_projectInfo == null)
             {
                 SetPageNotFoundPageHandler();
+                return;
             }
 
             _objectNo = Convert.ToInt32(splitLastUrl[3]);
