@@ -394,9 +394,9 @@ namespace Framework.Project.Web.Mvc
             set
             {
                 base.PageTitle = value;
-                // This test is true only when the runtime type of mainControl is TORDAZAWindow itself
-                // or one of its base types, not a class derived from TORDAZAWindow.
-                if ((mainControl != null) && mainControl.GetType().IsAssignableFrom(typeof(TORDAZAWindow)))
+                // This test is true when the runtime type of mainControl is TORDAZAWindow itself
+                // or a class derived from TORDAZAWindow.
+                if ((mainControl != null) && typeof(TORDAZAWindow).IsAssignableFrom(mainControl.GetType()))
                     (mainControl as TORDAZAWindow).caption = value;
             }
         }
@@ -406,7 +406,7 @@ namespace Framework.Project.Web.Mvc
             get
             {
                 Boolean setPageTitle = false;
-                if ((mainControl != null) && mainControl.GetType().IsAssignableFrom(typeof(TORDAZAWindow)))
+                if ((mainControl != null) && typeof(TORDAZAWindow).IsAssignableFrom(mainControl.GetType()))
                     setPageTitle = true;
                 
                 return setPageTitle;            
