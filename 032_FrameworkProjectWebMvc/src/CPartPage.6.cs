@@ -193,13 +193,13 @@ namespace Framework.Project.Web.Mvc
 
                     Value = TimeZone.CurrentTimeZone.ToLocalTime(firstValue);
 
-                    // For a Date field, only the time of day comes from the posted value, and the
-                    // date part is kept from the row. A row value of 2000-05-10 with a posted time
-                    // of 14:30 gives 2000-05-10 14:30.
+                    // For a Date field, only the date part comes from the posted value, and the
+                    // time of day is kept from the row. A row value of 2000-05-10 14:30 with a
+                    // posted date of 2000-06-01 gives 2000-06-01 14:30.
                     if (ValueField.DataType == CDataType.Date)
                     {
                         DateTime valueTime = CUtils.GetNotNullDateTimeValue(CDataHelper.GetData(RowView, ValueField.Name, DataRowVersion.Default));
-                        Value = valueTime.Date + ((DateTime)Value).TimeOfDay;
+                        Value = ((DateTime)Value).Date + valueTime.TimeOfDay;
 
                     }
                 }

@@ -1,4 +1,7 @@
+using System;
+using System.Data;
 using System.IO;
+using Framework.Project.Info;
 using Framework.Project.Web.Mvc;
 using Framework.Project.Web.Mvc.Html;
 using Xunit;
@@ -18,6 +21,20 @@ namespace Framework.Project.Web.Tests
             Assert.Contains(CFrameworkResourceModule.GetUrl("PageNotFoundcss.css", false), html);
             Assert.Contains("We're sorry! This page is not available.", html);
             Assert.Contains(CPageNotFoundPage.VersionInfo, html);
+        }
+
+        [Fact]
+        public void PostedDateOfADateFieldReplacesTheRowsDate()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Day", typeof(DateTime));
+            table.Rows.Add(new DateTime(2000, 5, 10, 14, 30, 0));
+            // The client posts the milliseconds since 1970-01-01 (UTC) of the chosen day's local midnight.
+            object value = (new DateTime(2000, 6, 1, 0, 0, 0, DateTimeKind.Local).ToUniversalTime() - new DateTime(1970, 1, 1)).TotalMilliseconds;
+
+            CPartPage.CorrectValue(new CFieldInfo(1, "Day", "Day", CDataType.Date, false, true), table.DefaultView[0], ref value);
+
+            Assert.Equal(new DateTime(2000, 6, 1, 14, 30, 0), (DateTime)value);
         }
     }
 }
