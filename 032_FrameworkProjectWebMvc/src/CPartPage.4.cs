@@ -376,10 +376,9 @@ namespace Framework.Project.Web.Mvc
 
             Find = true;
             // Worked example: a form width of 600 with extra width 20 and factor 1 gives 620. The
-            // factors are cast to int before the multiplication, so any fraction in them is
-            // dropped, and a factor below 1 gives 0.
-            Width = (PartFormInfo.Size.Width + CPageBase.Application.PartPageExtraWidth) * (int)Application.PartPageWidthFactor;
-            Height = (PartFormInfo.Size.Height + CPartPage.tordazaWnd_HeaderHeight + CPageBase.Application.PartPageExtraHeight) * (int)Application.PartPageHeightFactor;
+            // product is truncated to int, so a factor of 1.5 gives 930.
+            Width = (int)((PartFormInfo.Size.Width + CPageBase.Application.PartPageExtraWidth) * Application.PartPageWidthFactor);
+            Height = (int)((PartFormInfo.Size.Height + CPartPage.tordazaWnd_HeaderHeight + CPageBase.Application.PartPageExtraHeight) * Application.PartPageHeightFactor);
             if (PartFormInfo.CreateToolbar)
                 Height = Height + CRecordListPage.menuStandart_Height;
         }

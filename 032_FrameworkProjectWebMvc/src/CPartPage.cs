@@ -551,14 +551,14 @@ namespace Framework.Project.Web.Mvc
                 }
 
                 tordazaWnd.Name = GetTORDAZAWindowName();
-                // Width = (form width + extra width) × the factor truncated to int. For example, a
-                // width of 600, an extra of 20 and a factor of 1.5 give 620 × 1 = 620. These lines
-                // also need _formInfo to be set, even though the title code above allows it to be
-                // null.
-                tordazaWnd.width = (_formInfo.Size.Width + CPageBase.Application.PartPageExtraWidth) * (int) CPageBase.Application.PartPageWidthFactor;
+                // Width = (form width + extra width) × the factor, with the product truncated to int.
+                // For example, a width of 600, an extra of 20 and a factor of 1.5 give 620 × 1.5 = 930.
+                // These lines also need _formInfo to be set, even though the title code above allows
+                // it to be null.
+                tordazaWnd.width = (int)((_formInfo.Size.Width + CPageBase.Application.PartPageExtraWidth) * CPageBase.Application.PartPageWidthFactor);
                 // The header height is added before multiplying, so it is scaled together with the
                 // form height.
-                tordazaWnd.height = (_formInfo.Size.Height + tordazaWnd.header_height + CPageBase.Application.PartPageExtraHeight) * (int)CPageBase.Application.PartPageHeightFactor;                
+                tordazaWnd.height = (int)((_formInfo.Size.Height + tordazaWnd.header_height + CPageBase.Application.PartPageExtraHeight) * CPageBase.Application.PartPageHeightFactor);                
 
                 if (_formInfo.CreateToolbar)
                 {
