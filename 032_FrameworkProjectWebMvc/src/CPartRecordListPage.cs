@@ -289,7 +289,7 @@ namespace Framework.Project.Web.Mvc
 
             iRecordProcessType = CPartPageRecordProcessType.Edit;
 
-            return hideLoadingPaneScript + CPartPage.GetShowFormScript(objectID, iRecordProcessType, (string)keyValue, !readOnly, false, true);
+            return hideLoadingPaneScript + CPartPage.GetShowFormScript(objectID, iRecordProcessType, keyValue == null ? null : keyValue.ToString(), !readOnly, false, true);
         }
 
 
@@ -336,7 +336,7 @@ namespace Framework.Project.Web.Mvc
 
             iRecordProcessType = CPartPageRecordProcessType.Copy;
 
-            return hideLoadingPaneScript + CPartPage.GetShowFormScript(objectID, iRecordProcessType, (string)keyValue, true, false, true);
+            return hideLoadingPaneScript + CPartPage.GetShowFormScript(objectID, iRecordProcessType, keyValue == null ? null : keyValue.ToString(), true, false, true);
         }
 
         [CWebMethod]
