@@ -96,9 +96,8 @@ namespace Framework.Project.Web.Mvc
 
             if (FieldInfo.SummaryType != CSummaryItemType.None)
             {
-                // The total summary goes to the column's grid, but the group summary below goes to
-                // the settings object.
-                ASPxSummaryItem item = Column.Grid.TotalSummary.Add(Framework.Project.DevExpressHelper.CProjectDevExpressHelper.GetSummaryItemType(FieldInfo.SummaryType), FieldInfo.Name);
+                // The total summary goes to the settings object, like the group summary below.
+                ASPxSummaryItem item = gridSettings.TotalSummary.Add(Framework.Project.DevExpressHelper.CProjectDevExpressHelper.GetSummaryItemType(FieldInfo.SummaryType), FieldInfo.Name);
                 item.DisplayFormat = FieldInfo.SummaryDisplayFormat;
             }
 
