@@ -548,7 +548,7 @@ namespace Framework.Project.Web.Mvc
 @" function PartModifiedControl(scriptCodeForRun) " +
 @" {" +
 @"   if (GetPartModified())" +
-@"      PageMethods.showDialog('" + GetLabelFromMemory("Confirm") + @"', '" + CPartPage.strWantToCancelChanges + @"', 'confirm', 0, scriptCodeForRun);" +
+@"      PageMethods.showDialog('" + Helper.CorrectEvaluationScript(GetLabelFromMemory("Confirm")) + @"', '" + CPartPage.strWantToCancelChanges + @"', 'confirm', 0, scriptCodeForRun);" +
 @"   else" +
 @"      eval(scriptCodeForRun);" +
 @" }; " + Environment.NewLine +
@@ -565,19 +565,19 @@ namespace Framework.Project.Web.Mvc
 @" };" + Environment.NewLine +
 @" function ControlDelete(scriptCodeForRun) " +
 @" {" +
-@"   PageMethods.showDialog('" + GetLabelFromMemory("Confirm") + @"', '" + CPartPage.strAreYouSureDelete + @"', 'confirm', 0, scriptCodeForRun);" +
+@"   PageMethods.showDialog('" + Helper.CorrectEvaluationScript(GetLabelFromMemory("Confirm")) + @"', '" + CPartPage.strAreYouSureDelete + @"', 'confirm', 0, scriptCodeForRun);" +
 @" }; " + Environment.NewLine +
 @" function ControlDeleteAll(scriptCodeForRun) " +
 @" {" +
-@"   PageMethods.showDialog('" + GetLabelFromMemory("Confirm") + @"', '" + CPartPage.strAreYouSureDeleteAll + @"', 'confirm', 0, scriptCodeForRun);" +
+@"   PageMethods.showDialog('" + Helper.CorrectEvaluationScript(GetLabelFromMemory("Confirm")) + @"', '" + CPartPage.strAreYouSureDeleteAll + @"', 'confirm', 0, scriptCodeForRun);" +
 @" }; " + Environment.NewLine +
 @" function ControlRemove(scriptCodeForRun) " +
 @" {" +
-@"   PageMethods.showDialog('" + GetLabelFromMemory("Confirm") + @"', '" + CPartPage.strAreYouSureRemove + @"', 'confirm', 0, scriptCodeForRun);" +
+@"   PageMethods.showDialog('" + Helper.CorrectEvaluationScript(GetLabelFromMemory("Confirm")) + @"', '" + CPartPage.strAreYouSureRemove + @"', 'confirm', 0, scriptCodeForRun);" +
 @" }; " + Environment.NewLine +
 @" function ControlRemoveAll(scriptCodeForRun) " +
 @" {" +
-@"   PageMethods.showDialog('" + GetLabelFromMemory("Confirm") + @"', '" + CPartPage.strAreYouSureRemoveAll + @"', 'confirm', 0, scriptCodeForRun);" +
+@"   PageMethods.showDialog('" + Helper.CorrectEvaluationScript(GetLabelFromMemory("Confirm")) + @"', '" + CPartPage.strAreYouSureRemoveAll + @"', 'confirm', 0, scriptCodeForRun);" +
 @" }; " + Environment.NewLine +
 
 @" function DefaultLinkButtonInit(s, e){ " +

@@ -761,7 +761,7 @@ namespace Framework.Project.Web.Mvc
             if (!String.IsNullOrEmpty(Editor.DisplayFormatString))
             {
                 if (Editorr is ASPxTextEdit)
-                    (Editorr as ASPxTextEdit).DisplayFormatString = FieldInfo.DisplayFormat;
+                    (Editorr as ASPxTextEdit).DisplayFormatString = Editor.DisplayFormatString;
             }
 
             if (Editor is TextBoxProperties)
@@ -1064,7 +1064,7 @@ namespace Framework.Project.Web.Mvc
                                                                       "{" +
                                                                           "if (" +
                                                                           "e.value == " + CHttpApplication.Serializer.Serialize(EmptyValue) + ")" +
-                                                                          "{e.isValid = false; e.errorText = '" + (IsMultiLanguageEnabled ? CurrentHandler.GetLabelFromMemory(strMustBeFilled) : strMustBeFilled) + "'; " +
+                                                                          "{e.isValid = false; e.errorText = '" + CorrectEvaluationScript(IsMultiLanguageEnabled ? CurrentHandler.GetLabelFromMemory(strMustBeFilled) : strMustBeFilled) + "'; " +
                                                                           "return;}" +
                                                                       "}" +
                                                     "}" +

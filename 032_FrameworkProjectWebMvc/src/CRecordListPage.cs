@@ -437,7 +437,7 @@ namespace Framework.Project.Web.Mvc
             ScriptElement scriptBlock1 = new ScriptElement();
             // ChooseCallback stores the client selection on the server before running the caller's
             // choose script, so that script can read the result.
-            scriptBlock1.ScriptCode = " PageMethods.SelectRecordMessage = '" + GetLabelFromMemory(PleaseSelectRecord)
+            scriptBlock1.ScriptCode = " PageMethods.SelectRecordMessage = '" + Helper.CorrectEvaluationScript(GetLabelFromMemory(PleaseSelectRecord))
                 + "'; function ChooseCallback() { PageMethods.showLoadingPane(); " +
                 "PageMethods.SetChooseResult(PageMethods.DevEx.Selection.List); " +
                 ChooseScript + " }; ";
