@@ -578,6 +578,9 @@ namespace Framework.Project.Web.Mvc
 
             CRecordListCacheObject CacheObject = Application.GetRecordListCacheObject(objectID);
 
+            if (CacheObject == null)
+                return GetAjaxProcessErrorScript(objectID);
+
             CNumberedObject objectInfo = CacheObject.ObjectInfo;
             CServerDataObject recordList = CacheObject.DataObject;
             CGridViewExtension gvGridView = CacheObject.gvGridView;

@@ -107,6 +107,19 @@ namespace ZalraDor.Site.Tests
 		}
 
 		[Fact]
+		public void NotifyOfAListNotInTheVisitsCacheAnswersTheRedirectToTheList()
+		{
+			using (HttpClient Opener = FSite.SignedInAdmin())
+			using (HttpClient Client = FSite.SignedInAdmin())
+			{
+				// The list is cached under the session of the visit that opened it; the other visit has no entry for it.
+				string ObjectID = CSiteFixture.ObjectIDOf(FSite.Get(Opener, DepartmentList));
+				string Answer = FSite.CallPageMethod(Client, DepartmentList, "Notify", ObjectID);
+				Assert.Contains("document.location", Answer);
+			}
+		}
+
+		[Fact]
 		public void DepartmentIsDeletedFromTheList()
 		{
 			CSiteFixture.Scalar("ZalraDor", "DELETE FROM `Departments` WHERE `DepartmentID` = 9120");
