@@ -46,13 +46,25 @@ namespace Framework.Project.Web.Mvc
             get { return base.Properties as CSeperatedDateEditorProperties; }
         }
 
+        private static int? GetDatePart(object partValue, bool visible, int hiddenDefault)
+        {
+            if (CUtils.IsNull(partValue) == false && (int)partValue != 0)
+                return (int)partValue;
+            return visible ? (int?)null : hiddenDefault;
+        }
+
         public override object Value
         {
             get
             {
-                // Reading requires all three inner editors to hold valid numbers; after the setter
-                // stores zeros, the DateTime constructor throws because no month or day is zero.
-                return new DateTime((int)EditControl.YearEditor.Value,(int)EditControl.MonthEditor.Value,(int)EditControl.DayEditor.Value);
+                // A null or zero visible part gives null; a hidden part without a value falls back
+                // to the same defaults as on the client.
+                int? year = GetDatePart(EditControl.YearEditor.Value, this.YearVisible, DateTime.MinValue.Year);
+                int? month = GetDatePart(EditControl.MonthEditor.Value, this.MonthVisible, 1);
+                int? day = GetDatePart(EditControl.DayEditor.Value, this.DayVisible, 1);
+                if (year == null || month == null || day == null)
+                    return null;
+                return new DateTime(year.Value, month.Value, day.Value);
             }
             set
             {
