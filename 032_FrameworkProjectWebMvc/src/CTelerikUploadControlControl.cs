@@ -128,7 +128,7 @@ namespace Framework.Project.Web.Mvc
 
             Framework.Project.Web.Mvc.Html.ScriptElement sUploadSuccessMsgFunction = new Framework.Project.Web.Mvc.Html.ScriptElement();
             sUploadSuccessMsgFunction.Attributes["Id"] = CPageBase.DxRunScriptStartTag + o.GenerateNumber(5);
-            sUploadSuccessMsgFunction.ScriptCode = " function SuccessUploadFunc(e) { PageMethods.FileUploadProcessEvent(PageMethods.objectID, e.operation, e.files[0].name, '" + FileInfoTableName + "', '" + FileContentTableName + "' ); } ";
+            sUploadSuccessMsgFunction.ScriptCode = " function SuccessUploadFunc" + FEditor.Name + "(e) { PageMethods.FileUploadProcessEvent(PageMethods.objectID, e.operation, e.files[0].name, '" + FileInfoTableName + "', '" + FileContentTableName + "' ); } ";
             string sUploadSuccessMsgFunctionString = sUploadSuccessMsgFunction.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
             DxHtmlContainerControl sUploadSuccessMsgFunctionControl = new DxHtmlContainerControl(sUploadSuccessMsgFunctionString);
 
@@ -141,15 +141,15 @@ namespace Framework.Project.Web.Mvc
             // data('tUpload'). Because of this it has to be added to the cell after
             // completescriptControl.
             initSettingsScriptControl.ScriptCode = " var " + uploaderobjapi + " =  $('#"+FEditor.Name+"').data('tUpload');  "
-                + "function UploadEvent(e) {    var files = e.files;    $.each(files, function(file)     "
+                + "function UploadEvent(e) {    var files = e.files;    $.each(files, function(index, file)     "
                 + "{        if (file.size && (file.size > " + Convert.ToString(MaxFileSizeMb * _bytesPerMB) +  ")) {           alert('File size exceeds the " + MaxFileSizeMb + "Mb limit !');           e.preventDefault();           return false;        };    });  };  "
-                + uploaderobjapi + ".localization.select = '"+FEditor.Localization.Select+"';  "
-                + uploaderobjapi + ".localization.cancel = '" + FEditor.Localization.Cancel + "';  "
-                + uploaderobjapi + ".localization.remove = '" + FEditor.Localization.Remove + "';  "
-                + uploaderobjapi + ".localization.retry = '" + FEditor.Localization.Retry + "';  "
+                + uploaderobjapi + ".localization.select = '"+HttpUtility.JavaScriptStringEncode(FEditor.Localization.Select)+"';  "
+                + uploaderobjapi + ".localization.cancel = '" + HttpUtility.JavaScriptStringEncode(FEditor.Localization.Cancel) + "';  "
+                + uploaderobjapi + ".localization.remove = '" + HttpUtility.JavaScriptStringEncode(FEditor.Localization.Remove) + "';  "
+                + uploaderobjapi + ".localization.retry = '" + HttpUtility.JavaScriptStringEncode(FEditor.Localization.Retry) + "';  "
                 + uploaderobjapi + ".onUpload = UploadEvent;  "
                 + uploaderobjapi + ".multiple = "+ (this.RealEditor.Multiple?"true":"false")+"; "
-                + (this.SendUploadProcessCompleteMsg? " " + uploaderobjapi + ".onSuccess = SuccessUploadFunc; " : "")
+                + (this.SendUploadProcessCompleteMsg? " " + uploaderobjapi + ".onSuccess = SuccessUploadFunc" + FEditor.Name + "; " : "")
                 + " "+ uploaderobjapi +".rebindAllCustomEvents(); "
                 ;
             string initSettingsScriptControlString = initSettingsScriptControl.GetHtmlString(Framework.Project.Web.Mvc.Html.RenderMode.NormalWithValue);
