@@ -171,10 +171,15 @@ namespace Framework.Project.Web.Mvc
                                 bSetuped = true;
                                 sb.Append(string.Format(ScriptFormat, scriptID));
                             }
+                            bool ownBlock = !bSetuped;
+                            if (ownBlock)
+                                sb.Append(string.Format(ScriptFormat, allScriptTags[j].Id));
                             if (allScriptTags[j].ChildNodes.Count > 0)
                                 if (allScriptTags[j].ChildNodes[0].InnerText != ""
                                     && allScriptTags[j].ChildNodes[0].ParentNode.Name.Equals("script"))//59509 通过判断父节点是否是script，来判断nodes的内容是否是js
                                     sb.AppendLine(allScriptTags[j].ChildNodes[0].InnerText);
+                            if (ownBlock)
+                                sb.Append(ScriptEnd);
                         }
                         else//是一个空的<script>的时候，添加一个id，并进行记录
                         {
