@@ -71,7 +71,7 @@ namespace Framework.Project.Web.Mvc
                 // With no resolver, external references in the raw section XML are not fetched
                 // while it is parsed.
                 doc.XmlResolver = null;
-                doc.LoadXml(webserversection.SectionInformation.GetRawXml());
+                doc.LoadXml(webserversection.SectionInformation.GetRawXml() ?? "<system.webServer />");
 
                 XmlElement validationele = doc.DocumentElement["validation"];
 
