@@ -14,13 +14,13 @@ namespace Framework.Project.Web.Mvc
             get
             {
                 if (_constructor == null)
-                    _constructor = typeof(CssStyleCollection).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0];
+                    _constructor = typeof(CssStyleCollection).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(StateBag) }, null);
                 return _constructor;
             }
         }
         public static CssStyleCollection Create()
         {
-            return (CssStyleCollection)Constructor.Invoke(null);
+            return (CssStyleCollection)typeof(CssStyleCollection).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, System.Type.EmptyTypes, null).Invoke(null);
         }
         /// <summary>
         /// The state is passed as the constructor's only argument.
