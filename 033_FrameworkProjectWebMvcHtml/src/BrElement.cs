@@ -3,7 +3,7 @@ namespace Framework.Project.Web.Mvc.Html
      public class BrElement : DivElement 
      {
         private const string StartTagFormat = "<{0}>";
-        private const string SelfClosingFormat = "<{0}>";
+        private const string SelfClosingFormat = "<{0} />";
           
           public BrElement() {
               elementName = "br";
