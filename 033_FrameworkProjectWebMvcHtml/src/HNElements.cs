@@ -182,7 +182,7 @@ namespace Framework.Project.Web.Mvc.Html
 	        { "h6", typeof(H6Element) },
             { "colgroup", typeof(ColGroupElement) },
 	        { "col", typeof(ColElement) },
-	        { "tbody", typeof(ColElement) },
+	        { "tbody", typeof(TBodyElement) },
 	        { "b", typeof(BElement) },
 	        { "p", typeof(PElement) },
 	        { "strong", typeof(StrongElement) },
