@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the ZalraDor admin site (023) on this machine: MariaDB (scripts/mariadb.sh), the site's databases
 # when missing (scripts/create-site-db.sh), the build (ZalraDor.sln), a writable copy of the site folder
-# (023_ZalraDor/site) under .run/site with the built DLLs in bin/, fastcgi-mono-server4 and nginx, both on
+# (ZalraDor.Admin.Web.Server/site) under .run/site with the built DLLs in bin/, fastcgi-mono-server4 and nginx, both on
 # 127.0.0.1 only; then prints the address. `./start.sh stop` stops the site (MariaDB keeps running;
 # `scripts/mariadb.sh stop` stops it).
 # Settings: SITE_PORT (8080), FASTCGI_PORT (9000), SITE_RUN_DIR (.run: the site copy, logs and pids), DB_HOST/DB_PORT/DB_USER/DB_PASSWORD/DB_NAME_SUFFIX
@@ -13,8 +13,8 @@ RUN="${SITE_RUN_DIR:-$ROOT/.run}"
 SITE="$RUN/site"
 SITE_PORT="${SITE_PORT:-8080}"
 FASTCGI_PORT="${FASTCGI_PORT:-9000}"
-SITE_PROJECT="023_ZalraDor/ZalraDor.Admin.Web.Server.csproj"
-RESOURCE_PROJECT="032_FrameworkProjectWebMvc/AResource/Framework.Project.Web.Mvc.AResource.csproj"
+SITE_PROJECT="ZalraDor.Admin.Web.Server/ZalraDor.Admin.Web.Server.csproj"
+RESOURCE_PROJECT="Framework.Project.Web.Mvc/AResource/Framework.Project.Web.Mvc.AResource.csproj"
 export MONO_IOMAP=all
 # VB.NET project scripts: the `vbnc` stand-in (stubs/vbnc) that Mono's VBCodeProvider runs.
 export PATH="$ROOT/stubs/vbnc:$PATH"
@@ -65,7 +65,7 @@ mkdir -p "$ROOT/.run"
 
 # Site folder: a writable copy (the application writes Theme/, Temp/ and App_Themes skins at start).
 rm -rf "$SITE"
-cp -r 023_ZalraDor/site "$SITE"
+cp -r ZalraDor.Admin.Web.Server/site "$SITE"
 # The stand-ins' client files, at the paths the site links: Telerik's scripts and styles, DevExpress's theme.
 cp -r stubs/Telerik.Web.Mvc/Scripts stubs/Telerik.Web.Mvc/Content "$SITE/"
 mkdir -p "$SITE/App_Themes"

@@ -34,7 +34,7 @@ namespace ZalraDor.Site.Tests
 
 		private static string ThemeFile(string Name)
 		{
-			return RepoFile("032_FrameworkProjectWebMvc", "AResource", "TORDAZA", Name);
+			return RepoFile("Framework.Project.Web.Mvc", "AResource", "TORDAZA", Name);
 		}
 
 		/// <summary>The addresses of the page's link, script and img elements, resolved as a browser does.</summary>
