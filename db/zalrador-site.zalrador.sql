@@ -67,8 +67,8 @@ INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureC
 (1, 'Common', 'Registered users', 'en', 'Registered users');
 
 -- The list and form pages' texts: the field captions of the grid headers and form items (CProjectGridViewHelper,
--- CPartPage.7) and the empty grid's text, the toolbar items (CModifiableRecordListPage, CRecordListPage, CPartPage.2),
--- the confirm dialogs (CPartRecordListPage, CPartPage.4; CPartPage keeps the looked-up text as its new key: these stay
+-- CPartPage.LayoutGroups) and the empty grid's text, the toolbar items (CModifiableRecordListPage, CRecordListPage, CPartPage.Menus),
+-- the confirm dialogs (CPartRecordListPage, CPartPage.PageMethods; CPartPage keeps the looked-up text as its new key: these stay
 -- the same text), the image editor's menu and the upload window (CImageEditor, CUploadFilePage).
 INSERT INTO `LanguageLabels` (`LanguageId`, `SectionName`, `LabelKey`, `CultureCode`, `LabelText`) VALUES
 (1, 'Common', 'DepartmentID', 'en', 'Department ID'),

@@ -1,4 +1,0 @@
-namespace Framework.Project.Data {
-	using System.Data.Common;
-	using Framework.Project.Info;
-}
