@@ -38,9 +38,7 @@ namespace Framework.Data.Sql
         public override string ToPrefixSql(CDatabaseType DatabaseType)
         {
             // Requires Conditions; when it is null this throws.
-            string Result = Conditions.ToSql(DatabaseType);
-
-            return Result;
+            return Conditions.ToSql(DatabaseType);
         }
     }
 }
