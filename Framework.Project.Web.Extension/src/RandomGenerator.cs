@@ -122,9 +122,7 @@ namespace Framework.Project.Web.Extension
             /*CreateCharTabLe*/
             List<char> lstAllowedChar = AllowedStringSmallCharacters();
 
-            string _result = GenerateChar(length, lstAllowedChar);
-
-            return _result;
+            return GenerateChar(length, lstAllowedChar);
         }
 
         public string GenerateBigCharString(int length)
@@ -132,9 +130,7 @@ namespace Framework.Project.Web.Extension
             /*CreateCharTabLe*/
             List<char> lstAllowedChar = AllowedStringBigCharacters();
 
-            string _result = GenerateChar(length, lstAllowedChar);
-
-            return _result;
+            return GenerateChar(length, lstAllowedChar);
         }
 
         public string GenerateMixedCharString(int length)
@@ -142,9 +138,7 @@ namespace Framework.Project.Web.Extension
             /*CreateCharTabLe*/
             List<char> lstAllowedChar = AllowedStringMixedCharacters();
 
-            string _result = GenerateChar(length, lstAllowedChar);
-
-            return _result;
+            return GenerateChar(length, lstAllowedChar);
         }
 
         public string GenerateNumber(int length)
@@ -152,9 +146,7 @@ namespace Framework.Project.Web.Extension
             /*CreateCharTabLe*/
             List<char> lstAllowedChar = AllowedNumberCharacters();
 
-            string _result = GenerateChar(length, lstAllowedChar);
-
-            return _result;
+            return GenerateChar(length, lstAllowedChar);
         }
 
         public void Dispose()

@@ -135,9 +135,7 @@ namespace Framework.Project.Web.Extension
 
             strBuilder.CopyTo(bodyStrtIndex, bodyBuilder, 0, bodyEndIndex + subStrEnd.Length - bodyStrtIndex);
 
-            string bodyHtml = new string(bodyBuilder);
-
-            return bodyHtml;
+            return new string(bodyBuilder);
         }
 
         /// <summary>
@@ -168,9 +166,7 @@ namespace Framework.Project.Web.Extension
             char[] body = new char[End];
             strBuilder.CopyTo(0, body, 0, End);
 
-            string bodyHtml = new string(body);
-
-            return bodyHtml;
+            return new string(body);
 
         }
 
@@ -198,9 +194,7 @@ namespace Framework.Project.Web.Extension
 
             strBuilder.CopyTo(StartIndex, body, 0, Count);
 
-            string bodyHtml = new string(body);
-
-            return bodyHtml;
+            return new string(body);
         }
 
         /// <summary>
@@ -218,9 +212,7 @@ namespace Framework.Project.Web.Extension
             if (index == -1)
                 return Str;
 
-            string bodyHtml = Str.Insert(index, insertStr); ;
-
-            return bodyHtml;
+            return Str.Insert(index, insertStr);
         }
 
         /// <summary>
