@@ -97,8 +97,7 @@ namespace Framework.Project.Web.Mvc {
 			}
 			if(IsSave) configuration.Save();
 			// Callers must not reuse the return value after a save, because it is null then.
-			Configuration config_Returned = IsSave ? null : configuration;
-			return config_Returned;
+			return IsSave ? null : configuration;
 		}
 		#endregion
 	}

@@ -37,9 +37,7 @@ namespace Framework.Project.Web.Mvc
         static bool HasNonAsciiChars(string s)
         {
           Regex regExp = new Regex("[^\\u0000-\\u007F]");
-          bool nonAscii = regExp.IsMatch(s);
-
-          return nonAscii;
+          return regExp.IsMatch(s);
         }
 
         public static string MinifyContent(string content, JsOrCssContentType contentType)

@@ -271,9 +271,7 @@ namespace Framework.Project.Web.Mvc
 
         public static string GetLogOutScript()
         {
-            string json = "PageMethods.onTimeOut = function() { PageMethods.closeLoadingPane(); PageMethods.showDialog('Error', PageMethods.srvDidNotResponse, 'error', 0) }; PageMethods.showLoadingPane(); PageMethods.LogOut();";
-
-            return json;
+            return "PageMethods.onTimeOut = function() { PageMethods.closeLoadingPane(); PageMethods.showDialog('Error', PageMethods.srvDidNotResponse, 'error', 0) }; PageMethods.showLoadingPane(); PageMethods.LogOut();";
         }
 
         public static string GetCloseLodingPaneScriptWithScriptTag()
@@ -1115,9 +1113,7 @@ namespace Framework.Project.Web.Mvc
 
             Framework.Project.Web.Mvc.View.RazorEngine.CRazorCompiler.DynModel = (CPageBase)System.Web.HttpContext.Current.CurrentHandler;
 
-            string str = CHttpApplication.FRazorCompiler.ParseAndCompile(context, templateContent, (CPageBase)System.Web.HttpContext.Current.CurrentHandler, FileName, false);
-
-            return str;
+            return CHttpApplication.FRazorCompiler.ParseAndCompile(context, templateContent, (CPageBase)System.Web.HttpContext.Current.CurrentHandler, FileName, false);
         }
 
         public virtual string GetHtmlString(RenderMode rendermode)
@@ -1210,9 +1206,7 @@ namespace Framework.Project.Web.Mvc
 
         public virtual BaseElementWithAttribute GetHtmlContentPageElement()
         {
-            BaseElementWithAttribute resultElem = FindContentPageElement_FromBody(GetAndBuildBodyObject());
-
-            return resultElem;
+            return FindContentPageElement_FromBody(GetAndBuildBodyObject());
         }
         #endregion
 
@@ -2137,9 +2131,7 @@ namespace Framework.Project.Web.Mvc
 
         public static CViewDxComponentBase CreateDxMvcComponentContainer()
         {
-            CViewDxComponentBase viewDxComponentBase = new CViewDxComponentBase(CPageBase.Application.HtmlVirtualHelper.ViewContext, new Telerik.Web.Mvc.UI.ClientSideObjectWriterFactory());
-
-            return viewDxComponentBase;
+            return new CViewDxComponentBase(CPageBase.Application.HtmlVirtualHelper.ViewContext, new Telerik.Web.Mvc.UI.ClientSideObjectWriterFactory());
         }
 
         public static CViewDxAspNetComponentBase CreateDxAspNetComponentContainer(DevExpress.Web.ASPxClasses.ASPxWebControl control)
@@ -2152,9 +2144,7 @@ namespace Framework.Project.Web.Mvc
 
         public static CViewDxAspNetComponentBase CreateDxAspNetComponentContainer()
         {
-            CViewDxAspNetComponentBase viewDxComponentBase = new CViewDxAspNetComponentBase(CPageBase.Application.HtmlVirtualHelper.ViewContext, new Telerik.Web.Mvc.UI.ClientSideObjectWriterFactory());
-
-            return viewDxComponentBase;
+            return new CViewDxAspNetComponentBase(CPageBase.Application.HtmlVirtualHelper.ViewContext, new Telerik.Web.Mvc.UI.ClientSideObjectWriterFactory());
         }
         #endregion
 

@@ -340,9 +340,7 @@ namespace Framework.Project.Web.Mvc
                     segments.Add(Convert.ToString(keyValue));
                     break;
             }
-            var result = CUrlRoutingModule.SLASH + segments.ToCustomString('/') + CUrlRoutingModule.SLASH;
-
-            return result;
+            return CUrlRoutingModule.SLASH + segments.ToCustomString('/') + CUrlRoutingModule.SLASH;
 
         }
 

@@ -354,8 +354,7 @@ namespace Framework.Project.Web.Mvc {
 		/// Creates a new, empty div container bound to the current view context on every call.
 		/// </summary>
 		public CViewComponentBaseContainer CreateMainControl() {
-			CViewComponentBaseContainer i = new DivComponent(this.HtmlVirtualHelper.ViewContext, new ClientSideObjectWriterFactory());
-			return i;
+			return new DivComponent(this.HtmlVirtualHelper.ViewContext, new ClientSideObjectWriterFactory());
 		}
 	}
 }

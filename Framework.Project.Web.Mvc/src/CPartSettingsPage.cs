@@ -26,8 +26,7 @@ namespace Framework.Project.Web.Mvc
             splittedUrl.Add(Convert.ToString(ProjectNo));
             splittedUrl.Add(Convert.ToString(ObjectNo));
 
-            string result = CUrlRoutingModule.SLASH + splittedUrl.ToCustomString<string>('/') + CUrlRoutingModule.SLASH;
-            return result;
+            return CUrlRoutingModule.SLASH + splittedUrl.ToCustomString<string>('/') + CUrlRoutingModule.SLASH;
 
         }
 

@@ -1636,8 +1636,7 @@ namespace Framework.Project.Web.Mvc
         }
 
         protected string SelectColumnHeaderCaptionTemplateMethod(GridViewSettings gvGridViewSettings) {
-            string content = "";
-            return content;
+            return "";
         }
 
         public void EmptyTemplateMethod(Control control) {

@@ -43,9 +43,7 @@ namespace Framework.Project.Web.Mvc
             // Saves even when nothing was changed.
             if (IsSave) result.Save();
 
-            Configuration resultconfig = IsSave ? null : result;
-
-            return resultconfig;
+            return IsSave ? null : result;
         }
 
         /// <summary>
@@ -100,9 +98,7 @@ namespace Framework.Project.Web.Mvc
 
             if (IsSave) result.Save();
 
-            Configuration resultconfig = IsSave ? null : result;
-
-            return resultconfig;
+            return IsSave ? null : result;
         }
 
         /// <summary>
@@ -128,9 +124,7 @@ namespace Framework.Project.Web.Mvc
 
             if (IsSave) result.Save();
 
-            Configuration resultconfig = IsSave ? null : result;
-
-            return resultconfig;
+            return IsSave ? null : result;
         }
 
         /// <summary>
