@@ -22,8 +22,7 @@ namespace Framework.Project.Web.Mvc.Html
         {
             // The description goes in unescaped, so text containing "--" or "-->" ends the comment
             // early.
-            var htmSrt = string.Format(CultureInfo.InvariantCulture, CommentFormat,_description);
-            return htmSrt;
+            return string.Format(CultureInfo.InvariantCulture, CommentFormat,_description);
         }
         public void Render(StringBuilder strBuilder, RenderMode rendermode = RenderMode.none)
         {
