@@ -939,9 +939,9 @@ namespace Framework.Project.Common
 				// The table expression's error message is passed through SetCustomCommands on the
 				// row's data object, so placeholders in it resolve against that row.
 				Result += GetDataObject(Current.Key1).SetCustomCommands(Value.ErrorMessage, Current.Key1);
-				string Current_2 = GetRowIdentifierText(Current.Key1);
-				if (!string.IsNullOrEmpty(Current_2))
-					Result += " - (" + Current_2 + ")";
+				string RowIdentifier = GetRowIdentifierText(Current.Key1);
+				if (!string.IsNullOrEmpty(RowIdentifier))
+					Result += " - (" + RowIdentifier + ")";
 			}
 			return Result;
 		}
@@ -958,20 +958,20 @@ namespace Framework.Project.Common
 		public static string GetRequiredFieldsMessage(CKeyList Items)
 		{
 			string Result = "";
-			string Current_1 = "";
+			string FieldNames = "";
 			for (int I = 0; I < Items.Count; I++)
 			{
 				CFieldInfo Value = Items[I].Value as CFieldInfo;
-				if (!string.IsNullOrEmpty(Current_1))
-					Current_1 += ", ";
-				Current_1 += Value.GetIdentifier();
+				if (!string.IsNullOrEmpty(FieldNames))
+					FieldNames += ", ";
+				FieldNames += Value.GetIdentifier();
 				// Consecutive items with the same row (Key1) are merged into one line, so callers
 				// must group the items by row. For example, rows R,R,S give two lines.
 				if (I == Items.Count - 1 || Items[I].Key1 != Items[I + 1].Key1)
 				{
 					if (!string.IsNullOrEmpty(Result))
 						Result += "," + Environment.NewLine;
-					Result += Value.Owner.GetIdentifier() + " içindeki (" + Current_1 + ") alan(lar)ı";
+					Result += Value.Owner.GetIdentifier() + " içindeki (" + FieldNames + ") alan(lar)ı";
 					// The row identifier is appended only when Key1 differs from Key2; equal keys
 					// are taken to be the main row, which needs no identifier.
 					if (Items[I].Key1 != Items[I].Key2)
@@ -980,7 +980,7 @@ namespace Framework.Project.Common
 						if (!string.IsNullOrEmpty(Current))
 							Result += " - (" + Current + ")";
 					}
-					Current_1 = "";
+					FieldNames = "";
 				}
 			}
 			if (!string.IsNullOrEmpty(Result))
@@ -1040,24 +1040,24 @@ namespace Framework.Project.Common
 		public static string GetUnSuitableRegularExpressionFieldsMessage(CKeyList Items)
 		{
 			string Result = "";
-			string Current_1 = "";
+			string FieldNames = "";
 			for (int I = 0; I < Items.Count; I++)
 			{
 				CFieldInfo Value = Items[I].Value as CFieldInfo;
-				if (!string.IsNullOrEmpty(Current_1))
-					Current_1 += ", ";
-				Current_1 += Value.GetIdentifier();
+				if (!string.IsNullOrEmpty(FieldNames))
+					FieldNames += ", ";
+				FieldNames += Value.GetIdentifier();
 				// Same grouping rule as for required fields: adjacent items for the same row are
 				// joined into one line.
 				if (I == Items.Count - 1 || Items[I].Key1 != Items[I + 1].Key1)
 				{
 					if (!string.IsNullOrEmpty(Result))
 						Result += "," + Environment.NewLine;
-					Result += Value.Owner.GetIdentifier() + " içindeki (" + Current_1 + ") alan(lar)ının";
+					Result += Value.Owner.GetIdentifier() + " içindeki (" + FieldNames + ") alan(lar)ının";
 					string Current = GetRowIdentifierText(Items[I].Key1);
 					if (!string.IsNullOrEmpty(Current))
 						Result += " - (" + Current + ")";
-					Current_1 = "";
+					FieldNames = "";
 				}
 			}
 			if (!string.IsNullOrEmpty(Result))
@@ -1134,9 +1134,9 @@ namespace Framework.Project.Common
 				}
 				else
 					Result += ObjectInfo.GetIdentifier() + " içerisinde kullanılmış.";
-				string Current_1 = GetRowIdentifierText(ObjectInfo as CTableInfo, Current.Key2);
-				if (!string.IsNullOrEmpty(Current_1))
-					Result += " - (" + Current_1 + ")";
+				string RowIdentifier = GetRowIdentifierText(ObjectInfo as CTableInfo, Current.Key2);
+				if (!string.IsNullOrEmpty(RowIdentifier))
+					Result += " - (" + RowIdentifier + ")";
 			}
 			if (!string.IsNullOrEmpty(Result))
 				Result = "İstediğiniz işlem gerçekleştirilemiyor !" + Environment.NewLine + Environment.NewLine + Result;
@@ -1157,9 +1157,9 @@ namespace Framework.Project.Common
 				if (!string.IsNullOrEmpty(Result))
 					Result += Environment.NewLine;
 				Result += TableInfo.GetIdentifier() + " içerisinde kullanılmış.";
-				string Current_1 = GetRowIdentifierText(TableInfo, Current);
-				if (!string.IsNullOrEmpty(Current_1))
-					Result += " - (" + Current_1 + ")";
+				string RowIdentifier = GetRowIdentifierText(TableInfo, Current);
+				if (!string.IsNullOrEmpty(RowIdentifier))
+					Result += " - (" + RowIdentifier + ")";
 			}
 			return Result;
 		}
@@ -1181,26 +1181,26 @@ namespace Framework.Project.Common
 				CIndexInfo Value = Current.Value as CIndexInfo;
 				// Key2 must be a boxed bool, or the cast throws: false means the record exists in
 				// the database, true means it is duplicated within the current list.
-				bool Current_1 = (bool) Current.Key2;
+				bool InList = (bool) Current.Key2;
 				if (!string.IsNullOrEmpty(Result))
 					Result += Environment.NewLine;
-				string Current_2 = "";
+				string FieldValues = "";
 				for (int I = 0; I < Value.Fields.Count; I++)
 				{
-					if (!string.IsNullOrEmpty(Current_2))
-						Current_2 += ", ";
-					Current_2 += GetFieldValueText(Value.Fields[I].FieldInfo, CDataHelper.GetData(Current.Key1, Value.Fields[I].FieldInfo.Name), true);
+					if (!string.IsNullOrEmpty(FieldValues))
+						FieldValues += ", ";
+					FieldValues += GetFieldValueText(Value.Fields[I].FieldInfo, CDataHelper.GetData(Current.Key1, Value.Fields[I].FieldInfo.Name), true);
 				}
-				if (string.IsNullOrEmpty(Current_2))
-					Current_2 = "";
-				Result += Value.TableInfo.GetIdentifier() + " içinde " + Current_2 + " değer(ler)ine sahip ";
-				if (!Current_1)
+				if (string.IsNullOrEmpty(FieldValues))
+					FieldValues = "";
+				Result += Value.TableInfo.GetIdentifier() + " içinde " + FieldValues + " değer(ler)ine sahip ";
+				if (!InList)
 					Result += "daha önceden oluşturulmuş kayıt var !";
 				else
 					Result += "kayıt zaten listede var !";
-				string Current_1_1 = GetRowIdentifierText(Current.Key1);
-				if (!string.IsNullOrEmpty(Current_1_1))
-					Result += " - (" + Current_1_1 + ")";
+				string RowIdentifier = GetRowIdentifierText(Current.Key1);
+				if (!string.IsNullOrEmpty(RowIdentifier))
+					Result += " - (" + RowIdentifier + ")";
 			}
 			return Result;
 		}
@@ -1292,8 +1292,8 @@ namespace Framework.Project.Common
 			{
 				// Only the first item is reported, since one missing parent record blocks
 				// everything else.
-				CParentTableFieldRelationInfoList Value_1 = Items[0].Value as CParentTableFieldRelationInfoList;
-				Result = Value_1.TableInfo.GetIdentifier() + " tablosununun üst tablosunda (" + Value_1.TableInfo.ParentTableInfo.GetIdentifier() + ") bağlantılı kayıt bulunamadı !";
+				CParentTableFieldRelationInfoList Value = Items[0].Value as CParentTableFieldRelationInfoList;
+				Result = Value.TableInfo.GetIdentifier() + " tablosununun üst tablosunda (" + Value.TableInfo.ParentTableInfo.GetIdentifier() + ") bağlantılı kayıt bulunamadı !";
 			}
 			return Result;
 		}
