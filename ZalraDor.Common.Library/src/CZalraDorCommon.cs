@@ -88,8 +88,8 @@ namespace ZalraDor.Common.Library
             string TicketID = "";
             CZalraDorSettings Settings = GetTicketSettings(ProjectAdapter);
             var RndGenerator = CHttpApplication.RandomGenerator;
-            bool Lock = true;
-            while (Lock) {
+            bool Taken = true;
+            while (Taken) {
                 if (Settings.TicketIDType == CZalraDorIdType.Random) {
                     var CharResult = RndGenerator.GenerateBigCharString(3);
                     var NumberResult = RndGenerator.GenerateNumber(6);
@@ -99,7 +99,7 @@ namespace ZalraDor.Common.Library
                     TicketID = Convert.ToString(CurrentMaximum + 1);
                 }
                 if (!ExistNewTicketNo(ProjectAdapter, TicketID))
-                    Lock = false;
+                    Taken = false;
             }
             return TicketID;
         }
