@@ -30,7 +30,7 @@ namespace Framework.Project.Common
     {
       CConditionInfo ConditionInfo = null;
       CTableInfo TableInfo = FieldInfo.Owner.TableInfo;
-      CFieldInfo VirtualAutoIncrementFieldInfo = ((CDerivedFieldInfo)FieldInfo).FieldInfo;
+      CFieldInfo VirtualAutoIncrementFieldInfo = FieldInfo.FieldInfo;
       
       bool IsUniqueVirtualAutoIncrement = TableInfo.Indexes.IsUniqueVirtualAutoIncrement(VirtualAutoIncrementFieldInfo);
       
@@ -48,7 +48,7 @@ namespace Framework.Project.Common
               ConditionInfo = new CConditionInfo(TableInfo.Fields);
             foreach (CFieldInfo fi in indexInfo.Fields.Fields)
               if ((fi != VirtualAutoIncrementFieldInfo) && CUtils.IsNullOrEmpty(ConditionInfo.GetByFieldInfo(fi)))
-                CConditionItemInfo.Create(ConditionInfo, fi, Row[((CNamedObject)fi).Name]);
+                CConditionItemInfo.Create(ConditionInfo, fi, Row[fi.Name]);
           }
       }
       
@@ -60,7 +60,7 @@ namespace Framework.Project.Common
       {
         CFieldInfoList fl = new CFieldInfoList(new [] { VirtualAutoIncrementFieldInfo });
         CConditionInfo ci =
-          new CConditionInfo(TableInfo.Fields, new CConditionItemInfo(VirtualAutoIncrementFieldInfo, Row[((CNamedObject)VirtualAutoIncrementFieldInfo).Name]));
+          new CConditionInfo(TableInfo.Fields, new CConditionItemInfo(VirtualAutoIncrementFieldInfo, Row[VirtualAutoIncrementFieldInfo.Name]));
         if (ConditionInfo != null)
           ci.Join(ConditionInfo);
         DataTable dt = ProjectAdapter.LoadDataObject(TableInfo, fl, ci);
@@ -85,13 +85,13 @@ namespace Framework.Project.Common
           MaxValueObj = 0;
 
         if (CUtils.IsNull(MaxValueObj))
-          MaxValue = ((CPartFieldInfo)FieldInfo).VirtualAutoIncrementStartValue - 1;
+          MaxValue = FieldInfo.VirtualAutoIncrementStartValue - 1;
         else
           MaxValue = (double)Convert.ChangeType(MaxValueObj, typeof(double));
       }
       
       if (NotExistsInDB)
-        MaxValue = (double)Convert.ChangeType(CDataHelper.GetData(Row, ((CNamedObject)VirtualAutoIncrementFieldInfo).Name), typeof(double));
+        MaxValue = (double)Convert.ChangeType(CDataHelper.GetData(Row, VirtualAutoIncrementFieldInfo.Name), typeof(double));
 
       if (ControlTable || TableInfo.Visual)
       {
@@ -113,12 +113,12 @@ namespace Framework.Project.Common
                 // In the owner table the condition excludes the row's own key, so the scan is
                 // triggered only when the candidate value is found on another row.
                 if (rti == FieldInfo.Owner)
-                  CConditionItemInfo.Create(ConditionInfo, VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo, CCompareOperator.NotEqual, CDataHelper.GetData(Row, ((CNamedObject)VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo).Name));
+                  CConditionItemInfo.Create(ConditionInfo, VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo, CCompareOperator.NotEqual, CDataHelper.GetData(Row, VirtualAutoIncrementFieldInfo.Owner.KeyFieldInfo.Name));
               }
               if ((!TableInfo.Visual && CDataSearch.Search(Tables[rti.TableIndex].Table, ConditionInfo) != -1) || TableInfo.Visual)
               {
                 double CurrentMaxValue =
-                  (double)Convert.ChangeType(CDataSearch.GetMaxValue(Tables[rti.TableIndex].Table, ((CNamedObject)VirtualAutoIncrementFieldInfo).Name, String.Empty, new DataRow[] { Row }), typeof(double));
+                  (double)Convert.ChangeType(CDataSearch.GetMaxValue(Tables[rti.TableIndex].Table, VirtualAutoIncrementFieldInfo.Name, String.Empty, new DataRow[] { Row }), typeof(double));
                 if (CurrentMaxValue > MaxValue)
                 {
                   MaxValue = CurrentMaxValue;
@@ -136,7 +136,7 @@ namespace Framework.Project.Common
       //Устанавливаем определенное значение
       
       if (!NotExistsInDB)
-        CDataHelper.SetData(Row, ((CNamedObject)VirtualAutoIncrementFieldInfo).Name, Convert.ChangeType(MaxValue + 1, ((CFieldInfo)FieldInfo).SystemType));
+        CDataHelper.SetData(Row, VirtualAutoIncrementFieldInfo.Name, Convert.ChangeType(MaxValue + 1, FieldInfo.SystemType));
 
       // Returns false only when the row's value was kept unchanged.
       return !NotExistsInDB;
@@ -201,7 +201,7 @@ namespace Framework.Project.Common
       //Устанавка значения родительской таблицы при изменении поля связи этой таблицы с родительской
       if (FieldInfo.Owner.ParentTableInfo != null && FieldInfo.Owner.ParentTableRelationType != CParentTableRelationType.ManyToOne && FieldInfo.IsUsedInParentTableFieldRelation)
       {
-        CParentTableFieldRelationInfo RelationInfo = ((CTableInfo)FieldInfo.Owner).ParentTableFieldRelations[((CNamedObject)FieldInfo).Name];
+        CParentTableFieldRelationInfo RelationInfo = FieldInfo.Owner.ParentTableFieldRelations[FieldInfo.Name];
         if (RelationInfo != null)
         {
           DataRow ParentRow = GetParentRow(e.Row);
@@ -214,7 +214,7 @@ namespace Framework.Project.Common
               SuspendBinding();
             try
             {
-              CDataHelper.SetData(ParentRow, ((CNamedObject)RelationInfo.RelationFieldInfo).Name, e.ProposedValue);
+              CDataHelper.SetData(ParentRow, RelationInfo.RelationFieldInfo.Name, e.ProposedValue);
             } 
             finally
             {
@@ -284,7 +284,7 @@ namespace Framework.Project.Common
       // control steps below are skipped.
       if (FieldInfo.Visual && FieldInfo.UseAsSelectionFilter && (!DataObject.AddingRow || (DataObject.AddingRow && FieldInfo.DefaultValue == null)) &&
           FieldInfo.SourceObjectRelation != null && FieldInfo.SourceObjectRelation.Items.HasSelectFirstValue() &&
-          FieldInfo.SourceObjectRelation.Items.NotUseForSelectionFilterFields[((CNamedObject)FieldInfo).Name] == null)
+          FieldInfo.SourceObjectRelation.Items.NotUseForSelectionFilterFields[FieldInfo.Name] == null)
       {
         ObjectRelationSetChangedValues = SetObjectRelationDefaultValues(FieldInfo.SourceObjectRelation, e.Row, true, false);
       }
@@ -303,7 +303,7 @@ namespace Framework.Project.Common
         if (!DataObject.AddingRow)
           foreach (CObjectRelationInfo oi in FieldInfo.ObjectRelations)
           {
-            if (oi.Items.NotUseForSelectionFilterFields[((CNamedObject)FieldInfo).Name] == null)
+            if (oi.Items.NotUseForSelectionFilterFields[FieldInfo.Name] == null)
             {
               SetObjectRelationDefaultValues(oi, e.Row, false, true);
             }
@@ -492,7 +492,7 @@ namespace Framework.Project.Common
       {
         CPartTableInfo ti2 = CProjectDataHelper.GetPartTableInfo(e.Row.Table);
         if (ti2.ParentTableInfo != null && ti2.ParentTableRelationType == CParentTableRelationType.OneToMany)
-          CProjectHelper.GetDataObject(DeletedRowParentRow.Table, true).SetEmptyValues(((CTableInfo) ti2).ParentTableFieldRelations.
+          CProjectHelper.GetDataObject(DeletedRowParentRow.Table, true).SetEmptyValues(ti2.ParentTableFieldRelations.
             RelationFields, DeletedRowParentRow, true, true);
       }
       CallDataRowDeletedEvent(sender, e);
@@ -549,16 +549,16 @@ namespace Framework.Project.Common
             foreach (CPartFieldInfo FieldInfo in rti.VirtualAutoIncrementFields)
               if (!rti.CanSetVirtualAutoIncrementValue(FieldInfo))
               {
-                DataColumn Column = DView.Table.Columns[((CNamedObject)FieldInfo).Name];
+                DataColumn Column = DView.Table.Columns[FieldInfo.Name];
                 if (!Column.AutoIncrement)
                 {
-                  double val = ((CFieldInfo)FieldInfo).VirtualAutoIncrementStartValue;
+                  double val = FieldInfo.VirtualAutoIncrementStartValue;
                   // The first new row gets the start value. Later rows get the maximum in the view
                   // plus one. The view includes the new row, so a count of 1 means it is alone.
                   if (DView.Count > 1)
-                    val = (double)Convert.ChangeType(CDataSearch.GetMaxValue(DView, ((CNamedObject)FieldInfo).Name, String.Empty, new DataRow[] { Row }), typeof(double)) + 1;
+                    val = (double)Convert.ChangeType(CDataSearch.GetMaxValue(DView, FieldInfo.Name, String.Empty, new DataRow[] { Row }), typeof(double)) + 1;
                   SuspendedFields.AddIfNotContains(FieldInfo);
-                  CDataHelper.SetData(Row, ((CNamedObject)FieldInfo).Name, Convert.ChangeType(val, ((CFieldInfo)FieldInfo).SystemType));
+                  CDataHelper.SetData(Row, FieldInfo.Name, Convert.ChangeType(val, FieldInfo.SystemType));
                 }
               }
           }

@@ -173,9 +173,8 @@ namespace Framework.Project.Common
 		{
 			get
 			{
-				// The cast assumes PartInfo is always a CCaptionedObject. Any other type throws
-				// InvalidCastException here. With no part info the caption is the empty string.
-				if (PartInfo != null) return ((CCaptionedObject)PartInfo).Caption;
+				// With no part info the caption is the empty string.
+				if (PartInfo != null) return PartInfo.Caption;
 				else return "";
 			}
 		}
