@@ -11,7 +11,7 @@ namespace ZalraDor.Admin.Web.Library
         public override bool DeleteRecord()
         {
             // Signed-in users cannot delete their own account.
-            if (((CNumberedObject)ProjectAdapter.UserInfo).No == (int)Tables["Users"].ActiveRowView["UserNo"])
+            if (ProjectAdapter.UserInfo.No == (int)Tables["Users"].ActiveRowView["UserNo"])
             {
                 LastError = (string)Framework.Project.Common.CApplicationRes.CommonRes["Msg_UserCanNotDelete"];
                 return false;
