@@ -18,9 +18,12 @@ namespace Framework.Project.Web.Mvc
                 return _constructor;
             }
         }
+        static ConstructorInfo _emptyConstructor = null;
         public static CssStyleCollection Create()
         {
-            return (CssStyleCollection)typeof(CssStyleCollection).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, System.Type.EmptyTypes, null).Invoke(null);
+            if (_emptyConstructor == null)
+                _emptyConstructor = typeof(CssStyleCollection).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, System.Type.EmptyTypes, null);
+            return (CssStyleCollection)_emptyConstructor.Invoke(null);
         }
         /// <summary>
         /// The state is passed as the constructor's only argument.
