@@ -12,12 +12,7 @@ namespace Framework.Base.Tests
 		{
 			Bitmap Source = new Bitmap(4, 2);
 			Source.SetPixel(1, 1, Color.FromArgb(255, 100, 50, 30));
-			byte[] Png;
-			using (System.IO.MemoryStream Stream = new System.IO.MemoryStream())
-			{
-				Source.Save(Stream, ImageFormat.Png);
-				Png = Stream.ToArray();
-			}
+			byte[] Png = PngOf(Source);
 			Image Loaded = CGraphicHelper.RawDataToImage(Png);
 			Assert.Equal(ImageFormat.Png, CGraphicHelper.GetNamedImageFormat(Loaded.RawFormat));
 			Image Again = CGraphicHelper.RawDataToImage(CGraphicHelper.ImageToRawData(Loaded));
@@ -29,13 +24,7 @@ namespace Framework.Base.Tests
 		public void RawDataHoldsOnlyTheSavedImage()
 		{
 			Image Loaded = CGraphicHelper.RawDataToImage(PngOf(new Bitmap(4, 2)));
-			byte[] Saved;
-			using (System.IO.MemoryStream Stream = new System.IO.MemoryStream())
-			{
-				Loaded.Save(Stream, ImageFormat.Png);
-				Saved = Stream.ToArray();
-			}
-			Assert.Equal(Saved, CGraphicHelper.ImageToRawData(Loaded));
+			Assert.Equal(PngOf(Loaded), CGraphicHelper.ImageToRawData(Loaded));
 		}
 
 		[Fact]
@@ -54,7 +43,7 @@ namespace Framework.Base.Tests
 			}
 		}
 
-		private static byte[] PngOf(Bitmap Source)
+		private static byte[] PngOf(Image Source)
 		{
 			using (System.IO.MemoryStream Stream = new System.IO.MemoryStream())
 			{
