@@ -5,6 +5,7 @@ using System.ServiceModel.Channels;
 using System.IdentityModel.Selectors;
 using System.ServiceModel.Security;
 using System.ServiceModel.Description;
+using System.Security.Cryptography.X509Certificates;
 using Framework.Net.Wcf.GZipEncoder;
 using Framework.Utils;
 using System.Threading;
@@ -72,6 +73,7 @@ namespace Framework.Net.Wcf
 			ServiceCredentials CustomCredentials = new ServiceCredentials();
 			CustomCredentials.UserNameAuthentication.UserNamePasswordValidationMode = UserNamePasswordValidationMode.Custom;
 			CustomCredentials.UserNameAuthentication.CustomUserNamePasswordValidator = CustomValidator;
+			CustomCredentials.ServiceCertificate.SetCertificate(StoreLocation.LocalMachine, StoreName.My, X509FindType.FindBySubjectName, CertificateName);
 			Host.Description.Behaviors.Remove<ServiceCredentials>();
 			Host.Description.Behaviors.Add(CustomCredentials);
 		}
