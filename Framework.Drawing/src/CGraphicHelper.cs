@@ -34,12 +34,12 @@ namespace Framework.Drawing
 
     public static void PaintImage(Graphics Graph, Image Image, RectangleF Rect, bool ScaleImage, bool TileImage)
     {
-      // Without scaling, tiles use the image's pixel size.
+      // Without scaling, the image and its tiles keep its pixel size.
       SizeF ImageSize = Image.Size;
       if (ScaleImage)
         ImageSize = GetIsotrophicImageSize(Image, Rect);
-      // A scaled, untiled image is drawn centred in Rect, leaving equal margins on the short axis.
-      if (ScaleImage && !TileImage)
+      // An untiled image is drawn centred in Rect; scaled, it leaves equal margins on the short axis.
+      if (!TileImage)
         Graph.DrawImage(Image, Rect.X + (Rect.Width - ImageSize.Width) / 2.0F, Rect.Y + (Rect.Height - ImageSize.Height) / 2.0F, ImageSize.Width, ImageSize.Height);
       else if (TileImage)
       {

@@ -53,6 +53,19 @@ namespace Framework.Base.Tests
 		}
 
 		[Fact]
+		public void PaintImageDrawsAnUnscaledUntiledImageCentred()
+		{
+			Bitmap Image = new Bitmap(4, 4);
+			using (Graphics Graph = Graphics.FromImage(Image))
+				Graph.Clear(Color.Red);
+			Bitmap Target = new Bitmap(10, 10);
+			using (Graphics Graph = Graphics.FromImage(Target))
+				CGraphicHelper.PaintImage(Graph, Image, new RectangleF(0, 0, 10, 10), false, false);
+			Assert.Equal(Color.Red.ToArgb(), Target.GetPixel(5, 5).ToArgb());
+			Assert.Equal(0, Target.GetPixel(1, 1).ToArgb());
+		}
+
+		[Fact]
 		public void IsotrophicSizeAndGrayscale()
 		{
 			Bitmap Image = new Bitmap(600, 300);
