@@ -148,7 +148,7 @@ namespace Framework.Net.Tcp
 		private void ControlPosition(ref UInt64 Position)
 		{
 			if (Position > UInt32.MaxValue)
-				Position = Position % (UInt64)this.Keys.Length;
+				Position = Position % (UInt64)(this.Keys.Length-1);
 		}
 		#endregion
 	}

@@ -45,6 +45,41 @@ namespace Framework.Base.Tests
 			Assert.Equal("şifreli mesaj 0123456789", SendOneMessage(true, "şifreli mesaj 0123456789"));
 		}
 
+		private static byte[] SecureBytesOnTheWire(params string[] Parts)
+		{
+			TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
+			Listener.Start();
+			try
+			{
+				using (CTcpClient Client = new CTcpClient { Address = "127.0.0.1", Port = ((IPEndPoint)Listener.LocalEndpoint).Port, Secure = true })
+				{
+					Client.Open();
+					Socket Peer = Listener.AcceptSocket();
+					// As after 4 GiB sent, where the key position is brought back down.
+					Client.SentBytes = UInt32.MaxValue - 1;
+					foreach (string Part in Parts)
+						Client.Send(Encoding.ASCII.GetBytes(Part));
+					byte[] Result = new byte[4];
+					Peer.ReceiveTimeout = 10000;
+					for (int Read = 0; Read < Result.Length; )
+						Read += Peer.Receive(Result, Read, Result.Length - Read, SocketFlags.None);
+					Client.Close();
+					Peer.Close();
+					return Result;
+				}
+			}
+			finally
+			{
+				Listener.Stop();
+			}
+		}
+
+		[Fact]
+		public void SecureBytesPastFourGigabytesDoNotDependOnHowTheDataIsSplit()
+		{
+			Assert.Equal(SecureBytesOnTheWire("abcd"), SecureBytesOnTheWire("ab", "cd"));
+		}
+
 		[Fact]
 		public void SecureSendLeavesTheCallersDataAsItWas()
 		{
