@@ -71,11 +71,8 @@ namespace Framework.Project.Web.Mvc.Html
             // A null builder is ignored without error.
             if (strBuilder != null)
             {
-                // The builder is emptied first, so the declaration always starts the output and
-                // anything already in it is lost.
-                if (strBuilder.Length > 0)
-                    strBuilder.Clear();
-
+                // The declaration is appended after what the builder already holds; the pages
+                // render it first into their empty builder.
                 strBuilder.AppendLine(GetHtmlString());
             }
         }

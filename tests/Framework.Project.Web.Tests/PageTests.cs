@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Text;
 using Framework.Project.Info;
 using Framework.Project.Web.Mvc;
 using Framework.Project.Web.Mvc.Html;
@@ -21,6 +22,15 @@ namespace Framework.Project.Web.Tests
             Assert.Contains(CFrameworkResourceModule.GetUrl("PageNotFoundcss.css", false), html);
             Assert.Contains("We're sorry! This page is not available.", html);
             Assert.Contains(CPageNotFoundPage.VersionInfo, html);
+        }
+
+        [Fact]
+        public void DocTypeIsAppendedToWhatTheBuilderHolds()
+        {
+            StringBuilder output = new StringBuilder("<!-- page -->");
+            new HtmlDocType() { htmlType = HtmlVersion.Html_v5 }.Render(output);
+
+            Assert.Equal("<!-- page --><!DOCTYPE html>" + Environment.NewLine, output.ToString());
         }
 
         [Fact]
