@@ -8,11 +8,9 @@ namespace Framework.Project.Web.Mvc
         public static string IpAddress(this CUserInfo userInfo)
         {
             String ipAddress = "";
-            // The forwarded header is used first. REMOTE_ADDR is used when that header is empty or
-            // "unknown".
-            ipAddress = CHttpApplication.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
-            if ((string.IsNullOrEmpty(ipAddress)) || (ipAddress.Equals("unknown")))
-                ipAddress = CHttpApplication.Current.Request.ServerVariables["REMOTE_ADDR"];
+            // REMOTE_ADDR is the address the request came from. A forwarded header is written by
+            // the client or a proxy, may hold any address or a list of them, and is not used.
+            ipAddress = CHttpApplication.Current.Request.ServerVariables["REMOTE_ADDR"];
             return ipAddress;
         }
     }

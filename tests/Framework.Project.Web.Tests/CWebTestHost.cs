@@ -34,7 +34,12 @@ namespace Framework.Project.Web.Tests
 
         public static HttpContext Begin(string Path, string Query, TextWriter Output)
         {
-            HttpContext context = new HttpContext(new SimpleWorkerRequest(Path, Query, Output));
+            return Begin(new SimpleWorkerRequest(Path, Query, Output));
+        }
+
+        public static HttpContext Begin(HttpWorkerRequest Request)
+        {
+            HttpContext context = new HttpContext(Request);
             CHttpApplication application = (CHttpApplication)FormatterServices.GetUninitializedObject(typeof(CHttpApplication));
             typeof(HttpApplication).GetField("context", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(application, context);
             context.ApplicationInstance = application;

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Text;
+using System.Web.Hosting;
 using Framework.Project.Info;
 using Framework.Project.Web.Mvc;
 using Framework.Project.Web.Mvc.Html;
@@ -31,6 +32,24 @@ namespace Framework.Project.Web.Tests
             new HtmlDocType() { htmlType = HtmlVersion.Html_v5 }.Render(output);
 
             Assert.Equal("<!-- page --><!DOCTYPE html>" + Environment.NewLine, output.ToString());
+        }
+
+        class CForwardedRequest : SimpleWorkerRequest
+        {
+            public CForwardedRequest() : base("ping/", "", new StringWriter()) { }
+
+            public override string[][] GetUnknownRequestHeaders()
+            {
+                return new[] { new[] { "X-Forwarded-For", "192.168.1.20" } };
+            }
+        }
+
+        [Fact]
+        public void UsersIpAddressIsTheAddressTheRequestCameFrom()
+        {
+            CWebTestHost.Begin(new CForwardedRequest());
+
+            Assert.Equal("127.0.0.1", CUserInfoExtension.IpAddress(null));
         }
 
         [Fact]
