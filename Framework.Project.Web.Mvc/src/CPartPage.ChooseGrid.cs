@@ -60,7 +60,7 @@ namespace Framework.Project.Web.Mvc
                         if (filterCondition == null)
                             filterCondition = new CConditionInfo(relationItemInfo.SelectionObjectInfo.Fields);
                         CConditionItemInfo.Create(filterCondition,
-                            fieldRelation.RelationFieldInfo,
+                            relationItemInfo.SelectionObjectInfo.Fields[fieldRelation.RelationFieldInfo.Name],
                             CDataHelper.GetData(parentTable.ActiveRowView, parentTableFieldRelationInfo.RelationFieldInfo.Name));
                     }
                 foreach (CObjectRelationItemFieldSelectionInfo fieldSelectionInfo in relationItemInfo.FieldSelections)
@@ -75,7 +75,7 @@ namespace Framework.Project.Web.Mvc
                         if (filterCondition == null)
                             filterCondition = new CConditionInfo(relationItemInfo.SelectionObjectInfo.Fields);
                         CConditionItemInfo.Create(filterCondition,
-                            fieldSelectionInfo.TargetFieldInfo,
+                            relationItemInfo.SelectionObjectInfo.Fields[fieldSelectionInfo.SourceFieldInfo.Name],
                             CDataHelper.GetData(parentTable.ActiveRowView, parentTableFieldRelationInfo.RelationFieldInfo.Name));
                     }
                 }
