@@ -17,7 +17,7 @@ namespace Framework.Project.Web.Mvc
     {
         protected override EditPropertiesBase CreateProperties()
         {
-            return new CCulturalButtonEditorProperties(this);
+            return new CCulturalDropDownEditorProperties(this);
         }
     }
 }
