@@ -138,11 +138,14 @@ namespace Framework.Data.Sql
 							if (ValueVals.Count < 2)
 								return String.Empty;
 							// When BETWEEN is not allowed it is spelled out as two comparisons,
-							// e.g. Between 1..5 gives "f >= 1 AND f <= 5".
+							// e.g. Between 1..5 gives "f >= 1 AND f <= 5" and NotBetween 1..5 gives
+							// "(f < 1 OR f > 5)".
 							if (this.CanUseBetween)
 								return this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)this.Operator] + " " + ValueVals[0].ToSql(DatabaseType) + " AND " + ValueVals[1].ToSql(DatabaseType);
+							else if (this.Operator == CSqlCompareOperator.Between)
+								return this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.GreatEqual] + " " + ValueVals[0].ToSql(DatabaseType) + " AND " + this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.LessEqual] + " " + ValueVals[1].ToSql(DatabaseType);
 							else
-								return this.Field.ToPrefixSql(DatabaseType) + " " + (this.Operator == CSqlCompareOperator.Between ? "" : CSqlCommand.NotOperator + " ") + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.GreatEqual] + " " + ValueVals[0].ToSql(DatabaseType) + " AND " + this.Field.ToPrefixSql(DatabaseType) + " " + (this.Operator == CSqlCompareOperator.Between ? "" : CSqlCommand.NotOperator + " ") + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.LessEqual] + " " + ValueVals[1].ToSql(DatabaseType);
+								return "(" + this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.Less] + " " + ValueVals[0].ToSql(DatabaseType) + " OR " + this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)CSqlCompareOperator.Great] + " " + ValueVals[1].ToSql(DatabaseType) + ")";
 						case CSqlCompareOperator.InList:
 						case CSqlCompareOperator.NotInList:
 							return this.Field.ToPrefixSql(DatabaseType) + " " + CSqlCommand.CompareOperators[(int)this.Operator] + " (" + ValueVals.ToSql(DatabaseType) + ")";

@@ -133,6 +133,8 @@ namespace Framework.Data.Tests
 			CSqlBetweenCondition Condition = new CSqlBetweenCondition(new CSqlDataField("T", "f"), 1, 5);
 			Condition.CanUseBetween = false;
 			Assert.Equal("[T].[f] >= 1 AND [T].[f] <= 5", Sql(Condition, CDatabaseType.MSSqlServer));
+			Condition.Operator = CSqlCompareOperator.NotBetween;
+			Assert.Equal("([T].[f] < 1 OR [T].[f] > 5)", Sql(Condition, CDatabaseType.MSSqlServer));
 		}
 	}
 }
