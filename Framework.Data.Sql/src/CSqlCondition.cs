@@ -321,13 +321,14 @@ namespace Framework.Data.Sql
 			for (var i = 0; i < this.Count; i++)
 			{
 				// The operator is written only between rendered items; an item rendering as empty
-				// still gets a joining operator after it.
-				if (!String.IsNullOrEmpty(Sql) && i > 0)
+				// is skipped with its operator.
+				var ItemSql = this[i].ToSql(DatabaseType);
+				if (!String.IsNullOrEmpty(Sql) && !String.IsNullOrEmpty(ItemSql))
 					Sql += " " + CSqlCommand.LogicOperators[(int)CSqlCommand.GetPositiveLogicOperator(this.LogicOperator)] + " ";
-				Sql += this[i].ToSql(DatabaseType);
+				Sql += ItemSql;
 			}
-			// A negated list becomes "NOT (a AND b)" even when it is empty, giving "NOT ()".
-			if (CSqlCommand.IsNotLogicOperator(this.LogicOperator))
+			// A negated list becomes "NOT (a AND b)"; an empty one stays empty.
+			if (CSqlCommand.IsNotLogicOperator(this.LogicOperator) && !String.IsNullOrEmpty(Sql))
 				Sql = CSqlCommand.NotOperator + " (" + Sql + ")";
 			return Sql;
 		}
@@ -358,8 +359,8 @@ namespace Framework.Data.Sql
 		{
 			var Sql = base.ToSql(DatabaseType);
 			// A negated group is already parenthesized by the base, so only non-negated groups are
-			// wrapped here, avoiding double parentheses.
-			if (!CSqlCommand.IsNotLogicOperator(this.LogicOperator))
+			// wrapped here, avoiding double parentheses; an empty group stays empty.
+			if (!CSqlCommand.IsNotLogicOperator(this.LogicOperator) && !String.IsNullOrEmpty(Sql))
 				Sql = "(" + Sql + ")";
 			return Sql;
 		}

@@ -136,5 +136,13 @@ namespace Framework.Data.Tests
 			Condition.Operator = CSqlCompareOperator.NotBetween;
 			Assert.Equal("([T].[f] < 1 OR [T].[f] > 5)", Sql(Condition, CDatabaseType.MSSqlServer));
 		}
+
+		[Fact]
+		public void Condition_list_skips_items_that_render_empty()
+		{
+			CSqlConditionList Conditions = new CSqlConditionList(CSqlLogicOperator.Or, new CSqlCompareCondition("T", "a", 1), new CSqlConditionList(),
+				new CSqlConditionGroup(), new CSqlConditionList(CSqlLogicOperator.NotAnd), new CSqlCompareCondition("T", "b", 2), new CSqlConditionList());
+			Assert.Equal("`T`.`a` = 1 OR `T`.`b` = 2", Sql(Conditions, CDatabaseType.MySql));
+		}
 	}
 }
