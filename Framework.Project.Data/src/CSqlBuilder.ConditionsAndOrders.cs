@@ -85,10 +85,9 @@ namespace Framework.Project.Data
                         string joinOperator = CSqlCommand.LikeOperators[(int)DatabaseType];
                         if ( ( ItemType == CConditionItemType.Normal ) || ( ItemType == CConditionItemType.ValueExpression ) )
                         {
-                            // A non-string value falls out of the switch, and the method then
-                            // returns null. The list overload drops null conditions, so the item
-                            // is silently left out of the filter.
-                            if ( !( Value is string ) ) break;
+                            // A non-string value (a Guid on a Guid field, or null) is compared
+                            // as its text, null as empty text.
+                            if ( !( Value is string ) ) Value = Convert.ToString( Value );
                             string value = Value as string;
                             switch ( Operator )
                             {

@@ -47,6 +47,16 @@ namespace Framework.Project.Info.Tests
         }
 
         [Fact]
+        public void BeginOnAGuidFieldFiltersByTheGuidText()
+        {
+            CProjectInfo Project = new CProjectInfo(new CProjectInfoList(), 1, "Test");
+            CTableInfo Table = new CTableInfo(Project, new CDatabaseInfo(Project), "Cards", "Cards", new CFieldInfo(1, "Code", "Code", CDataType.Guid, false, true));
+            CConditionInfo Condition = new CConditionInfo(Table.Fields);
+            CConditionItemInfo.Create(Condition, Table.Fields["Code"], CCompareOperator.Begin, new Guid("0f8fad5b-d9cb-469f-a165-70867728950e"));
+            Assert.EndsWith("WHERE `Cards`.`Code` LIKE '0f8fad5b-d9cb-469f-a165-70867728950e%'", ToSql(Table, Condition));
+        }
+
+        [Fact]
         public void ConditionSavedAsTextParsesBackToTheSameSql()
         {
             CTableInfo Table = CreateTable();
