@@ -5,14 +5,10 @@ namespace Framework.Project.Info
         public System.Reflection.Assembly Compile(Framework.Project.Info.ICompileableObject Object, string Script)
         {
             // While CompileFromFirstObject is false, calls are skipped until the object recorded
-            // as LastCompiledObject comes round again. That object itself is still skipped and
-            // returns null. Only the calls after it compile, so a run resumes just after the last
-            // object it reached.
+            // as LastCompiledObject comes round again. That object compiles again, and so do the
+            // calls after it, so a run resumes at the last object it reached.
             if (!this.Projects.CompileFromFirstObject && this.Projects.LastCompiledObject == Object)
-            {
                 this.Projects.CompileFromFirstObject = true;
-                return null;
-            }
             // Every object before the recorded one lands here and returns null without touching
             // any file.
             if (!this.Projects.CompileFromFirstObject) return null;

@@ -44,5 +44,18 @@ namespace Framework.Project.Info.Tests
             object Result = CScriptHelper.Default.Invoke(Project.ScriptClass.GetMethod("Area"), Project, null, null, typeof(double), null);
             Assert.Equal(Expected, Result);
         }
+
+        // A compile run that stopped at the project resumes there: the project compiles again.
+        [Fact]
+        public void ResumedRunCompilesTheObjectItStoppedAt()
+        {
+            Project.ScriptLanguage = CScriptLanguage.CSharp;
+            Projects.CompileFromFirstObject = false;
+            Projects.LastCompiledObject = Project;
+            byte[] Compiled = null;
+            Projects.AfterCompile = (Sender, e) => Compiled = e.Assembly;
+            Project.Compile(Project, Project.GetMethodScript("Area", "return 1.0;") + Environment.NewLine);
+            Assert.NotEmpty(Compiled);
+        }
     }
 }
