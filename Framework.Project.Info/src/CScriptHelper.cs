@@ -431,8 +431,7 @@ namespace Framework.Project.Info
             else if (e.CommandInfo.IsGetSpecialRightCountCommand())
             {
                 e.CommandInfo.CheckParameterCount(0, 1);
-                // The first argument is read whenever this branch runs.
-                Value = "GetSpecialRightCount" + '(' + ObjectParamName + AddStringParameter(ProjectInfo, e.CommandInfo.Parameters[0]) + (e.CommandInfo.Parameters.Count == 2 ? AddStringParameter(ProjectInfo, e.CommandInfo.Parameters[1]) : "");
+                Value = "GetSpecialRightCount" + '(' + ObjectParamName + (e.CommandInfo.Parameters.Count > 0 ? AddStringParameter(ProjectInfo, e.CommandInfo.Parameters[0]) : "") + (e.CommandInfo.Parameters.Count == 2 ? AddStringParameter(ProjectInfo, e.CommandInfo.Parameters[1]) : "");
             }
             else if (CUtils.InvariantCompare(e.CommandInfo.Name, "GetUrlParameter"))
             {

@@ -57,5 +57,16 @@ namespace Framework.Project.Info.Tests
             Project.Compile(Project, Project.GetMethodScript("Area", "return 1.0;") + Environment.NewLine);
             Assert.NotEmpty(Compiled);
         }
+
+        // The right type is optional: without it the helper counts every special right.
+        [Theory]
+        [InlineData("", "__Helper__.GetSpecialRightCount(__Object__)")]
+        [InlineData("User", "__Helper__.GetSpecialRightCount(__Object__, \"User\")")]
+        public void SpecialRightCountConvertsWithOrWithoutRightType(string RightType, string Expected)
+        {
+            string[] Parameters = RightType == "" ? new string[0] : new[] { RightType };
+            var e = new CGetCustomCommandValueEventArgs(new CCustomCommandInfo("SpecialRightCount", Parameters, 0, 0));
+            Assert.Equal(Expected, CScriptHelper.GetCustomCommandValue(Project, null, CScriptType.FieldExpression, null, null, e));
+        }
     }
 }
