@@ -75,6 +75,15 @@ namespace Framework.Project.Loader.Tests
 		}
 
 		[Fact]
+		public void UserRowLoadsIntoAUserWithoutProjectInfo()
+		{
+			CUserInfo User = new CUserInfo();
+			User.LoadFromRow(new CNativeDynamicProjectLoader(DynamicConfiguration()).LoadUser(1, 1).DefaultView[0]);
+			Assert.Equal("tester", User.Name);
+			Assert.Equal("User", User.Surname);
+		}
+
+		[Fact]
 		public void NativeLoaderQuotesNamesMySqlReserves()
 		{
 			// Reports is read with a column list holding Accessible, a reserved word on MySql.

@@ -318,8 +318,8 @@ namespace Framework.Project.Info.Security
             EMail = (String)RowView["EMail"];
             // A ManagerUserNo of 0 means the user has no manager. Otherwise the manager is loaded
             // through LoadFromRow, so the manager's own manager is loaded as well, one level at a
-            // time.
-            if ((Int32)RowView["ManagerUserNo"] != 0)
+            // time. Without a loader no manager is loaded, as with the groups and roles.
+            if ((Int32)RowView["ManagerUserNo"] != 0 && DynamicLoader != null)
             {
                 DataTable ManagerUserTable = DynamicLoader.LoadUser(DynamicProjectInfo.ProjectInfo.No, (Int32)RowView["ManagerUserNo"]);
                 if (ManagerUserTable.DefaultView.Count > 0)
@@ -380,9 +380,11 @@ namespace Framework.Project.Info.Security
                         }
                 }
 
-            // The user special-right definitions of the row's project are read into the parameter
-            // info before parsing, so TryParse can resolve the names in the SpecialRights column.
-            DynamicProjectInfo.ProjectInfo.Projects.GetByNo((int)RowView["ProjectNo"]).SpecialRights.GetRights(CSpecialRightType.User, SpecialRights.ParameterInfo);
+            // The user special-right definitions of the row's project, when one is attached, are
+            // read into the parameter info before parsing, so TryParse can resolve the names in the
+            // SpecialRights column.
+            if (DynamicProjectInfo != null)
+                DynamicProjectInfo.ProjectInfo.Projects.GetByNo((int)RowView["ProjectNo"]).SpecialRights.GetRights(CSpecialRightType.User, SpecialRights.ParameterInfo);
             Exception Error = null;
             // A parse failure throws only when the project list state is not Default. In the
             // Default state the rights stay as far as they were parsed and loading goes on.
