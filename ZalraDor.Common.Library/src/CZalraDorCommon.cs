@@ -89,6 +89,7 @@ namespace ZalraDor.Common.Library
             CZalraDorSettings Settings = GetTicketSettings(ProjectAdapter);
             var RndGenerator = CHttpApplication.RandomGenerator;
             bool Taken = true;
+            int Skipped = 0;
             while (Taken) {
                 if (Settings.TicketIDType == CZalraDorIdType.Random) {
                     var CharResult = RndGenerator.GenerateBigCharString(3);
@@ -96,7 +97,7 @@ namespace ZalraDor.Common.Library
                     TicketID = CharResult + "-" + NumberResult;
                 } else if (Settings.TicketIDType == CZalraDorIdType.Sequential) {
                     var CurrentMaximum = GetMaxTicketIntId(ProjectAdapter);
-                    TicketID = Convert.ToString(CurrentMaximum + 1);
+                    TicketID = Convert.ToString(CurrentMaximum + 1 + Skipped++);
                 }
                 if (!ExistNewTicketNo(ProjectAdapter, TicketID))
                     Taken = false;

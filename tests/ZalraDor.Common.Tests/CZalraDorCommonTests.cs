@@ -41,6 +41,9 @@ namespace ZalraDor.Common.Tests
 			Assert.Equal((Max + 1).ToString(), Next);
 			FDatabase.Execute("INSERT INTO Tickets (TicketId) VALUES (@p0)", Next);
 			Assert.Equal((Max + 2).ToString(), CZalraDorCommon.GetNewTicketNo());
+			// A number past the highest internal one that some ticket holds already is passed over.
+			FDatabase.Execute("INSERT INTO Tickets (TicketId) VALUES (@p0)", (Max + 3).ToString());
+			Assert.Equal((Max + 4).ToString(), CZalraDorCommon.GetNewTicketNo());
 		}
 
 		[Fact]
