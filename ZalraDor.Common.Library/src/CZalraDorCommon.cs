@@ -198,7 +198,7 @@ namespace ZalraDor.Common.Library
                     NewRow["EMail"] = EMail;
                     if (string.IsNullOrEmpty(Password)) {
                         using (var genPassword = new RandomGenerator()) {
-                            var genPass = genPassword.GenerateSmallCharString(5);
+                            var genPass = genPassword.GenerateSmallCharString(12);
                             NewRow["Password"] = genPass;
                             NewRow["PasswordConfirmation"] = genPass;
                         }

@@ -60,11 +60,11 @@ namespace ZalraDor.Common.Tests
 			Assert.False(CZalraDorCommon.RegisteredUserAuthenticate(FDatabase.Adapter, "user@zalrador.test", "wrong", false, out FullName));
 			Assert.Equal("", FullName);
 
-			// Without a password and a name: five generated small letters, and the e-mail address as the name.
+			// Without a password and a name: twelve generated small letters, and the e-mail address as the name.
 			int Other = CZalraDorCommon.CreateUser(FDatabase.Adapter, "", "other@zalrador.test");
 			Assert.NotEqual(UserId, Other);
 			string Generated = CZalraDorCommon.GetUserPassword(FDatabase.Adapter, "other@zalrador.test");
-			Assert.Matches(new Regex("^[a-z]{5}$"), Generated);
+			Assert.Matches(new Regex("^[a-z]{12}$"), Generated);
 			Assert.True(CZalraDorCommon.RegisteredUserAuthenticate(FDatabase.Adapter, "other@zalrador.test", Generated, false, out FullName));
 			Assert.Equal("other@zalrador.test", FullName);
 		}
