@@ -3274,7 +3274,7 @@ namespace Framework.Project.Info
                 }
 
                 // Hareket düğmeleri varsa ve bölüm ana tablosu ise ana tabloya ait sıralanmış alanlar seçilmiş olmalı
-                if ((FormInfo.CreateMenu || FormInfo.CreateToolbar) && (FormInfo.PartTableInfo.IsMainTable) && (FormInfo.BarManagerItems.Navigation) && (FormInfo.PartTableInfo.OrderedFields.Count == 0))
+                if ((FormInfo.CreateMenu || FormInfo.CreateToolbar) && (FormInfo.PartTableInfo != null) && (FormInfo.PartTableInfo.IsMainTable) && (FormInfo.BarManagerItems.Navigation) && (FormInfo.PartTableInfo.OrderedFields.Count == 0))
                     throw new CProjectException("Bölüm ana tablo penceresinde hareket düğmelerinin görünmesi için ana tabloya ait sıralanmış alanların seçilmiş olması gerekiyor !" + Environment.NewLine + FormInfo.GetIdentifierMessage());
 
                 // Kabul düğmesi bilgisi
