@@ -3351,7 +3351,7 @@ namespace Framework.Project.Info
                             FormTableControlInfo.PartViewInfo = FormTableControlInfo.PartTableInfo.Views.GetByNo((int)Row["PartViewNo"]);
                             if (FormTableControlInfo.PartViewInfo == null)
                                 throw new CProjectException("Bölüm penceresi tablo kontrolü bölüm görünümü bulunamadı !" + Environment.NewLine + GetIdentifierMessage() +
-                                Environment.NewLine + "PartTableName = " + FormInfo.PartTableInfo.Name +
+                                Environment.NewLine + "PartTableName = " + FormTableControlInfo.PartTableInfo.Name +
                                 Environment.NewLine + "PartViewNo = " + Row["PartViewNo"]);
                         }
 
