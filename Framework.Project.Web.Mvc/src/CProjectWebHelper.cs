@@ -1378,9 +1378,6 @@ namespace Framework.Project.Web.Mvc
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Windows.Forms.BindingSource bindingSource, CGridInfo GridInfo, CFieldInfoList Fields) {
-            if (FEditorCreated != null)
-                this.EditorCreated += FEditorCreated;
-            // The try/finally undoes the handler change even when grid preparation throws.
             try
             {
                 // The static hook routes every editor the grid helper creates through this
@@ -1390,14 +1387,10 @@ namespace Framework.Project.Web.Mvc
             }
             finally
             {
-                if (FEditorCreated != null)
-                    this.EditorCreated -= FEditorCreated;
             }
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Data.DataTable dataTable, CGridInfo GridInfo, CFieldInfoList Fields) {
-            if (FEditorCreated != null)
-                this.EditorCreated += FEditorCreated;
             try
             {
                 CProjectGridViewHelper.OnCreateEditor = CreateEditorContainerEditorHandler;
@@ -1405,8 +1398,6 @@ namespace Framework.Project.Web.Mvc
             }
             finally
             {
-                if (FEditorCreated != null)
-                    this.EditorCreated -= FEditorCreated;
             }
         }
 
@@ -1415,8 +1406,6 @@ namespace Framework.Project.Web.Mvc
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Windows.Forms.BindingSource bindingSource) {
-            if (FEditorCreated != null)
-                this.EditorCreated += FEditorCreated;
             try
             {
                 CProjectGridViewHelper.OnCreateEditor = new CCreateEditorContainerEditorEventHandler(CreateEditorContainerEditorHandler);
@@ -1424,8 +1413,6 @@ namespace Framework.Project.Web.Mvc
             }
             finally
             {
-                if (FEditorCreated != null)
-                    this.EditorCreated -= FEditorCreated;
             }
         }
 

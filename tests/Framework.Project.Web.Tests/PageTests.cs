@@ -1,8 +1,13 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Text;
+using System.Web;
 using System.Web.Hosting;
+using System.Web.SessionState;
+using DevExpress.Web.Mvc;
+using Framework.Project.Adapter.Native;
 using Framework.Project.Info;
 using Framework.Project.Web.Mvc;
 using Framework.Project.Web.Mvc.Html;
@@ -64,6 +69,24 @@ namespace Framework.Project.Web.Tests
             CPartPage.CorrectValue(new CFieldInfo(1, "Day", "Day", CDataType.Date, false, true), table.DefaultView[0], ref value);
 
             Assert.Equal(new DateTime(2000, 6, 1, 14, 30, 0), (DateTime)value);
+        }
+
+        [Fact]
+        public void EachEditorCreatedSubscriberRunsOncePerGridEditor()
+        {
+            HttpContext context = CWebTestHost.Begin("ping/", "", new StringWriter());
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            CNativeProjectAdapter adapter = (CNativeProjectAdapter)FormatterServices.GetUninitializedObject(typeof(CNativeProjectAdapter));
+            adapter.AllAccessible = true;
+            CHttpApplication.Current.SessionVariables.ProjectAdapter = adapter;
+            CFieldInfo field = new CFieldInfo(1, "Name", "Name", CDataType.Text, 20) { Owner = new CTableInfo() };
+            CProjectWebHelper helper = new CProjectWebHelper();
+            int calls = 0;
+            helper.EditorCreated += (Sender, e) => calls++;
+
+            helper.PrepareGrid(new GridViewSettings(), new DataTable(), new CGridInfo(), new CFieldInfoList { field });
+
+            Assert.Equal(1, calls);
         }
     }
 }
