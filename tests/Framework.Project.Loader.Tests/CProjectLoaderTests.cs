@@ -84,6 +84,20 @@ namespace Framework.Project.Loader.Tests
 		}
 
 		[Fact]
+		public void UsersWhoManageThemselvesOrEachOtherLoad()
+		{
+			CNativeDynamicProjectLoader DynamicLoader = new CNativeDynamicProjectLoader(DynamicConfiguration());
+			CDynamicProjectInfo Dynamic = new CDynamicProjectInfoList(new CProjectInfoList(new CNativeProjectLoader(DesignerConfiguration()), DynamicLoader)).GetByNo(1);
+			CUserInfo SelfManaged = new CUserInfo(Dynamic);
+			SelfManaged.LoadFromRow(DynamicLoader.LoadUser(1, 2).DefaultView[0]);
+			Assert.Same(SelfManaged, SelfManaged.ManagerUserInfo);
+			CUserInfo ManagerOne = new CUserInfo(Dynamic);
+			ManagerOne.LoadFromRow(DynamicLoader.LoadUser(1, 3).DefaultView[0]);
+			Assert.Equal("managertwo", ManagerOne.ManagerUserInfo.Name);
+			Assert.Same(ManagerOne, ManagerOne.ManagerUserInfo.ManagerUserInfo);
+		}
+
+		[Fact]
 		public void NativeLoaderQuotesNamesMySqlReserves()
 		{
 			// Reports is read with a column list holding Accessible, a reserved word on MySql.

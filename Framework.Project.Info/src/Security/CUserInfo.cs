@@ -41,6 +41,8 @@ namespace Framework.Project.Info.Security
         protected CUserGroupRightInfoList FGroups = null;
         protected CRoleInfoList FRoles = null;
         protected CParameterItemValueList FSpecialRights = null;
+        // The user whose LoadFromRow created this instance as its manager. Clear leaves it as it is.
+        private CUserInfo FLoadingUserInfo = null;
 
         public CUserInfo()
             : base()
@@ -318,14 +320,23 @@ namespace Framework.Project.Info.Security
             EMail = (String)RowView["EMail"];
             // A ManagerUserNo of 0 means the user has no manager. Otherwise the manager is loaded
             // through LoadFromRow, so the manager's own manager is loaded as well, one level at a
-            // time. Without a loader no manager is loaded, as with the groups and roles.
+            // time, until a manager is this user or a user whose loading led here: that instance
+            // is taken as it is, so users managing themselves or each other load. Without a loader
+            // no manager is loaded, as with the groups and roles.
             if ((Int32)RowView["ManagerUserNo"] != 0 && DynamicLoader != null)
             {
                 DataTable ManagerUserTable = DynamicLoader.LoadUser(DynamicProjectInfo.ProjectInfo.No, (Int32)RowView["ManagerUserNo"]);
                 if (ManagerUserTable.DefaultView.Count > 0)
                 {
-                    ManagerUserInfo = new CUserInfo(DynamicProjectInfo);
-                    ManagerUserInfo.LoadFromRow(ManagerUserTable.DefaultView[0]);
+                    ManagerUserInfo = this;
+                    while (ManagerUserInfo != null && ManagerUserInfo.No != (Int32)RowView["ManagerUserNo"])
+                        ManagerUserInfo = ManagerUserInfo.FLoadingUserInfo;
+                    if (ManagerUserInfo == null)
+                    {
+                        ManagerUserInfo = new CUserInfo(DynamicProjectInfo);
+                        ManagerUserInfo.FLoadingUserInfo = this;
+                        ManagerUserInfo.LoadFromRow(ManagerUserTable.DefaultView[0]);
+                    }
                 }
                 else if (DynamicProjectInfo.ProjectInfo.Projects.State != CProjectInfoState.Default)
                     throw new CProjectException("Kullanıcıya ait yönetici kullanıcı bulunamadı !" + Environment.NewLine + GetIdentifierMessage() + Environment.NewLine + "ManagerUserNo = " + RowView["ManagerUserNo"]);
