@@ -26,14 +26,14 @@ namespace Framework.Project.Web.Mvc {
 		public CUploadPartImagePage() {
 		}
 		/// <summary>
-		/// MaxImageWidth and MaxImageHeight are accepted here but are not put into the query
-		/// string.
+		/// MaxImageWidth and MaxImageHeight are put into the query string encrypted, as MaxFileSize
+		/// is.
 		/// </summary>
 		public static string GetUrl(string ObjectID, int PartTableNo, int FieldNo, object KeyValue, string AllowedFileExtensions, int MaxFileSize,
 			int MaxImageWidth, int MaxImageHeight, string OnUploadCompleteScript, string OnUnloadScript) {
 			return CWebHelper.GetUrlWithQueryString(CPageBase.Application.PartUploadImagePageUrlName,
-				new string[] { ObjectIDParameterName, IsPartTableParameterName, "FieldNo", KeyValueParameterName, AllowedFileExtensionsParameterName, MaxFileSizeParameterName, "OnUploadCompleteScript", OnUnloadScriptParameterName }, 
-				new object[] { ObjectID, PartTableNo, FieldNo, KeyValue, CPageBase.Helper.UrlEncrypt(AllowedFileExtensions), CPageBase.Helper.UrlEncryptInteger(MaxFileSize), CPageBase.Helper.UrlEncrypt(OnUploadCompleteScript), CPageBase.Helper.UrlEncrypt(OnUnloadScript) } );
+				new string[] { ObjectIDParameterName, IsPartTableParameterName, "FieldNo", KeyValueParameterName, AllowedFileExtensionsParameterName, MaxFileSizeParameterName, "MaxImageWidth", "MaxImageHeight", "OnUploadCompleteScript", OnUnloadScriptParameterName }, 
+				new object[] { ObjectID, PartTableNo, FieldNo, KeyValue, CPageBase.Helper.UrlEncrypt(AllowedFileExtensions), CPageBase.Helper.UrlEncryptInteger(MaxFileSize), CPageBase.Helper.UrlEncryptInteger(MaxImageWidth), CPageBase.Helper.UrlEncryptInteger(MaxImageHeight), CPageBase.Helper.UrlEncrypt(OnUploadCompleteScript), CPageBase.Helper.UrlEncrypt(OnUnloadScript) } );
 		}
 		public static string GetShowFormScript(string ObjectID, int PartTableNo, int FieldNo, object KeyValue, string AllowedFileExtensions, int MaxFileSize,
 			int MaxImageWidth, int MaxImageHeight, string OnUploadCompleteScript, string OnUnloadScript) {
@@ -53,6 +53,11 @@ namespace Framework.Project.Web.Mvc {
 				SetPageNotFoundPageHandler();
 			if(!Table.LocateRecordByCorrectedKeyValue(CPageBase.Application.GetParameter<object>(KeyValueParameterName)))
 				SetPageNotFoundPageHandler();
+			// Limits set on the page before initialization win over the request parameters.
+			if(MaxImageWidth == 0)
+				MaxImageWidth = CPageBase.Helper.DecryptInteger(CPageBase.Application.GetParameter<string>("MaxImageWidth"));
+			if(MaxImageHeight == 0)
+				MaxImageHeight = CPageBase.Helper.DecryptInteger(CPageBase.Application.GetParameter<string>("MaxImageHeight"));
 			// Assign the script before the base initialization runs, so the base page already has
 			// it.
 			FileUploadCompleteScript = CPageBase.Helper.Decrypt(CPageBase.Application.GetParameter<string>("OnUploadCompleteScript"));

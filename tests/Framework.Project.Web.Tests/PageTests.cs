@@ -88,5 +88,18 @@ namespace Framework.Project.Web.Tests
 
             Assert.Equal(1, calls);
         }
+
+        [Fact]
+        public void UploadImagePageOpenedFromItsUrlReadsTheMaximumImageSize()
+        {
+            CWebTestHost.Begin("ping/", "", new StringWriter());
+            CHttpApplication.Current.Initialize();
+            string url = CUploadPartImagePage.GetUrl("part", 1, 4, 1, "", 0, 800, 600, "", "");
+            CWebTestHost.Begin(url.Substring(1, url.IndexOf('?') - 1), url.Substring(url.IndexOf('?') + 1), new StringWriter());
+
+            // Read as CUploadPartImagePage.ContentInitialize reads them.
+            Assert.Equal(800, CPageBase.Helper.DecryptInteger(CPageBase.Application.GetParameter<string>("MaxImageWidth")));
+            Assert.Equal(600, CPageBase.Helper.DecryptInteger(CPageBase.Application.GetParameter<string>("MaxImageHeight")));
+        }
     }
 }
