@@ -1378,27 +1378,15 @@ namespace Framework.Project.Web.Mvc
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Windows.Forms.BindingSource bindingSource, CGridInfo GridInfo, CFieldInfoList Fields) {
-            try
-            {
-                // The static hook routes every editor the grid helper creates through this
-                // instance's access and sort logic.
-                CProjectGridViewHelper.OnCreateEditor = CreateEditorContainerEditorHandler;
-                CProjectGridViewHelper.PrepareGrid (gridSettings, bindingSource, GridInfo, Fields);
-            }
-            finally
-            {
-            }
+            // The static hook routes every editor the grid helper creates through this
+            // instance's access and sort logic.
+            CProjectGridViewHelper.OnCreateEditor = CreateEditorContainerEditorHandler;
+            CProjectGridViewHelper.PrepareGrid (gridSettings, bindingSource, GridInfo, Fields);
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Data.DataTable dataTable, CGridInfo GridInfo, CFieldInfoList Fields) {
-            try
-            {
-                CProjectGridViewHelper.OnCreateEditor = CreateEditorContainerEditorHandler;
-                CProjectGridViewHelper.PrepareGrid(gridSettings, dataTable, GridInfo, Fields);
-            }
-            finally
-            {
-            }
+            CProjectGridViewHelper.OnCreateEditor = CreateEditorContainerEditorHandler;
+            CProjectGridViewHelper.PrepareGrid(gridSettings, dataTable, GridInfo, Fields);
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Windows.Forms.BindingSource bindingSource, CGridInfo GridInfo, CDataObjectInfo ObjectInfo) {
@@ -1406,14 +1394,8 @@ namespace Framework.Project.Web.Mvc
         }
 
         public void PrepareGrid(DevExpress.Web.Mvc.GridViewSettings gridSettings, System.Windows.Forms.BindingSource bindingSource) {
-            try
-            {
-                CProjectGridViewHelper.OnCreateEditor = new CCreateEditorContainerEditorEventHandler(CreateEditorContainerEditorHandler);
-                CProjectGridViewHelper.PrepareGrid(gridSettings, bindingSource);
-            }
-            finally
-            {
-            }
+            CProjectGridViewHelper.OnCreateEditor = new CCreateEditorContainerEditorEventHandler(CreateEditorContainerEditorHandler);
+            CProjectGridViewHelper.PrepareGrid(gridSettings, bindingSource);
         }
 
         /// <summary>
