@@ -41,7 +41,7 @@ namespace Framework.Drawing
       // An untiled image is drawn centred in Rect; scaled, it leaves equal margins on the short axis.
       if (!TileImage)
         Graph.DrawImage(Image, Rect.X + (Rect.Width - ImageSize.Width) / 2.0F, Rect.Y + (Rect.Height - ImageSize.Height) / 2.0F, ImageSize.Width, ImageSize.Height);
-      else if (TileImage)
+      else
       {
         // Tiles repeat until the next one would start at or past Rect's width or height, so the
         // last row and column may overhang. The image size must be non-zero or the loops never
